@@ -1,0 +1,5 @@
+using uCoreServices;
+
+namespace Calretec.BusinessLogic;
+
+public record ContextViewPortChanged(uState state);

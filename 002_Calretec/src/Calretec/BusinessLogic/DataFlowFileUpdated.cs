@@ -1,0 +1,5 @@
+using uStorage.Data;
+
+namespace Calretec.BusinessLogic;
+
+public record  DataFlowFileUpdated(PictureFile Picture);

@@ -1,0 +1,2 @@
+namespace Calretec.BusinessLogic;
+public record DatabaseLoadFailed(string message);

@@ -1,0 +1,3 @@
+namespace Calretec.BusinessLogic;
+
+public record DeviceLost();

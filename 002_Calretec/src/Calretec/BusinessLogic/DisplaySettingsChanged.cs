@@ -1,0 +1,5 @@
+namespace Calretec.BusinessLogic;
+
+public record DisplaySettingsChanged
+{
+}

@@ -1,0 +1,6 @@
+namespace Calretec.BusinessLogic;
+
+/// <summary>
+/// Событие перестройки дерева каталогов.
+/// </summary>
+public record FoldersTreeRebuilt;

@@ -1,0 +1,8 @@
+using uCoreServices;
+
+namespace Calretec.BusinessLogic;
+
+/// <summary>
+/// Equality depends on how uState defines its own equality.
+/// </summary>
+public record NavigationToState(uState state);

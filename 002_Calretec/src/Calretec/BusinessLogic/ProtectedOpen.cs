@@ -1,0 +1,6 @@
+namespace Calretec.BusinessLogic {
+	/// <summary>
+	/// Has no members, so any two instances compare equal.
+	/// </summary>
+	public record ProtectedOpen;
+}

@@ -1,0 +1,31 @@
+internal sealed class PathHolder
+{
+    public string Path;
+}
+
+internal sealed class PathContainer
+{
+    public PathHolder Info;
+}
+
+internal interface IRefreshable
+{
+    void Apply();
+}
+
+internal interface IRequestSource
+{
+    IOperationResult Request();
+}
+
+internal interface IOperationResult
+{
+    bool IsSuccess();
+
+    /// <summary>
+    /// Returns object, so callers cast it to the type they expect.
+    /// </summary>
+    object GetValue();
+
+    void Complete();
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Emgu.CV;
+using Emgu.CV.Dnn;
+using global::uCoreServices.MemoryManager;
+
+/// <summary>
+/// Hosts one face recognition model shared across all instances. Each instance reserves its own
+/// block of memory.
+/// </summary>
+internal sealed class FaceRecognizerHost : IDisposable
+{
+    private readonly nint memoryBlock;
+
+    private static readonly object syncRoot = new object();
+
+    private static FaceRecognizerSF recognizer;
+
+    private readonly OnnxDetector detector;
+
+    private static readonly Dictionary<int, string> labels = dc.ty(Path.Combine(AppContext.BaseDirectory, StringDecoder.abk(-1501281028)));
+
+    internal FaceRecognizerHost()
+    {
+        // OpenCL is switched on and the thread count set to the number of processors on every
+        // construction. These settings are process-wide.
+        CvInvoke.UseOpenCL = true;
+        CvInvoke.NumThreads = Environment.ProcessorCount;
+        // Reserves 268435456 bytes, which is 256 MiB, for this instance. Dispose frees the same
+        // size under the same tag.
+        memoryBlock = MemoryManager.MManager.Alloc(268435456, StringDecoder.abk(-1501281079));
+        // The lock lets only one thread create the shared recognizer. Later hosts reuse it and
+        // never load the model again.
+        lock (syncRoot)
+        {
+            if (recognizer == null)
+            {
+                recognizer = new FaceRecognizerSF(Path.Combine(AppContext.BaseDirectory, StringDecoder.abk(-1501276217)), string.Empty, Backend.OpenCV, Target.Cpu);
+            }
+        }
+        detector = new OnnxDetector();
+    }
+
+    public void Dispose()
+    {
+        // The size and tag must match the Alloc call in the constructor.
+        MemoryManager.MManager.Free(memoryBlock, 268435456, StringDecoder.abk(-1501281079));
+    }
+
+    internal readonly record struct BoundingBox
+    {
+        private readonly double x;
+        private readonly double y;
+        private readonly double width;
+        private readonly double height;
+
+        public BoundingBox(double x, double y, double width, double height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+internal sealed partial class FileDescriptor
+{
+    private byte[] data;
+
+    private string diskSerial;
+
+    private string id;
+
+    public FileDescriptor(byte[] array, string diskSerial, string Id)
+    {
+        adh(array);
+        adh(diskSerial);
+        adi(Id);
+    }
+}

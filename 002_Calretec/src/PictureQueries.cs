@@ -1,0 +1,6 @@
+/// <summary>
+/// Static class, so it can never be instantiated or inherited.
+/// </summary>
+internal static class PictureQueries
+{
+}

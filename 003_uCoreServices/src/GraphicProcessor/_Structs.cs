@@ -1,0 +1,46 @@
+namespace GraphicProcessor;
+
+/// <summary>
+/// The source within a file from which an image was decoded.
+/// </summary>
+public enum DecoderSource
+{
+    Unknown,
+    Preview,
+    Frame,
+    Thumbnail
+}
+
+/// <summary>
+/// The engine used to decode an image.
+/// </summary>
+public enum Decoder
+{
+    Unknown,
+    Wic,
+    LibRaw,
+    Heic
+}
+#region Tagging
+/// <summary>
+/// The metadata schema a face region was read from. None means the region was not read from one.
+/// </summary>
+public enum FaceOrigin
+{
+    None,
+    XmpMwg,
+    XmpMP
+}
+
+public enum FaceType
+{
+    Human,
+    Pet
+}
+
+public enum FaceState
+{
+    Default,
+    Hidden
+}
+#endregion Tagging

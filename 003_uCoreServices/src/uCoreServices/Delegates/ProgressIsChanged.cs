@@ -1,0 +1,4 @@
+namespace uCoreServices.Delegates
+{
+	public delegate void ProgressIsChanged( double Percent, bool Unknown );
+}

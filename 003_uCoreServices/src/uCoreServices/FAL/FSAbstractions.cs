@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+
+namespace uCoreServices.FAL
+{
+    /// <summary>
+    /// Values are explicit and must match the values stored or compared elsewhere.
+    /// </summary>
+    public enum PortableDeviceType
+    {
+        Storage = 0,
+        Camera = 1,
+        AppleiPhone = 2,
+        AppleiPad = 3,
+        Phone = 4,
+    }
+
+    /// <summary>
+    /// Numbering starts at 1, so a default zero value matches no storage kind.
+    /// </summary>
+    public enum FALStorage
+    {
+        FileSystem = 1,
+        NetworkShare = 2,
+        AppleDevice = 3
+    }
+
+    /// <summary>
+    /// Enumerates matching files and subdirectories of a directory.
+    /// </summary>
+    public interface IGraphicManager
+    {
+        List<FileInfoExt> Run(DirectoryInfoExt directory, string mask, IO.FilesEnumerationProgress progress);
+        List<DirectoryInfoExt> DirectoryGetSubdirectories(DirectoryInfoExt directory);
+    }
+}

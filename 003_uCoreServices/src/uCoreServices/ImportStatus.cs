@@ -1,0 +1,9 @@
+namespace uCoreServices
+{
+	public enum ImportStatus
+	{
+		Progressing,
+		Canceled,
+		Stoped
+	}
+}

@@ -1,0 +1,9 @@
+namespace uCoreServices.RSA
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class CryptoManager
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace uPhoto.Controls
+{
+    public interface ITranslate
+    {
+        void Translate();
+    }
+}

@@ -1,0 +1,5 @@
+using uStorage.Data;
+
+namespace uStorage.Command
+{
+}

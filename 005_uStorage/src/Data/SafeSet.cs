@@ -1,0 +1,10 @@
+using uCoreServices.TreeView;
+using ProtoBuf;
+
+namespace uStorage.Data
+{
+    [ProtoContract(SkipConstructor = true)]
+    public sealed class SafeSet : DbBase, ITreeNodeItemsCount
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace uStorage.Legacy.uStorage1
+{
+    /// <summary>
+    /// Adds no members beyond DbBase.
+    /// </summary>
+    public class SafeSet : DbBase
+    {
+        public SafeSet()
+        { }
+    }
+}

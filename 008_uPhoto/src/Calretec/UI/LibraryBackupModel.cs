@@ -1,0 +1,14 @@
+using uStorage;
+
+namespace Calretec.UI
+{
+	public class LibraryBackupModel
+	{
+		internal Settings_LibraryBackup Settings;
+
+		/// <summary>
+		/// This is the path of the library database that the backup applies to.
+		/// </summary>
+		internal string DatabaseFile;
+	}
+}

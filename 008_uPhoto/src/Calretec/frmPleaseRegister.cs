@@ -1,0 +1,45 @@
+using System;
+using System.Windows.Forms;
+using GraphicProcessor;
+using Calretec.UI;
+using uPhoto.TR;
+
+namespace Calretec {
+	public partial class frmPleaseRegister : FormTR, ITranslate {
+		string _text;
+		string _link;
+
+		public frmPleaseRegister() {
+			InitializeComponent();
+			_link = uPhoto.TR.frmPleaseRegister.Register_Calretec;
+		}
+
+		public override void Translate() {
+			Text = uPhoto.TR.frmPleaseRegister.Please_register;
+
+			lnkLabel.Text = this._link;
+			this.btnClose.Text = uPhoto.TR.Buttons.Close;
+			// An empty or null text falls back to the default message.
+			this.lblMsg.Text = !String.IsNullOrEmpty(_text) ? _text : uPhoto.TR.frmPleaseRegister.Text;
+		}
+
+		public void Init(string text, string link) {
+			_text = text;
+			// An empty or null link keeps the default link text set in the constructor.
+			if (!String.IsNullOrEmpty(link)) {
+				_link = link;
+			}
+		}
+
+		private void btnClose_Click(object sender, EventArgs e) {
+			// Setting DialogResult closes a modal dialog; Cancel means closed, OK means the link
+			// was chosen.
+			this.DialogResult = DialogResult.Cancel;
+		}
+
+		private void lnkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
+			this.DialogResult = DialogResult.OK;
+		}
+
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no members of its own.
+/// </summary>
+internal sealed class PictureClosures
+{
+}

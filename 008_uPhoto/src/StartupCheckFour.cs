@@ -1,0 +1,7 @@
+internal static partial class StartupCheckFour
+{
+    /// <summary>
+    /// Initialize runs once, when the type is first touched, through this static field initializer.
+    /// </summary>
+    private static readonly bool initialized = Initialize();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members to ThumbsViewBase.
+/// </summary>
+internal sealed class ThumbGroupLayout : ThumbsViewBase
+{
+}

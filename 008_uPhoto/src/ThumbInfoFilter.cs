@@ -1,0 +1,11 @@
+using uPhoto.Controls;
+using uStorage.Command;
+using uStorage.Data;
+using uStorage.DB;
+
+/// <summary>
+/// Adds no members; behaves exactly as its base view.
+/// </summary>
+internal sealed class ThumbInfoFilter : ThumbsViewBase
+{
+}

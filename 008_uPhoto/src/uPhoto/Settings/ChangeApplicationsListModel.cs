@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.Linq;
+using uCoreServices;
+using uCoreServices.Settings;
+using static Calretec.Platform.Win.FileAssociations;
+
+namespace uPhoto.Settings
+{
+    public class ChangeApplicationsListModel
+    {
+        #region Public
+
+        public List<AssociationDescriptor> Applications;
+        public bool HideDefaults;
+
+        /// <summary>
+        /// Writes back to settings only when called; until then adds and removes live only in this
+        /// model.
+        /// </summary>
+        public void Finit()
+        {
+            // Only executable names are stored, so any other descriptor data is rebuilt from the
+            // path on the next load.
+            ProjectSettings.ApplicationsToEdit.ApplicationPaths = Applications.Select(o => o.ExecutableName).ToList();
+            ProjectSettings.ApplicationsToEdit.HideDefaultPrograms = HideDefaults;
+        }
+
+        #endregion
+    }
+}
