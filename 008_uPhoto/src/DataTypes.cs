@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Calretec.Models;
-using Calretec.Platform.Win.FileAssociations;
+using static Calretec.Platform.Win.FileAssociations;
 using Calretec.WinUI;
 using Calretec.WinUI.ViewModels;
 using ProtoBuf;

@@ -16,7 +16,7 @@ using uCoreServices.IO;
 using uCoreServices.Text;
 using uPhoto;
 using uStorage;
-using uStorage.AppSettings;
+using static uStorage.AppSettings;
 using uStorage.Command;
 using uStorage.Data;
 using uStorage.DB;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Calretec.Platform.Win.FileAssociations;
+using static Calretec.Platform.Win.FileAssociations;
 
 namespace uCoreService;
 

@@ -249,7 +249,7 @@ namespace uCoreServices
 
             // check if Windows11 or newer
             var osversion = Environment.OSVersion.Version;
-            var backdrop = osversion.Build < 22000 ? WindowBackdrop.Default : WindowBackdrop.Mica;
+            var backdrop = osversion.Build < 22000 ? WindowBackdrop.Acrylic : WindowBackdrop.Mica;
             this.Backdrop = backdrop;
         }
     }

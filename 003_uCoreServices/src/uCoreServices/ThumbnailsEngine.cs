@@ -1,4 +1,6 @@
-using uStorage.AppSettings;
+using System.IO;
+using System.Threading;
+using static uStorage.AppSettings;
 
 namespace uCoreServices;
 

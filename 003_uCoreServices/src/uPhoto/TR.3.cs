@@ -17,7 +17,7 @@ namespace uPhoto
           // Both arguments are read again on each access. Keep this pair together: swapping the
           // two values or moving one of them to another property changes which text this property
           // shows.
-          return TR.ju(f.bg(-767733062), f.bg(-767733104));
+          return TR.Translate(f.bg(-767733062), f.bg(-767733104));
         }
       }
 
@@ -25,7 +25,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767733120), f.bg(-767733017));
+          return TR.Translate(f.bg(-767733120), f.bg(-767733017));
         }
       }
 
@@ -37,7 +37,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767733036), f.bg(-767733191));
+          return TR.Translate(f.bg(-767733036), f.bg(-767733191));
         }
       }
 
@@ -45,7 +45,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767733245), f.bg(-767733163));
+          return TR.Translate(f.bg(-767733245), f.bg(-767733163));
         }
       }
 
@@ -53,7 +53,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730244), f.bg(-767730283));
+          return TR.Translate(f.bg(-767730244), f.bg(-767730283));
         }
       }
 
@@ -61,7 +61,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730300), f.bg(-767730179));
+          return TR.Translate(f.bg(-767730300), f.bg(-767730179));
         }
       }
 
@@ -69,7 +69,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730196), f.bg(-767730238));
+          return TR.Translate(f.bg(-767730196), f.bg(-767730238));
         }
       }
     }
@@ -84,7 +84,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730382), f.bg(-767730402));
+          return TR.Translate(f.bg(-767730382), f.bg(-767730402));
         }
       }
 
@@ -92,7 +92,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730553), f.bg(-767730458));
+          return TR.Translate(f.bg(-767730553), f.bg(-767730458));
         }
       }
 
@@ -100,7 +100,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730477), f.bg(-767730630));
+          return TR.Translate(f.bg(-767730477), f.bg(-767730630));
         }
       }
 
@@ -108,7 +108,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730672), f.bg(-767730680));
+          return TR.Translate(f.bg(-767730672), f.bg(-767730680));
         }
       }
 
@@ -116,7 +116,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767729780), f.bg(-767729685));
+          return TR.Translate(f.bg(-767729780), f.bg(-767729685));
         }
       }
 
@@ -124,7 +124,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767729893), f.bg(-767729807));
+          return TR.Translate(f.bg(-767729893), f.bg(-767729807));
         }
       }
 
@@ -132,7 +132,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730013), f.bg(-767730023));
+          return TR.Translate(f.bg(-767730013), f.bg(-767730023));
         }
       }
     }
@@ -150,7 +150,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767729935), f.bg(-767729943));
+          return TR.Translate(f.bg(-767729935), f.bg(-767729943));
         }
       }
 
@@ -158,7 +158,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767729960), f.bg(-767730123));
+          return TR.Translate(f.bg(-767729960), f.bg(-767730123));
         }
       }
 
@@ -166,7 +166,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730119), f.bg(-767730151));
+          return TR.Translate(f.bg(-767730119), f.bg(-767730151));
         }
       }
 
@@ -174,7 +174,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730166), f.bg(-767730073));
+          return TR.Translate(f.bg(-767730166), f.bg(-767730073));
         }
       }
 
@@ -186,7 +186,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730069), f.bg(-767730100));
+          return TR.Translate(f.bg(-767730069), f.bg(-767730100));
         }
       }
 
@@ -194,7 +194,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731290), f.bg(-767731300));
+          return TR.Translate(f.bg(-767731290), f.bg(-767731300));
         }
       }
 
@@ -202,7 +202,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731315), f.bg(-767731232));
+          return TR.Translate(f.bg(-767731315), f.bg(-767731232));
         }
       }
 
@@ -210,7 +210,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731234), f.bg(-767731406));
+          return TR.Translate(f.bg(-767731234), f.bg(-767731406));
         }
       }
 
@@ -218,7 +218,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731423), f.bg(-767731430));
+          return TR.Translate(f.bg(-767731423), f.bg(-767731430));
         }
       }
 
@@ -226,7 +226,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731442), f.bg(-767731333));
+          return TR.Translate(f.bg(-767731442), f.bg(-767731333));
         }
       }
 
@@ -234,7 +234,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731345), f.bg(-767731380));
+          return TR.Translate(f.bg(-767731345), f.bg(-767731380));
         }
       }
 
@@ -242,7 +242,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731547), f.bg(-767731579));
+          return TR.Translate(f.bg(-767731547), f.bg(-767731579));
         }
       }
 
@@ -250,7 +250,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731459), f.bg(-767731503));
+          return TR.Translate(f.bg(-767731459), f.bg(-767731503));
         }
       }
 
@@ -258,7 +258,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731507), f.bg(-767731677));
+          return TR.Translate(f.bg(-767731507), f.bg(-767731677));
         }
       }
 
@@ -266,7 +266,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731695), f.bg(-767731704));
+          return TR.Translate(f.bg(-767731695), f.bg(-767731704));
         }
       }
 
@@ -274,7 +274,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731590), f.bg(-767731631));
+          return TR.Translate(f.bg(-767731590), f.bg(-767731631));
         }
       }
 
@@ -282,7 +282,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731633), f.bg(-767730774));
+          return TR.Translate(f.bg(-767731633), f.bg(-767730774));
         }
       }
 
@@ -290,7 +290,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730816), f.bg(-767730691));
+          return TR.Translate(f.bg(-767730816), f.bg(-767730691));
         }
       }
 
@@ -298,7 +298,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730736), f.bg(-767730890));
+          return TR.Translate(f.bg(-767730736), f.bg(-767730890));
         }
       }
 
@@ -306,7 +306,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730906), f.bg(-767730927));
+          return TR.Translate(f.bg(-767730906), f.bg(-767730927));
         }
       }
 
@@ -314,7 +314,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730944), f.bg(-767730823));
+          return TR.Translate(f.bg(-767730944), f.bg(-767730823));
         }
       }
 
@@ -326,7 +326,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767730839), f.bg(-767730877));
+          return TR.Translate(f.bg(-767730839), f.bg(-767730877));
         }
       }
 
@@ -334,7 +334,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731020), f.bg(-767731050));
+          return TR.Translate(f.bg(-767731020), f.bg(-767731050));
         }
       }
 
@@ -342,7 +342,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731069), f.bg(-767730968));
+          return TR.Translate(f.bg(-767731069), f.bg(-767730968));
         }
       }
 
@@ -350,7 +350,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731000), f.bg(-767731160));
+          return TR.Translate(f.bg(-767731000), f.bg(-767731160));
         }
       }
 
@@ -358,7 +358,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767731197), f.bg(-767731101));
+          return TR.Translate(f.bg(-767731197), f.bg(-767731101));
         }
       }
 
@@ -366,7 +366,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744590), f.bg(-767744609));
+          return TR.Translate(f.bg(-767744590), f.bg(-767744609));
         }
       }
 
@@ -374,7 +374,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744527), f.bg(-767744713));
+          return TR.Translate(f.bg(-767744527), f.bg(-767744713));
         }
       }
 
@@ -382,7 +382,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744761), f.bg(-767744682));
+          return TR.Translate(f.bg(-767744761), f.bg(-767744682));
         }
       }
 
@@ -390,7 +390,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744848), f.bg(-767744882));
+          return TR.Translate(f.bg(-767744848), f.bg(-767744882));
         }
       }
 
@@ -398,7 +398,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744809), f.bg(-767744964));
+          return TR.Translate(f.bg(-767744809), f.bg(-767744964));
         }
       }
 
@@ -406,7 +406,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745014), f.bg(-767744931));
+          return TR.Translate(f.bg(-767745014), f.bg(-767744931));
         }
       }
 
@@ -414,7 +414,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744089), f.bg(-767744016));
+          return TR.Translate(f.bg(-767744089), f.bg(-767744016));
         }
       }
 
@@ -422,7 +422,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744060), f.bg(-767744193));
+          return TR.Translate(f.bg(-767744060), f.bg(-767744193));
         }
       }
 
@@ -430,7 +430,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744223), f.bg(-767744252));
+          return TR.Translate(f.bg(-767744223), f.bg(-767744252));
         }
       }
 
@@ -438,7 +438,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744142), f.bg(-767744152));
+          return TR.Translate(f.bg(-767744142), f.bg(-767744152));
         }
       }
 
@@ -446,7 +446,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744168), f.bg(-767744344));
+          return TR.Translate(f.bg(-767744168), f.bg(-767744344));
         }
       }
 
@@ -454,7 +454,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744269), f.bg(-767744301));
+          return TR.Translate(f.bg(-767744269), f.bg(-767744301));
         }
       }
 
@@ -462,7 +462,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744310), f.bg(-767744470));
+          return TR.Translate(f.bg(-767744310), f.bg(-767744470));
         }
       }
 
@@ -470,7 +470,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744507), f.bg(-767744386));
+          return TR.Translate(f.bg(-767744507), f.bg(-767744386));
         }
       }
 
@@ -478,7 +478,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767744413), f.bg(-767744448));
+          return TR.Translate(f.bg(-767744413), f.bg(-767744448));
         }
       }
 
@@ -486,7 +486,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745638), f.bg(-767745538));
+          return TR.Translate(f.bg(-767745638), f.bg(-767745538));
         }
       }
 
@@ -494,7 +494,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745586), f.bg(-767745747));
+          return TR.Translate(f.bg(-767745586), f.bg(-767745747));
         }
       }
 
@@ -502,7 +502,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745777), f.bg(-767745682));
+          return TR.Translate(f.bg(-767745777), f.bg(-767745682));
         }
       }
 
@@ -510,7 +510,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745723), f.bg(-767745883));
+          return TR.Translate(f.bg(-767745723), f.bg(-767745883));
         }
       }
 
@@ -518,7 +518,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745918), f.bg(-767745817));
+          return TR.Translate(f.bg(-767745918), f.bg(-767745817));
         }
       }
 
@@ -526,7 +526,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745831), f.bg(-767745991));
+          return TR.Translate(f.bg(-767745831), f.bg(-767745991));
         }
       }
 
@@ -534,7 +534,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746032), f.bg(-767745934));
+          return TR.Translate(f.bg(-767746032), f.bg(-767745934));
         }
       }
 
@@ -542,7 +542,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745954), f.bg(-767745095));
+          return TR.Translate(f.bg(-767745954), f.bg(-767745095));
         }
       }
 
@@ -550,7 +550,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745128), f.bg(-767745041));
+          return TR.Translate(f.bg(-767745128), f.bg(-767745041));
         }
       }
 
@@ -558,7 +558,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745075), f.bg(-767745250));
+          return TR.Translate(f.bg(-767745075), f.bg(-767745250));
         }
       }
 
@@ -566,7 +566,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745158), f.bg(-767745201));
+          return TR.Translate(f.bg(-767745158), f.bg(-767745201));
         }
       }
 
@@ -574,7 +574,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745365), f.bg(-767745291));
+          return TR.Translate(f.bg(-767745365), f.bg(-767745291));
         }
       }
 
@@ -582,7 +582,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745324), f.bg(-767745477));
+          return TR.Translate(f.bg(-767745324), f.bg(-767745477));
         }
       }
 
@@ -590,7 +590,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745530), f.bg(-767745427));
+          return TR.Translate(f.bg(-767745530), f.bg(-767745427));
         }
       }
 
@@ -598,7 +598,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767745461), f.bg(-767742562));
+          return TR.Translate(f.bg(-767745461), f.bg(-767742562));
         }
       }
 
@@ -610,7 +610,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767742468), f.bg(-767742524));
+          return TR.Translate(f.bg(-767742468), f.bg(-767742524));
         }
       }
 
@@ -618,7 +618,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767742688), f.bg(-767742608));
+          return TR.Translate(f.bg(-767742688), f.bg(-767742608));
         }
       }
 
@@ -626,7 +626,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767742787), f.bg(-767742817));
+          return TR.Translate(f.bg(-767742787), f.bg(-767742817));
         }
       }
 
@@ -634,7 +634,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767742840), f.bg(-767742755));
+          return TR.Translate(f.bg(-767742840), f.bg(-767742755));
         }
       }
 
@@ -642,7 +642,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767742942), f.bg(-767742854));
+          return TR.Translate(f.bg(-767742942), f.bg(-767742854));
         }
       }
 
@@ -650,7 +650,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767742904), f.bg(-767742078));
+          return TR.Translate(f.bg(-767742904), f.bg(-767742078));
         }
       }
 
@@ -658,7 +658,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767742208), f.bg(-767742122));
+          return TR.Translate(f.bg(-767742208), f.bg(-767742122));
         }
       }
 
@@ -666,7 +666,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767742281), f.bg(-767742307));
+          return TR.Translate(f.bg(-767742281), f.bg(-767742307));
         }
       }
 
@@ -674,7 +674,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767742214), f.bg(-767742259));
+          return TR.Translate(f.bg(-767742214), f.bg(-767742259));
         }
       }
 
@@ -682,7 +682,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767742441), f.bg(-767742356));
+          return TR.Translate(f.bg(-767742441), f.bg(-767742356));
         }
       }
 
@@ -690,7 +690,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767743595), f.bg(-767743498));
+          return TR.Translate(f.bg(-767743595), f.bg(-767743498));
         }
       }
 
@@ -698,7 +698,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767743518), f.bg(-767743683));
+          return TR.Translate(f.bg(-767743518), f.bg(-767743683));
         }
       }
 
@@ -706,7 +706,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767743644), f.bg(-767743823));
+          return TR.Translate(f.bg(-767743644), f.bg(-767743823));
         }
       }
 
@@ -714,7 +714,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767743949), f.bg(-767743978));
+          return TR.Translate(f.bg(-767743949), f.bg(-767743978));
         }
       }
 
@@ -722,7 +722,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767742993), f.bg(-767743038));
+          return TR.Translate(f.bg(-767742993), f.bg(-767743038));
         }
       }
 
@@ -730,7 +730,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767743249), f.bg(-767743284));
+          return TR.Translate(f.bg(-767743249), f.bg(-767743284));
         }
       }
 
@@ -738,7 +738,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767740440), f.bg(-767740612));
+          return TR.Translate(f.bg(-767740440), f.bg(-767740612));
         }
       }
 
@@ -746,7 +746,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767740645), f.bg(-767740561));
+          return TR.Translate(f.bg(-767740645), f.bg(-767740561));
         }
       }
 
@@ -754,7 +754,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767740598), f.bg(-767740755));
+          return TR.Translate(f.bg(-767740598), f.bg(-767740755));
         }
       }
 
@@ -762,7 +762,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767740793), f.bg(-767740693));
+          return TR.Translate(f.bg(-767740793), f.bg(-767740693));
         }
       }
 
@@ -770,7 +770,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767740891), f.bg(-767740804));
+          return TR.Translate(f.bg(-767740891), f.bg(-767740804));
         }
       }
 
@@ -778,7 +778,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767739909), f.bg(-767739937));
+          return TR.Translate(f.bg(-767739909), f.bg(-767739937));
         }
       }
 
@@ -786,7 +786,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767740269), f.bg(-767740185));
+          return TR.Translate(f.bg(-767740269), f.bg(-767740185));
         }
       }
 
@@ -794,7 +794,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767740222), f.bg(-767740394));
+          return TR.Translate(f.bg(-767740222), f.bg(-767740394));
         }
       }
 
@@ -802,7 +802,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767740299), f.bg(-767740332));
+          return TR.Translate(f.bg(-767740299), f.bg(-767740332));
         }
       }
 
@@ -810,7 +810,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767740338), f.bg(-767741543));
+          return TR.Translate(f.bg(-767740338), f.bg(-767741543));
         }
       }
 
@@ -818,7 +818,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767741691), f.bg(-767741575));
+          return TR.Translate(f.bg(-767741691), f.bg(-767741575));
         }
       }
 
@@ -826,7 +826,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767741914), f.bg(-767741922));
+          return TR.Translate(f.bg(-767741914), f.bg(-767741922));
         }
       }
 
@@ -834,7 +834,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767741951), f.bg(-767741864));
+          return TR.Translate(f.bg(-767741951), f.bg(-767741864));
         }
       }
 
@@ -842,7 +842,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767741014), f.bg(-767740930));
+          return TR.Translate(f.bg(-767741014), f.bg(-767740930));
         }
       }
 
@@ -850,7 +850,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767741128), f.bg(-767741072));
+          return TR.Translate(f.bg(-767741128), f.bg(-767741072));
         }
       }
 
@@ -858,7 +858,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767741265), f.bg(-767741189));
+          return TR.Translate(f.bg(-767741265), f.bg(-767741189));
         }
       }
 
@@ -866,7 +866,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767741322), f.bg(-767741350));
+          return TR.Translate(f.bg(-767741322), f.bg(-767741350));
         }
       }
 
@@ -874,7 +874,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767738381), f.bg(-767738392));
+          return TR.Translate(f.bg(-767738381), f.bg(-767738392));
         }
       }
 
@@ -882,7 +882,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767738408), f.bg(-767738589));
+          return TR.Translate(f.bg(-767738408), f.bg(-767738589));
         }
       }
 
@@ -890,7 +890,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767738535), f.bg(-767738706));
+          return TR.Translate(f.bg(-767738535), f.bg(-767738706));
         }
       }
 
@@ -898,7 +898,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767738737), f.bg(-767738666));
+          return TR.Translate(f.bg(-767738737), f.bg(-767738666));
         }
       }
 
@@ -906,7 +906,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767738679), f.bg(-767738862));
+          return TR.Translate(f.bg(-767738679), f.bg(-767738862));
         }
       }
 
@@ -914,7 +914,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767738767), f.bg(-767738792));
+          return TR.Translate(f.bg(-767738767), f.bg(-767738792));
         }
       }
 
@@ -922,7 +922,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767737950), f.bg(-767737980));
+          return TR.Translate(f.bg(-767737950), f.bg(-767737980));
         }
       }
 
@@ -930,7 +930,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767737871), f.bg(-767737919));
+          return TR.Translate(f.bg(-767737871), f.bg(-767737919));
         }
       }
 
@@ -938,7 +938,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767738071), f.bg(-767737987));
+          return TR.Translate(f.bg(-767738071), f.bg(-767737987));
         }
       }
 
@@ -946,7 +946,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767738177), f.bg(-767738234));
+          return TR.Translate(f.bg(-767738177), f.bg(-767738234));
         }
       }
 
@@ -954,7 +954,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767738163), f.bg(-767738352));
+          return TR.Translate(f.bg(-767738163), f.bg(-767738352));
         }
       }
 
@@ -962,7 +962,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767739435), f.bg(-767739591));
+          return TR.Translate(f.bg(-767739435), f.bg(-767739591));
         }
       }
 
@@ -970,7 +970,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767739722), f.bg(-767739747));
+          return TR.Translate(f.bg(-767739722), f.bg(-767739747));
         }
       }
 
@@ -978,7 +978,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767739793), f.bg(-767738955));
+          return TR.Translate(f.bg(-767739793), f.bg(-767738955));
         }
       }
 
@@ -986,7 +986,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767738987), f.bg(-767738998));
+          return TR.Translate(f.bg(-767738987), f.bg(-767738998));
         }
       }
 
@@ -994,7 +994,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767738885), f.bg(-767738932));
+          return TR.Translate(f.bg(-767738885), f.bg(-767738932));
         }
       }
 
@@ -1002,7 +1002,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767739105), f.bg(-767739028));
+          return TR.Translate(f.bg(-767739105), f.bg(-767739028));
         }
       }
 
@@ -1010,7 +1010,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767739211), f.bg(-767739262));
+          return TR.Translate(f.bg(-767739211), f.bg(-767739262));
         }
       }
 
@@ -1018,7 +1018,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767739157), f.bg(-767739345));
+          return TR.Translate(f.bg(-767739157), f.bg(-767739345));
         }
       }
 
@@ -1026,7 +1026,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752802), f.bg(-767752717));
+          return TR.Translate(f.bg(-767752802), f.bg(-767752717));
         }
       }
 
@@ -1034,7 +1034,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752721), f.bg(-767752765));
+          return TR.Translate(f.bg(-767752721), f.bg(-767752765));
         }
       }
 
@@ -1042,7 +1042,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752898), f.bg(-767752937));
+          return TR.Translate(f.bg(-767752898), f.bg(-767752937));
         }
       }
 
@@ -1050,7 +1050,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752953), f.bg(-767752839));
+          return TR.Translate(f.bg(-767752953), f.bg(-767752839));
         }
       }
 
@@ -1058,7 +1058,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752878), f.bg(-767752887));
+          return TR.Translate(f.bg(-767752878), f.bg(-767752887));
         }
       }
 
@@ -1066,7 +1066,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753049), f.bg(-767752974));
+          return TR.Translate(f.bg(-767753049), f.bg(-767752974));
         }
       }
 
@@ -1074,7 +1074,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753000), f.bg(-767753178));
+          return TR.Translate(f.bg(-767753000), f.bg(-767753178));
         }
       }
 
@@ -1082,7 +1082,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753206), f.bg(-767753108));
+          return TR.Translate(f.bg(-767753206), f.bg(-767753108));
         }
       }
 
@@ -1090,7 +1090,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753145), f.bg(-767752259));
+          return TR.Translate(f.bg(-767753145), f.bg(-767752259));
         }
       }
 
@@ -1098,7 +1098,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752278), f.bg(-767752306));
+          return TR.Translate(f.bg(-767752278), f.bg(-767752306));
         }
       }
 
@@ -1111,7 +1111,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752195), f.bg(-767696304));
+          return TR.Translate(f.bg(-767752195), f.bg(-767696304));
         }
       }
 
@@ -1119,7 +1119,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752236), f.bg(-767752400));
+          return TR.Translate(f.bg(-767752236), f.bg(-767752400));
         }
       }
 
@@ -1127,7 +1127,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752441), f.bg(-767752350));
+          return TR.Translate(f.bg(-767752441), f.bg(-767752350));
         }
       }
 
@@ -1135,7 +1135,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752538), f.bg(-767752564));
+          return TR.Translate(f.bg(-767752538), f.bg(-767752564));
         }
       }
 
@@ -1143,7 +1143,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752467), f.bg(-767752498));
+          return TR.Translate(f.bg(-767752467), f.bg(-767752498));
         }
       }
 
@@ -1151,7 +1151,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752646), f.bg(-767752676));
+          return TR.Translate(f.bg(-767752646), f.bg(-767752676));
         }
       }
     }
@@ -1166,7 +1166,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752695), f.bg(-767752620));
+          return TR.Translate(f.bg(-767752695), f.bg(-767752620));
         }
       }
 
@@ -1174,7 +1174,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752625), f.bg(-767753823));
+          return TR.Translate(f.bg(-767752625), f.bg(-767753823));
         }
       }
 
@@ -1182,7 +1182,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753825), f.bg(-767753735));
+          return TR.Translate(f.bg(-767753825), f.bg(-767753735));
         }
       }
 
@@ -1190,7 +1190,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753761), f.bg(-767753931));
+          return TR.Translate(f.bg(-767753761), f.bg(-767753931));
         }
       }
 
@@ -1198,7 +1198,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753945), f.bg(-767753982));
+          return TR.Translate(f.bg(-767753945), f.bg(-767753982));
         }
       }
 
@@ -1206,7 +1206,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753859), f.bg(-767753899));
+          return TR.Translate(f.bg(-767753859), f.bg(-767753899));
         }
       }
 
@@ -1214,7 +1214,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753895), f.bg(-767754055));
+          return TR.Translate(f.bg(-767753895), f.bg(-767754055));
         }
       }
 
@@ -1222,7 +1222,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767754091), f.bg(-767754020));
+          return TR.Translate(f.bg(-767754091), f.bg(-767754020));
         }
       }
 
@@ -1230,7 +1230,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767754222), f.bg(-767754113));
+          return TR.Translate(f.bg(-767754222), f.bg(-767754113));
         }
       }
 
@@ -1238,7 +1238,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753266), f.bg(-767753435));
+          return TR.Translate(f.bg(-767753266), f.bg(-767753435));
         }
       }
 
@@ -1246,7 +1246,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753455), f.bg(-767753461));
+          return TR.Translate(f.bg(-767753455), f.bg(-767753461));
         }
       }
 
@@ -1254,7 +1254,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753368), f.bg(-767753396));
+          return TR.Translate(f.bg(-767753368), f.bg(-767753396));
         }
       }
 
@@ -1262,7 +1262,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753579), f.bg(-767753591));
+          return TR.Translate(f.bg(-767753579), f.bg(-767753591));
         }
       }
 
@@ -1270,7 +1270,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753479), f.bg(-767753508));
+          return TR.Translate(f.bg(-767753479), f.bg(-767753508));
         }
       }
 
@@ -1278,7 +1278,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753521), f.bg(-767753684));
+          return TR.Translate(f.bg(-767753521), f.bg(-767753684));
         }
       }
 
@@ -1286,7 +1286,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753703), f.bg(-767753601));
+          return TR.Translate(f.bg(-767753703), f.bg(-767753601));
         }
       }
 
@@ -1294,7 +1294,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767753631), f.bg(-767753663));
+          return TR.Translate(f.bg(-767753631), f.bg(-767753663));
         }
       }
 
@@ -1302,7 +1302,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750723), f.bg(-767750756));
+          return TR.Translate(f.bg(-767750723), f.bg(-767750756));
         }
       }
 
@@ -1310,7 +1310,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750773), f.bg(-767750719));
+          return TR.Translate(f.bg(-767750773), f.bg(-767750719));
         }
       }
 
@@ -1318,7 +1318,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750896), f.bg(-767750804));
+          return TR.Translate(f.bg(-767750896), f.bg(-767750804));
         }
       }
 
@@ -1326,7 +1326,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750919), f.bg(-767751118));
+          return TR.Translate(f.bg(-767750919), f.bg(-767751118));
         }
       }
 
@@ -1334,7 +1334,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767751164), f.bg(-767751077));
+          return TR.Translate(f.bg(-767751164), f.bg(-767751077));
         }
       }
 
@@ -1342,7 +1342,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750177), f.bg(-767750355));
+          return TR.Translate(f.bg(-767750177), f.bg(-767750355));
         }
       }
 
@@ -1350,7 +1350,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750298), f.bg(-767750472));
+          return TR.Translate(f.bg(-767750298), f.bg(-767750472));
         }
       }
 
@@ -1358,7 +1358,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750618), f.bg(-767750651));
+          return TR.Translate(f.bg(-767750618), f.bg(-767750651));
         }
       }
 
@@ -1366,7 +1366,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750532), f.bg(-767750573));
+          return TR.Translate(f.bg(-767750532), f.bg(-767750573));
         }
       }
 
@@ -1374,7 +1374,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750589), f.bg(-767751764));
+          return TR.Translate(f.bg(-767750589), f.bg(-767751764));
         }
       }
 
@@ -1382,7 +1382,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767751806), f.bg(-767751705));
+          return TR.Translate(f.bg(-767751806), f.bg(-767751705));
         }
       }
 
@@ -1390,7 +1390,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767751723), f.bg(-767751891));
+          return TR.Translate(f.bg(-767751723), f.bg(-767751891));
         }
       }
 
@@ -1398,7 +1398,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767752002), f.bg(-767752056));
+          return TR.Translate(f.bg(-767752002), f.bg(-767752056));
         }
       }
 
@@ -1406,7 +1406,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767751973), f.bg(-767752166));
+          return TR.Translate(f.bg(-767751973), f.bg(-767752166));
         }
       }
 
@@ -1414,7 +1414,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767751265), f.bg(-767751173));
+          return TR.Translate(f.bg(-767751265), f.bg(-767751173));
         }
       }
 
@@ -1422,7 +1422,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767751213), f.bg(-767751367));
+          return TR.Translate(f.bg(-767751213), f.bg(-767751367));
         }
       }
 
@@ -1430,7 +1430,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767751397), f.bg(-767751299));
+          return TR.Translate(f.bg(-767751397), f.bg(-767751299));
         }
       }
 
@@ -1438,7 +1438,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767751320), f.bg(-767751505));
+          return TR.Translate(f.bg(-767751320), f.bg(-767751505));
         }
       }
 
@@ -1446,7 +1446,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767751447), f.bg(-767751645));
+          return TR.Translate(f.bg(-767751447), f.bg(-767751645));
         }
       }
 
@@ -1458,7 +1458,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748678), f.bg(-767688729));
+          return TR.Translate(f.bg(-767748678), f.bg(-767688729));
         }
       }
 
@@ -1466,7 +1466,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748712), f.bg(-767748611));
+          return TR.Translate(f.bg(-767748712), f.bg(-767748611));
         }
       }
 
@@ -1474,7 +1474,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748661), f.bg(-767748842));
+          return TR.Translate(f.bg(-767748661), f.bg(-767748842));
         }
       }
 
@@ -1482,7 +1482,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748756), f.bg(-767748786));
+          return TR.Translate(f.bg(-767748756), f.bg(-767748786));
         }
       }
     }
@@ -1496,7 +1496,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748967), f.bg(-767748892));
+          return TR.Translate(f.bg(-767748967), f.bg(-767748892));
         }
       }
 
@@ -1504,7 +1504,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748924), f.bg(-767749078));
+          return TR.Translate(f.bg(-767748924), f.bg(-767749078));
         }
       }
 
@@ -1515,7 +1515,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749009), f.bg(-767688780));
+          return TR.Translate(f.bg(-767749009), f.bg(-767688780));
         }
       }
 
@@ -1523,7 +1523,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749029), f.bg(-767748181));
+          return TR.Translate(f.bg(-767749029), f.bg(-767748181));
         }
       }
     }
@@ -1538,7 +1538,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748138), f.bg(-767748149));
+          return TR.Translate(f.bg(-767748138), f.bg(-767748149));
         }
       }
 
@@ -1546,7 +1546,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748296), f.bg(-767748336));
+          return TR.Translate(f.bg(-767748296), f.bg(-767748336));
         }
       }
 
@@ -1554,7 +1554,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748348), f.bg(-767748231));
+          return TR.Translate(f.bg(-767748348), f.bg(-767748231));
         }
       }
 
@@ -1562,7 +1562,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748266), f.bg(-767748279));
+          return TR.Translate(f.bg(-767748266), f.bg(-767748279));
         }
       }
 
@@ -1570,7 +1570,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748444), f.bg(-767748453));
+          return TR.Translate(f.bg(-767748444), f.bg(-767748453));
         }
       }
 
@@ -1578,7 +1578,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748470), f.bg(-767748375));
+          return TR.Translate(f.bg(-767748470), f.bg(-767748375));
         }
       }
 
@@ -1586,7 +1586,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748416), f.bg(-767748572));
+          return TR.Translate(f.bg(-767748416), f.bg(-767748572));
         }
       }
 
@@ -1598,7 +1598,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748588), f.bg(-767748594));
+          return TR.Translate(f.bg(-767748588), f.bg(-767748594));
         }
       }
 
@@ -1606,7 +1606,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748489), f.bg(-767748502));
+          return TR.Translate(f.bg(-767748489), f.bg(-767748502));
         }
       }
 
@@ -1614,7 +1614,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767748515), f.bg(-767749711));
+          return TR.Translate(f.bg(-767748515), f.bg(-767749711));
         }
       }
 
@@ -1622,7 +1622,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749727), f.bg(-767749746));
+          return TR.Translate(f.bg(-767749727), f.bg(-767749746));
         }
       }
 
@@ -1630,7 +1630,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749637), f.bg(-767749671));
+          return TR.Translate(f.bg(-767749637), f.bg(-767749671));
         }
       }
 
@@ -1638,7 +1638,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749837), f.bg(-767749848));
+          return TR.Translate(f.bg(-767749837), f.bg(-767749848));
         }
       }
 
@@ -1646,7 +1646,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749859), f.bg(-767749761));
+          return TR.Translate(f.bg(-767749859), f.bg(-767749761));
         }
       }
 
@@ -1654,7 +1654,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749779), f.bg(-767749812));
+          return TR.Translate(f.bg(-767749779), f.bg(-767749812));
         }
       }
 
@@ -1662,7 +1662,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749957), f.bg(-767749985));
+          return TR.Translate(f.bg(-767749957), f.bg(-767749985));
         }
       }
 
@@ -1670,7 +1670,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750001), f.bg(-767749916));
+          return TR.Translate(f.bg(-767750001), f.bg(-767749916));
         }
       }
 
@@ -1678,7 +1678,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749930), f.bg(-767749952));
+          return TR.Translate(f.bg(-767749930), f.bg(-767749952));
         }
       }
 
@@ -1690,7 +1690,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750090), f.bg(-767719019));
+          return TR.Translate(f.bg(-767750090), f.bg(-767719019));
         }
       }
 
@@ -1698,7 +1698,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750111), f.bg(-767750137));
+          return TR.Translate(f.bg(-767750111), f.bg(-767750137));
         }
       }
 
@@ -1706,7 +1706,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750135), f.bg(-767750036));
+          return TR.Translate(f.bg(-767750135), f.bg(-767750036));
         }
       }
 
@@ -1714,7 +1714,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767750049), f.bg(-767749200));
+          return TR.Translate(f.bg(-767750049), f.bg(-767749200));
         }
       }
 
@@ -1722,7 +1722,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749215), f.bg(-767749223));
+          return TR.Translate(f.bg(-767749215), f.bg(-767749223));
         }
       }
 
@@ -1730,7 +1730,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749235), f.bg(-767749150));
+          return TR.Translate(f.bg(-767749235), f.bg(-767749150));
         }
       }
 
@@ -1738,7 +1738,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749161), f.bg(-767749183));
+          return TR.Translate(f.bg(-767749161), f.bg(-767749183));
         }
       }
 
@@ -1746,7 +1746,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749321), f.bg(-767749330));
+          return TR.Translate(f.bg(-767749321), f.bg(-767749330));
         }
       }
 
@@ -1754,7 +1754,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749355), f.bg(-767749363));
+          return TR.Translate(f.bg(-767749355), f.bg(-767749363));
         }
       }
 
@@ -1762,7 +1762,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749263), f.bg(-767749272));
+          return TR.Translate(f.bg(-767749263), f.bg(-767749272));
         }
       }
 
@@ -1770,7 +1770,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749281), f.bg(-767749450));
+          return TR.Translate(f.bg(-767749281), f.bg(-767749450));
         }
       }
 
@@ -1778,7 +1778,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749443), f.bg(-767749483));
+          return TR.Translate(f.bg(-767749443), f.bg(-767749483));
         }
       }
 
@@ -1790,7 +1790,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749479), f.bg(-767730877));
+          return TR.Translate(f.bg(-767749479), f.bg(-767730877));
         }
       }
 
@@ -1798,7 +1798,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749378), f.bg(-767749418));
+          return TR.Translate(f.bg(-767749378), f.bg(-767749418));
         }
       }
 
@@ -1806,7 +1806,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749414), f.bg(-767704036));
+          return TR.Translate(f.bg(-767749414), f.bg(-767704036));
         }
       }
 
@@ -1814,7 +1814,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749582), f.bg(-767749588));
+          return TR.Translate(f.bg(-767749582), f.bg(-767749588));
         }
       }
 
@@ -1822,7 +1822,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749614), f.bg(-767707867));
+          return TR.Translate(f.bg(-767749614), f.bg(-767707867));
         }
       }
 
@@ -1830,7 +1830,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749623), f.bg(-767707904));
+          return TR.Translate(f.bg(-767749623), f.bg(-767707904));
         }
       }
 
@@ -1838,7 +1838,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767749524), f.bg(-767749568));
+          return TR.Translate(f.bg(-767749524), f.bg(-767749568));
         }
       }
 
@@ -1846,7 +1846,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746640), f.bg(-767746665));
+          return TR.Translate(f.bg(-767746640), f.bg(-767746665));
         }
       }
     }
@@ -1861,7 +1861,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746682), f.bg(-767721415));
+          return TR.Translate(f.bg(-767746682), f.bg(-767721415));
         }
       }
 
@@ -1869,7 +1869,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746562), f.bg(-767746603));
+          return TR.Translate(f.bg(-767746562), f.bg(-767746603));
         }
       }
 
@@ -1877,7 +1877,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746623), f.bg(-767746777));
+          return TR.Translate(f.bg(-767746623), f.bg(-767746777));
         }
       }
 
@@ -1885,7 +1885,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746798), f.bg(-767724603));
+          return TR.Translate(f.bg(-767746798), f.bg(-767724603));
         }
       }
     }
@@ -1900,7 +1900,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746804), f.bg(-767746714));
+          return TR.Translate(f.bg(-767746804), f.bg(-767746714));
         }
       }
 
@@ -1908,7 +1908,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746732), f.bg(-767746737));
+          return TR.Translate(f.bg(-767746732), f.bg(-767746737));
         }
       }
 
@@ -1916,7 +1916,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746886), f.bg(-767746926));
+          return TR.Translate(f.bg(-767746886), f.bg(-767746926));
         }
       }
 
@@ -1924,7 +1924,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746932), f.bg(-767746846));
+          return TR.Translate(f.bg(-767746932), f.bg(-767746846));
         }
       }
 
@@ -1932,7 +1932,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746853), f.bg(-767747021));
+          return TR.Translate(f.bg(-767746853), f.bg(-767747021));
         }
       }
 
@@ -1940,7 +1940,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767747031), f.bg(-767747071));
+          return TR.Translate(f.bg(-767747031), f.bg(-767747071));
         }
       }
 
@@ -1948,7 +1948,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746976), f.bg(-767747001));
+          return TR.Translate(f.bg(-767746976), f.bg(-767747001));
         }
       }
 
@@ -1956,7 +1956,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746140), f.bg(-767746149));
+          return TR.Translate(f.bg(-767746140), f.bg(-767746149));
         }
       }
 
@@ -1964,7 +1964,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746161), f.bg(-767746078));
+          return TR.Translate(f.bg(-767746161), f.bg(-767746078));
         }
       }
 
@@ -1972,7 +1972,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746089), f.bg(-767746100));
+          return TR.Translate(f.bg(-767746089), f.bg(-767746100));
         }
       }
 
@@ -1980,7 +1980,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746261), f.bg(-767746302));
+          return TR.Translate(f.bg(-767746261), f.bg(-767746302));
         }
       }
 
@@ -1988,7 +1988,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746181), f.bg(-767746236));
+          return TR.Translate(f.bg(-767746181), f.bg(-767746236));
         }
       }
 
@@ -1996,7 +1996,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746372), f.bg(-767746409));
+          return TR.Translate(f.bg(-767746372), f.bg(-767746409));
         }
       }
 
@@ -2004,7 +2004,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746417), f.bg(-767746334));
+          return TR.Translate(f.bg(-767746417), f.bg(-767746334));
         }
       }
 
@@ -2012,7 +2012,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746343), f.bg(-767746504));
+          return TR.Translate(f.bg(-767746343), f.bg(-767746504));
         }
       }
 
@@ -2020,7 +2020,7 @@ namespace uPhoto
       {
         get
         {
-          return TR.ju(f.bg(-767746531), f.bg(-767746447));
+          return TR.Translate(f.bg(-767746531), f.bg(-767746447));
         }
       }
     }

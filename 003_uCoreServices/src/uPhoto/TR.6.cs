@@ -11,7 +11,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767784727), f.bg(-767784901));
+                return TR.Translate(f.bg(-767784727), f.bg(-767784901));
             }
         }
 
@@ -23,7 +23,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767784945), f.bg(-767714320));
+                return TR.Translate(f.bg(-767784945), f.bg(-767714320));
             }
         }
 
@@ -35,7 +35,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767784871), f.bg(-767784046));
+                return TR.Translate(f.bg(-767784871), f.bg(-767784046));
             }
         }
 
@@ -47,7 +47,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767784130), f.bg(-767784165));
+                return TR.Translate(f.bg(-767784130), f.bg(-767784165));
             }
         }
 
@@ -59,7 +59,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767784084), f.bg(-767784288));
+                return TR.Translate(f.bg(-767784084), f.bg(-767784288));
             }
         }
 
@@ -71,7 +71,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767784225), f.bg(-767784425));
+                return TR.Translate(f.bg(-767784225), f.bg(-767784425));
             }
         }
 
@@ -83,7 +83,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767781441), f.bg(-767781392));
+                return TR.Translate(f.bg(-767781441), f.bg(-767781392));
             }
         }
 
@@ -95,7 +95,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767781513), f.bg(-767781563));
+                return TR.Translate(f.bg(-767781513), f.bg(-767781563));
             }
         }
 
@@ -107,7 +107,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767781752), f.bg(-767781689));
+                return TR.Translate(f.bg(-767781752), f.bg(-767781689));
             }
         }
 
@@ -119,7 +119,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767781847), f.bg(-767781781));
+                return TR.Translate(f.bg(-767781847), f.bg(-767781781));
             }
         }
 
@@ -131,7 +131,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767780985), f.bg(-767780899));
+                return TR.Translate(f.bg(-767780985), f.bg(-767780899));
             }
         }
 
@@ -143,7 +143,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767781022), f.bg(-767781212));
+                return TR.Translate(f.bg(-767781022), f.bg(-767781212));
             }
         }
 
@@ -155,7 +155,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767781319), f.bg(-767781249));
+                return TR.Translate(f.bg(-767781319), f.bg(-767781249));
             }
         }
 
@@ -167,7 +167,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767782407), f.bg(-767782596));
+                return TR.Translate(f.bg(-767782407), f.bg(-767782596));
             }
         }
 
@@ -179,7 +179,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767782647), f.bg(-767782583));
+                return TR.Translate(f.bg(-767782647), f.bg(-767782583));
             }
         }
 
@@ -190,7 +190,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767782770), f.bg(-767782692));
+                return TR.Translate(f.bg(-767782770), f.bg(-767782692));
             }
         }
 
@@ -202,7 +202,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767782881), f.bg(-767782815));
+                return TR.Translate(f.bg(-767782881), f.bg(-767782815));
             }
         }
 
@@ -214,7 +214,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767781991), f.bg(-767781924));
+                return TR.Translate(f.bg(-767781991), f.bg(-767781924));
             }
         }
 
@@ -222,7 +222,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767782068), f.bg(-767782269));
+                return TR.Translate(f.bg(-767782068), f.bg(-767782269));
             }
         }
 
@@ -233,7 +233,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767782376), f.bg(-767782310));
+                return TR.Translate(f.bg(-767782376), f.bg(-767782310));
             }
         }
 
@@ -245,7 +245,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767779430), f.bg(-767779363));
+                return TR.Translate(f.bg(-767779430), f.bg(-767779363));
             }
         }
 
@@ -256,7 +256,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767779693), f.bg(-767779587));
+                return TR.Translate(f.bg(-767779693), f.bg(-767779587));
             }
         }
 
@@ -267,7 +267,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767779779), f.bg(-767779723));
+                return TR.Translate(f.bg(-767779779), f.bg(-767779723));
             }
         }
 
@@ -275,7 +275,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767779773), f.bg(-767778916));
+                return TR.Translate(f.bg(-767779773), f.bg(-767778916));
             }
         }
 
@@ -283,7 +283,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767778834), f.bg(-767779023));
+                return TR.Translate(f.bg(-767778834), f.bg(-767779023));
             }
         }
 
@@ -295,7 +295,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767778958), f.bg(-767778984));
+                return TR.Translate(f.bg(-767778958), f.bg(-767778984));
             }
         }
 
@@ -307,7 +307,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767779159), f.bg(-767779100));
+                return TR.Translate(f.bg(-767779159), f.bg(-767779100));
             }
         }
 
@@ -315,7 +315,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767779203), f.bg(-767780419));
+                return TR.Translate(f.bg(-767779203), f.bg(-767780419));
             }
         }
 
@@ -326,7 +326,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767780375), f.bg(-767780575));
+                return TR.Translate(f.bg(-767780375), f.bg(-767780575));
             }
         }
 
@@ -334,7 +334,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767780722), f.bg(-767780638));
+                return TR.Translate(f.bg(-767780722), f.bg(-767780638));
             }
         }
 
@@ -342,7 +342,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767780642), f.bg(-767780822));
+                return TR.Translate(f.bg(-767780642), f.bg(-767780822));
             }
         }
 
@@ -350,7 +350,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767779919), f.bg(-767779850));
+                return TR.Translate(f.bg(-767779919), f.bg(-767779850));
             }
         }
 
@@ -358,7 +358,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767780040), f.bg(-767779971));
+                return TR.Translate(f.bg(-767780040), f.bg(-767779971));
             }
         }
 
@@ -366,7 +366,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767780141), f.bg(-767780308));
+                return TR.Translate(f.bg(-767780141), f.bg(-767780308));
             }
         }
 
@@ -377,7 +377,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767793743), f.bg(-767793762));
+                return TR.Translate(f.bg(-767793743), f.bg(-767793762));
             }
         }
 
@@ -385,7 +385,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767793678), f.bg(-767793697));
+                return TR.Translate(f.bg(-767793678), f.bg(-767793697));
             }
         }
 
@@ -393,7 +393,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767793857), f.bg(-767793911));
+                return TR.Translate(f.bg(-767793857), f.bg(-767793911));
             }
         }
 
@@ -401,7 +401,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767793843), f.bg(-767794044));
+                return TR.Translate(f.bg(-767793843), f.bg(-767794044));
             }
         }
 
@@ -413,7 +413,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767793959), f.bg(-767794155));
+                return TR.Translate(f.bg(-767793959), f.bg(-767794155));
             }
         }
 
@@ -421,7 +421,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767794106), f.bg(-767793264));
+                return TR.Translate(f.bg(-767794106), f.bg(-767793264));
             }
         }
 
@@ -429,7 +429,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767793185), f.bg(-767793389));
+                return TR.Translate(f.bg(-767793185), f.bg(-767793389));
             }
         }
 
@@ -441,7 +441,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767793497), f.bg(-767793433));
+                return TR.Translate(f.bg(-767793497), f.bg(-767793433));
             }
         }
 
@@ -453,7 +453,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767794893), f.bg(-767794919));
+                return TR.Translate(f.bg(-767794893), f.bg(-767794919));
             }
         }
 
@@ -461,7 +461,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767794841), f.bg(-767794876));
+                return TR.Translate(f.bg(-767794841), f.bg(-767794876));
             }
         }
 
@@ -469,7 +469,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767795011), f.bg(-767795059));
+                return TR.Translate(f.bg(-767795011), f.bg(-767795059));
             }
         }
 
@@ -481,7 +481,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767794990), f.bg(-767782583));
+                return TR.Translate(f.bg(-767794990), f.bg(-767782583));
             }
         }
 
@@ -489,7 +489,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767795158), f.bg(-767795099));
+                return TR.Translate(f.bg(-767795158), f.bg(-767795099));
             }
         }
 
@@ -500,7 +500,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767794184), f.bg(-767794224));
+                return TR.Translate(f.bg(-767794184), f.bg(-767794224));
             }
         }
 
@@ -512,7 +512,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767794230), f.bg(-767794407));
+                return TR.Translate(f.bg(-767794230), f.bg(-767794407));
             }
         }
 
@@ -524,7 +524,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767794518), f.bg(-767794464));
+                return TR.Translate(f.bg(-767794518), f.bg(-767794464));
             }
         }
 
@@ -532,7 +532,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767794564), f.bg(-767794618));
+                return TR.Translate(f.bg(-767794564), f.bg(-767794618));
             }
         }
 
@@ -543,7 +543,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791706), f.bg(-767791733));
+                return TR.Translate(f.bg(-767791706), f.bg(-767791733));
             }
         }
 
@@ -554,7 +554,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791745), f.bg(-767791794));
+                return TR.Translate(f.bg(-767791745), f.bg(-767791794));
             }
         }
 
@@ -562,7 +562,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791910), f.bg(-767792069));
+                return TR.Translate(f.bg(-767791910), f.bg(-767792069));
             }
         }
 
@@ -570,7 +570,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767792098), f.bg(-767792004));
+                return TR.Translate(f.bg(-767792098), f.bg(-767792004));
             }
         }
 
@@ -578,7 +578,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767792047), f.bg(-767792056));
+                return TR.Translate(f.bg(-767792047), f.bg(-767792056));
             }
         }
 
@@ -586,7 +586,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791194), f.bg(-767791108));
+                return TR.Translate(f.bg(-767791194), f.bg(-767791108));
             }
         }
 
@@ -598,7 +598,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791159), f.bg(-767794155));
+                return TR.Translate(f.bg(-767791159), f.bg(-767794155));
             }
         }
 
@@ -606,7 +606,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791333), f.bg(-767791248));
+                return TR.Translate(f.bg(-767791333), f.bg(-767791248));
             }
         }
 
@@ -614,7 +614,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791263), f.bg(-767791271));
+                return TR.Translate(f.bg(-767791263), f.bg(-767791271));
             }
         }
 
@@ -625,7 +625,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791434), f.bg(-767752620));
+                return TR.Translate(f.bg(-767791434), f.bg(-767752620));
             }
         }
 
@@ -633,7 +633,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791447), f.bg(-767753823));
+                return TR.Translate(f.bg(-767791447), f.bg(-767753823));
             }
         }
 
@@ -641,7 +641,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791473), f.bg(-767791366));
+                return TR.Translate(f.bg(-767791473), f.bg(-767791366));
             }
         }
 
@@ -652,7 +652,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791391), f.bg(-767791410));
+                return TR.Translate(f.bg(-767791391), f.bg(-767791410));
             }
         }
 
@@ -660,7 +660,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791498), f.bg(-767791533));
+                return TR.Translate(f.bg(-767791498), f.bg(-767791533));
             }
         }
 
@@ -668,7 +668,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767792716), f.bg(-767792750));
+                return TR.Translate(f.bg(-767792716), f.bg(-767792750));
             }
         }
 
@@ -676,7 +676,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767792760), f.bg(-767792662));
+                return TR.Translate(f.bg(-767792760), f.bg(-767792662));
             }
         }
 
@@ -684,7 +684,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767792700), f.bg(-767792856));
+                return TR.Translate(f.bg(-767792700), f.bg(-767792856));
             }
         }
 
@@ -692,7 +692,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767792790), f.bg(-767792964));
+                return TR.Translate(f.bg(-767792790), f.bg(-767792964));
             }
         }
 
@@ -700,7 +700,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767792955), f.bg(-767793132));
+                return TR.Translate(f.bg(-767792955), f.bg(-767793132));
             }
         }
 
@@ -708,7 +708,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767793047), f.bg(-767792224));
+                return TR.Translate(f.bg(-767793047), f.bg(-767792224));
             }
         }
 
@@ -716,7 +716,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767792182), f.bg(-767792362));
+                return TR.Translate(f.bg(-767792182), f.bg(-767792362));
             }
         }
 
@@ -727,7 +727,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767792450), f.bg(-767792492));
+                return TR.Translate(f.bg(-767792450), f.bg(-767792492));
             }
         }
 
@@ -735,7 +735,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767792542), f.bg(-767792552));
+                return TR.Translate(f.bg(-767792542), f.bg(-767792552));
             }
         }
 
@@ -743,7 +743,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767789608), f.bg(-767789762));
+                return TR.Translate(f.bg(-767789608), f.bg(-767789762));
             }
         }
 
@@ -754,7 +754,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767789726), f.bg(-767769692));
+                return TR.Translate(f.bg(-767789726), f.bg(-767769692));
             }
         }
 
@@ -762,7 +762,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767789732), f.bg(-767789898));
+                return TR.Translate(f.bg(-767789732), f.bg(-767789898));
             }
         }
 
@@ -770,7 +770,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767789863), f.bg(-767790029));
+                return TR.Translate(f.bg(-767789863), f.bg(-767790029));
             }
         }
 
@@ -778,7 +778,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767790063), f.bg(-767790069));
+                return TR.Translate(f.bg(-767790063), f.bg(-767790069));
             }
         }
 
@@ -790,7 +790,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767789970), f.bg(-767789150));
+                return TR.Translate(f.bg(-767789970), f.bg(-767789150));
             }
         }
 
@@ -798,7 +798,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767789104), f.bg(-767789291));
+                return TR.Translate(f.bg(-767789104), f.bg(-767789291));
             }
         }
 
@@ -806,7 +806,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767789248), f.bg(-767789397));
+                return TR.Translate(f.bg(-767789248), f.bg(-767789397));
             }
         }
     }
@@ -823,7 +823,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767789430), f.bg(-767789331));
+                return TR.Translate(f.bg(-767789430), f.bg(-767789331));
             }
         }
 
@@ -831,7 +831,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767789516), f.bg(-767789524));
+                return TR.Translate(f.bg(-767789516), f.bg(-767789524));
             }
         }
 
@@ -839,7 +839,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767789554), f.bg(-767789465));
+                return TR.Translate(f.bg(-767789554), f.bg(-767789465));
             }
         }
 
@@ -847,7 +847,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767790911), f.bg(-767791068));
+                return TR.Translate(f.bg(-767790911), f.bg(-767791068));
             }
         }
 
@@ -855,7 +855,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791088), f.bg(-767790988));
+                return TR.Translate(f.bg(-767791088), f.bg(-767790988));
             }
         }
 
@@ -866,7 +866,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767791017), f.bg(-767791028));
+                return TR.Translate(f.bg(-767791017), f.bg(-767791028));
             }
         }
 
@@ -874,7 +874,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767790186), f.bg(-767790089));
+                return TR.Translate(f.bg(-767790186), f.bg(-767790089));
             }
         }
     }
@@ -888,7 +888,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767790140), f.bg(-767790303));
+                return TR.Translate(f.bg(-767790140), f.bg(-767790303));
             }
         }
 
@@ -899,7 +899,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767790372), f.bg(-767790546));
+                return TR.Translate(f.bg(-767790372), f.bg(-767790546));
             }
         }
 
@@ -907,7 +907,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767790567), f.bg(-767790488));
+                return TR.Translate(f.bg(-767790567), f.bg(-767790488));
             }
         }
 
@@ -918,7 +918,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767790528), f.bg(-767787607));
+                return TR.Translate(f.bg(-767790528), f.bg(-767787607));
             }
         }
 
@@ -926,7 +926,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767787653), f.bg(-767787700));
+                return TR.Translate(f.bg(-767787653), f.bg(-767787700));
             }
         }
 
@@ -934,7 +934,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767787786), f.bg(-767787813));
+                return TR.Translate(f.bg(-767787786), f.bg(-767787813));
             }
         }
     }
@@ -948,7 +948,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767788019), f.bg(-767787935));
+                return TR.Translate(f.bg(-767788019), f.bg(-767787935));
             }
         }
 
@@ -956,7 +956,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767787937), f.bg(-767787079));
+                return TR.Translate(f.bg(-767787937), f.bg(-767787079));
             }
         }
 
@@ -964,7 +964,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767787127), f.bg(-767787053));
+                return TR.Translate(f.bg(-767787127), f.bg(-767787053));
             }
         }
     }
@@ -978,7 +978,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767787229), f.bg(-767787252));
+                return TR.Translate(f.bg(-767787229), f.bg(-767787252));
             }
         }
 
@@ -986,7 +986,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767787141), f.bg(-767787197));
+                return TR.Translate(f.bg(-767787141), f.bg(-767787197));
             }
         }
 
@@ -994,7 +994,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767787348), f.bg(-767730458));
+                return TR.Translate(f.bg(-767787348), f.bg(-767730458));
             }
         }
 
@@ -1005,7 +1005,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767787280), f.bg(-767787310));
+                return TR.Translate(f.bg(-767787280), f.bg(-767787310));
             }
         }
 
@@ -1017,7 +1017,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767787465), f.bg(-767787480));
+                return TR.Translate(f.bg(-767787465), f.bg(-767787480));
             }
         }
 
@@ -1025,7 +1025,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767788652), f.bg(-767788557));
+                return TR.Translate(f.bg(-767788652), f.bg(-767788557));
             }
         }
 
@@ -1033,7 +1033,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767788715), f.bg(-767788880));
+                return TR.Translate(f.bg(-767788715), f.bg(-767788880));
             }
         }
 
@@ -1041,7 +1041,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767789028), f.bg(-767788931));
+                return TR.Translate(f.bg(-767789028), f.bg(-767788931));
             }
         }
     }
@@ -1055,7 +1055,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767788084), f.bg(-767788247));
+                return TR.Translate(f.bg(-767788084), f.bg(-767788247));
             }
         }
 
@@ -1063,7 +1063,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767788283), f.bg(-767788203));
+                return TR.Translate(f.bg(-767788283), f.bg(-767788203));
             }
         }
 
@@ -1071,7 +1071,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767788363), f.bg(-767788395));
+                return TR.Translate(f.bg(-767788363), f.bg(-767788395));
             }
         }
 
@@ -1079,7 +1079,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767788412), f.bg(-767788319));
+                return TR.Translate(f.bg(-767788412), f.bg(-767788319));
             }
         }
 
@@ -1087,7 +1087,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767788323), f.bg(-767788495));
+                return TR.Translate(f.bg(-767788323), f.bg(-767788495));
             }
         }
 
@@ -1095,7 +1095,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767788507), f.bg(-767788539));
+                return TR.Translate(f.bg(-767788507), f.bg(-767788539));
             }
         }
 
@@ -1106,7 +1106,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767788427), f.bg(-767788452));
+                return TR.Translate(f.bg(-767788427), f.bg(-767788452));
             }
         }
 
@@ -1117,7 +1117,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767801929), f.bg(-767801967));
+                return TR.Translate(f.bg(-767801929), f.bg(-767801967));
             }
         }
 
@@ -1125,7 +1125,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767801974), f.bg(-767801901));
+                return TR.Translate(f.bg(-767801974), f.bg(-767801901));
             }
         }
 
@@ -1133,7 +1133,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767802003), f.bg(-767802184));
+                return TR.Translate(f.bg(-767802003), f.bg(-767802184));
             }
         }
     }
@@ -1144,7 +1144,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767802234), f.bg(-767802117));
+                return TR.Translate(f.bg(-767802234), f.bg(-767802117));
             }
         }
     }
@@ -1155,7 +1155,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767802360), f.bg(-767802257));
+                return TR.Translate(f.bg(-767802360), f.bg(-767802257));
             }
         }
     }
@@ -1169,7 +1169,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767802285), f.bg(-767801428));
+                return TR.Translate(f.bg(-767802285), f.bg(-767801428));
             }
         }
 
@@ -1180,7 +1180,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767801362), f.bg(-767801397));
+                return TR.Translate(f.bg(-767801362), f.bg(-767801397));
             }
         }
 
@@ -1188,7 +1188,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767801672), f.bg(-767801703));
+                return TR.Translate(f.bg(-767801672), f.bg(-767801703));
             }
         }
 
@@ -1196,7 +1196,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767801852), f.bg(-767801735));
+                return TR.Translate(f.bg(-767801852), f.bg(-767801735));
             }
         }
 
@@ -1204,7 +1204,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767801772), f.bg(-767719168));
+                return TR.Translate(f.bg(-767801772), f.bg(-767719168));
             }
         }
     }
@@ -1218,7 +1218,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767802956), f.bg(-767802979));
+                return TR.Translate(f.bg(-767802956), f.bg(-767802979));
             }
         }
 
@@ -1226,7 +1226,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767802889), f.bg(-767802919));
+                return TR.Translate(f.bg(-767802889), f.bg(-767802919));
             }
         }
 
@@ -1234,7 +1234,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767803077), f.bg(-767803128));
+                return TR.Translate(f.bg(-767803077), f.bg(-767803128));
             }
         }
 
@@ -1242,7 +1242,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767803030), f.bg(-767803201));
+                return TR.Translate(f.bg(-767803030), f.bg(-767803201));
             }
         }
 
@@ -1250,7 +1250,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767803243), f.bg(-767803138));
+                return TR.Translate(f.bg(-767803243), f.bg(-767803138));
             }
         }
 
@@ -1258,7 +1258,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767803156), f.bg(-767803189));
+                return TR.Translate(f.bg(-767803156), f.bg(-767803189));
             }
         }
 
@@ -1266,7 +1266,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767803333), f.bg(-767803387));
+                return TR.Translate(f.bg(-767803333), f.bg(-767803387));
             }
         }
 
@@ -1274,7 +1274,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767803280), f.bg(-767803322));
+                return TR.Translate(f.bg(-767803280), f.bg(-767803322));
             }
         }
 
@@ -1285,7 +1285,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767802447), f.bg(-767802482));
+                return TR.Translate(f.bg(-767802447), f.bg(-767802482));
             }
         }
 
@@ -1293,7 +1293,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767802598), f.bg(-767802527));
+                return TR.Translate(f.bg(-767802598), f.bg(-767802527));
             }
         }
     }
@@ -1307,7 +1307,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767802549), f.bg(-767802742));
+                return TR.Translate(f.bg(-767802549), f.bg(-767802742));
             }
         }
 
@@ -1315,7 +1315,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767802833), f.bg(-767802759));
+                return TR.Translate(f.bg(-767802833), f.bg(-767802759));
             }
         }
 
@@ -1323,7 +1323,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767799898), f.bg(-767799820));
+                return TR.Translate(f.bg(-767799898), f.bg(-767799820));
             }
         }
 
@@ -1331,7 +1331,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767800011), f.bg(-767800039));
+                return TR.Translate(f.bg(-767800011), f.bg(-767800039));
             }
         }
     }
@@ -1345,7 +1345,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767799962), f.bg(-767800141));
+                return TR.Translate(f.bg(-767799962), f.bg(-767800141));
             }
         }
     }
@@ -1359,7 +1359,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767800163), f.bg(-767800092));
+                return TR.Translate(f.bg(-767800163), f.bg(-767800092));
             }
         }
 
@@ -1367,7 +1367,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767800097), f.bg(-767800287));
+                return TR.Translate(f.bg(-767800097), f.bg(-767800287));
             }
         }
 
@@ -1375,7 +1375,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767800195), f.bg(-767800244));
+                return TR.Translate(f.bg(-767800195), f.bg(-767800244));
             }
         }
     }
@@ -1389,7 +1389,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767799346), f.bg(-767799529));
+                return TR.Translate(f.bg(-767799346), f.bg(-767799529));
             }
         }
 
@@ -1397,7 +1397,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767799537), f.bg(-767799463));
+                return TR.Translate(f.bg(-767799537), f.bg(-767799463));
             }
         }
 
@@ -1405,7 +1405,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767799646), f.bg(-767799554));
+                return TR.Translate(f.bg(-767799646), f.bg(-767799554));
             }
         }
 
@@ -1413,7 +1413,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767799587), f.bg(-767799745));
+                return TR.Translate(f.bg(-767799587), f.bg(-767799745));
             }
         }
 
@@ -1421,7 +1421,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767799773), f.bg(-767799707));
+                return TR.Translate(f.bg(-767799773), f.bg(-767799707));
             }
         }
 
@@ -1429,7 +1429,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767800908), f.bg(-767800842));
+                return TR.Translate(f.bg(-767800908), f.bg(-767800842));
             }
         }
 
@@ -1440,7 +1440,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767800871), f.bg(-767718922));
+                return TR.Translate(f.bg(-767800871), f.bg(-767718922));
             }
         }
 
@@ -1448,7 +1448,7 @@ public partial class TR
         {
             get
             {
-                return TR.T(f.bg(-767800871), f.bg(-767718934));
+                return TR.Translate(f.bg(-767800871), f.bg(-767718934));
             }
         }
     }

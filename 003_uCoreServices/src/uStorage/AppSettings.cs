@@ -45,6 +45,9 @@ public class AppSettings
     {
     }
     public string FirstVolumeSerial;
+    public string MachineId;
+    public static Guid JobManagerID;
+    public static int CacheTypeID;
     public string RootPath;
     public string RootPathToSwitch;
     /// <summary>
@@ -189,7 +192,7 @@ public class AppSettings
     {
         WriteIndented = true,
         IncludeFields = true,
-        Converters = { new JsonStringEnumConverter(), new HexaColorConverter(), new GMapProvider_Converter() },
+        Converters = { new JsonStringEnumConverter(), new uCoreService.PointJsonConverter(), new uCoreService.SizeJsonConverter() },
         PropertyNameCaseInsensitive = true
     };
 

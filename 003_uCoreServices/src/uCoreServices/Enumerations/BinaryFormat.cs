@@ -21,6 +21,10 @@ namespace uCoreServices.Enumerations
         Video,
         Affinity,
         Tiff,
-        Other
+        Other,
+        Dicom,
+        HeifGroup,
+        Mov,
+        Mp4
     }
 }

@@ -1,3 +1,5 @@
+using System.Threading;
+using System;
 using uPhoto;
 
 namespace uCoreServices.Text;

@@ -1,3 +1,4 @@
+using System.Linq;
 namespace uCoreServices.Text;
 
 public class TextUtilities

@@ -13,6 +13,20 @@ namespace uCoreServices.TreeView
     } // tato volba ururčuje způsob načtení a aktelizaci podstromu kolekce istFlatKind | None = 0, Selected = 1, SelectedAndIsNeeded = 2    
 
     /// <summary>
+    /// A node of the navigation tree (folders, albums, events, devices).
+    /// </summary>
+    public interface ITreeNode
+    {
+    }
+
+    /// <summary>
+    /// A node whose photo and video counts the library can give (DB GetTreeNodeNumber).
+    /// </summary>
+    public interface ITreeNodeItemsCount
+    {
+    }
+
+    /// <summary>
     /// Interface for tree nodes
     /// </summary>
     public interface ITreeNodeDescriptor

@@ -1,4 +1,4 @@
-using uCoreServices.Extensions;
+using System;
 
 namespace uCoreServices.TreeView;
 

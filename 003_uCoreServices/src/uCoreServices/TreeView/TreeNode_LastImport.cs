@@ -1,5 +1,4 @@
 using GraphicProcessor;
-using uCoreServices.DBProvider;
 
 namespace uCoreServices.TreeView
 {
@@ -20,7 +19,7 @@ namespace uCoreServices.TreeView
 
 		public TreeNode_LastImport( string name, object tag )
 			:
-			base( name, uTreeNodeKind.Element, CollectionType.LastImport, tag )
+			base( name, uTreeNodeKind.Element, CollectionType.LastImport, [(Node_Base)tag] )
 		{
 			showCountNumber = true;
 		}

@@ -1,3 +1,4 @@
+using System;
 namespace uCoreServices.uException;
 
 /// <summary>

@@ -1,4 +1,4 @@
-using Calretec.Platform.Win.FileAssociations;
+using static Calretec.Platform.Win.FileAssociations;
 using System.Collections.Generic;
 
 namespace Calretec.UI

@@ -16,7 +16,7 @@ using System.Globalization;
 using System.Net.Http;
 using System.IO.Compression;
 using Microsoft.Win32;
-using uStorage.AppSettings;
+using static uStorage.AppSettings;
 using uCoreServices.FAL;
 using Sentry;
 

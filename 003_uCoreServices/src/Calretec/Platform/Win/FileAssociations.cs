@@ -72,7 +72,7 @@ namespace Calretec.Platform.Win
         /// <summary>
         /// Collects the programs listed for the extension, in the order of the value read at line
         /// 75. Only entries whose executable yields a name are kept. Duplicates are removed by
-        /// FileAppAssociationComparer. Any failure outside the per-entry handlers ends the scan and
+        /// AssociationAppNameComparer. Any failure outside the per-entry handlers ends the scan and
         /// returns what was gathered so far.
         /// </summary>
         public static List<AssociationDescriptor> GetAssociations(string @extension)
@@ -250,7 +250,7 @@ namespace Calretec.Platform.Win
             {
             }
             // Distinct keeps the first occurrence, so the registry order survives deduplication.
-            return list.Distinct(new FileAppAssociationComparer()).ToList();
+            return list.Distinct(new uCoreService.AssociationAppNameComparer()).ToList();
         }
     }
 }

@@ -12,7 +12,7 @@ using uCoreServices.Settings;
 using uPhoto;
 using uPhoto.Controls;
 using uStorage;
-using uStorage.AppSettings;
+using static uStorage.AppSettings;
 
 namespace Calretec.UI.ApplicationInitializer
 {

@@ -20,7 +20,7 @@ using uPhoto;
 using uPhoto.TR;
 
 using uStorage;
-using uStorage.AppSettings;
+using static uStorage.AppSettings;
 using uStorage.Command;
 using uStorage.Data;
 using uStorage.Librarian;

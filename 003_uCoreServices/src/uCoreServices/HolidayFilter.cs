@@ -1,0 +1,25 @@
+using ProtoBuf;
+
+namespace uCoreServices
+{
+    /// <summary>
+    /// Which holiday categories the calendar shows (HolidayYear matches each holiday's flags).
+    /// </summary>
+    [ProtoContract]
+    public class HolidayFilter
+    {
+        [ProtoMember(1)]
+        public bool National;
+
+        [ProtoMember(2)]
+        public bool Christian;
+
+        [ProtoMember(3)]
+        public bool Hebrew;
+
+        [ProtoMember(4)]
+        public bool Observance;
+
+        public bool All => National && Christian && Hebrew && Observance;
+    }
+}
