@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-internal sealed class FivePointShape
+public sealed class FivePointShape
 {
     private readonly Point[] points;
 

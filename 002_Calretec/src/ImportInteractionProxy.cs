@@ -35,8 +35,16 @@ internal sealed partial class ImportInteractionProxy : global::Calretec.Business
         }
         // Indexer assignment, so accepting the same path twice keeps the newest file without
         // throwing.
-        yc()[global::uStorage.DB.DBInstance.Executor.Pic_FullFilePath(pictureFile)] = pictureFile;
+        FilesMap()[global::uStorage.DB.DBInstance.Executor.Pic_FullFilePath(pictureFile)] = pictureFile;
         return true;
+    }
+
+    /// <summary>
+    /// The files accepted so far, keyed by full file path.
+    /// </summary>
+    internal global::System.Collections.Concurrent.ConcurrentDictionary<string, global::uStorage.Data.PictureFile> FilesMap()
+    {
+        return acceptedFiles;
     }
 
     public void Finished(global::Calretec.BusinessLogic.Import.Job_Import obj)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using uStorage.Data;
 
-internal sealed class OnnxDetector
+internal sealed partial class OnnxDetector
 {
     /// <summary>
     /// Turns raw scores into softmax probabilities and yields the topK highest, best first. This is

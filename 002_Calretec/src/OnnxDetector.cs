@@ -5,7 +5,7 @@ using System.IO;
 using System.Threading;
 using uCoreServices;
 
-internal sealed class OnnxDetector
+internal sealed partial class OnnxDetector
 { 
     internal OnnxDetector()
 {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UMapx.Core;
 using uStorage.Data;
 

@@ -35,6 +35,7 @@ public sealed partial class MainWindow : global::Microsoft.UI.Xaml.Window, globa
         MainShellArea.Loaded += Enforce68DpMinimumSize;
         MainShellArea.SizeChanged += Enforce68DpMinimumSize;
         AppWindow.Closing += Enforce68DpMinimumSize;
+        JoinViewModel();
 
         if (AppWindow.Presenter is global::Microsoft.UI.Windowing.OverlappedPresenter presenter)
         {
@@ -122,7 +123,7 @@ public sealed partial class App : global::Microsoft.UI.Xaml.Application
     }
 }
 
-public static class AppStartup
+public static partial class AppStartup
 {
     internal static global::System.Threading.Mutex singleInstanceMutex;
 }

@@ -3,11 +3,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using AppSettings;
+using static uStorage.AppSettings;
 using Cloud.Unum.USearch;
 using uCoreServices;
 using uCoreServices.Logger;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 using uCoreServices.uException;
 using uStorage.Command;
 
@@ -619,7 +619,7 @@ namespace uStorage
             // Evolution runs before the caches and folder tree are built from the data.
             _executor.RunEvolution();
             _executor.ResetCache(null);
-            if (ProjectSettings.TreePanel.LayoutNested)
+            if (Settings.ProjectSettings.TreePanel.LayoutNested)
             {
                 Executor.Folders_BuildTree(true);
             }

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using AppSettings;
+using static uStorage.AppSettings;
 using uCoreServices.Logger;
 using uCoreServices.uException;
 

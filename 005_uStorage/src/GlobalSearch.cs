@@ -1,3 +1,7 @@
+using uStorage.Query;
+using System.Linq;
+using System;
+using System.Collections.Generic;
 using uCoreServices.Interfaces;
 using uCoreServices.Logger;
 using uStorage.Data;
@@ -172,13 +176,13 @@ namespace uStorage
 
             result.AddRange(
                 _executor.Library.PictureFiles.MatchingKeywordsFiles(str, true).Where(x => _executor.ObjectNullable(x) != null)
-                    .Select(f => new MidSearchResult(_executor.Obj(f), str)));
+                    .Select(f => new MidSearchResult((IThumbObject)_executor.Obj(f), str)));
 
             List<KeyValuePair<int, uint>> objectsByDescription = _executor.Library.PictureFiles.index_DiscriptionToPhysicalObject
                 .Where(e => e.Key.ToLower().Contains(str)).SelectMany(x => x.Value).Where(x => _executor.ObjectNullable(x.Key) != null).ToList();
 
             result.AddRange(
-                objectsByDescription.Select(file => new MidSearchResult(_executor.Obj(file.Key), str)));
+                objectsByDescription.Select(file => new MidSearchResult((IThumbObject)_executor.Obj(file.Key), str)));
 
             // Caption, camera-model and person lookups are wrapped so that a failure is logged and
             // the search continues with partial results.
@@ -232,7 +236,7 @@ namespace uStorage
                             .Where(x => _executor.ObjectNullable(x) != null)
                 ];
 
-                result.AddRange(objs.Select(x => new MidSearchResult(_executor.Obj(x), str)));
+                result.AddRange(objs.Select(x => new MidSearchResult((IThumbObject)_executor.Obj(x), str)));
             }
 
             try

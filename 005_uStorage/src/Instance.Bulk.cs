@@ -1,6 +1,6 @@
 using uCoreServices;
 using uCoreServices.Interfaces;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 using uCoreServices.TreeView;
 using uPhoto;
 using uStorage.Data;
@@ -104,7 +104,7 @@ namespace uStorage
                 }
                 catch (Exception e)
                 {
-                    Logger.Logger.Append("Restore - Restore_PictureFiles: \n" + e.ToString());
+                    uCoreServices.Logger.Logger.Append("Restore - Restore_PictureFiles: \n" + e.ToString());
                     // The exception is logged and rethrown, so this trash entry is kept.
                     throw;
                 }
@@ -196,7 +196,7 @@ namespace uStorage
                     item.Parent = Fabric.ConstructEvent().ObjID;
                     ((Event)Obj(item.Parent)).name = TR.General.untitled_event;
                     ((Event)Obj(item.Parent)).description = string.Empty;
-                    Logger.Logger.Append("Restoring a file with no parent!");
+                    uCoreServices.Logger.Logger.Append("Restoring a file with no parent!");
                 }
                 if (!filesByEvents.ContainsKey((PictureFileParent)Obj(item.Parent)))
                 {
@@ -339,7 +339,7 @@ namespace uStorage
             {
                 return new TreeNodeDB()
                 {
-                    CollectionType = CollectionType.Album_Live,
+                    CollectionType = CollectionType.LiveAlbum,
                     Name = ((DbPhysical)obj).Name,
                     NodeKind = uTreeNodeKind.Branch,
                     Nodes = new List<ITreeNode>(),
@@ -351,7 +351,7 @@ namespace uStorage
                 SmartAlbum sa = obj as SmartAlbum;
                 return new TreeNodeDB()
                 {
-                    CollectionType = sa.BuiltIn ? CollectionType.Album_SmartBuiltIn : CollectionType.Album_SmartUserCreated,
+                    CollectionType = sa.BuiltIn ? CollectionType.Album_SmartBuiltIn : CollectionType.SmartAlbum,
                     Name = ((DbPhysical)obj).Name,
                     NodeKind = uTreeNodeKind.Branch,
                     Nodes = new List<ITreeNode>(),
@@ -362,7 +362,7 @@ namespace uStorage
             {
                 return new TreeNodeDB()
                 {
-                    CollectionType = CollectionType.Album_SyncWeb_Flickr,
+                    CollectionType = CollectionType.FlickrAlbum,
                     Name = ((DbPhysical)obj).Name,
                     NodeKind = uTreeNodeKind.Branch,
                     Nodes = new List<ITreeNode>(),
@@ -373,7 +373,7 @@ namespace uStorage
             {
                 return new TreeNodeDB()
                 {
-                    CollectionType = CollectionType.Album_SyncWeb_GoogleDrive,
+                    CollectionType = CollectionType.GoogleAlbum,
                     Name = ((DbPhysical)obj).Name,
                     NodeKind = uTreeNodeKind.Branch,
                     Nodes = new List<ITreeNode>(),
@@ -384,7 +384,7 @@ namespace uStorage
             {
                 return new TreeNodeDB()
                 {
-                    CollectionType = CollectionType.Album_SyncWeb_SmugMug,
+                    CollectionType = CollectionType.SmugMugAlbum,
                     Name = ((DbPhysical)obj).Name,
                     NodeKind = uTreeNodeKind.Branch,
                     Nodes = new List<ITreeNode>(),
@@ -395,7 +395,7 @@ namespace uStorage
             {
                 return new TreeNodeDB()
                 {
-                    CollectionType = CollectionType.Album_Physical,
+                    CollectionType = CollectionType.Album,
                     Name = ((DbPhysical)obj).Name,
                     NodeKind = uTreeNodeKind.Branch,
                     Nodes = new List<ITreeNode>(),
@@ -449,12 +449,12 @@ namespace uStorage
 
             List<DbBase> sortedAlbums = new List<DbBase>();
 
-            if (ProjectSettings.TreePanel.AlbumsSort == Tree_SortAlbums.DateCreation)
+            if (Settings.ProjectSettings.TreePanel.AlbumsSort == Tree_SortAlbums.Newest)
             {
                 // DateCreation puts the newest album first; equal dates are ordered by name.
                 sortedAlbums = albums.OrderByDescending(x => x.CreatedOn).ThenBy(x => x.Name).Cast<DbBase>().ToList();
             }
-            else if (ProjectSettings.TreePanel.AlbumsSort == Tree_SortAlbums.DateDesc)
+            else if (Settings.ProjectSettings.TreePanel.AlbumsSort == Tree_SortAlbums.Oldest)
             {
                 sortedAlbums = albums.OrderBy(x => x.CreatedOn).ThenBy(x => x.Name).Cast<DbBase>().ToList();
             }
@@ -506,7 +506,7 @@ namespace uStorage
             {
                 tnr = new TreeNodeNumber()
                 {
-                    Count = MediaTypesCache[CollectionType.Album_BuiltIn_Tagged]
+                    Count = MediaTypesCache[CollectionType.Flagged]
                 };
             }
             else if (obj is FavoritesQueryAlbum)
@@ -523,7 +523,7 @@ namespace uStorage
             {
                 tnr = new TreeNodeNumber()
                 {
-                    Count = MediaTypesCache[CollectionType.Album_BuiltIn_Trash]
+                    Count = MediaTypesCache[CollectionType.Trash]
                 };
             }
             else if (obj is EventSet_LastImport)
@@ -621,18 +621,18 @@ namespace uStorage
 
         private static Comparison<ITreeNode> Folders_SortComparer()
         {
-            switch (ProjectSettings.TreePanel.FoldersSort)
+            switch (Settings.ProjectSettings.TreePanel.FoldersSort)
             {
-                case Tree_SortAlbums.DateAsc:
+                case Tree_SortAlbums.RecentChanged:
                     // DateAsc compares b to a on DateChanged, so the most recently changed folder
                     // comes first.
                     return (a, b) => ((VirtualFolderNode)b).DateChanged.CompareTo(((VirtualFolderNode)a).DateChanged);
-                case Tree_SortAlbums.DateDesc:
+                case Tree_SortAlbums.Oldest:
                     // DateDesc compares a to b on DateCreated, so the oldest folder comes first;
                     // the same pairing of name and direction is used for albums in
                     // Folder_GetContentSorted.
                     return (a, b) => ((VirtualFolderNode)a).DateCreated.CompareTo(((VirtualFolderNode)b).DateCreated);
-                case Tree_SortAlbums.DateCreation:
+                case Tree_SortAlbums.Newest:
                     return (a, b) => ((VirtualFolderNode)b).DateCreated.CompareTo(((VirtualFolderNode)a).DateCreated);
                 default:
                     return (a, b) => ((TreeNodeDB)a).Name.CompareTo(((TreeNodeDB)b).Name);

@@ -6,7 +6,7 @@ using uCoreServices;
 using uCoreServices.Logger;
 using uPhoto;
 using uStorage.Data;
-using uPhoto.TR;
+using static uPhoto.TR;
 using PictureFile = uStorage.Data.PictureFile;
 
 namespace uStorage

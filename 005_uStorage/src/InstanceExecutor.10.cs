@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using uCoreServices.Interfaces;
 using uStorage.Data;
 using uStorage.Data.Albums;
-using uStorage.FilesScanner;
 
 namespace uStorage
 {

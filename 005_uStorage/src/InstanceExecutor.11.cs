@@ -11,7 +11,7 @@ using uCoreServices.Interfaces;
 using uStorage.Data;
 using uStorage.Data.Albums;
 using uStorage.Query;
-using uStorage.Threading;
+using SmartAlbumValues = uStorage.Data.SmartAlbumValues;
 
 namespace uStorage
 {

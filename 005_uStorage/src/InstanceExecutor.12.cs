@@ -10,16 +10,12 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using uCoreServices.BusinessLogic;
-using uCoreServices.Environment;
-using uCoreServices.ProgressBar;
-using uCoreServices.Types;
 
 using uStorage.Command;
 using uStorage.Data;
 using uStorage.Data.Albums;
 using uStorage.ViewModel;
 
-using FolderValidator;
 
 
 public partial class InstanceExecutor
@@ -172,7 +168,7 @@ public partial class InstanceExecutor
 		using (new DBSessionRead(Db)) {
 			// Trashed items are included, and at most the first four sorted entries go to the
 			// cover builder.
-			inFolder = Folder_GetContentSorted(folder, includeTrash : true);
+			inFolder = Folder_GetContentSorted(folder);
 		}
 		return (BuildFolderCover == null) ? null : new MemoryStream(
 			BuildFolderCover(inFolder.Take(4).ToList())
@@ -184,7 +180,7 @@ public partial class InstanceExecutor
 	/// </summary>
 	public Stream? Thumbnails_VirtualFolderGet(VirtualFolderNode node)
 	{
-		List<DbBase> pictures = VirtualFolder_GetFirstPictures( node, limit: 4 ).Cast<DbBase>().ToList();
+		List<DbBase> pictures = VirtualFolder_GetFirstPictures( node, count: 4 ).Cast<DbBase>().ToList();
 
 		if (pictures.Count > 0 && DefaultBuildVirtualFolderCover != null)
 			return new MemoryStream( DefaultBuildVirtualFolderCover( pictures ) );
@@ -295,7 +291,7 @@ public partial class InstanceExecutor
 		List<FaceViewModel> faces;
 		FaceViewModel? faceCandidateAsCover;
 		using (var __ = new DBSessionRead(Db)) {
-			faces = Faces_PersonGetAllFaces(person, takeWithDisabled : false);
+			faces = Faces_PersonGetAllFaces(person, noFilter : false);
 		}
 		using (var __ = new DBSessionRead(Db)) {
 			faceCandidateAsCover = Person_GetCoverCandidate(person);

@@ -6,7 +6,7 @@ using System.Linq;
 using uCoreServices;
 using uCoreServices.Interfaces;
 using System.Threading.Tasks;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 using uCoreServices.TreeView;
 using uPhoto;
 using uStorage.Data;
@@ -238,7 +238,7 @@ public partial class InstanceExecutor
             target.Nodes.Add(node);
         }
 
-        if (ProjectSettings.TreePanel.FoldersSort != Tree_SortAlbums.Default)
+        if (Settings.ProjectSettings.TreePanel.FoldersSort != Tree_SortAlbums.Default)
         {
             Parallel.ForEach(target.Nodes.Cast<VirtualFolderNode>(), node =>
             {

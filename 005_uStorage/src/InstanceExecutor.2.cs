@@ -1,43 +1,20 @@
+using System.Linq;
+using System.IO;
+using System;
+using System.Collections.Generic;
 using uCoreServices;
 using uCoreServices.Enumerations;
-using uCoreServices.Expressions;
 using uCoreServices.FAL;
-using uCoreServices.ExifTool;
-using uCoreServices.ExiftoolBinding;
 using uCoreServices.IO;
 using uCoreServices.Interfaces;
-using uCoreServices.SearchContainer;
 using uCoreServices.TreeView;
-using uCoreServices.TreeView.Search;
 using uStorage.Data;
-using uStorage.Data.Places;
-using Uusi_For_Desktop._Diagnostics;
-using Uusi_For_Desktop.TreeView;
 using uStorage.Data.Albums;
-using uStorage.Data.Search;
-using uStorage.Data.Sets.Tuple;
-using uStorage.Resources;
-using uStorage.Services;
-using uStorage.Services.DataSource;
 using uStorage.ViewModel;
-using LitDb;
-using TintBox.Algorithms;
 using static System.String;
 using Album = uStorage.Data.Album;
-using AlbumYear = uStorage.Data.Albums.AlbumYear;
-using Date = uStorage.Data.Date;
 using Location = uStorage.Data.Location;
-using Place = uStorage.Data.Place;
-using Place2 = uStorage.Data.Places.Place;
 using WebAccountGoogle = uStorage.Data.WebAccountGoogle;
-using uCoreServices.Services;
-using uStorage.Data.AI.Images;
-using uCoreServices.Services.Images;
-using uCoreServices.Services.FileDescriptor;
-using uCoreServices.Util.Console;
-using uStorage.Data.Banners;
-using uStorage.Data.Statistics;
-using uCoreServices.Interfaces.Processors;
 using static uCoreServices.Enumerations.BinaryFormat;
 
 namespace uStorage
@@ -605,18 +582,18 @@ namespace uStorage
             MediaTypesCache[CollectionType.MediaType_Pano] = allFiles.Count(x => x.MetaDataArray.Panorama);
             MediaTypesCache[CollectionType.MediaType_Pano2] = allFiles.Count(x => x.MetaDataArray.EXIF.CustomRendered == 8);
             // This counts PNG files whose name starts with "img_" in any case.
-            MediaTypesCache[CollectionType.MediaType_iphone] = allFiles.Count(x => (x.FileFormat == PNG) && x.Name.ToLower().StartsWith("img_"));
+            MediaTypesCache[CollectionType.MediaType_iphone] = allFiles.Count(x => (x.FileFormat == BinaryFormat.Png) && x.Name.ToLower().StartsWith("img_"));
             MediaTypesCache[CollectionType.MediaType_iphonefront_1] = allWithLens.Count(x => (x.MetaDataArray.EXIF.LensModel.ToLower().Contains("iphone") || x.MetaDataArray.EXIF.LensModel.ToLower().Contains("ipad")) && x.MetaDataArray.EXIF.LensModel.ToLower().Contains("front"));
             MediaTypesCache[CollectionType.MediaType_Video] = allFiles.Count(x => x is IVideoFile);
-            MediaTypesCache[CollectionType.MediaType_HEIC] = allFiles.Count(x => x.PictureFormat == HEIC);
+            MediaTypesCache[CollectionType.MediaType_HEIC] = allFiles.Count(x => x.PictureFormat == BinaryFormat.Heic);
         }
 
 
         internal void Cache_RefreshLightTypes()
         {
-            MediaTypesCache[CollectionType.Tagged] = GetContentOfTaggedAlbum().Count;
+            MediaTypesCache[CollectionType.Flagged] = GetContentOfTaggedAlbum().Count;
             // The Favourites count adds favourited files and favourited albums together.
-            MediaTypesCache[CollectionType.Favourites] = GetContentOfFavouritesAlbum().Count + GetFavouritedAlbums().Count;
+            MediaTypesCache[CollectionType.Favorites] = GetContentOfFavouritesAlbum().Count + GetFavouritedAlbums().Count;
             MediaTypesCache[CollectionType.Trash] = Trash_Count();
             MediaTypesCache[CollectionType.Safes] = Safes.Count();
         }

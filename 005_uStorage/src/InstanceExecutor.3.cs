@@ -413,7 +413,7 @@ namespace uStorage
                         .Where(a => a.Count() > 1)
                         .Select(a => new Duplicate(a.ToList())));
 
-            this.MediaTypesCache[CollectionType.Dublicate] = list.Count;
+            this.MediaTypesCache[CollectionType.Duplicates] = list.Count;
 
             return list;
         }
@@ -433,7 +433,7 @@ namespace uStorage
                     Interlocked.Increment(ref cnt);
             });
 
-            this.MediaTypesCache[CollectionType.Dublicate] = cnt;
+            this.MediaTypesCache[CollectionType.Duplicates] = cnt;
         }
         public void Event_RecalcDates(Event obj, List<PictureFile> files = null)
         {

@@ -297,7 +297,7 @@ namespace uStorage
                 // Every album cover is reset to 0, the value the age-25 step treats as having no
                 // thumbnail.
                 _library.elements.OfType<AlbumBase>().ForEach(x => x.thambPicturyFile = 0);
-                uCoreServices.Settings.ProjectSettings.ThumbViewer.TitleTextSize = uCoreServices.TitleTextSize.small;
+                uCoreServices.Settings.ProjectSettings.ThumbViewer.TitleTextSize = uCoreServices.TitleTextSize.Small;
             }
             if(EvaluateWithAge == 90)// Decoder swithing
             {

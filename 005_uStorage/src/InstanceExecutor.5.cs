@@ -7,7 +7,6 @@ using uCoreServices.Logger;
 
 using uStorage.Data;
 using uStorage.ViewModel;
-using uStorage.Helpers;
 namespace uStorage
 {
     public partial class InstanceExecutor
@@ -101,11 +100,11 @@ namespace uStorage
         {
             if (skipNamed)
             {
-                return _library.PictureFiles.persons.Values.Where(x => x.State == FaceState.Visible || skipHidden == false).Where(x => string.IsNullOrEmpty(x.Name) && x.FaceType == FaceType.Manual).ToList();
+                return _library.PictureFiles.persons.Values.Where(x => x.State == FaceState.Default || skipHidden == false).Where(x => string.IsNullOrEmpty(x.Name) && x.FaceType == FaceType.Manual).ToList();
             }
             else
             {
-                return _library.PictureFiles.persons.Values.Where(x => x.State == FaceState.Visible || skipHidden == false).ToList();
+                return _library.PictureFiles.persons.Values.Where(x => x.State == FaceState.Default || skipHidden == false).ToList();
             }
 
 
@@ -270,7 +269,7 @@ namespace uStorage
 
             // A file is pending only if it has never been recognised, has a supported format, and
             // has not already failed. Files that failed are therefore not retried from here.
-            List<PictureFile> results = _library.PictureFiles.files.Values.Where(x => x.FacesState == uCoreServices.Enumerations.FaceRecognitionState.UnknownOrNull && x.FileFormat != uCoreServices.Enumerations.BinaryFormat.NotSupported && x.FacesFailedToProcess == false && trashHashSet.Contains(x.objID) == false).ToList();
+            List<PictureFile> results = _library.PictureFiles.files.Values.Where(x => x.FacesState == uCoreServices.Enumerations.FaceRecognitionState.NonProcessed && x.FileFormat != uCoreServices.Enumerations.BinaryFormat.Other && x.FacesFailedToProcess == false && trashHashSet.Contains(x.objID) == false).ToList();
             return results;
         }
         public void Faces_GetAllNotProcessedFilesCount(out int totalCount, out int personsCount, out int notProcessed)
@@ -282,7 +281,7 @@ namespace uStorage
             }
 
 
-            totalCount = _library.PictureFiles.files.Count(x => x.Value.FileFormat != uCoreServices.Enumerations.BinaryFormat.NotSupported && trashHashSet.Contains(x.Value.objID) == false);
+            totalCount = _library.PictureFiles.files.Count(x => x.Value.FileFormat != uCoreServices.Enumerations.BinaryFormat.Other && trashHashSet.Contains(x.Value.objID) == false);
             personsCount = _library.PictureFiles.persons.Count;
             notProcessed = Faces_GetAllNotProcessedFiles().Count;
         }
@@ -294,8 +293,8 @@ namespace uStorage
         public (int withFaces, int unknown, int failed, int faces) Faces_Count()
         {
             return (
-                _library.PictureFiles.files.Values.Count(x => x.FacesState == uCoreServices.Enumerations.FaceRecognitionState.Done && (x.FileFormat != uCoreServices.Enumerations.BinaryFormat.NotSupported)),
-                _library.PictureFiles.files.Values.Count(x => x.FacesState == uCoreServices.Enumerations.FaceRecognitionState.UnknownOrNull && (x.FileFormat != uCoreServices.Enumerations.BinaryFormat.NotSupported)),
+                _library.PictureFiles.files.Values.Count(x => x.FacesState == uCoreServices.Enumerations.FaceRecognitionState.Processed && (x.FileFormat != uCoreServices.Enumerations.BinaryFormat.Other)),
+                _library.PictureFiles.files.Values.Count(x => x.FacesState == uCoreServices.Enumerations.FaceRecognitionState.NonProcessed && (x.FileFormat != uCoreServices.Enumerations.BinaryFormat.Other)),
                 _library.PictureFiles.files.Values.Count(x => x.FacesFailedToProcess),
                 _library.PictureFiles.faces.Count);
         }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using System.Drawing;
@@ -6,7 +8,6 @@ using GraphicProcessor;
 using uCoreServices.Logger;
 using uStorage.Data;
 using uStorage.Data.Albums;
-using uStorage.Data.Plugin;
 using Folder = uStorage.Data.Folder;
 
 namespace uStorage

@@ -10,9 +10,7 @@ using uCoreServices;
 using uCoreServices.Enumerations;
 using uCoreServices.Interfaces;
 using uCoreServices.TreeView;
-using uCoreServices.Utils;
 using uStorage.Data;
-using uStorage.Utils;
 
 namespace uStorage
 {

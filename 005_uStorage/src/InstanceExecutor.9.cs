@@ -7,7 +7,7 @@ using uCoreServices;
 using uCoreServices.Enumerations;
 using uCoreServices.Interfaces;
 using uCoreServices.Logger;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 using uStorage.Data;
 using uStorage.Data.Albums;
 
@@ -20,10 +20,10 @@ namespace uStorage
         {
             // Window runs from midnight today minus the configured month count. For example, 12
             // months on 15 March gives everything created from 15 March of the previous year.
-            var dt = System.DateTime.Today.AddMonths(-1 * ProjectSettings.TreePanel.GetMonthsCount());
+            var dt = System.DateTime.Today.AddMonths(-1 * Settings.ProjectSettings.TreePanel.GetMonthsCount());
             var ids = _library.PictureFiles.index_CreateDateToPictureFile.Where(x => x.Key >= dt).
                 SelectMany(x => x.Value.Keys).ToList();
-            return Filter_PictureFile_RemoveProtected(Filter_PictureFile_RemoveNonExisted(ids.Select(x => Obj(x)).ToList())).ToList();
+            return Filter_PictureFile_RemoveProtected(Filter_PictureFile_RemoveNonExisted(ids.Select(x => (PictureFile)Obj(x)).ToList())).ToList();
         }
         public List<PictureFile> GetContentOfTaggedAlbum()
         {
@@ -207,7 +207,7 @@ namespace uStorage
 
             // Both conditions are required: PNG alone or the name prefix alone is not enough. The
             // prefix test ignores case.
-            dd = dd.Where(x => x.FileFormat == BinaryFormat.PNG && x.Name.ToLower().StartsWith("img_"));
+            dd = dd.Where(x => x.FileFormat == BinaryFormat.Png && x.Name.ToLower().StartsWith("img_"));
 
             dd = Filter_RemovedTrashedFiles(dd);
 
@@ -238,7 +238,7 @@ namespace uStorage
             // This tests PictureFormat, while Builtin_Screenshots tests FileFormat.
             var dd = _library.PictureFiles.files.Values.
                     Where(x => !safed.Contains(x)).
-                    Where(x => x.PictureFormat == BinaryFormat.RAW);
+                    Where(x => x.PictureFormat == BinaryFormat.Raw);
 
             dd = Filter_RemovedTrashedFiles(dd);
 
@@ -249,7 +249,7 @@ namespace uStorage
 
         public List<HolidayAlbum> Get_Holidays()
         {
-            var filter = ProjectSettings.Family.HolidayFilter;
+            var filter = Settings.ProjectSettings.Family.HolidayFilter;
 
             // Filtering at read time over the whole cache, per the note at Cache_RefreshHolidays.
             return HolidaysCache.Where(x => filter.Matches(x.Holiday)).ToList();

@@ -485,7 +485,7 @@ namespace uStorage
 
             _library.Files.ForEach (x =>
             {
-                x.FacesState = uCoreServices.Enumerations.FaceRecognitionState.NotProcessed;
+                x.FacesState = uCoreServices.Enumerations.FaceRecognitionState.NonProcessed;
                 x.FacesFailedToProcess = false;
             });
         }

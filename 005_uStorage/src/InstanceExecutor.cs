@@ -7,19 +7,13 @@ using System.Linq;
 using System.Threading;
 using Cloud.Unum.USearch;
 using uCoreServices;
-using uCoreServices.DB;
-using uCoreServices.DuplicateDetector;
-using uCoreServices.Embedding;
 using uCoreServices.Enumerations;
 using uCoreServices.FAL;
 using uCoreServices.Interfaces;
 using uCoreServices.TreeView;
 using uStorage.Data;
 using uStorage.Data.Albums;
-using uStorage.Data.JSON;
-using uStorage.Data.Server;
 using uStorage.Data.SmartAlbumValues;
-using uStorage.UserServices;
 using uStorage.ViewModel;
 
 namespace uStorage
@@ -81,9 +75,8 @@ namespace uStorage
         internal void ExecCommand(uStorage.Command.BaseCommand cmd) => Runner.Run(cmd, _library, this, false);
         internal T ExecCommand<T>(uStorage.Command.CommandWithReturnValue<T> cmd)
         {
-            // wantReturnValue makes the runner fill ReturnValue, which is read right after the run
-            // completes.
-            Runner.Run(cmd, _library, this, wantReturnValue: true);
+            // The command fills ReturnValue itself, which is read right after the run completes.
+            Runner.Run(cmd, _library, this);
             return cmd.ReturnValue;
         }
 
@@ -472,7 +465,7 @@ namespace uStorage
                 {
                     faceChanges = Upd_Ndx_Faces(file);
                 }
-                Thumbnails_WriteFaceChips(file, faceChanges, chips);
+                Thumbnails_WriteFaceChips(file, faceChanges, chips, null);
             }
 
             // The location index is changed under its own write session, separate from the face

@@ -1,3 +1,4 @@
+using uStorage.Query;
 using System.Collections.Generic;
 
 using uStorage.Data;

@@ -1,11 +1,10 @@
+using System.Linq;
+using System;
+using System.Collections.Generic;
 using uCoreServices;
-using uStorage.pbAccess;
 using System.Collections;
 using System.Collections.Concurrent;
-using uCoreServices.Servers;
-using uStorage.Access;
 using uStorage.Data;
-using uStorage.Servers;
 
 namespace uStorage
 {

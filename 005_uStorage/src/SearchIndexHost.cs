@@ -1,3 +1,5 @@
+using System;
+using System.Threading;
 using System.Runtime.InteropServices;
 using System.Text.Json;
 using Cloud.Unum.USearch;

@@ -22,24 +22,7 @@ namespace uStorage
 
         public static StorageTypeModel Instance { get; } = new StorageTypeModel();
 
-        /// <summary>
-        /// The attributes keep constructors, methods, fields, nested types and properties of T from
-        /// being trimmed away, since the generated serializers reach them.
-        /// </summary>
-        protected sealed override ISerializer<T> GetSerializer<
-            [global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMembers(
-                global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicConstructors |
-                global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicConstructors |
-                global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicMethods |
-                global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicMethods |
-                global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields |
-                global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicFields |
-                global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicNestedTypes |
-                global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicNestedTypes |
-                global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties |
-                global::System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties
-                )]
-            T>()
-            => SerializerCache.Get<ProtoBufGeneratedServices, T>();
+        // GetSerializer<T>() => SerializerCache.Get<ProtoBufGeneratedServices, T>() and the
+        // ProtoBufGeneratedServices it names are written by protobuf-net's generator for this [ProtoModel] type.
     }
 }

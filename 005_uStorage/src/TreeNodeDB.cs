@@ -1,7 +1,8 @@
+using System;
+using System.Collections.Generic;
 using uCoreServices.Interfaces;
 using uCoreServices.TreeView;
 using uStorage.Data;
-using uStorage.Data.Maps;
 
 namespace uStorage
 {

@@ -1,4 +1,6 @@
+using System;
 using System.Runtime.InteropServices;
+using System.Threading;
 using uCoreServices.Logger;
 
 namespace uStorage;

@@ -20,7 +20,7 @@ using uCoreServices.Jobs;
 using uCoreServices.TreeView;
 using uPhoto;
 using uPhoto.Controls;
-using uPhoto.TR;
+using static uPhoto.TR;
 using uStorage;
 using uStorage.Command;
 using uStorage.Data;

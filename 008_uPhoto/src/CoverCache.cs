@@ -1,10 +1,12 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using uCoreServices.Logger;
 using uStorage;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 using Windows.Graphics.Imaging;
 using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml.Media;

@@ -7,7 +7,7 @@ using Calretec.UI;
 using uCoreServices;
 using uStorage;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 using uCoreServices.FAL.WinFiles;
 using GraphicProcessor.Commands;
 

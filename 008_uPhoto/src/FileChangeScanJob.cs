@@ -4,7 +4,7 @@ using uCoreServices.Jobs;
 using uStorage;
 using uStorage.Data;
 using uStorage.Command;
-using uStorage.DB;
+using static uStorage.DB;
 using GraphicProcessor;
 using uCoreServices.FAL;
 using uPhoto;

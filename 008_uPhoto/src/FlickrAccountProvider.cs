@@ -5,7 +5,7 @@ using Calretec.Platform;
 using Calretec.WinUI.SettingsUI;
 using uPhoto;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 /// <summary>
 /// Connects the Flickr section of the Settings accounts catalog (OAuth 1.0a).

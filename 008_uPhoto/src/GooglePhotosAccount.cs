@@ -1,7 +1,7 @@
 using Calretec.WinUI.SettingsUI;
 using uPhoto;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 internal sealed class GooglePhotosAccount : AccountSettingBase
 {

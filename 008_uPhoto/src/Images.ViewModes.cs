@@ -8,9 +8,10 @@ internal abstract class ThumbsViewBase
 	public GridSettings Host;
 	public readonly ThumbsViewModel ViewModel;
 	/// <summary>
-	/// Returns whether the layout changed; each view mode arranges the thumbnails itself.
+	/// Returns whether the layout changed; a view mode that arranges the thumbnails itself
+	/// overrides it, the others leave the layout unchanged.
 	/// </summary>
-	public abstract bool UpdateLayout();
+	public virtual bool UpdateLayout() => false;
 
 	public ThumbsViewBase(ThumbsViewModel vm)
 	{

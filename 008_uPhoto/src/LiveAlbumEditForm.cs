@@ -5,7 +5,7 @@ using Calretec.UI;
 using uPhoto;
 using uStorage.Data;
 
-internal sealed partial class LiveAlbumEditForm : FormBase, ITranslate
+internal sealed partial class LiveAlbumEditForm : FormTR, ITranslate
 {
 	private LiveAlbum liveAlbum;
 

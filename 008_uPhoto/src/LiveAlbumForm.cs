@@ -4,7 +4,7 @@ using Calretec.UI;
 using uPhoto;
 using uStorageData = uStorage.Data;
 
-internal sealed partial class LiveAlbumForm : FormBase, ITranslate
+internal sealed partial class LiveAlbumForm : FormTR, ITranslate
 {
 	private EventHandler okHandler;
 

@@ -11,7 +11,7 @@ using uCoreServices.Logger;
 using uPhoto;
 using uStorage;
 using uStorage.Command;
-using uStorage.DB;
+using static uStorage.DB;
 using uStorage.Data;
 
 internal sealed class MoveFolderJob2 : Job

@@ -5,7 +5,7 @@ using uStorage.Data;
 
 #nullable enable
 
-internal sealed partial class SafePropertyDialog : FormBase, ITranslate
+internal sealed partial class SafePropertyDialog : FormTR, ITranslate
 {
     private Folder safeFolder;
 

@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Messaging;
-using Emgu.CV.Stitching;
 using Microsoft.Graphics.Canvas;
 using Microsoft.Graphics.Canvas.Effects;
 using Microsoft.UI;
@@ -11,10 +10,8 @@ using Microsoft.UI.Xaml.Media.Imaging;
 using Calretec.BusinessLogic;
 using Calretec.BusinessLogic.Import;
 using Calretec.BusinessLogic.OrthoView;
-using Calretec.GuiExtensions;
 using Calretec.Models;
 using Calretec.UI;
-using Calretec.UI.Updaters;
 using Calretec.WinUI;
 using Calretec.WinUI.ViewModels;
 using System;
@@ -33,6 +30,7 @@ using Windows.Media.Playback;
 using Windows.ApplicationModel;
 using Microsoft.UI.Xaml.Documents;
 using Windows.Storage.Streams;
+using BorderEffect = Microsoft.Graphics.Canvas.Effects.BorderEffect;
 
 #nullable enable
 

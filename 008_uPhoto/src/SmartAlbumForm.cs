@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Calretec.UI;
 using uPhoto;
 
-internal sealed partial class SmartAlbumForm : FormBase, ITranslate
+internal sealed partial class SmartAlbumForm : FormTR, ITranslate
 {
     /// <summary>
     /// The match options are added in this order, so "all" is index 0 and "any" is index 1.

@@ -13,7 +13,7 @@ using uStorage.Data;
 using uStorage.DB;
 using uStorage.SmartAlbums;
 
-internal sealed partial class SmartAlbumRuleEditor : FormBase, ITranslate
+internal sealed partial class SmartAlbumRuleEditor : FormTR, ITranslate
 {
 	private SmartAlbumCondition condition;
 	private List<OperationItem> operationItems;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal sealed partial class StatusPanel : FormBase
+internal sealed partial class StatusPanel : Calretec.UI.FormTR
 {
   private EventHandler clickHandler;
   private EventHandler closeHandler;

@@ -1,7 +1,7 @@
 using uPhoto.Controls;
 using uStorage.Command;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 /// <summary>
 /// Adds no members; behaves exactly as its base view.

@@ -4,8 +4,6 @@ using uCoreServices;
 using uCoreServices.FAL;
 using uPhoto;
 using uPhoto.Controls;
-using uPhoto.Tasks;
-using uStorage.BusinessLogic;
 using uStorage.Data;
 
 /// <summary>

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using uCoreServices;
 using uPhoto;
 
-internal sealed partial class ThumbviewSortControl : FormBase
+internal sealed partial class ThumbviewSortControl : Calretec.UI.FormTR
 {
 	/// <summary>
 	/// Raised with the new filter, grouping and sort settings when the user changes them.

@@ -12,7 +12,7 @@ namespace FaceONNX
         private int _id;
         private float _score;
         private Rectangle _rectangle;
-        private Face5Landmarks _face5Landmarks;
+        private FivePointShape _face5Landmarks;
 
         public int Id
         {
@@ -37,7 +37,7 @@ namespace FaceONNX
         /// </summary>
         public Rectangle Box => Rectangles.ToBox(Rectangle);
 
-        public Face5Landmarks Points
+        public FivePointShape Points
         {
             get => _face5Landmarks;
             set => _face5Landmarks = value;
@@ -52,7 +52,7 @@ namespace FaceONNX
             Rectangle = Rectangle.Empty, 
             Score = 0, 
             Id = -1, 
-            Points = new Face5Landmarks(new Point[5]) 
+            Points = new FivePointShape(new Point[5]) 
         };
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System;
 using Microsoft.UI.Xaml;
 using Calretec.Models;
 using Calretec.WinUI;

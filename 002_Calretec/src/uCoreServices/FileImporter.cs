@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Threading;
+using System;
 using Calretec.BusinessLogic;
 using Calretec.UI.Jobs;
 using uCoreServices.BusinessLogic;
@@ -6,7 +9,7 @@ using uCoreServices.IO;
 using uPhoto;
 using uStorage.Command;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace uCoreServices
 {

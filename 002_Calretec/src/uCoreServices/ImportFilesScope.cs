@@ -19,7 +19,7 @@ using uStorage;
 using static uStorage.AppSettings;
 using uStorage.Command;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace uCoreServices;
 

@@ -7,7 +7,7 @@ using Calretec.WinUI;
 using Calretec.Models;
 using uStorage.Data;
 using uStorage.Data.Albums;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace uCoreServices
 {

@@ -29,7 +29,8 @@ public enum FaceOrigin
 {
     None,
     XmpMwg,
-    XmpMP
+    XmpMP,
+    SphereFace
 }
 
 public enum FaceType

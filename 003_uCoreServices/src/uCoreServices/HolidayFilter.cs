@@ -21,5 +21,16 @@ namespace uCoreServices
         public bool Observance;
 
         public bool All => National && Christian && Hebrew && Observance;
+
+        /// <summary>
+        /// A holiday passes if any selected category matches it (as HolidayYear filters them).
+        /// </summary>
+        public bool Matches(Calretec.BusinessLogic.Holidays.Holiday holiday)
+        {
+            return (National && holiday.National) ||
+                (Christian && holiday.Christian) ||
+                (Hebrew && holiday.Hebrew) ||
+                (Observance && holiday.Observance);
+        }
     }
 }

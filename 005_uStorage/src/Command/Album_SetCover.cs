@@ -19,7 +19,7 @@ namespace uStorage.Command
         internal override void Exec()
         {
             // Resolves both ids again when run, relying on the order set in the constructor.
-            Executor.Thumbnails_AlbumUpdate(Album(InputParam[0]),
+            Executor.Thumbnails_PictureFileParentUpdateWithFile(Album(InputParam[0]),
                                             PictureFile(InputParam[1])
                                             );
         }

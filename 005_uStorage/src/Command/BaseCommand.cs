@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Tasks;
 using uStorage.Data;
 
 namespace uStorage.Command
@@ -31,7 +30,7 @@ namespace uStorage.Command
         [NonSerialized]
         volatile internal EventWaitHandle Completed = new EventWaitHandle(false, EventResetMode.ManualReset);
 
-        public BaseCommand(DbBase obj)
+        public BaseCommand(DbBase obj = null)
         {
             this.TargetObject = obj;
         }

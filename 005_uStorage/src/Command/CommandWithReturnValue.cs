@@ -1,4 +1,3 @@
-using Tasks;
 using uStorage.Data;
 
 namespace uStorage.Command
@@ -10,7 +9,7 @@ namespace uStorage.Command
     {
         protected T returnValue;
 
-        public CommandWithReturnValue(DbBase obj) : base(obj)
+        public CommandWithReturnValue(DbBase obj = null) : base(obj)
         {
             
         }

@@ -18,7 +18,7 @@ namespace uStorage.Command
         internal override void Exec()
         {
             // Exec depends on that order to resolve both objects before refreshing the thumbnail.
-            Executor.Thumbnails_EventUpdateWithFile(Event(InputParam[0]),
+            Executor.Thumbnails_PictureFileParentUpdateWithFile(Event(InputParam[0]),
                                                     PictureFile(InputParam[1])
                                                     );
         }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using uStorage.Common;
 using uStorage.Data;
-using WebCom;
 
 namespace uStorage.Command
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Tasks;
 using uStorage.Data;
 
 namespace uStorage.Command

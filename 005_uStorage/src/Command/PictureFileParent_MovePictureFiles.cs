@@ -3,7 +3,6 @@ namespace uStorage.Command
     using System.Collections.Generic;
     using System.Linq;
     using uStorage.Data;
-    using uStorage.Domain;
 
     public class
         PictureFileParent_MovePictureFiles : BaseCommand
@@ -75,16 +74,16 @@ namespace uStorage.Command
             var
                 itemsToResetThumbnails = new HashSet<int>();
             var
-                cache_Persons = Executor.Faces_GetClusters(NoCache: false, Silent: false);
+                cache_Persons = Executor.Faces_GetClusters(false, false);
             // Get all parents
             var
                 parents = Executor.PictureFileParent_BulkGetParents(list);
 
             // Parents were read before this, so events that held these files are still known for
             // the cover refresh at the end.
-            Executor.Logic.UnregisterParent(list);
+            Executor.Logic.UnregisterParent(list, null);
 
-            Executor.sDeleteFiles(list);
+            Executor.sDeleteFiles(list, false, true);
 
             foreach (var file in list)
             {

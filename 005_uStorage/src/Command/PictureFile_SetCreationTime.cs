@@ -5,7 +5,6 @@ namespace uStorage.Command
     using System.Collections.Generic;
 
     using uStorage.Data;
-    using uStorage.Domain;
 
     public class
         PictureFile_SetCreationTime : BaseCommand

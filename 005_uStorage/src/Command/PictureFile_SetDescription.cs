@@ -24,7 +24,7 @@ namespace uStorage.Command
         internal override void Exec()
         {
              // Index 0 is the ID and index 1 the description, matching the constructor's order.
-             DbPhysical(InputParam[0]).SetDescription(InputParam[1] as String);
+             Executor.DbPhysical_SetDescription(DbPhysical(InputParam[0]), InputParam[1] as String);
         }
     }
 }

@@ -2,7 +2,6 @@ namespace uStorage.Command
 {
     using System.Collections.Generic;
     using uStorage.Data;
-    using uStorage.Domain;
 
     public class
         ReplaceKeywordsInPictureFile : BaseCommand

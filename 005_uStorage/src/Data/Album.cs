@@ -30,6 +30,6 @@ namespace uStorage.Data
             base.name = nameNewAlbum;
             return this;
         }
-        public override SpecialEffect GetEffectType() => SpecialEffect.ALBUM;
+        public override SpecialEffect GetEffectType() => SpecialEffect.Album;
     }
 }

@@ -31,7 +31,7 @@ namespace uStorage.Data
             get { return dtEnd; }
             internal set { dtEnd = value; }
         }
-        public override SpecialEffect GetEffectType() => SpecialEffect.EVENT;
+        public override SpecialEffect GetEffectType() => SpecialEffect.Event;
         /// <summary>
         /// Events use the stored cover picture id directly.
         /// </summary>

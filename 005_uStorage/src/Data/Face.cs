@@ -67,7 +67,7 @@ namespace uStorage.Data
         [ProtoMember(18)]
         public int PixelArea { get; set; }
         public string GetName() => "";
-        public SpecialEffect GetEffectType() => SpecialEffect.FACE;
+        public SpecialEffect GetEffectType() => SpecialEffect.Face;
         public string GetDescription() => "";
         /// <summary>
         /// The thumbnail file is named after the object id, for example 42 gives 42.jpg in the

@@ -22,7 +22,7 @@ namespace uStorage.Data
     public sealed class FlickrAlbum : WebAlbum, ITreeNode
     {
         internal FlickrAlbum() { }
-        public override SpecialEffect GetEffectType() => SpecialEffect.ALBUM;
+        public override SpecialEffect GetEffectType() => SpecialEffect.Album;
         public override string UserFriendlyURL()
         {
             // MinValue means the album was never published, so no link is shown.

@@ -37,7 +37,7 @@ namespace uStorage.Data
             base.Name = name;
             return this;
         }
-        public override SpecialEffect GetEffectType() => SpecialEffect.FOLDER;
+        public override SpecialEffect GetEffectType() => SpecialEffect.Folder;
         public int GetCoverFileId() => thambPicturyFile;
     }
 }

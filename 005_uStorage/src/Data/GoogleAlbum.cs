@@ -11,7 +11,7 @@ namespace uStorage.Data
     public sealed class GoogleAlbum : WebAlbum, ITreeNode
     {
         internal GoogleAlbum() { }
-        public override SpecialEffect GetEffectType() => SpecialEffect.ALBUM;
+        public override SpecialEffect GetEffectType() => SpecialEffect.Album;
         /// <summary>
         /// Unlike Flickr, an unpublished album returns a text label instead of null.
         /// </summary>

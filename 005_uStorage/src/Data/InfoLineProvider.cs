@@ -68,7 +68,7 @@ namespace uStorage.Data
         {
             return new List<InfoPanel_Line> {
                 new InfoPanel_Line(TR.General.name, album.GetName()),
-                new InfoPanel_Line(TR.General.items, string.Format("{0} {1}", Executor.PictureFileParent_FilesCount(album),TR.General.photos)),
+                new InfoPanel_Line(TR.Count.items, string.Format("{0} {1}", Executor.PictureFileParent_FilesCount(album),TR.Count.photos)),
                 new InfoPanel_Line(TR.General.size, string.Format("{0}", uCoreServices.Text.TextFormatter.Format_FileSize(Executor.PictureFileParent_GetFilesSize(album))))
             };
         }
@@ -91,8 +91,8 @@ namespace uStorage.Data
                 }
             }
             return new List<InfoPanel_Line> {
-                new InfoPanel_Line(TR.General.items, string.Format("{0} {1}", albumCount,TR.General.albums)),
-                new InfoPanel_Line("", string.Format("{0} {1}", filesCount,TR.General.photos)),
+                new InfoPanel_Line(TR.Count.items, string.Format("{0} {1}", albumCount,TR.Count.albums)),
+                new InfoPanel_Line("", string.Format("{0} {1}", filesCount,TR.Count.photos)),
                 new InfoPanel_Line(TR.General.size, string.Format("{0}", uCoreServices.Text.TextFormatter.Format_FileSize(filesSize)))
             };
         }
@@ -105,7 +105,7 @@ namespace uStorage.Data
             long size;
             int count;
             Executor.PictureFileParent_Get_FilesSizeAndCount(ev, out size, out count, null);
-            line.Add(new InfoPanel_Line(TR.General.items, string.Format("{0} {1}", count,TR.General.photos)));
+            line.Add(new InfoPanel_Line(TR.Count.items, string.Format("{0} {1}", count,TR.Count.photos)));
             line.Add(new InfoPanel_Line(TR.General.size, string.Format("{0}", uCoreServices.Text.TextFormatter.Format_FileSize(size))));
             return line;
         }
@@ -140,8 +140,8 @@ namespace uStorage.Data
             return new List<InfoPanel_Line> { 
                 new InfoPanel_Line(TR.General.from, IsDateOK(d_start) ? d_start.ToShortDateString() : string.Empty),
                 new InfoPanel_Line(TR.General.to, IsDateOK(d_end) ? d_end.ToShortDateString() : string.Empty),
-                new InfoPanel_Line(TR.General.items, string.Format("{0} {1}", parents.Count,TR.General.events)),
-                new InfoPanel_Line("", string.Format("{0} {1}", pics.Count,TR.General.photos)),
+                new InfoPanel_Line(TR.Count.items, string.Format("{0} {1}", parents.Count,TR.General.events)),
+                new InfoPanel_Line("", string.Format("{0} {1}", pics.Count,TR.Count.photos)),
                 new InfoPanel_Line(TR.General.size, string.Format("{0}", uCoreServices.Text.TextFormatter.Format_FileSize(size)))
             };
         }
@@ -202,7 +202,7 @@ namespace uStorage.Data
             return new List<InfoPanel_Line> {
                 new InfoPanel_Line(TR.General.from, datetimeFirst.ToShortDateString()),
                 new InfoPanel_Line(TR.General.to, datetimeLast.ToShortDateString()),
-                new InfoPanel_Line(TR.General.items, string.Format("{0} {1}", picCount,TR.General.photos)),
+                new InfoPanel_Line(TR.Count.items, string.Format("{0} {1}", picCount,TR.Count.photos)),
                 new InfoPanel_Line(TR.General.size, string.Format("{0}", uCoreServices.Text.TextFormatter.Format_FileSize(picSize))),
                 new InfoPanel_LineKeywords(TR.General.keywords, string.Join(" ", keywords.ToArray()))
                 };

@@ -43,7 +43,7 @@ namespace uStorage.Data
         public FaceState State { get; set; }
         public string GetDescription() => Name;
         public bool Unnamed => string.IsNullOrEmpty(Name);
-        public SpecialEffect GetEffectType() => SpecialEffect.PERSON;
+        public SpecialEffect GetEffectType() => SpecialEffect.Person;
         public string GetName() => Name;
         internal Person()
         {

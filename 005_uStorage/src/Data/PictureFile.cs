@@ -5,14 +5,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using uCoreServices;
-using uCoreServices.Channels;
 using uCoreServices.Enumerations;
 using uCoreServices.FAL;
-using uCoreServices.Helpers;
 using uCoreServices.Interfaces;
 using uCoreServices.IO;
 using uCoreServices.Text;
-using uStorage.Helpers;
 using uStorage.ViewModel;
 
 namespace uStorage.Data
@@ -89,7 +86,7 @@ namespace uStorage.Data
         public void SetFromFile(FileInfoExt fileInfo, FirstPath newFirstPath)
         {
             AddedDate = DateTime.Now;
-            FileType = TypeOfPath.Binary;
+            FileType = TypeOfPath.Local;
             // Replace drops every occurrence of the extension text, so "a.jpg.jpg" gives "a",
             // while Init uses CutFileExtension instead.
             Name = fileInfo.Name.Replace(fileInfo.Extension, "");
@@ -115,8 +112,8 @@ namespace uStorage.Data
         public PictureFile Init(FileInfoExt fi)
         {
             AddedDate = DateTime.Now;
-            FileType = TypeOfPath.Binary;
-            Name = fi.Name.CutFileExtension();
+            FileType = TypeOfPath.Local;
+            Name = TextFormatter.CutFileExtension(fi.Name);
             FileSecondPath = fi.Name;
             FileFormat = FAL.GetFileFormat(fi);
             return this;
@@ -145,7 +142,7 @@ namespace uStorage.Data
             get { return favorite; }
         }
 
-        public override SpecialEffect GetEffectType() { return SpecialEffect.Image; }
+        public override SpecialEffect GetEffectType() { return SpecialEffect.Picture; }
 
         public static long GetFilesSize(IEnumerable<PictureFile> files)
         {

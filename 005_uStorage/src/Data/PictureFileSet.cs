@@ -9,18 +9,18 @@ namespace uStorage.Data
         internal static IEnumerable<PictureFile> GetPictureFiles_NotDeleted()
         {
             // The comparer collapses links it treats as equal before the parent lookup.
-            IEnumerable<PictureFile> files = DB.Instance.PictureFiles.linksPictureFiles
+            IEnumerable<PictureFile> files = DB.DBInstance.uInstance.PictureFiles.linksPictureFiles.Keys
                 .Distinct(new Link_PictureFile_To_Parent_EqualityComparer()) // Not doing this will do duplicate checks (too slow)
-                .Where(x => DB.Instance.elements.Contains(x.PictureFileParent))
+                .Where(x => DB.DBInstance.uInstance.elements.Contains(x.PictureFileParent))
                 .Select(x => x.PictureFile);
 
-            files = PictureFilesContainer.Filter_PictureFile_RemoveProtected(files);
-            files = PictureFilesContainer.Filter_PictureFile_RemoveNonExisted(files);
+            files = DB.DBInstance.Executor.Filter_PictureFile_RemoveProtected(files);
+            files = InstanceExecutor.Filter_PictureFile_RemoveNonExisted(files);
             return files;
         }
         private static List<PictureFile> GetPictureFiles()
         {
-            return DB.Instance.Files.ToList();
+            return DB.DBInstance.uInstance.Files.ToList();
         }
         public static List<PictureFile> GetTaggedFiles()
         {

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using ProtoBuf;
 using uCoreServices.Enumerations;
-using uCoreServices.Executors;
 using uCoreServices.Interfaces;
 
 namespace uStorage.Data

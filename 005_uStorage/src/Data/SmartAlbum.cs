@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using ProtoBuf;
 using uCoreServices.Enumerations;
-using uCoreServices.Executors;
 using uCoreServices.Interfaces;
 using uCoreServices.TreeView;
 using uStorage.Data.Albums;
 using uStorage.Data.Interfaces;
 using uStorage.Data.SmartAlbumValues;
-using uStorage.OperationsHandlers.OperationsHandlerExport.SmartAlbum;
 
 namespace uStorage.Data
 {

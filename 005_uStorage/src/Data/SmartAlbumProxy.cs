@@ -19,7 +19,7 @@ namespace uStorage.Data
             return Album.GetName();
         }
 
-        public SpecialEffect GetEffectType()
+        public override SpecialEffect GetEffectType()
         {
             return Album.GetEffectType();
         }

@@ -10,7 +10,7 @@ namespace uStorage.Data
     public sealed class SmugMugAlbum : WebAlbum, ITreeNode
     {
         internal SmugMugAlbum() { }
-        public override SpecialEffect GetEffectType() => SpecialEffect.ALBUM;
+        public override SpecialEffect GetEffectType() => SpecialEffect.Album;
         /// <summary>
         /// Returns the label when unpublished, else the stored album URL, which may be null.
         /// </summary>

@@ -1,7 +1,8 @@
-using AppSettings;
+using System.Linq;
+using System;
+using static uStorage.AppSettings;
 using uCoreServices.Enumerations;
 using uCoreServices.Text;
-using uCoreServices.ThumbGeneratorService;
 using uCoreServices.uException;
 
 namespace uStorage.Librarian;

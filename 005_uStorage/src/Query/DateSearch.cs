@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using uStorage.DB;
+using static uStorage.DB;
 using uStorage.Data;
 
 namespace uStorage.Query {
@@ -15,10 +15,10 @@ namespace uStorage.Query {
                                               e.Key >= dtBegin &&
                                               e.Key <= dtEnd
                              from x in e.Value
-                             select (PictureFile)DB.Instance.Obj(x);
+                             select (PictureFile)DB.DBInstance.Executor.Obj(x.Key);
             // Ids from the index are resolved before the filter, so entries whose files no longer
             // exist are dropped here and never reach callers.
-            List<PictureFile> result = new List<PictureFile>(fileInside).Filter_PictureFile_RemoveNonExisted().ToList();
+            List<PictureFile> result = InstanceExecutor.Filter_PictureFile_RemoveNonExisted(new List<PictureFile>(fileInside)).ToList();
             return result;
         }
 

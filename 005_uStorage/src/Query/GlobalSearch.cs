@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using uCoreServices.Interfaces;
-using uStorage.DB;
+using static uStorage.DB;
 using uStorage.Data;
 
 namespace uStorage.Query {
@@ -69,7 +69,7 @@ namespace uStorage.Query {
             }
             // Objects in closed safes are removed after intersection, so cached per-word results
             // may still hold them.
-            IEnumerable<int> safedObjects = DB.Instance.SafeSet.GetAllAllClosed().Select(x => x.ObjID);
+            IEnumerable<int> safedObjects = DB.DBInstance.Executor.Safe_GetAllAllClosed().Select(x => x.ObjID);
             result = result.Where(r => !safedObjects.Contains(r.searchResult.ObjID));
             return result;
         }
@@ -159,7 +159,7 @@ namespace uStorage.Query {
 
             // Duplicates of the same object matched through different texts are merged before
             // filtering.
-            return new List<IThumbObject>(PictureFilesContainer.Filter(queryResult.Select(a => a.searchResult).Distinct()));
+            return new List<IThumbObject>(InstanceExecutor.Filter(queryResult.Select(a => a.searchResult).Distinct()));
         }
 
         private IEnumerable<MidSearchResult> GetThumbByWord(string str) {
@@ -169,20 +169,20 @@ namespace uStorage.Query {
             List<MidSearchResult> result = new List<MidSearchResult>();
             if (!searchedResultChash.ContainsKey(str)) {
                 #region Searching
-                result.AddRange(dbI.EventsSet.Events.Where(e => e.Name.ToLower().Contains(str)).Select(e => new MidSearchResult(e, MatchedAtribure.Album, e.Name)));
+                result.AddRange(DB.DBInstance.Executor.EventSet_Events(DB.DBInstance.Executor.EventsSet).Where(e => e.Name.ToLower().Contains(str)).Select(e => new MidSearchResult(e, MatchedAtribure.Album, e.Name)));
                 // The root folder's children are searched without protected folders at each level.
-                result.AddRange(ChildrenOfFolder(dbI.RootFolder.FoldersWithOutProtected.ToArray(), str));
-                result.AddRange(ChildrenOfAlbum(new Folder[] { dbI.RootFolder }, str));
+                result.AddRange(ChildrenOfFolder(DB.DBInstance.Executor.Folder_FoldersWithOutProtected(DB.DBInstance.Executor.RootFolder).ToArray(), str));
+                result.AddRange(ChildrenOfAlbum(new Folder[] { DB.DBInstance.Executor.RootFolder }, str));
                 result.AddRange(dbI.Files.Where(f => f.FileSecondPath.ToLower().Contains(str)).Select(f => new MidSearchResult(f, MatchedAtribure.PuctureFile, f.FileSecondPath)));
                 result.AddRange(dbI.Files.Where(f => f.Name.ToLower().Contains(str)).Select(f => new MidSearchResult(f, MatchedAtribure.PuctureFile, f.Name)));
                 result.AddRange(from e in dbI.PictureFiles.index_KeyWordsToPictureFile
                                      where e.Key.ToLower().Contains(str)
                                      from file in e.Value
-                                     select new MidSearchResult((IThumbObject)DB.Instance.Obj(file), e.Key));
+                                     select new MidSearchResult((IThumbObject)DB.DBInstance.Executor.Obj(file.Key), e.Key));
                 result.AddRange(from e in dbI.PictureFiles.index_DiscriptionToPhysicalObject
                                      where e.Key.ToLower().Contains(str)
                                      from file in e.Value
-                                     select new MidSearchResult((IThumbObject)DB.Instance.Obj(file), e.Key));
+                                     select new MidSearchResult((IThumbObject)DB.DBInstance.Executor.Obj(file.Key), e.Key));
                 #endregion
 
 
@@ -195,8 +195,8 @@ namespace uStorage.Query {
                         DateTime dtBegin = new DateTime(year, 1, 1);
                         // One minute before the next New Year, i.e. 31 Dec 23:59 of the same year.
                         DateTime dtEnd = new DateTime(year + 1, 1, 1).AddMinutes(-1);
-                        result.AddRange(dbI.DateSearch.GetPicturesByDateInterval(dtBegin, dtEnd).Select(pi => new MidSearchResult(pi, year.ToString())));
-                        result.AddRange(dbI.EventsSet.GetEventsByDates(dtBegin, dtEnd).Select(e => new MidSearchResult(e, year.ToString())));
+                        result.AddRange(new DateSearch().GetPicturesByDateInterval(dtBegin, dtEnd).Select(pi => new MidSearchResult(pi, year.ToString())));
+                        result.AddRange(DB.DBInstance.Executor.EventSet_GetEventsByDates(DB.DBInstance.Executor.EventsSet, dtBegin, dtEnd).Select(e => new MidSearchResult(e, year.ToString())));
                     }
                 }
                 #endregion
@@ -212,7 +212,7 @@ namespace uStorage.Query {
             List<MidSearchResult> r = new List<MidSearchResult>();
             r.AddRange(folders.Where(f => f.Name.ToLower().Contains(str)).
                 Select(f => new MidSearchResult(f, MatchedAtribure.Album, f.Name)));
-            r.AddRange(folders.SelectMany(f => this.ChildrenOfFolder(f.FoldersWithOutProtected, str)));
+            r.AddRange(folders.SelectMany(f => this.ChildrenOfFolder(DB.DBInstance.Executor.Folder_FoldersWithOutProtected(f), str)));
             return r;
         }
         /// <summary>
@@ -223,7 +223,7 @@ namespace uStorage.Query {
             List<MidSearchResult> r = new List<MidSearchResult>();
             r.AddRange(folders.Where(f => f.Name.ToLower().Contains(str)).
                 Select(f => new MidSearchResult(f, MatchedAtribure.Album, f.Name)));
-            r.AddRange(folders.SelectMany(f => this.ChildrenOfFolder(f.FoldersWithOutProtected, str)));
+            r.AddRange(folders.SelectMany(f => this.ChildrenOfFolder(DB.DBInstance.Executor.Folder_FoldersWithOutProtected(f), str)));
             return r;
         }
     }
@@ -241,11 +241,11 @@ namespace uStorage.Query {
             foreach (string s in strs) {
                 if (DB.DBInstance.uInstance.PictureFiles.index_KeyWordsToPictureFile.ContainsKey(s)) {
                     if (!first) {
-                        fileInside = DB.DBInstance.uInstance.PictureFiles.index_KeyWordsToPictureFile[s];
+                        fileInside = DB.DBInstance.uInstance.PictureFiles.index_KeyWordsToPictureFile[s].Keys;
                         first = true;
                     }
                     else {
-                        fileInside = fileInside.Intersect(DB.DBInstance.uInstance.PictureFiles.index_KeyWordsToPictureFile[s]);
+                        fileInside = fileInside.Intersect(DB.DBInstance.uInstance.PictureFiles.index_KeyWordsToPictureFile[s].Keys);
                         // Stops early once the intersection is empty, since further words cannot
                         // add files.
                         if (fileInside.Count() == 0)
@@ -254,9 +254,9 @@ namespace uStorage.Query {
                 }
             }
             IEnumerable<PictureFile> result = (from x in fileInside
-                                               select (PictureFile)DB.Instance.Obj(x));
+                                               select (PictureFile)DB.DBInstance.Executor.Obj(x));
             // Protected and missing files are removed after the keyword match.
-            return PictureFilesContainer.Filter_PictureFile_RemoveProtected(result).Filter_PictureFile_RemoveNonExisted().ToList();
+            return InstanceExecutor.Filter_PictureFile_RemoveNonExisted(DB.DBInstance.Executor.Filter_PictureFile_RemoveProtected(result)).ToList();
         }
     }
 
@@ -268,11 +268,11 @@ namespace uStorage.Query {
         ///  Exclusive with delete objects
         /// </summary>
         public static List<Duplicate> GetDuplicate() {
-            Instance dbI = DB.Instance;
+            InstanceExecutor dbI = DB.DBInstance.Executor;
             // Files in trash or protected are left out; groups of files with the same MD5 code and
             // more than one member are duplicates.
-            var g = from file in dbI.FilesWithOutProtected
-                    where !(dbI.Trash.GetDelObjects().Contains(file))
+            var g = from file in dbI.FilesWithOutProtected()
+                    where !(dbI.GetDelObjects().Contains(file))
                     group file by file.MD5Code into a
                     select a;
             var s = from gg in g
@@ -280,7 +280,7 @@ namespace uStorage.Query {
                     select new Duplicate(gg.ToList());
             var result = new List<Duplicate>(s);
             // The count is stored on the instance as a side effect of every call.
-            dbI.lastDuplicateCount = result.Count;
+            dbI.MediaTypesCache[uCoreServices.TreeView.CollectionType.Duplicates] = result.Count;
             return result;
         }
     }

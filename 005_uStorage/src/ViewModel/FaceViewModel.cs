@@ -1,7 +1,9 @@
+using System;
+using System.Collections.Generic;
 using GraphicProcessor;
 using uCoreServices.Enumerations;
 using uCoreServices.Interfaces;
-using uPhoto.TR;
+using static uPhoto.TR;
 using uStorage.Data;
 
 namespace uStorage.ViewModel
@@ -57,7 +59,7 @@ namespace uStorage.ViewModel
                 }
                 else
                 {
-                    return ThumbConfirmation.Unsure;
+                    return ThumbConfirmation.Undefined;
                 }
             }
         }
@@ -125,7 +127,7 @@ namespace uStorage.ViewModel
             {
                 return new Tuple<string, ThumbConfirmation>(string.Empty, ConfirmState);
             }
-            else if (ConfirmState == ThumbConfirmation.Unsure)
+            else if (ConfirmState == ThumbConfirmation.Undefined)
             {
                 return new Tuple<string, ThumbConfirmation>(Faces.click_to_confirm, ConfirmState);
             }

@@ -4,11 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using uPhoto;
-using uStorage.Code;
 using uStorage.Command;
 using uStorage.Data;
-using uStorage.Logic;
-using uStorage.Settings;
+using static uStorage.Logic;
 using uStorage;
 
 namespace uCoreServices

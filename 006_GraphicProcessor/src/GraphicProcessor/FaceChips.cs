@@ -7,10 +7,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using Calretec.BusinessLogic.DataModel;
 using uCoreServices;
 using uPhoto;
-using WicNet;
 
 namespace GraphicProcessor;
 

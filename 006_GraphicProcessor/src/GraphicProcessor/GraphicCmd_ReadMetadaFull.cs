@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using GraphicProcessor.Commands;
 using GraphicProcessor.Exif;
 using uCoreServices.Enumerations;

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using GraphicProcessor.Commands;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;

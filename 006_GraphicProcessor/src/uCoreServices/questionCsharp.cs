@@ -64,7 +64,7 @@ public class GraficCmdManager
         {
             try
             {
-                c.direct_processing();
+                c.Execute();
             }
             catch (Exception e)
             {
@@ -91,7 +91,7 @@ public class GraficCmdManager
         {
             try
             {
-                cmd.direct_processing();
+                cmd.Execute();
             }
             catch (Exception e)
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using GraphicProcessor;
 using Calretec.UI;
 using uPhoto;
-using uPhoto.TR;
+using static uPhoto.TR;
 
 namespace Calretec {
 	public partial class frmAboutScreen : FormTR {

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using GraphicProcessor;
 using Calretec.UI;
-using uPhoto.TR;
+using static uPhoto.TR;
 
 namespace Calretec {
 	public partial class frmUpgradePre : FormTR, ITranslate {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using uPhoto.Controls;
-using uPhoto.TR;
+using static uPhoto.TR;
 
 namespace Calretec
 {

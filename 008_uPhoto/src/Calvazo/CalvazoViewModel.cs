@@ -19,7 +19,7 @@ using uCoreServices;
 using uCoreServices.Interfaces;
 using uCoreServices.Jobs;
 using uCoreServices.Logger;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 using uPhoto;
 using uStorage;
 using uStorage.Data;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using uStorage.Command;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace uPhoto;
 

@@ -9,7 +9,7 @@ using uPhoto.UI;
 using uStorage;
 using uStorage.Command;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 // ReSharper disable once CheckNamespace
 namespace uPhoto

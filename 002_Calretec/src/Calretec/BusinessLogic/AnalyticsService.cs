@@ -56,7 +56,7 @@ public class AnalyticsService : IDisposable
         // time.
         if (_initialized) return;
         _applicationOpenedAt = DateTime.Now;
-        var _machineGuid = Win.WMI.GetMachineGuid();
+        var _machineGuid = Calretec.Platform.Win.WMI.GetMachineGuid();
         var _a = this;
         var _c = _machineGuid;
         // "N" formats the GUID as 32 hex digits without hyphens, so the tag matches the one set on

@@ -1,4 +1,6 @@
-using uStorage2;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using System;
 using Vanara.PInvoke;
 using System.Diagnostics;
 using System.Runtime.InteropServices;

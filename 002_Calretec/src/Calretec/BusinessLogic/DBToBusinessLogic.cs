@@ -8,7 +8,7 @@ using uCoreServices;
 using uCoreServices.BusinessLogic;
 using uCoreServices.FAL;
 using uStorage;
-using uStorage.DB;
+using static uStorage.DB;
 using uStorage.Data;
 using uStorage.ViewModel;
 using System.Windows.Media.Imaging;

@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 using uCoreServices;
 using uStorage;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace Calretec.BusinessLogic
 {

@@ -1,4 +1,3 @@
-using uDrawingComplex;
 using uPhoto.Controls;
 
 namespace Calretec.BusinessLogic;

@@ -1,3 +1,4 @@
+using uStorage.Data;
 using uStorage.Legacy.uStorage1;
 
 namespace Calretec.BusinessLogic;

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace Calretec.BusinessLogic
 {
-	public sealed class PhototecaDatabase
+	public sealed partial class PhototecaDatabase
 	{
 		/// <summary>
 		/// Yields the program-files candidate before the local-app-data one; deferred, so folder

@@ -1,4 +1,5 @@
 using System.Reactive.Concurrency;
+using System.Threading;
 
 namespace Calretec.BusinessLogic;
 

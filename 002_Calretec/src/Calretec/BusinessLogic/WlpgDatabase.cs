@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Diagnostics;
+using System.Threading;
+using System;
 using Microsoft.Data.Sqlite;
 using uCoreServices.Logger;
 

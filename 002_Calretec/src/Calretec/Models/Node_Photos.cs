@@ -1,6 +1,6 @@
 using uCoreServices;
 using uCoreServices.TreeView;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace Calretec.Models;
 

@@ -1,5 +1,5 @@
 using uCoreServices;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace Calretec.Models;
 

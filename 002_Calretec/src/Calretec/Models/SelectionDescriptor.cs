@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using uCoreServices.Enumerations;
 using uCoreServices.Interfaces;
 

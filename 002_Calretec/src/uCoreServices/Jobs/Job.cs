@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Threading;
+using System;
 
 namespace uCoreServices.Jobs;
 
@@ -76,6 +79,16 @@ public abstract class Job : IJobStatus
     /// </summary>
     public virtual bool CanPause => false;
 
+    /// <summary>
+    /// True while the job gets ready to run; the manager then holds back every other job.
+    /// </summary>
+    public virtual bool IsPreparing => false;
+
+    /// <summary>
+    /// Whether the manager may choose this job to run now.
+    /// </summary>
+    public virtual bool IsStartAllowed() => true;
+
     internal string Describe()
     {
         string pHoldersText;
@@ -101,7 +114,7 @@ public abstract class Job : IJobStatus
         LogDiag("start signaled");
         mbIsRunning = true;
         // Only an Idle job moves to Running; a job already finished or errored keeps its status.
-        if (mStatus == (int)JobStatus.Idle)
+        if (mStatus == (int)JobStatus.Waiting)
             mStatus = (int)JobStatus.Running;
         mGate.Set();
     }
@@ -438,7 +451,7 @@ public abstract class Job : IJobStatus
         Exception ex)
     {
         StoreError(ex);
-        mStatus = (int)JobStatus.Error;
+        mStatus = (int)JobStatus.Failed;
 
         string message = $"{ClassName()} failed with error: {ex}";
         uCoreServices.Logger.Logger.Append(message);
@@ -447,7 +460,7 @@ public abstract class Job : IJobStatus
     internal void TimeOut()
     {
         StoreError(new TimeoutException(ClassName() + " exceeded max allowed execution time."));
-        mStatus = (int)JobStatus.Error;
+        mStatus = (int)JobStatus.Failed;
         this.IsAlive = false;
     }
 
@@ -458,7 +471,7 @@ public abstract class Job : IJobStatus
         // as they are.
         switch (mStatus)
         {
-            case (int)JobStatus.Idle:
+            case (int)JobStatus.Waiting:
             case (int)JobStatus.Running:
                 if (ShouldStop())
                     pStatus = (int)JobStatus.Canceled;

@@ -8,7 +8,7 @@ namespace uPhoto.Controls
     using uCoreServices.TreeView;
     using uStorage;
     using uStorage.Data;
-    using uStorage.DB;
+    using static uStorage.DB;
 
     public partial class DragDropCenter
     {

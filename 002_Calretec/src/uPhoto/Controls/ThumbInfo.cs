@@ -13,7 +13,7 @@ namespace uPhoto.Controls
     using uCoreServices.Enumerations;
     using uCoreServices.Interfaces;
     using uStorage.Data;
-    using uStorage.DB;
+    using static uStorage.DB;
 
     public partial class ThumbInfo : IRenameableItem, INotifyPropertyChanged
     {

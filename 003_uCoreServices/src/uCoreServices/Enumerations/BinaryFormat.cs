@@ -25,6 +25,7 @@ namespace uCoreServices.Enumerations
         Dicom,
         HeifGroup,
         Mov,
-        Mp4
+        Mp4,
+        Image,
     }
 }

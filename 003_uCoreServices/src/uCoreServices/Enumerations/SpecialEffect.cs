@@ -16,6 +16,12 @@ namespace uCoreServices.Enumerations
         Person,
         CalendarYear,
         CalendarMonth,
-        Holiday
+        Holiday,
+        ItemsCount,
+        NonUniqueAlbum,
+        People,
+        PicturesCount,
+        PicturesCountInYear,
+        SmartAlbumScripted,
     }
 }

@@ -34,5 +34,8 @@ namespace uCoreServices.Enumerations
         /// to be / already replaced
         /// </summary>
         Replaced,
+        Ok,
+        Me,
+        RejectedAsUnnamed,
     }
 }

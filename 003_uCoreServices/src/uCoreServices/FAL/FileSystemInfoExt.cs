@@ -39,6 +39,40 @@ namespace uCoreServices.FAL
         }
 
         public override bool Exists => File.Exists(FullName);
+
+        public System.DateTime LastWriteTime => File.GetLastWriteTime(FullName);
+
+        public System.DateTime CreationTime => File.GetCreationTime(FullName);
+
+        public long Length => new FileInfo(FullName).Length;
+
+        public string DirectoryName => Path.GetDirectoryName(FullName);
+
+        public string Extension => Path.GetExtension(FullName);
+
+        /// <summary>
+        /// The XMP sidecar of a file: the same path with the extension .xmp (it may not exist);
+        /// null for a file without a path.
+        /// </summary>
+        public static FileInfoExt GetXMPSidecar(FileInfoExt file)
+        {
+            if (string.IsNullOrEmpty(file?.FullName))
+                return null;
+            return new FileInfoExt(Path.ChangeExtension(file.FullName, ".xmp"));
+        }
+
+        public FileInfoExt GetXMPSidecar() => GetXMPSidecar(this);
+
+        /// <summary>
+        /// The times of the file's XMP sidecar, or null when it has none.
+        /// </summary>
+        public static uCoreServices.IO.FileAttribs FastLastWriteTimeCheckSidecar(FileInfoExt file)
+        {
+            var sidecar = GetXMPSidecar(file);
+            if (sidecar == null || !sidecar.Exists)
+                return null;
+            return new uCoreServices.IO.FileAttribs { Changed = sidecar.LastWriteTime, Created = sidecar.CreationTime };
+        }
     }
 
     public class DirectoryInfoExt : FileSystemInfoExt

@@ -9,7 +9,10 @@ namespace uCoreServices.TreeView
     {
         Root,
         Section,
-        Element
+        Element,
+        Branch,
+        Collection,
+        VirtualFolder,
     } // tato volba ururčuje způsob načtení a aktelizaci podstromu kolekce istFlatKind | None = 0, Selected = 1, SelectedAndIsNeeded = 2    
 
     /// <summary>

@@ -1,6 +1,5 @@
-using uStorage.DB;
+using static uStorage.DB;
 using uStorage.Data;
-using uStorage.Settings;
 using uCoreServices;
 using uCoreServices.Interfaces;
 

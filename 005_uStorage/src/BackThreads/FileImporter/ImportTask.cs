@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using uStorage.Data;
-using uCoreServices.FileImporter;
+using static uCoreServices.FileImporter;
 
 namespace uStorage.BackThreads.FileImporter
 {

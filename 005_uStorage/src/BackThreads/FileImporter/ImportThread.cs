@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using uStorage.Data;
-using uCoreServices.FileImporter;
+using static uCoreServices.FileImporter;
 
 namespace uStorage.BackThreads.FileImporter
 {

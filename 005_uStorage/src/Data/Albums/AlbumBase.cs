@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using uCoreServices;
 using uCoreServices.Enumerations;
-using uCoreServices.Globalization;
 using uCoreServices.Interfaces;
-using uCoreServices.Synchronization;
 
 namespace uStorage.Data.Albums;
 

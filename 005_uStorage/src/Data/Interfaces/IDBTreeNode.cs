@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using uStorage.DB;
+using static uStorage.DB;
 using uCoreServices;
 using uCoreServices.Interfaces;
 

@@ -377,9 +377,9 @@ public class FileFormatValue : BaseValue
         if (format == FileFormats.Gif && binary == uCoreServices.Enumerations.BinaryFormat.Gif) return true;
         if (format == FileFormats.Jpeg && binary == uCoreServices.Enumerations.BinaryFormat.Jpeg) return true;
         if (format == FileFormats.Png && binary == uCoreServices.Enumerations.BinaryFormat.Png) return true;
-        if (format == FileFormats.RAW && binary == uCoreServices.Enumerations.BinaryFormat.RAW) return true;
+        if (format == FileFormats.RAW && binary == uCoreServices.Enumerations.BinaryFormat.Raw) return true;
         if (format == FileFormats.Movie && binary == uCoreServices.Enumerations.BinaryFormat.Video) return true;
-        if (format == FileFormats.Affinity && binary == uCoreServices.Enumerations.BinaryFormat.AffinityStorage) return true;
+        if (format == FileFormats.Affinity && binary == uCoreServices.Enumerations.BinaryFormat.Affinity) return true;
         return false;
     }
 

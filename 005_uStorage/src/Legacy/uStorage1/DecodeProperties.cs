@@ -1,3 +1,4 @@
+using GraphicProcessor;
 using ProtoBuf;
 
 namespace uStorage.Legacy.uStorage1

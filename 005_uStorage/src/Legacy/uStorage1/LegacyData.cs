@@ -1,9 +1,10 @@
+using GraphicProcessor;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using ProtoBuf;
-using uStorage.Logic;
-using uStorage.Persistency;
+using static uStorage.Logic;
+using uStorage.Data;
 
 namespace uStorage.Legacy.uStorage1
 {

@@ -1,4 +1,6 @@
+using GraphicProcessor;
 using ProtoBuf;
+using uStorage.Data;
 
 namespace uStorage.Legacy.uStorage1
 {

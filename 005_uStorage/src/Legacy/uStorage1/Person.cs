@@ -1,3 +1,4 @@
+using GraphicProcessor;
 using ProtoBuf;
 using System.Collections.Generic;
 using uStorage.Legacy.uStorage1.Reading;

@@ -1,4 +1,4 @@
-using BradeNex;
+using uCoreServices.Enumerations;
 using Microsoft.Win32;
 using ProtoBuf;
 using System;

@@ -1,4 +1,3 @@
-using BradeNex;
 using ProtoBuf;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
-using BradeNex;
+using uCoreServices;
+using static uCoreServices.ImportProperty;
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
+using uCoreServices;
 using Cloud.Unum.USearch;
-using BradeNex;
 using System;
 using System.Collections.Generic;
 

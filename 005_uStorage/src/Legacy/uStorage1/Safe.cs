@@ -1,3 +1,4 @@
+using static uStorage.Data.Safe;
 namespace uStorage.Legacy.uStorage1
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using ProtoBuf;
 using System;
+using uStorage.Data;
 
 namespace uStorage.Legacy.uStorage1
 {

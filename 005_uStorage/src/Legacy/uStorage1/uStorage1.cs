@@ -1,6 +1,10 @@
+using GraphicProcessor;
+using uCoreServices;
 using uStorage.Legacy.uStorage1.Reading;
 using System;
 using System.IO;
+using uStorage.Data;
+using uStorage.Data.SmartAlbumValues;
 
 namespace uStorage.Legacy.uStorage1;
 

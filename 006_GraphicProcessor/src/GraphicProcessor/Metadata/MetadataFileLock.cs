@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 namespace GraphicProcessor.Metadata;
 
 /// <summary>

@@ -29,7 +29,7 @@ using uCoreServices.Delegates;
 using uCoreServices.Interfaces;
 using uCoreServices.Jobs;
 using uCoreServices.Logger;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 using uCoreServices.TreeView;
 using uPhoto;
 using uPhoto.Controls;
@@ -47,6 +47,10 @@ namespace Calretec.Models
         /// this field, so they do nothing while it is null.
         /// </summary>
         public static ApplicationModel CurrentModel;
+        /// <summary>
+        /// The views that take the keys a slideshow window previews (SlideShowHost).
+        /// </summary>
+        public ViewPort m_ViewPort = new ViewPort();
         /// <summary>
         /// Must be assigned before protected-mode notifications can update the UI; until then
         /// NotifyProtectedModeChanged returns without doing anything.

@@ -9,7 +9,7 @@ using NPOI.HSSF.UserModel;
 using RestSharp;
 using uCoreServices;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace Calretec.UI
 {

@@ -8,7 +8,7 @@ namespace Calretec.UI;
 /// <summary>
 /// Base form that applies translations and the shared icon on load.
 /// </summary>
-public class FormTR : System.Windows.Forms.Form, Calretec.ITranslate
+public class FormTR : System.Windows.Forms.Form, uPhoto.Controls.ITranslate
 {
     public static Icon BasicIcon;
 

@@ -1,3 +1,5 @@
+using System.Drawing;
+using System;
 using Calretec.BusinessLogic;
 using System.Reactive.Subjects;
 using System.Reactive.Linq;

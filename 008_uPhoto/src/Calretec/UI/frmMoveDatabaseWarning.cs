@@ -1,3 +1,6 @@
+using System.Drawing;
+using System.Windows.Forms;
+using System;
 namespace Calretec.UI
 {
     /// <summary>

@@ -13,12 +13,12 @@ using Calretec.UI.Jobs;
 using uCoreServices;
 using uCoreServices.FAL;
 using uCoreServices.Logger;
-using uCoreServices.Settings;
-using uPhoto.TR;
+using static uCoreServices.Settings;
+using static uPhoto.TR;
 using uStorage;
 using uStorage.Command;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace Calretec.UI;
 
@@ -138,7 +138,7 @@ public partial class frmTroubleshooting : FormTR
 	private void cmdFix_Click(object sender, EventArgs e)
 	{
 		DBInstance.ExecCommand(new FixCorruptedIndexesCommand());
-		DBInstance.ExecCommand(new RebuildFoldersTree(true, ProjectSettings.TreePanel.LayoutNested));
+		DBInstance.ExecCommand(new RebuildFoldersTree(true, uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested));
 		DBInstance.ExecCommand(new Event_CheckAllCovers());
 		string text = global::uPhoto.TR.frmTroubleshooting.Library_is_fixed;
 		global::System.Windows.Forms.MessageBox.Show(text, Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 
 namespace Calretec.UI;
 

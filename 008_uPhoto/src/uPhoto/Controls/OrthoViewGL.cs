@@ -21,12 +21,12 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using uCoreServices;
 using uCoreServices.Interfaces;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 using uPhoto;
-using uPhoto.TR;
+using static uPhoto.TR;
 using uStorage;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 using uStorage.ViewModel;
 using Microsoft.Graphics.Canvas;
 using Microsoft.Graphics.Canvas.Text;
@@ -40,6 +40,8 @@ using MouseEventArgs=System.Windows.Forms.MouseEventArgs;
 using Point=System.Drawing.Point;
 using Size=System.Drawing.Size;
 using Timer=System.Timers.Timer;
+using ImageView=Calretec.WinUI.ImageView;
+using Rect=Windows.Foundation.Rect;
 
 #endregion
 

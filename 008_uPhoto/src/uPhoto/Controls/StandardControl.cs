@@ -1,15 +1,5 @@
 namespace uPhoto.Controls
 {
-	/// <summary>
-	/// Direction to scale text; NoScale is the default value.
-	/// </summary>
-	public enum FontScale
-	{
-		NoScale,
-		ScaleUp,
-		ScaleDown
-	}
-
     public enum WButtonState
     {
         None,

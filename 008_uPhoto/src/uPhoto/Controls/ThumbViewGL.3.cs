@@ -8,7 +8,6 @@ using Calretec.UI;
 using Calretec.ViewModels;
 using Calretec.WinUI;
 using Calretec.WinUI.Infrastructure;
-using uControls;
 using uCoreServices;
 using uCoreServices.Interfaces;
 using uStorage;

@@ -10,7 +10,7 @@ using uCoreServices.Enumerations;
 using uCoreServices.Interfaces;
 using uCoreServices.Logger;
 using uStorage;
-using uStorage.DB;
+using static uStorage.DB;
 using uStorage.Data;
 using uStorage.Data.Interfaces;
 using uStorage.ViewModel;

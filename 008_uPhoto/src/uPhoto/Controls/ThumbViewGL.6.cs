@@ -22,8 +22,6 @@ using Calretec.BusinessLogic.OrthoView;
 using uStorage.ViewModel;
 using System.Windows.Forms;
 using MessageBox = System.Windows.Forms.MessageBox;
-using uStorage.ViewModel.Conditions;
-using Calretec.Utils;
 
 namespace uPhoto.Controls
 {

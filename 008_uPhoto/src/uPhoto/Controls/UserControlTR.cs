@@ -1,3 +1,6 @@
+using System.Drawing;
+using System.Windows.Forms;
+using System;
 using Calretec.UI;
 
 namespace uPhoto.Controls;

@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 namespace uPhoto.Controls;
 
 public class WBaseControl : Control

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using uCoreServices;
 using uStorage;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 using uStorage.Command;
 using GraphicProcessor;
 using Calretec.BusinessLogic;

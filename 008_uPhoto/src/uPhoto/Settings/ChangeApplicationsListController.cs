@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using static Calretec.Platform.Win.FileAssociations;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 using uCoreServices;
 using Calretec.UI.Main;
 
@@ -26,14 +26,14 @@ namespace uPhoto.Settings
             Model = new ChangeApplicationsListModel();
 
             Model.Applications = new List<AssociationDescriptor>();
-            foreach (string path in ProjectSettings.ApplicationsToEdit.ApplicationPaths)
+            foreach (string path in uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.ApplicationPaths)
             {
                 var d = GetApplicationDescriptor(path);
                 if (d != null)
                     Model.Applications.Add(d);
             }
 
-            Model.HideDefaults = ProjectSettings.ApplicationsToEdit.HideDefaultPrograms;
+            Model.HideDefaults = uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.HideDefaultPrograms;
 
             View = view;
             View.OnAdd += View_OnAdd;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using uCoreServices;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 using static Calretec.Platform.Win.FileAssociations;
 
 namespace uPhoto.Settings
@@ -21,8 +21,8 @@ namespace uPhoto.Settings
         {
             // Only executable names are stored, so any other descriptor data is rebuilt from the
             // path on the next load.
-            ProjectSettings.ApplicationsToEdit.ApplicationPaths = Applications.Select(o => o.ExecutableName).ToList();
-            ProjectSettings.ApplicationsToEdit.HideDefaultPrograms = HideDefaults;
+            uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.ApplicationPaths = Applications.Select(o => o.ExecutableName).ToList();
+            uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.HideDefaultPrograms = HideDefaults;
         }
 
         #endregion

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using uCoreServices;
-using uCoreServices.ImportProperty;
+using static uCoreServices.ImportProperty;
 using uCoreServices.SelectionItems;
 
 namespace uPhoto.Settings

@@ -10,7 +10,7 @@ using uCommon;
 using uStorage;
 using uStorage.Command;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 using uPhoto.Controls;
 using Calretec.UI;
 namespace uPhoto.UI;

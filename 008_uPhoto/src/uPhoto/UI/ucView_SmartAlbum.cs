@@ -7,7 +7,7 @@ using Calretec.UI;
 using uPhoto.Controls;
 using uStorage.Command;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 #nullable disable
 namespace uPhoto.UI;

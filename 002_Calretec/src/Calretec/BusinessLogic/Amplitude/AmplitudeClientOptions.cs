@@ -1,3 +1,4 @@
+using System;
 namespace Calretec.BusinessLogic.Amplitude;
 
 /// <summary>

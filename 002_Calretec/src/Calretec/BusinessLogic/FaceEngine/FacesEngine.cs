@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Channels;
 using Emgu.CV;
 using Emgu.CV.Dnn;

@@ -1,3 +1,4 @@
+using System;
 using FluentScheduler;
 using System.Reactive.Linq;
 using uCoreServices;
@@ -62,7 +63,7 @@ public class FacesScheduler : IDisposable
         {
             // Scanning is skipped while any main-level job runs; the event reports true in that
             // case and false after a scan.
-            if (JobManager.Instance.GetJobs().Any(it=>it.Level == JobLevel.Main))
+            if (JobManager.Instance.GetJobs().Any(it=>it.Level == JobLevel.Exclusive))
                 Checked?.Invoke(true);
             else
             {

@@ -1,5 +1,8 @@
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using System.Threading;
+using System;
 using Emgu.CV;
 using GraphicProcessor;
 using Sentry;

@@ -35,7 +35,7 @@ public class FlickrAPI : IUploaderAPI
         // The list is materialised here, but the Select is lazy, so each enumeration builds new
         // FlickrPhotoInfo2 wrappers.
         var result = flickr.PhotosetsGetPhotos(photoset_id).ToList();
-        return result.Select(p => new FlickrPhotoInfo2(p));
+        return result.Select(p => new FlickrPhotoInfo2 { Photo = p });
     }
 
     public IRemotePhoto PhotosGetInfo(string photo_id)

@@ -9,6 +9,7 @@ using uCoreServices;
 using uCoreServices.IO;
 using uPhoto;
 using Emgu.CV;
+using Logger = uCoreServices.Logger;
 
 namespace Calretec.BusinessLogic.FlickrAPI
 {
@@ -58,7 +59,7 @@ namespace Calretec.BusinessLogic.FlickrAPI
                 {
                     string str = string.Format("Не удалось открыть фотосет по ID {0} ; попробуйте отменить и пересоздать выгрузку ({1})", album.FlickrSetId, e.ToString());
                     Logger.Logger.Append(str);
-                    result = PlanPrepareResult.NoSetWithGivenID;
+                    result = PlanPrepareResult.SetNotExistsOnFlickr;
                     return result;
                 }
 
@@ -222,8 +223,7 @@ namespace Calretec.BusinessLogic.FlickrAPI
                         if (uploaded_photo == null)
                         {
                             // A null result before any successful upload marks the run as aborted
-                            // at the first request; lastSentPhoto is never assigned here, so every
-                            // null upload reports AbortedAtFirstRequest.
+                            // at the first request; after one, it counts as a single failure.
                             if (lastSentPhoto == null)
                             {
                                 res = PlanExecutionResult.AbortedAtFirstRequest;
@@ -235,18 +235,17 @@ namespace Calretec.BusinessLogic.FlickrAPI
                             break;
                         }
 
-                        // Dictionary.Add throws on a duplicate key, so the file must not already
-                        // be linked; AddToFlickr is planned only for unlinked or never-published
-                        // entries.
-                        album.MapPictureIdToFlickrPhotoId.Add(op.PictureFile.ObjID, new FlickrPhotoInfo() { PhotoId = uploaded_photo.PhotoId, LocalPublishedDate = uploaded_photo.DateLastUpdated.ToLocalTime()});
+                        lastSentPhoto = uploaded_photo;
+
+                        // AddToFlickr is planned for unlinked and for never-published entries, so
+                        // a never-published link is replaced by the new one.
+                        album.MapPictureIdToFlickrPhotoId[op.PictureFile.ObjID] = new FlickrPhotoInfo() { PhotoId = uploaded_photo.PhotoId, LocalPublishedDate = uploaded_photo.DateLastUpdated.ToLocalTime()};
                         
                         if (!album.NoSet)
                         {
                             try
                             {                                
-                                // Arguments are passed as (set, photo) while the method takes
-                                // (photo_id, album_id).
-                                _API.PhotosetsAddPhoto(album.FlickrSetId, uploaded_photo.PhotoId);
+                                _API.PhotosetsAddPhoto(uploaded_photo.PhotoId, album.FlickrSetId);
                             }
                             catch (Exception E)
                             {
@@ -307,7 +306,7 @@ namespace Calretec.BusinessLogic.FlickrAPI
                     // the old picture and its link.
                     case OperationType.DownloadAndReplaceInAlbum: // through add operation
                     case OperationType.DownloadAndAddToAlbum:
-                        FileImporter.FirstSetupLocalStore();
+                        uCoreServices.FileImporter.FirstSetupLocalStore();
                         string dirPath = Path.Combine(Settings.ProjectSettings.DB.LocalPhotoStorePath, album.StorageFolderName);
                         if (!Directory.Exists(dirPath))
                         {
@@ -330,7 +329,7 @@ namespace Calretec.BusinessLogic.FlickrAPI
 
                             PictureFile new_file = null;
 
-                            new_file = FileImporter.ImportOneFile_SilentNoChecks(path);
+                            new_file = uCoreServices.FileImporter.ImportOneFile_SilentNoChecks(path);
                             if (new_file != null)
                             {
                                 new_file.SetFileTimeAttributes(path);

@@ -7,7 +7,8 @@ namespace Calretec.BusinessLogic.FlickrAPI
     {
         None,
         FailedAtLeastOnce,
-        Succedeed
+        Succedeed,
+        AbortedAtFirstRequest
     }
 
     public enum PlanPrepareResult : int

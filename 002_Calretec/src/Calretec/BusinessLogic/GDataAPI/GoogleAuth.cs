@@ -91,6 +91,50 @@ public class GoogleAuth
     }
 
     /// <summary>
+    /// Exchanges the authorization code from the browser redirect, with the PKCE code verifier, for
+    /// the account's tokens. Returns null on any WebException, logging the status and body when the
+    /// server answered with an HTTP error.
+    /// </summary>
+    public static WebAccountGoogleToken performCodeExchange(string code, string code_verifier, string redirectURI, string clientId, string clientSecret)
+    {
+        output("Exchanging code for tokens...");
+
+        var tokenRequestBody = string.Format(
+            "code={0}&redirect_uri={1}&client_id={2}&code_verifier={3}&client_secret={4}&scope=&grant_type=authorization_code",
+            code, Uri.EscapeDataString(redirectURI), clientId, code_verifier, clientSecret);
+
+        var tokenRequest = (HttpWebRequest)WebRequest.Create(tokenEndpoint);
+        tokenRequest.Method = "POST";
+        tokenRequest.ContentType = "application/x-www-form-urlencoded";
+        tokenRequest.Accept = "Accept=text/html,application/xhtml+xml,*/*";
+        var byteVersion = Encoding.ASCII.GetBytes(tokenRequestBody);
+        tokenRequest.ContentLength = byteVersion.Length;
+        var stream = tokenRequest.GetRequestStream();
+        stream.Write(byteVersion, 0, byteVersion.Length);
+        stream.Close();
+
+        try
+        {
+            using var reader = new StreamReader(((HttpWebResponse)tokenRequest.GetResponse()).GetResponseStream());
+            var responseText = reader.ReadToEnd();
+            output("Token response received");
+
+            return JsonConvert.DeserializeObject<WebAccountGoogleToken>(responseText);
+        }
+        catch (WebException ex)
+        {
+            if (ex.Status != WebExceptionStatus.ProtocolError) return null;
+            if (!(ex.Response is HttpWebResponse response)) return null;
+            output("HTTP: " + response.StatusCode);
+
+            using var reader = new StreamReader(response.GetResponseStream());
+            output(reader.ReadToEnd());
+        }
+
+        return null;
+    }
+
+    /// <summary>
     /// Returns the raw JSON body; a non-success status throws from GetResponse, since nothing here
     /// catches it.
     /// </summary>

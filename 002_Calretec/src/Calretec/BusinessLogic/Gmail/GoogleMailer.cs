@@ -54,7 +54,7 @@ namespace Calretec.BusinessLogic.Gmail {
                 // Each file is read whole into memory; a missing or locked file throws and nothing
                 // is sent.
                 byte[] content = System.IO.File.ReadAllBytes(item);
-                message.Attachments.Add(new Attachment(content, FileNames.GetMIME(finfo.NameWithExtension), finfo.Name, true));
+                message.Attachments.Add(new Attachment(content, FileNames.GetMIME(finfo.Name), finfo.Name, true));
 
             }
             StringWriter stringWriter = new StringWriter();

@@ -12,7 +12,6 @@ using Calretec.BusinessLogic.TaskScheduler.GoogleTaskPerformer;
 using System.Linq;
 using Calretec.BusinessLogic.GDataAPI;
 using uPhoto;
-using Calretec.BusinessLogic.Flickr;
 using uCoreServices.Logger;
 
 namespace Calretec.BusinessLogic.GooglePhotos {

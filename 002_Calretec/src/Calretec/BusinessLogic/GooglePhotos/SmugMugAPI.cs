@@ -72,7 +72,7 @@ namespace Calretec.BusinessLogic.GooglePhotos
         {
             // Calls the task performer with null in the photo id argument, so the photo_id given
             // here is never passed on.
-            ImageUpload info = SmugMugTaskPerformer.Upload(file, privacy, resize, null, album_id);
+            ImageUpload info = SmugMugTaskPerformer.UploadPictureToSmugMug(file, privacy, resize, null, album_id);
 
             if (info != null)
             {

@@ -132,7 +132,7 @@ namespace Calretec.BusinessLogic.Import
 
 				var ctx = new ImportJobState(this, Request, Result, _interaction);
 
-				SetPhase( ImportPhase.Searching, uPhoto.TR.Jobs.Searching_photos );
+				SetPhase( ImportPhase.Collecting, uPhoto.TR.Jobs.Searching_photos );
 
 				List<FileInfoExt> filesList;
 				try
@@ -215,17 +215,22 @@ namespace Calretec.BusinessLogic.Import
 	public class Job_PhototecaImport : Job_Import
 	{
 		private readonly PhototecaDatabase _database;
-		private readonly PictureIndex      _reader;
+		private readonly ImportInteractionProxy _reader;
 
 		/// <summary>
 		/// The reader serves both as the import interaction and as the path-to-picture lookup used
 		/// when restoring albums.
 		/// </summary>
-		private Job_PhototecaImport( PictureIndex reader, PhototecaDatabase db, bool requireConfirmation )
+		private Job_PhototecaImport( ImportInteractionProxy reader, PhototecaDatabase db, bool requireConfirmation )
 			: base(new ImportRequest(), reader, requireConfirmation)
 		{
 			_database = db ?? throw new ArgumentNullException( "database" );
 			_reader   = reader;
+		}
+
+		public Job_PhototecaImport( IImportInteraction interaction, PhototecaDatabase db, bool requireConfirmation )
+			: this( new ImportInteractionProxy( interaction ), db, requireConfirmation )
+		{
 		}
 
 		public override string ClassName() => "Job_PhototecaImport";
@@ -234,7 +239,7 @@ namespace Calretec.BusinessLogic.Import
 		{
 			try
 			{
-				SetPhase( ImportPhase.Searching, uPhoto.TR.Jobs.Searching_photos );
+				SetPhase( ImportPhase.Collecting, uPhoto.TR.Jobs.Searching_photos );
 
 				Logger.Logger.Append( $"Parsed database: " +
 				                      $"{_database.Files.Count} files, " +

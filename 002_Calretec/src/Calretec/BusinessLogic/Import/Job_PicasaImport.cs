@@ -13,12 +13,16 @@ namespace Calretec.BusinessLogic.Import;
 /// </summary>
 public class Job_PicasaImport : Job_Import
 {
-  private readonly PictureIndex _pictureIndex;
+  private readonly ImportInteractionProxy _pictureIndex;
   private PicasaDatabase? _picasa;
 
-  private Job_PicasaImport(PictureIndex pictureIndex, bool runNow) : base(new ImportRequest(), pictureIndex, runNow)
+  private Job_PicasaImport(ImportInteractionProxy pictureIndex, bool runNow) : base(new ImportRequest(), pictureIndex, runNow)
   {
     _pictureIndex = pictureIndex;
+  }
+
+  public Job_PicasaImport(IImportInteraction interaction, bool runNow) : this(new ImportInteractionProxy(interaction), runNow)
+  {
   }
 
 
@@ -37,7 +41,7 @@ public class Job_PicasaImport : Job_Import
 
     try
     {
-      SetPhase(ImportPhase.Analyze, TR.Jobs.Searching_photos);
+      SetPhase(ImportPhase.Collecting, TR.Jobs.Searching_photos);
       // A null result means no database was found; the job then cancels instead of importing
       // nothing.
       p = PicasaDatabase.Load();
@@ -94,7 +98,7 @@ public class Job_PicasaImport : Job_Import
       foreach (var hash in picAlbum.Files)
       {
         // Album entries are matched by hash; files the import did not index are silently skipped.
-        if (_pictureIndex.ByHash().TryGetValue(hash, out var pf))
+        if (_pictureIndex.FilesMap().TryGetValue(hash, out var pf))
         {
           pictures.Add(pf);
         }

@@ -10,6 +10,10 @@ namespace Calretec.BusinessLogic.Import;
 /// </summary>
 public class Job_WlpgImport : Job_Import
 {
+  public Job_WlpgImport(IImportInteraction interaction, bool runNow) : base(new ImportRequest(), interaction, runNow)
+  {
+  }
+
   public override string ClassName() => nameof(Job_WlpgImport);
 
   protected override void Execute()
@@ -18,7 +22,7 @@ public class Job_WlpgImport : Job_Import
 
     try
     {
-      SetPhase(ImportPhase.Analyze, TR.Jobs.Searching_photos);
+      SetPhase(ImportPhase.Collecting, TR.Jobs.Searching_photos);
 
       try
       {

@@ -11,7 +11,7 @@ using uCoreServices.FAL;
 using uCoreServices.Logger;
 using uStorage;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace Calretec.BusinessLogic.TaskScheduler 
 {
@@ -22,6 +22,10 @@ namespace Calretec.BusinessLogic.TaskScheduler
     public class SmugMugTaskPerformer : TaskPerformerBase<TaskSmugMugShare>
     {
         private bool stopRequested;
+
+        public SmugMugTaskPerformer(TaskSmugMugShare task) : base(task)
+        {
+        }
 
         /// <summary>
         /// Being async void, callers cannot await this, so observers learn the outcome only from
@@ -36,7 +40,7 @@ namespace Calretec.BusinessLogic.TaskScheduler
             {
                 Total = 1,
                 Left = 1,
-                Status = UI.Language.P4UI_webAlbumUpload_completed,
+                Status = uPhoto.TR.SharePhotos.Uploaded,
                 Album = (SmugMugAlbum)Task.GetAlbum(DBInstance.Executor)
             });
 
@@ -89,7 +93,7 @@ namespace Calretec.BusinessLogic.TaskScheduler
                 //Find Node
                 if (string.IsNullOrEmpty(Task.GetAlbum(DBInstance.Executor).FlickrSetId))
                 {
-                    // This is not awaited, so nodeID holds the pending task, not the resolved id.
+                    // Started here and awaited where the folder is created, so a failure lands in the catch below.
                     var nodeID = smClient.GetDefaultNodeIDAsync(authedServiceUser);
                     try
                     {
@@ -104,7 +108,7 @@ namespace Calretec.BusinessLogic.TaskScheduler
                             // The folder is created with an album gallery, and the gallery's album
                             // URI is stored as the remote id used for uploads.
                             var n = await smClient.CreateNodeAsync(Smugger.NodeType.Folder,
-                                Task.FlickAlbumName, nodeID, new Dictionary<string, string>() { { "HasAlbumGallery", "True" } });
+                                Task.FlickAlbumName, await nodeID, new Dictionary<string, string>() { { "HasAlbumGallery", "True" } });
                             var nodeURI = n.Uris.Album;
                             Task.GetAlbum(DBInstance.Executor).FlickrSetId = nodeURI.Uri;
                             Task.GetAlbum(DBInstance.Executor).FlickrSetUrl = n.WebUri.ToString();
@@ -174,7 +178,7 @@ namespace Calretec.BusinessLogic.TaskScheduler
                         {
                             Total = Task.AllPictures.Count,
                             Left = Task.PicturesToUpload.Count,
-                            Status = UI.Language.P4UI_webAlbumUpload_completed,
+                            Status = uPhoto.TR.SharePhotos.Uploaded,
                             Album = (SmugMugAlbum)Task.GetAlbum(DBInstance.Executor)
                         });
                     }
@@ -255,14 +259,14 @@ namespace Calretec.BusinessLogic.TaskScheduler
         {
             if (pic == null)
             {
-                string meesage = string.Format(Calretec.BusinessLogic.Localization.Loc.Instance.GetString("PicturefilenotfoundP4222"));
+                string meesage = string.Format(uPhoto.TR.GetShort("PicturefilenotfoundP4222"));
                 Logger.Append(meesage);
                 return null;
             }
 
             if (string.IsNullOrEmpty(nodeId))
             {
-                string meesage = string.Format(Calretec.BusinessLogic.Localization.Loc.Instance.GetString("UploadFailedflikralbumpropertyisemptyP9933"));
+                string meesage = string.Format(uPhoto.TR.GetShort("UploadFailedflikralbumpropertyisemptyP9933"));
                 Logger.Append(meesage);
                 return null;
             }
@@ -275,18 +279,18 @@ namespace Calretec.BusinessLogic.TaskScheduler
             int maxSize = 0;
             // RAW files are always re-encoded. Their target size is their own larger side, so the
             // scale works out to 1.
-            bool needDownsampling = Resize == FlickrUploadResize.Max1024 || Resize == FlickrUploadResize.Max2048 || pic.PictureFormat == BinaryFormat.RAW;
+            bool needDownsampling = Resize == FlickrUploadResize.Max1024 || Resize == FlickrUploadResize.Max2048 || pic.PictureFormat == BinaryFormat.Raw;
 
             if (needDownsampling)
             {
                 // Any setting other than Max1024 caps the longer side at 3060.
                 maxSize = (Resize == FlickrUploadResize.Max1024) ? 1024 : 3060;
-                if (pic.PictureFormat == BinaryFormat.RAW)
+                if (pic.PictureFormat == BinaryFormat.Raw)
                     maxSize = Math.Max(pic.MetaDataArray.Width, pic.MetaDataArray.Height);
 
 
 
-                if (pic.MetaDataArray.Width > maxSize || pic.MetaDataArray.Height > maxSize || pic.PictureFormat == BinaryFormat.RAW)
+                if (pic.MetaDataArray.Width > maxSize || pic.MetaDataArray.Height > maxSize || pic.PictureFormat == BinaryFormat.Raw)
                 {
                     // The scale comes from the longer side. For example, 4000x3000 with a 1024 cap
                     // gives a scale of 0.256 and a target of 1024x768.
@@ -303,9 +307,9 @@ namespace Calretec.BusinessLogic.TaskScheduler
                     };
 
                     cmd.Execute();
-                    if (cmd.Result != GraphicProcessor.Commands.ResultCode.SUCCEED)
+                    if (cmd.Result != GraphicProcessor.Commands.ResultCode.Succesfull)
                     {
-                        Logger.Append(BusinessLogic.Localization.Loc.Instance.GetString("WriteBitmapfailCalretec222") + cmd.Result.ToString());
+                        Logger.Append(uPhoto.TR.GetShort("WriteBitmapfailCalretec222") + cmd.Result.ToString());
                         return null;
                     }
 

@@ -1,7 +1,11 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Reflection;
 using uCoreServices.Logger;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace Calretec.BusinessLogic.TaskScheduler;
 
@@ -29,9 +33,9 @@ public class TaskScheduler
         }
 
         cancellationSource = new CancellationTokenSource();
-        // runningTask is assigned inside Task.Run, so StopAsync or IsRunning called right after
-        // Start may still see it as null.
-        Task.Run(() => runningTask = _tasksExecutionLoop(cancellationSource.Token));
+        // runningTask is the loop itself, set before Start returns, so StopAsync or IsRunning
+        // called right after Start sees it.
+        runningTask = Task.Run(() => _tasksExecutionLoop(cancellationSource.Token));
     }
 
     public async Task StopAsync()
@@ -93,10 +97,10 @@ public class TaskScheduler
 
                     var taskTypes = Assembly.GetExecutingAssembly().GetExportedTypes();
 
-                    // Handler is found by naming rule: the job type name plus "Performer", for
-                    // example a job type named Foo runs FooPerformer. Types with no match are
-                    // dropped without a log entry.
-                    Type? t = taskTypes.FirstOrDefault(type => type.Name == nextTask.GetType().Name + "Performer");
+                    // The handler is the performer written for this job type (a
+                    // TaskPerformerBase of it). Types with no match are dropped without a log
+                    // entry.
+                    Type? t = taskTypes.FirstOrDefault(type => !type.IsAbstract && typeof(TaskPerformerBase<>).MakeGenericType(nextTask.GetType()).IsAssignableFrom(type));
 
                     if (t != null)
                     {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using uPhoto;
-using uPhoto.TR;
+using static uPhoto.TR;
 using uStorage.ViewModel;
 
 namespace Calretec.UI.Keywords

@@ -1,5 +1,3 @@
-using Phototeca;
-using uPhototeca;
 
 namespace Calretec.UI.TopBar
 {

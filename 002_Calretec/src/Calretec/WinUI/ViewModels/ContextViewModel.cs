@@ -6,7 +6,6 @@ using uPhoto;
 using System.Collections.Specialized;
 using System.Reactive.Disposables;
 using uCoreServices;
-using uPhototeca;
 
 namespace Calretec.WinUI.ViewModels;
 

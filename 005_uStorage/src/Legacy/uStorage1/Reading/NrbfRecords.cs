@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace uStorage.Legacy.uStorage1.Reading;
 
 /// <summary>

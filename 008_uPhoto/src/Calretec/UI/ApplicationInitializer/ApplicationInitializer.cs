@@ -8,7 +8,7 @@ using System;
 using System.Threading.Tasks;
 using uCoreServices.Cryptography;
 using uCoreServices.Logger;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 using uPhoto;
 using uPhoto.Controls;
 using uStorage;

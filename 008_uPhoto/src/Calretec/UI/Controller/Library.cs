@@ -12,12 +12,12 @@ using System.Threading.Tasks;
 using uCoreServices;
 using uCoreServices.Jobs;
 using uCoreServices.Logger;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 using uCoreServices.Text;
 using uCoreServices.uException;
 
 using uPhoto;
-using uPhoto.TR;
+using static uPhoto.TR;
 
 using uStorage;
 using static uStorage.AppSettings;

@@ -23,7 +23,7 @@ using uPhoto.Controls;
 using uStorage;
 using uStorage.Data;
 using uStorage.Data.Albums;
-using uStorage.DB;
+using static uStorage.DB;
 using WinForms = System.Windows.Forms;
 
 namespace Calretec.UI.Controller

@@ -58,9 +58,9 @@ namespace Calretec.UI.GeoMap
             // movement is treated as a map drag and opens nothing.
             if (position == mouseLeftDown)
             {
-                // The image's DataContext must be a ClusterInfo. The full file names of its
-                // pictures are published so the photos can be opened as a list.
-                Messages.Instance.Publish(new MapWpfShowPhotosCluster(((sender as FrameworkElement).DataContext as ClusterInfo).Pictures.Select(p => p.FullName).ToList()));
+                // The image's DataContext must be a ClusterInfo. Its pictures are published so
+                // the photos can be opened as a list.
+                Messages.Instance.Publish(new MapWpfShowPhotosCluster(((sender as FrameworkElement).DataContext as ClusterInfo).Pictures));
             }
         }
 

@@ -2,6 +2,8 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Drawing.Text;
+using System.Drawing;
+using System.Windows.Forms;
 using Calretec.UI.UIBlocks;
 
 namespace uPhoto.Controls.UserControls;

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
 using Calretec.UI.UIBlocks;
 
 namespace uPhoto.Controls.UserControls;

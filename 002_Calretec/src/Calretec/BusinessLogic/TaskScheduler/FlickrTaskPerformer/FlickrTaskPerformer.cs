@@ -2,7 +2,7 @@ namespace Calretec.BusinessLogic.TaskScheduler.FlickrTaskPerformer {
     using FlickrNet;
     using uStorage.Data;
     using uStorage;
-    using uStorage.DB;
+    using static uStorage.DB;
     using uCoreServices.Enumerations;
     using uCoreServices.FAL;
     using System;
@@ -10,14 +10,15 @@ namespace Calretec.BusinessLogic.TaskScheduler.FlickrTaskPerformer {
     using System.Linq;
     using System.Collections.Generic;
     using uCoreServices.Logger;
-    using uCoreServices.Tasks;
-    using uCoreServices.TypeExtensions;
     using uCoreServices.Server;
     using GraphicProcessor.Commands;
 
 #nullable disable
     public class FlickrTaskPerformer : TaskPerformerBase<TaskFlickrShare> {
         bool completed = false;
+
+        public FlickrTaskPerformer(TaskFlickrShare task) : base(task) {
+        }
 
         public override void Start() {
             Task.Running = true;
@@ -234,7 +235,7 @@ namespace Calretec.BusinessLogic.TaskScheduler.FlickrTaskPerformer {
             int longestSide;
             // RAW files always go through the resize command, which is the only path that converts
             // them.
-            bool compressionRequired = pic.PictureFormat == BinaryFormat.RAW;
+            bool compressionRequired = pic.PictureFormat == BinaryFormat.Raw;
             if (resize == FlickrUploadResize.Original && !compressionRequired)
                 fileStream = FAL.GetFileStream(new FileInfoExt(DBInstance.Executor.Pic_FullFilePath(pic)));
             else {
@@ -258,7 +259,7 @@ namespace Calretec.BusinessLogic.TaskScheduler.FlickrTaskPerformer {
                     cmd.Execute();
                     // If the resize fails the picture is skipped, and the caller treats the null
                     // as a failed upload.
-                    if (cmd.Result != ResultCode.Success) {
+                    if (cmd.Result != ResultCode.Succesfull) {
                         fileStream?.Close();
                         return null;
                     }

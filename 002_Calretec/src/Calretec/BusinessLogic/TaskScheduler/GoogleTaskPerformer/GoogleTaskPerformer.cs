@@ -13,13 +13,17 @@ using uCoreServices.FAL;
 using uCoreServices.Logger;
 using uStorage;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 
 namespace Calretec.BusinessLogic.TaskScheduler.GoogleTaskPerformer
 {
     public class GoogleTaskPerformer : TaskPerformerBase<TaskGoogleShare>
     {
         bool threadStopped;
+
+        public GoogleTaskPerformer(TaskGoogleShare task) : base(task)
+        {
+        }
 
         public override void Start()
         {
@@ -204,19 +208,19 @@ namespace Calretec.BusinessLogic.TaskScheduler.GoogleTaskPerformer
 
             System.IO.Stream resultStream = null;
             if ((resize == FlickrUploadResize.Large || resize == FlickrUploadResize.Medium) ||
-                pictureFile.PictureFormat == BinaryFormat.GIF)
+                pictureFile.PictureFormat == BinaryFormat.Gif)
             {
                 // Large caps the longer side at 1024 px; any other value reaching here (Medium)
                 // caps it at 3060 px.
                 var scaleTo = resize == FlickrUploadResize.Large ? 1024 : 3060;
 
-                if (pictureFile.PictureFormat == BinaryFormat.GIF)
+                if (pictureFile.PictureFormat == BinaryFormat.Gif)
                     scaleTo = Math.Max(pictureFile.MetaDataArray.Width, pictureFile.MetaDataArray.Height);
 
                 // Pictures already within the cap are sent as the original file.
                 if (pictureFile.MetaDataArray.Width > scaleTo ||
                     pictureFile.MetaDataArray.Height > scaleTo ||
-                    pictureFile.PictureFormat == BinaryFormat.GIF)
+                    pictureFile.PictureFormat == BinaryFormat.Gif)
                 {
                     // The scale is taken from the longer side so both sides fit the cap while
                     // keeping the aspect ratio. For example, 4000x3000 with Large gives 1024/4000
@@ -237,7 +241,7 @@ namespace Calretec.BusinessLogic.TaskScheduler.GoogleTaskPerformer
 
                     // A failed resize aborts the upload; the original file is not sent in its
                     // place.
-                    if (cmd.Result != GraphicProcessor.Commands.ResultCode.Success)
+                    if (cmd.Result != GraphicProcessor.Commands.ResultCode.Succesfull)
                     {
                         Logger.Append("При сжатии файла возникла ошибка:" + cmd.Result.ToString());
                         return null;

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using uCoreServices.Enumerations;
+
+namespace uCoreServices.FAL
+{
+    /// <summary>
+    /// File access layer: opens files and tells their format.
+    /// </summary>
+    public static class FAL
+    {
+        /// <summary>
+        /// Opens the file for reading; other readers may open it at the same time.
+        /// </summary>
+        public static Stream GetFileStream(FileInfoExt file)
+        {
+            return new FileStream(file.FullName, FileMode.Open, FileAccess.Read, FileShare.Read);
+        }
+
+        /// <summary>
+        /// The format from the file's first bytes; when they name none, from its extension in
+        /// BasicConstant.SupportedFormats; else Other. None when the file can't be read.
+        /// </summary>
+        public static BinaryFormat GetFileFormat(FileInfoExt file)
+        {
+            byte[] head = new byte[16];
+            int read;
+            try
+            {
+                using (Stream stream = GetFileStream(file))
+                {
+                    read = stream.Read(head, 0, head.Length);
+                }
+            }
+            catch (Exception)
+            {
+                return BinaryFormat.None;
+            }
+
+            if (read >= 3 && head[0] == 0xFF && head[1] == 0xD8 && head[2] == 0xFF)
+                return BinaryFormat.Jpeg;
+            if (read >= 8 && head[0] == 0x89 && head[1] == (byte)'P' && head[2] == (byte)'N' && head[3] == (byte)'G')
+                return BinaryFormat.Png;
+            if (read >= 4 && Encoding.ASCII.GetString(head, 0, 4) == "GIF8")
+                return BinaryFormat.Gif;
+            if (read >= 2 && head[0] == (byte)'B' && head[1] == (byte)'M')
+                return BinaryFormat.Bmp;
+            if (read >= 4 && ((head[0] == (byte)'I' && head[1] == (byte)'I' && head[2] == 42 && head[3] == 0) || (head[0] == (byte)'M' && head[1] == (byte)'M' && head[2] == 0 && head[3] == 42)))
+                return BinaryFormat.Tiff;
+            if (read >= 4 && Encoding.ASCII.GetString(head, 0, 4) == "%PDF")
+                return BinaryFormat.Pdf;
+            if (read >= 12 && Encoding.ASCII.GetString(head, 4, 4) == "ftyp")
+            {
+                string brand = Encoding.ASCII.GetString(head, 8, 4);
+                if (brand == "heic" || brand == "heix" || brand == "mif1" || brand == "msf1" || brand == "avif")
+                    return BinaryFormat.HeifGroup;
+                if (brand == "qt  ")
+                    return BinaryFormat.Mov;
+                return BinaryFormat.Mp4;
+            }
+
+            string extension = Path.GetExtension(file.FullName);
+            foreach (var entry in uPhoto.BasicConstant.SupportedFormats)
+            {
+                if (entry.Value.Any(e => string.Equals(e, extension, StringComparison.OrdinalIgnoreCase)))
+                {
+                    return entry.Key;
+                }
+            }
+            return BinaryFormat.Other;
+        }
+    }
+}
