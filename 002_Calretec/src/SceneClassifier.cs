@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System;
 using UMapx.Core;
 using uStorage.Data;
 

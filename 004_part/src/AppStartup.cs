@@ -109,7 +109,6 @@ public static partial class AppStartup
             errorInfo += System.Environment.NewLine + "   ---" + System.Environment.NewLine + currentException.InnerException;
 
         Process process = Process.GetCurrentProcess();
-        errorInfo += System.Environment.NewLine + "session=" + uStorage.AppSettings.AppSetting.SessionName;
         errorInfo += System.Environment.NewLine + "OS=" + System.Environment.OSVersion.VersionString;
         errorInfo += System.Environment.NewLine + "CPU=" + ApplicationModel.CurrentModel?.CPU;
         errorInfo += System.Environment.NewLine + "RAM=" + string.Format("WorkingSet64={0} PrivateMemorySize64={1}", process.WorkingSet64, process.PrivateMemorySize64);

@@ -82,11 +82,11 @@ public sealed partial class MainWindow : global::Microsoft.UI.Xaml.Window, globa
         SystemBackdrop = backdrop switch
         {
             global::uCoreServices.WindowBackdrop.Mica => new global::Microsoft.UI.Xaml.Media.MicaBackdrop(),
-            global::uCoreServices.WindowBackdrop.None => null,
+            global::uCoreServices.WindowBackdrop.Solid => null,
             _ => new global::Microsoft.UI.Xaml.Media.DesktopAcrylicBackdrop()
         };
 
-        bool shouldPaintPanels = backdrop == global::uCoreServices.WindowBackdrop.None;
+        bool shouldPaintPanels = backdrop == global::uCoreServices.WindowBackdrop.Solid;
         backdropFallbackBackground.Visibility = shouldPaintPanels
             ? global::Microsoft.UI.Xaml.Visibility.Visible
             : global::Microsoft.UI.Xaml.Visibility.Collapsed;

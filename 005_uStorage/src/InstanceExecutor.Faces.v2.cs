@@ -276,7 +276,7 @@ namespace uStorage
 
         public void Faces_HidePerson (FaceViewModel model)
         {
-            model.Person.State = Data.FaceState.Hidden;
+            model.Person.State = FaceState.Hidden;
         }
 
         public Person Faces_ConfirmSuggestion (FaceViewModel model, bool confirmed)

@@ -41,6 +41,14 @@ internal abstract class MetadataWriterBase
     }
 
     /// <summary>
+    /// The EXIF date taken (DateTimeOriginal), written through the Windows property policy.
+    /// </summary>
+    public void SetDateTaken(System.DateTime taken)
+    {
+        metadata.DateTaken = taken.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
     /// Replaces the MWG region list: one named face region per face, its area the face's
     /// normalized centre and size. Only JPEG (/xmp) and TIFF (/ifd/xmp) containers hold it.
     /// </summary>

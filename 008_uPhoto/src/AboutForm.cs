@@ -16,7 +16,7 @@ internal sealed partial class AboutForm : FormTR
 
     #region Public Constructors
 
-    public AboutForm() => initializeComponent();
+    public AboutForm() => InitializeComponent();
     #endregion Public Constructors
 
     #region Public Methods

@@ -83,13 +83,13 @@ internal static partial class ActionHandlers
     FileChangeScanJob job = new FileChangeScanJob();
     // Only thumbnails that are not deleted are scanned. Non-photo objects become null entries in
     // the job's list.
-    job.SetFiles(DataContext.Instance.Thumbnails.Where<ThumbInfo>((Func<ThumbInfo, bool>) (x => x.NotDeleted)).Select<ThumbInfo, PictureFile>((Func<ThumbInfo, PictureFile>) (x => x.DBObject as PictureFile)).ToList<PictureFile>());
+    job.Items = (DataContext.Instance.Thumbnails.Where<ThumbInfo>((Func<ThumbInfo, bool>) (x => x.NotDeleted)).Select<ThumbInfo, PictureFile>((Func<ThumbInfo, PictureFile>) (x => x.DBObject as PictureFile)).ToList<PictureFile>());
     JobManager.Instance.Start((Job) job);
   }
 
   internal static void Action_Menu_EventTitles()
   {
-    ProjectSettings.ViewAndSorting.EventTitle = !ProjectSettings.ViewAndSorting.EventTitle;
+    uCoreServices.Settings.ProjectSettings.ViewAndSorting.EventTitle = !uCoreServices.Settings.ProjectSettings.ViewAndSorting.EventTitle;
     ViewChangeHandler.Menu_ProcessViewChange();
   }
 
@@ -107,37 +107,37 @@ internal static partial class ActionHandlers
 
   internal static void Action_Menu_SortByDate()
   {
-    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.ByDate;
+    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.Date;
     ViewChangeHandler.Menu_ProcessViewChange();
   }
 
   internal static void Action_Menu_SortByKeywords()
   {
-    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.ByTags;
+    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.Keywords;
     ViewChangeHandler.Menu_ProcessViewChange();
   }
 
   internal static void Action_Menu_SortByTitle()
   {
-    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.ByTitle;
+    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.Title;
     ViewChangeHandler.Menu_ProcessViewChange();
   }
 
   internal static void Action_Menu_SortByCamera()
   {
-    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.ByCamera;
+    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.Camera;
     ViewChangeHandler.Menu_ProcessViewChange();
   }
 
   internal static void Action_Menu_SortByRating()
   {
-    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.ByRating;
+    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.Ratings;
     ViewChangeHandler.Menu_ProcessViewChange();
   }
 
   internal static void Action_Menu_SortByFileSize()
   {
-    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.ByFileSize;
+    DataContext.Instance.CurrentState.GetFilter().Sort = SortKind.FileSize;
     ViewChangeHandler.Menu_ProcessViewChange();
   }
 
@@ -827,7 +827,7 @@ internal static partial class ActionHandlers
         initialAccount = new AccountKind?(AccountKind.Flickr);
         break;
       case AccountType.Google:
-        initialAccount = new AccountKind?(AccountKind.Google);
+        initialAccount = new AccountKind?(AccountKind.GooglePhotos);
         break;
       case AccountType.Gmail:
         initialAccount = new AccountKind?(AccountKind.Gmail);
@@ -842,7 +842,7 @@ internal static partial class ActionHandlers
     }
     SettingsContext settingsContext = new SettingsContext()
     {
-      Settings = ProjectSettings
+      Settings = uCoreServices.Settings.ProjectSettings
     };
     settingsContext.InitialSection = initialSection;
     settingsContext.InitialAccount = initialAccount;
@@ -958,7 +958,7 @@ internal static partial class ActionHandlers
       return;
     string nameWithDot = new FileInfoExt(DBInstance.Executor.Pic_GetFullFilePath(pictureFile)).Extension.ToLower();
     // A missing or empty setting for this extension is reported rather than failing.
-    if (!ProjectSettings.ApplicationsToEdit.DefaultEditProgram.ContainsKey(nameWithDot) || string.IsNullOrEmpty(ProjectSettings.ApplicationsToEdit.DefaultEditProgram[nameWithDot]))
+    if (!uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.DefaultEditProgram.ContainsKey(nameWithDot) || string.IsNullOrEmpty(uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.DefaultEditProgram[nameWithDot]))
     {
       int num = (int) MessageBox.Show(string.Format(frmMain.There_is_no_configured_default_edit_program, (object) nameWithDot), BasicConstant.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
     }
@@ -967,14 +967,14 @@ internal static partial class ActionHandlers
       List<FileAssociations.AssociationDescriptor> associationDescriptorList = FileAssociations.GetAssociations(nameWithDot);
       // User-added applications join the system associations, so a default set to a user-added
       // program is found too.
-      foreach (string applicationPath in ProjectSettings.ApplicationsToEdit.ApplicationPaths)
+      foreach (string applicationPath in uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.ApplicationPaths)
       {
         FileAssociations.AssociationDescriptor applicationDescriptor = FileAssociations.GetApplicationDescriptor(applicationPath);
         if (applicationDescriptor != null)
           associationDescriptorList.Add(applicationDescriptor);
       }
       // The program is matched by display name; when two entries share a name, the first one wins.
-      FileAssociations.AssociationDescriptor applictaion = associationDescriptorList.Where<FileAssociations.AssociationDescriptor>((Func<FileAssociations.AssociationDescriptor, bool>) (x => x.AppName == ProjectSettings.ApplicationsToEdit.DefaultEditProgram[nameWithDot])).FirstOrDefault<FileAssociations.AssociationDescriptor>();
+      FileAssociations.AssociationDescriptor applictaion = associationDescriptorList.Where<FileAssociations.AssociationDescriptor>((Func<FileAssociations.AssociationDescriptor, bool>) (x => x.AppName == uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.DefaultEditProgram[nameWithDot])).FirstOrDefault<FileAssociations.AssociationDescriptor>();
       if (applictaion == null)
       {
         int num = (int) MessageBox.Show(string.Format(frmMain.There_is_no_configured_default_edit_program, (object) nameWithDot), BasicConstant.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1001,7 +1001,7 @@ internal static partial class ActionHandlers
     ContextMenuStrip menu = new ContextMenuStrip();
     menu.ImageScalingSize = new Size(32, 32);
     List<FileAssociations.AssociationDescriptor> associationDescriptorList = new List<FileAssociations.AssociationDescriptor>();
-    foreach (string applicationPath in ProjectSettings.ApplicationsToEdit.ApplicationPaths)
+    foreach (string applicationPath in uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.ApplicationPaths)
     {
       FileAssociations.AssociationDescriptor applicationDescriptor = FileAssociations.GetApplicationDescriptor(applicationPath);
       if (applicationDescriptor != null)
@@ -1009,7 +1009,7 @@ internal static partial class ActionHandlers
     }
     // System associations are added only for the first photo's extension, and only when defaults
     // are not hidden.
-    if (list[0] != null && !ProjectSettings.ApplicationsToEdit.HideDefaultPrograms)
+    if (list[0] != null && !uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.HideDefaultPrograms)
       associationDescriptorList.AddRange((IEnumerable<FileAssociations.AssociationDescriptor>) FileAssociations.GetAssociations(new FileInfoExt(DBInstance.Executor.Pic_GetFullFilePath(list[0])).Extension));
     // The list is reversed, so system associations come first and user-added applications follow.
     associationDescriptorList.Reverse();

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using static uPhoto.BasicConstant;
 
-internal sealed class ApiClient
+internal sealed partial class ApiClient
 {
     private sealed record TwoPartKey
     {

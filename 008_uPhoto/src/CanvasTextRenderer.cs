@@ -53,4 +53,134 @@ internal sealed class CanvasTextRenderer
         };
     }
     #endregion Static Constructor
+
+    #region Internal Methods
+
+    /// <summary>
+    /// Bounds of the text drawn on one line in the font, from the top-left corner of its layout.
+    /// Kept in textBoundsCache, so a text measured once in a font is not laid out again.
+    /// </summary>
+    internal RectangleF MeasureText(string text, WinUiFont font)
+    {
+        text ??= string.Empty;
+        if (textBoundsCache.TryGetValue((font, text), out RectangleF bounds))
+        {
+            return bounds;
+        }
+
+        CanvasTextLayout layout = GetLayout(text, GetFormat(font, CanvasHorizontalAlignment.Left), 0f, 0f);
+        bounds = new RectangleF(0f, 0f, (float)layout.LayoutBounds.Width, (float)layout.LayoutBounds.Height);
+        textBoundsCache[(font, text)] = bounds;
+        return bounds;
+    }
+
+    /// <summary>
+    /// Draws the text in the font and colour, aligned inside the rectangle.
+    /// </summary>
+    internal void DrawText(string text, WinUiFont font, RectangleF rect, CanvasHorizontalAlignment horizontalAlignment, Windows.UI.Color color, CanvasVerticalAlignment verticalAlignment)
+    {
+        CanvasTextLayout layout = GetLayout(text ?? string.Empty, GetFormat(font, horizontalAlignment), rect.Width, rect.Height);
+        layout.VerticalAlignment = verticalAlignment;
+        drawingSession.DrawTextLayout(layout, rect.X, rect.Y, color);
+    }
+
+    /// <summary>
+    /// Draws the text with a glow around it, so it stays readable over a photo: the text is drawn
+    /// into a bitmap of the rectangle's size, the glow shader is drawn from that bitmap, and the
+    /// text is drawn again on top.
+    /// </summary>
+    internal void DrawStringOuterGlow(string text, WinUiFont font, RectangleF rect, CanvasHorizontalAlignment horizontalAlignment, Windows.UI.Color color, CanvasVerticalAlignment verticalAlignment)
+    {
+        CanvasTextLayout layout = GetLayout(text ?? string.Empty, GetFormat(font, horizontalAlignment), rect.Width, rect.Height);
+        layout.VerticalAlignment = verticalAlignment;
+
+        using (var target = new CanvasRenderTarget(drawingSession, rect.Width, rect.Height, drawingSession.Dpi))
+        {
+            using (CanvasDrawingSession targetSession = target.CreateDrawingSession())
+            {
+                targetSession.Clear(Microsoft.UI.Colors.Transparent);
+                targetSession.DrawTextLayout(layout, 0f, 0f, color);
+            }
+
+            shaderEffect.Source1 = target;
+            drawingSession.DrawImage(shaderEffect, rect.X, rect.Y);
+            shaderEffect.Source1 = null;
+        }
+
+        drawingSession.DrawTextLayout(layout, rect.X, rect.Y, color);
+    }
+
+    /// <summary>
+    /// Starts a batch of thumbnails: remembers the session transform, which End puts back.
+    /// </summary>
+    internal void Begin()
+    {
+        savedTransform = drawingSession.Transform;
+    }
+
+    internal void End()
+    {
+        drawingSession.Transform = savedTransform;
+    }
+
+    /// <summary>
+    /// Empties the shared caches, after the fonts or the display scale changed.
+    /// </summary>
+    internal static void ClearCaches()
+    {
+        foreach (CanvasTextLayout layout in textLayoutCache.Values)
+        {
+            layout.Dispose();
+        }
+
+        foreach (CanvasTextFormat format in textFormatCache.Values)
+        {
+            format.Dispose();
+        }
+
+        textLayoutCache.Clear();
+        textFormatCache.Clear();
+        textBoundsCache.Clear();
+    }
+    #endregion Internal Methods
+
+    #region Private Methods
+
+    private System.Numerics.Matrix3x2 savedTransform = System.Numerics.Matrix3x2.Identity;
+
+    private static CanvasTextFormat GetFormat(WinUiFont font, CanvasHorizontalAlignment horizontalAlignment)
+    {
+        if (font == null)
+        {
+            return defaultTextFormat;
+        }
+
+        if (!textFormatCache.TryGetValue((font, horizontalAlignment), out CanvasTextFormat format))
+        {
+            format = new CanvasTextFormat
+            {
+                FontFamily          = font.Family?.Source ?? defaultTextFormat.FontFamily,
+                FontSize            = font.Size,
+                FontWeight          = font.Weight,
+                FontStyle           = font.Style,
+                HorizontalAlignment = horizontalAlignment,
+                WordWrapping        = CanvasWordWrapping.NoWrap,
+            };
+            textFormatCache[(font, horizontalAlignment)] = format;
+        }
+
+        return format;
+    }
+
+    private static CanvasTextLayout GetLayout(string text, CanvasTextFormat format, float width, float height)
+    {
+        if (!textLayoutCache.TryGetValue((text, format, width, height), out CanvasTextLayout layout))
+        {
+            layout = new CanvasTextLayout(CanvasDevice.GetSharedDevice(), text, format, width, height);
+            textLayoutCache[(text, format, width, height)] = layout;
+        }
+
+        return layout;
+    }
+    #endregion Private Methods
 }

@@ -22,7 +22,7 @@ internal sealed partial class CaptionEditDialog : FormTR, ITranslate
     public CaptionEditDialog()
     {
         InitializeComponent();
-        ApplyTranslation();
+        Translate();
     }
 
     public override void Translate()

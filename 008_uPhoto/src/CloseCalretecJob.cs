@@ -9,7 +9,7 @@ internal sealed class CloseCalretecJob : Job
 
     public override string ClassName() => StringLookup.Get(1614617783);
 
-    public override JobLevel Level => JobLevel.CaveatEmptor;
+    public override JobLevel Level => JobLevel.System;
 
     protected override string WaitingName => uPhoto.TR.Jobs.Closing_Calretec;
 

@@ -7,7 +7,6 @@ using uPhoto;
 using uPhoto.Controls;
 using uStorage;
 using uStorage.Data;
-using uCommon;
 
 #endregion
 

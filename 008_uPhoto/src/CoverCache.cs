@@ -11,7 +11,6 @@ using Windows.Graphics.Imaging;
 using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.Media.Imaging;
-using GraphicProcessor.GDI;
 using Calretec.WinUI.LibraryNavigation;
 using SystemThread = System.Threading;
 using WpfBitmapSource = System.Windows.Media.Imaging.BitmapSource;

@@ -6,6 +6,7 @@ using Calretec.Models;
 using static Calretec.Platform.Win.FileAssociations;
 using Calretec.WinUI;
 using Calretec.WinUI.ViewModels;
+using Calretec.UI.UI;
 using ProtoBuf;
 using uCoreServices;
 using uCoreServices.Interfaces;
@@ -13,11 +14,6 @@ using uPhoto;
 using uPhoto.Settings;
 using uStorage;
 using uStorage.Data;
-
-internal interface IRefreshable
-{
-    void Refresh();
-}
 
 /// <summary>
 /// Selected folder with its thumbs; IsLoaded tells whether Thumbs has been filled for Folder.
@@ -131,6 +127,7 @@ internal sealed class FileAssociationSet
 /// </summary>
 internal sealed class SlideShowWindowState
 {
+    internal string Username;
     internal WindowLayout NormalLayout;
     internal System.Drawing.Size NormalSize;
     internal System.Drawing.Point NormalLocation;

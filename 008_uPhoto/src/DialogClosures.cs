@@ -1,6 +1,6 @@
 /// <summary>
 /// Holds no members of its own.
 /// </summary>
-internal sealed class DialogClosures
+internal sealed partial class DialogClosures
 {
 }

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using uPhoto;
 using uStorage;
 using uStorage.Data;
-using uStorage.Database;
 using Calretec.BusinessLogic;
 using Calretec.UI;
 

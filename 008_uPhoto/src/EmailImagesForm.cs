@@ -12,7 +12,7 @@ internal sealed partial class EmailImagesForm : FormTR, ITranslate
 {
     public EmailImagesForm()
     {
-        this.hzf();
+        this.InitializeComponent();
         // Scales the header image so its height matches the panel while keeping its aspect ratio.
         // Example: a 40px panel and an 80x200 image give 40x100.
         float num = (float)this.headerPanel.Height / (float)ImageProvider.cwr().Height;

@@ -8,7 +8,6 @@ using uCoreServices;
 using uStorage;
 using uStorage.Data;
 using static uStorage.DB;
-using uCoreServices.FAL.WinFiles;
 using GraphicProcessor.Commands;
 
 internal sealed partial class ExifPropertiesForm : FormTR

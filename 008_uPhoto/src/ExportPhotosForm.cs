@@ -34,7 +34,7 @@ internal sealed partial class ExportPhotosForm : FormTR
 
     #region Public Constructors
 
-    public ExportPhotosForm() => initializeComponent();
+    public ExportPhotosForm() => InitializeComponent();
     #endregion Public Constructors
 
     #region Public Methods

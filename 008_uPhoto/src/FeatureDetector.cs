@@ -1,6 +1,4 @@
 using System;
-using uStorage.Data.Keywords;
-using uPhoto.RegistryLib;
 
 static class FeatureDetector
 {

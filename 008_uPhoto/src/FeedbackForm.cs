@@ -1,4 +1,4 @@
-sealed partial class FeedbackForm : Calretec.UI.FormTR, Calretec.UI.ITranslate
+sealed partial class FeedbackForm : Calretec.UI.FormTR, uPhoto.Controls.ITranslate
 {
 	/// <summary>
 	/// Takes two strings and returns one string; the instance used is kept in textCombiner.

@@ -1,5 +1,4 @@
 using uCoreServices;
-using uCoreServices.Common;
 using uCoreServices.Jobs;
 using uStorage;
 using uStorage.Data;
@@ -23,7 +22,7 @@ internal sealed class FileChangeScanJob : ItemsJob<PictureFile>
 	}
 	public override JobLevel Level
 	{
-		get { return JobLevel.Low; }
+		get { return JobLevel.Background; }
 	}
 
 	protected override string WaitingName
@@ -66,7 +65,7 @@ internal sealed class FileChangeScanJob : ItemsJob<PictureFile>
 			GraficCmdManager.PutCMD(_c);
 			// Indexes are updated only when the graphic command reports Done; any other result is
 			// ignored without error.
-			if (_c.Result == GraphicProcessor.Commands.ResultCode.Done)
+			if (_c.Result == GraphicProcessor.Commands.ResultCode.Succesfull)
 				DBInstance.ExecCommand(new PictureFile_UpdateIndexes(pf, _c.Output.Metadata));
 		}
 	}

@@ -1,4 +1,4 @@
-sealed partial class GooglePhotosShareForm : Calretec.UI.FormTR, Calretec.UI.ITranslate
+sealed partial class GooglePhotosShareForm : Calretec.UI.FormTR, uPhoto.Controls.ITranslate
 {
 	private uStorage.Data.TaskGoogleShare shareTask;
 	private bool publishRequested;

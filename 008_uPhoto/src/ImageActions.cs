@@ -53,19 +53,19 @@ internal sealed partial class ImageActions
             MessageBox.Show(frmMain.Please_select_one_or_several_images, BasicConstant.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
-        Calretec.Models.ApplicationModel.Instance.PendingPictures = selectedPics;
+        Calretec.Models.ApplicationModel.CurrentModel.PendingPictures = selectedPics;
 
         // Recipients from earlier e-mail share events are handed to the form as its
         // do-not-ask-again list.
-        var doNotAskAnymore = ProjectSettings.ShareEvents.Events
+        var doNotAskAnymore = uCoreServices.Settings.ProjectSettings.ShareEvents.Events
             .Where(x => x.Type == SharedEvent_Type.EmailInstall)
             .Select(x => x.Data).ToList();
 
         var f = new EmailImagesForm();
-        f.Setup(Calretec.Models.ApplicationModel.Instance.PendingPictures, 
-            Calretec.Models.ApplicationModel.Instance.IsPendingRefresh,
-            (Calretec.Models.ApplicationModel.Instance.OSVersion.Major >= 10), 
-            ProjectSettings.MainWindow.EmailResizeOptionDefault, 
+        f.Setup(Calretec.Models.ApplicationModel.CurrentModel.PendingPictures, 
+            Calretec.Models.ApplicationModel.CurrentModel.IsPendingRefresh,
+            (Calretec.Models.ApplicationModel.CurrentModel.OSVersion.Major >= 10), 
+            uCoreServices.Settings.ProjectSettings.MainWindow.EmailResizeOptionDefault, 
             doNotAskAnymore);
         if (f.ShowDialog() != DialogResult.OK)
             return;
@@ -75,10 +75,10 @@ internal sealed partial class ImageActions
             Type = SharedEvent_Type.EmailInstall,
             Time = DateTime.Now,
             Data = f.SendTo,
-            Objects = Calretec.Models.ApplicationModel.Instance.PendingPictures.Select(x => x.ID).ToList()
+            Objects = Calretec.Models.ApplicationModel.CurrentModel.PendingPictures.Select(x => x.ID).ToList()
         };
         
-        var defaultSignature = string.Format(frmEmailImages.Email_signature, TextFormatter.FormatPhotos(Calretec.Models.ApplicationModel.Instance.PendingPictures.Count));
+        var defaultSignature = string.Format(frmEmailImages.Email_signature, TextFormatter.FormatPhotos(Calretec.Models.ApplicationModel.CurrentModel.PendingPictures.Count));
 
         // A custom body always wins; the default signature is used only when RAW conversion is
         // off, otherwise the body stays empty.
@@ -105,7 +105,7 @@ internal sealed partial class ImageActions
             }
         }
         var listAttachments = new List<string>();
-        foreach (var p in Calretec.Models.ApplicationModel.Instance.PendingPictures)
+        foreach (var p in Calretec.Models.ApplicationModel.CurrentModel.PendingPictures)
         {
             // Each picture is resized into the temporary folder; pictures that produce no path are
             // left out of the attachments without a warning.
@@ -115,7 +115,7 @@ internal sealed partial class ImageActions
         }
 
         // The chosen resize option becomes the default for the next time the form opens.
-        ProjectSettings.MainWindow.EmailResizeOptionDefault = f.ResizeOptions.ToString();
+        uCoreServices.Settings.ProjectSettings.MainWindow.EmailResizeOptionDefault = f.ResizeOptions.ToString();
 
         var mailApp = f.MailApp;
         AnalyticsService.Instance.ShareEmail(mailApp.ToString());
@@ -237,7 +237,7 @@ internal sealed partial class ImageActions
         // The event is recorded once the mail path has been taken, even for MAPI or Outlook
         // errors, since those branches only warn. Its Data holds the recipient, which feeds the
         // doNotAskAnymore list next time.
-        ProjectSettings.ShareEvents.Events.Add(shareEvent);
+        uCoreServices.Settings.ProjectSettings.ShareEvents.Events.Add(shareEvent);
     }
 
     //Google Drive/Photos
@@ -538,8 +538,8 @@ internal sealed partial class ImageActions
             // The notification and the navigation change let the new album appear in the library
             // before the upload starts.
             uCoreServices.Messenger.Default.Send(new uState(task.GetAlbum(DBInstance.Executor)));
-            Calretec.Models.ApplicationModel.Instance.LibraryNavigationModel.Selection_SetByNode(Calretec.Models.ApplicationModel.Instance.NodeStore.lib_FlickrAlbumsSet);
-            Calretec.Models.ApplicationModel.Instance.LibraryNavigationModel.Refresh();
+            Calretec.Models.ApplicationModel.CurrentModel.LibraryNavigationModel.Selection_SetByNode(Calretec.Models.ApplicationModel.CurrentModel.NodeStore.lib_FlickrAlbumsSet);
+            Calretec.Models.ApplicationModel.CurrentModel.LibraryNavigationModel.Refresh();
 
             DBInstance.Executor.Tasks_Enqueue(task);
             return;
@@ -654,8 +654,8 @@ internal sealed partial class ImageActions
                 DBInstance.ExecCommand(new PictureFileParent_SetCover(task.GetAlbum(DBInstance.Executor), coverFile));
             }
             uCoreServices.Messenger.Default.Send(new uState(task.GetAlbum(DBInstance.Executor)));
-            Calretec.Models.ApplicationModel.Instance.LibraryNavigationModel.Selection_SetByNode(Calretec.Models.ApplicationModel.Instance.NodeStore.lib_GoogleAlbumsSet);
-            Calretec.Models.ApplicationModel.Instance.LibraryNavigationModel.Refresh();
+            Calretec.Models.ApplicationModel.CurrentModel.LibraryNavigationModel.Selection_SetByNode(Calretec.Models.ApplicationModel.CurrentModel.NodeStore.lib_GoogleAlbumsSet);
+            Calretec.Models.ApplicationModel.CurrentModel.LibraryNavigationModel.Refresh();
 
             DBInstance.Executor.Tasks_Enqueue(task);
             return;

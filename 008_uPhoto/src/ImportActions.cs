@@ -21,7 +21,7 @@ internal sealed partial class ImportActions
     // before the view switches.
     GetMainForm().treeView.Selection_SetByNode(GetMainForm().treeNodes.lib_ImportBrowser);
     GetMainForm().treeView.Refresh();
-    AlbumSourceRegistry.Select(new uState(GetMainForm().currentView));
+    AlbumSourceRegistry.Navigate(new uState(GetMainForm().currentView));
   }
 
   internal static void Action_ImportFromPicasa()

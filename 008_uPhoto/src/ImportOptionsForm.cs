@@ -50,7 +50,7 @@ internal sealed partial class ImportOptionsForm : FormTR
 
 	public ImportOptionsForm()
 	{
-		hly();
+		InitializeComponent();
 		// The order of this list is the order shown in the combo box, so any stored index into it
 		// depends on this order.
 		eventSplits = new List<uCoreServices.SelectionItems.EventSplit_Base>();

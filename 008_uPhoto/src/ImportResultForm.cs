@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Calretec.UI;
 using uCoreServices.FAL;
 
-[global::WinRT.WinRTExposedType(typeof(DisposableExposedTypeDetails))]
 [global::WinRT.WinRTRuntimeClassName("Windows.Foundation.IClosable")]
 internal sealed partial class ImportResultForm : FormTR
 {

@@ -7,17 +7,17 @@ using uStorage.Data;
 internal static partial class ThumbnailRotation {
 	/// <summary>Toolbarbutton clicks</summary>
 	internal static void Toolbar_Rotate(Rotation rotation) {
-		// Sort by Order before filtering so the job gets photos in display order; folders are
-		// dropped, so the cast to PictureFile only sees photos.
-		var pictures = GetMainWindow().Selection
-			.OrderBy(p => p.Order)
-			.Where(p => p.IsFolder == false)
-			.Select(p => (PictureFile)p.ThumbObject)
+		// Sort by display position before filtering so the job gets photos in display order; anything
+		// but a photo is dropped, so the cast to PictureFile only sees photos.
+		var pictures = uCoreServices.DataContext.Instance.Selection
+			.OrderBy(p => p.Index)
+			.Where(p => p.DBObject is PictureFile)
+			.Select(p => (PictureFile)p.DBObject)
 			.ToList();
 
 		// The rotation runs as a background job rather than on the click handler.
 		var job = new RotatePhotosJob();
-		job.SetPictures(pictures);
+		job.Items = pictures;
 		job.Direction = rotation;
 		JobManager.Instance.Start(job);
 	}

@@ -26,7 +26,7 @@ internal sealed partial class MoveDatabaseDialog : FormTR
     /// </summary>
     public MoveDatabaseDialog()
     {
-        acn();
+        InitializeComponent();
     }
 
     public override void Translate()

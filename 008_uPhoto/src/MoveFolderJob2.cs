@@ -39,7 +39,7 @@ internal sealed class MoveFolderJob2 : Job
 	{
 		DirectoryInfoExt source;
 		// The job counts as a single unit of work.
-		base.JobSize = 1L;
+		base.JobSize = 1;
 		// Holds the filesystem write lock for the disk move and the database update, released in
 		// the finally block even on early return.
 		FilesystemWrite writeLock = new FilesystemWrite(StringLookup.ect(1614617820));

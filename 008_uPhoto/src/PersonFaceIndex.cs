@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using uCoreServices;
 using uCoreServices.Interfaces;
 using uCoreServices.Logger;
-using uCoreServices.WIN32;
 using uPhoto;
 using uPhoto.Controls;
 using uStorage.Data;

@@ -22,7 +22,7 @@ internal sealed partial class PictureGroupingJob : ItemsJob<PictureFile>
         msName = name;
         // Duplicate pictures with the same ID are collapsed to the first occurrence, so each
         // picture is processed once. For example, IDs 3, 5, 3 leave two items.
-        Items = items.GroupBy(k1 => k1.ID).Select(k1 => k1.FirstOrDefault()).ToList();
+        Items = items.GroupBy(k1 => k1.ObjID).Select(k1 => k1.FirstOrDefault()).ToList();
         this.fields = fields;
         Visible = visible;
     }
@@ -36,7 +36,7 @@ internal sealed partial class PictureGroupingJob : ItemsJob<PictureFile>
 	{
 		get
 		{
-			return JobLevel.Normal;
+			return JobLevel.Shared;
 		}
 	}
 

@@ -24,7 +24,7 @@ internal sealed partial class PleaseRegisterForm : FormTR, ITranslate
 
     public PleaseRegisterForm()
     {
-        aej();
+        InitializeComponent();
         // Cached at construction so that Translate can reapply the link text without rereading the
         // resource.
         registerLinkText = global::uPhoto.TR.frmPleaseRegister.Register_Calretec;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Calretec.UI;
 
-[global::WinRT.WinRTExposedType(typeof(DisposableExposedTypeDetails))]
 [global::WinRT.WinRTRuntimeClassName("Windows.Foundation.IClosable")]
 internal sealed partial class RegistrationForm : FormTR, ITranslate
 {

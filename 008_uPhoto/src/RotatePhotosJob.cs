@@ -32,7 +32,7 @@ internal sealed class RotatePhotosJob : ItemsJob<PictureFile>
     {
         get
         {
-            return JobLevel.Normal;
+            return JobLevel.Shared;
         }
     }
 

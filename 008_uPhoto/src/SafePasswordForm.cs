@@ -10,7 +10,7 @@ internal sealed partial class SafePasswordForm : FormTR, ITranslate
     /// </summary>
     public SafePasswordForm()
     {
-        this.hzm();
+        this.InitializeComponent();
     }
 
     public override void Translate()

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using uPhoto.Controls;
 
-internal sealed class ScreenHolders
+internal sealed partial class ScreenHolders
 {
   /// <summary>
   /// Each holder carries one captured Screen into a closure.

@@ -9,13 +9,10 @@ using uCoreServices.Interfaces;
 using uCoreServices;
 using uStorage.Data;
 using uStorage.Command;
-using uPhoto.RegistryLib;
 using Calretec.BusinessLogic;
 using Calretec.Models;
 using uPhoto.Controls;
-using uPhoto.Forms;
 using System.IO;
-using uStorage.Data.Keywords;
 using Smugger;
 using Calretec.WinUI.Dialogs; // TrashItemsDialog.ShowAsync
 
@@ -165,7 +162,7 @@ internal sealed partial class ShellActions
                 DB.DBInstance.ExecCommand(new PictureFileParent_SetCover(t.GetAlbum(DB.DBInstance.Executor), podklad));
             }
 
-            AlbumSourceRegistry.ShowThumbnailsOfObject(new uState(t.GetAlbum(DB.DBInstance.Executor)));
+            AlbumSourceRegistry.Navigate(new uState(t.GetAlbum(DB.DBInstance.Executor)));
             AppModel.LibraryNavigationModel.Selection_SetByNode(AppModel.NodeStore.lib_SmugMugAlbumsSet);
             AppModel.LibraryNavigationModel.Refresh();
 

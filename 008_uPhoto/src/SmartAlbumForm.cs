@@ -11,7 +11,7 @@ internal sealed partial class SmartAlbumForm : FormTR, ITranslate
     /// </summary>
     internal SmartAlbumForm()
     {
-        this.efz();
+        this.InitializeComponent();
         this.matchComboBox.Items.Clear();
         this.matchComboBox.Items.Add(new SmartAlbumForm.AllOption());
         this.matchComboBox.Items.Add(new SmartAlbumForm.AnyOption());

@@ -7,10 +7,9 @@ using Calretec.UI;
 using uPhoto;
 using uPhoto.Controls;
 using uCoreServices;
-using uCoreServices.FAL.WinFiles;
 using uStorage;
 using uStorage.Data;
-using uStorage.DB;
+using static uStorage.DB;
 using uStorage.SmartAlbums;
 
 internal sealed partial class SmartAlbumRuleEditor : FormTR, ITranslate

@@ -19,7 +19,7 @@ internal sealed partial class TechnicalDetailsForm : FormTR
 	{
 		// Creates the close button and the details box; Translate relies on both of them being
 		// present.
-		aen();
+		InitializeComponent();
 	}
 
 	public override void Translate()

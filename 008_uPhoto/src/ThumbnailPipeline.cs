@@ -12,7 +12,7 @@ using uStorage.Data;
 /// </summary>
 internal sealed class ThumbnailPipeline
 {
-    internal static AlbumImportScheduler ThumbContext;
+    internal static Calretec.Jobs.LiveAlbum_Updater ThumbContext;
     internal static ScheduledScanJob ThumbStore;
     internal static readonly BufferBlock<ThumbInfo> ThumbInputBlock;
 

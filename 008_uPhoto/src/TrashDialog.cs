@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using uPhoto;
 using uStorage;
-using uStorage.Database;
 using uStorage.Data;
 using Calretec.BusinessLogic;
 using Calretec.UI;

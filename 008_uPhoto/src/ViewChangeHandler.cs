@@ -20,7 +20,7 @@ internal static partial class ViewChangeHandler
         if (thumbnails != null)
         {
             // Only the map, within and keyword layouts rebuild their panels after a view change.
-            if (ApplicationModel.CurrentModel.ScreenLayout == uPhoto.ScreensLayout.Maps ||
+            if (ApplicationModel.CurrentModel.ScreenLayout == uPhoto.ScreensLayout.Places ||
                 ApplicationModel.CurrentModel.ScreenLayout == uPhoto.ScreensLayout.Within ||
                 ApplicationModel.CurrentModel.ScreenLayout == uPhoto.ScreensLayout.Keywords
                 )

@@ -2,7 +2,7 @@
 /// Each action flips one caption or overlay flag in the project view settings, then asks the view
 /// to refresh so the change shows at once.
 /// </summary>
-internal sealed class ViewMenuActions
+internal sealed partial class ViewMenuActions
 {
     internal static void Action_Menu_Title()
     {

@@ -61,11 +61,19 @@ namespace Microsoft.Graphics.Canvas
         Ignore = 2,
     }
 
-    public sealed class CanvasDevice : ICanvasResourceCreator, IDisposable
+    public sealed class CanvasDevice : ICanvasResourceCreator, IDisposable, global::Windows.Graphics.DirectX.Direct3D11.IDirect3DDevice
     {
         private static readonly CanvasDevice shared = new CanvasDevice();
 
         public static CanvasDevice GetSharedDevice() => shared;
+
+        /// <summary>The class's activation factory as interface I: there is none in this stand-in.</summary>
+        public static I As<I>() => throw new NotSupportedException("Win2D's activation factory is not available in this stand-in.");
+
+        /// <summary>IDirect3DDevice.Trim: nothing is cached, so nothing is trimmed.</summary>
+        public void Trim()
+        {
+        }
 
         public CanvasDevice Device => this;
 
@@ -512,6 +520,8 @@ namespace Microsoft.Graphics.Canvas.Text
 
         public CanvasWordWrapping WordWrapping { get => Format.WordWrapping; set => Format.WordWrapping = value; }
 
+        public CanvasVerticalAlignment VerticalAlignment { get; set; }
+
         public void Dispose()
         {
         }
@@ -598,5 +608,30 @@ namespace Microsoft.Graphics.Canvas.UI.Xaml
         }
 
         public CanvasDrawingSession DrawingSession { get; }
+    }
+}
+
+namespace Microsoft.Graphics.Canvas.Geometry
+{
+    public enum CanvasCapStyle
+    {
+        Flat = 0,
+        Square = 1,
+        Round = 2,
+        Triangle = 3,
+    }
+
+    /// <summary>How lines are stroked: their caps and dashes.</summary>
+    public sealed class CanvasStrokeStyle : IDisposable
+    {
+        public CanvasCapStyle StartCap { get; set; }
+
+        public CanvasCapStyle EndCap { get; set; }
+
+        public float[] CustomDashStyle { get; set; }
+
+        public void Dispose()
+        {
+        }
     }
 }

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using System;
 using Calretec.BusinessLogic;
@@ -104,7 +106,7 @@ namespace uCoreServices
             {
                 bool added = false;
                 FileImportResult fileDetails = DBToBusinessLogic.RecreateThumbnailAndMetadata(f);
-                existing = DBInstance.Executor.sAddFile(f, fileDetails, ref added);
+                existing = DBInstance.Executor.sAddFile(f, fileDetails, out added);
             }
             else
             {
@@ -270,7 +272,7 @@ namespace uCoreServices
                     {
                         DateAdded = DateTime.Now,
                         Path = driveLetter,
-                        TrackOption = TrackingFolder_Option.Scanning
+                        TrackOption = TrackingFolder_Option.Track
                     });
                 }
             }

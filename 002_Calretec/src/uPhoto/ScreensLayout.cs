@@ -10,7 +10,7 @@ namespace uPhoto
     /// </summary>
     public enum ScreensLayout : int
     {
-        Thumbnails, Import, Calendar, Duplicates, Protected, Wellcome, Store, MemoryCard, Faces, FacesSelector, Places, Family, Other
+        Thumbnails, Import, Calendar, Duplicates, Protected, Wellcome, Store, MemoryCard, Faces, FacesSelector, Places, Family, Other, Within, Keywords
     }
 
     public enum WindowLayout : int

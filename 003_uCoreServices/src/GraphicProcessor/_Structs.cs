@@ -8,7 +8,8 @@ public enum DecoderSource
     Unknown,
     Preview,
     Frame,
-    Thumbnail
+    Thumbnail,
+    Pixels,
 }
 
 /// <summary>
@@ -19,7 +20,8 @@ public enum Decoder
     Unknown,
     Wic,
     LibRaw,
-    Heic
+    Heic,
+    Automatic,
 }
 #region Tagging
 /// <summary>
@@ -30,18 +32,24 @@ public enum FaceOrigin
     None,
     XmpMwg,
     XmpMP,
-    SphereFace
+    SphereFace,
+    Manual,
+    Pixels,
 }
 
 public enum FaceType
 {
     Human,
-    Pet
+    Pet,
+    Dnn_512,
+    Manual,
+    Unnamed,
 }
 
 public enum FaceState
 {
     Default,
-    Hidden
+    Hidden,
+    Confirmed,
 }
 #endregion Tagging

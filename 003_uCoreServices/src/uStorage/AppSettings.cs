@@ -72,12 +72,12 @@ public class AppSettings
 
     private static string GetSettingsFileName()
     {
-        return Path.GetDirectoryName(Application.ExecutablePath) + "\\settings.xml";
+        return Path.GetDirectoryName(Environment.ProcessPath) + "\\settings.xml";
     }
 
     private static string GetProjectFileName()
     {
-        return Path.GetDirectoryName(Application.ExecutablePath) + "\\project.settings";
+        return Path.GetDirectoryName(Environment.ProcessPath) + "\\project.settings";
     }
 
     /// <summary>

@@ -182,4 +182,14 @@ namespace uStorage.Data
         {
         }
     }
+
+    /// <summary>
+    /// Life state of a library object held in memory.
+    /// </summary>
+    public enum DataState
+    {
+        Normal,
+        Deleted,
+        Destroy
+    }
 }

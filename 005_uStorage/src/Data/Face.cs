@@ -66,6 +66,7 @@ namespace uStorage.Data
         public float Sharpness { get; set; }
         [ProtoMember(18)]
         public int PixelArea { get; set; }
+        public DataState state;
         public string GetName() => "";
         public SpecialEffect GetEffectType() => SpecialEffect.Face;
         public string GetDescription() => "";

@@ -44,7 +44,7 @@ namespace uStorage.Data
         [ProtoMember(13)] internal DateTime XMPSidecarLastWriteTime;
 
 
-        [ProtoMember(14)] public FaceRecognitionState FacesState;
+        [ProtoMember(14)] public uCoreServices.Enumerations.FaceRecognitionState FacesState;
         [ProtoMember(15)] public DateTime FacesProcessingDate;
         /// <summary>
         /// This has no ProtoMember, so it is false again after every load.

@@ -11,8 +11,8 @@ namespace uStorage.Data
             // The comparer collapses links it treats as equal before the parent lookup.
             IEnumerable<PictureFile> files = DB.DBInstance.uInstance.PictureFiles.linksPictureFiles.Keys
                 .Distinct(new Link_PictureFile_To_Parent_EqualityComparer()) // Not doing this will do duplicate checks (too slow)
-                .Where(x => DB.DBInstance.uInstance.elements.Contains(x.PictureFileParent))
-                .Select(x => x.PictureFile);
+                .Where(x => DB.DBInstance.uInstance.elements.Contains(DB.DBInstance.Executor.ObjectNullable(x.ParentId)))
+                .Select(x => (PictureFile)DB.DBInstance.Executor.Obj(x.FileId));
 
             files = DB.DBInstance.Executor.Filter_PictureFile_RemoveProtected(files);
             files = InstanceExecutor.Filter_PictureFile_RemoveNonExisted(files);

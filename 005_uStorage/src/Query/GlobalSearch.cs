@@ -273,7 +273,7 @@ namespace uStorage.Query {
             // more than one member are duplicates.
             var g = from file in dbI.FilesWithOutProtected()
                     where !(dbI.GetDelObjects().Contains(file))
-                    group file by file.MD5Code into a
+                    group file by file.Hash into a
                     select a;
             var s = from gg in g
                     where gg.Count() > 1

@@ -8,7 +8,7 @@ namespace uPhoto
     /// Dialog shown when an online album's feed cannot be found during sync; OK means skip this
     /// album, Cancel means stop the sync.
     /// </summary>
-    public class frmFlickrAlbumError : Calretec.UI.FormTR, Calretec.UI.ITranslate
+    public class frmFlickrAlbumError : Calretec.UI.FormTR, uPhoto.Controls.ITranslate
     {
         #region Designer vars
         private System.ComponentModel.IContainer components = null;

@@ -9,7 +9,7 @@ namespace uPhoto;
 /// Collects upload options into the given task; the caller reads Task after OK, and ChangeAccount
 /// after Cancel.
 /// </summary>
-public class frmFlickrUploadOptions : Calretec.UI.FormTR, Calretec.UI.ITranslate
+public class frmFlickrUploadOptions : Calretec.UI.FormTR, uPhoto.Controls.ITranslate
 {
     #region Local vars
     private uStorage.Data.TaskFlickrShare mTask;

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using uStorage.Data;
 
 namespace uPhoto {
-    public class frmMoveTo : Calretec.UI.FormTR, Calretec.UI.ITranslate {
+    public class frmMoveTo : Calretec.UI.FormTR, uPhoto.Controls.ITranslate {
         public PictureFileParent SelectedTarget;
 
         public string TargetName;

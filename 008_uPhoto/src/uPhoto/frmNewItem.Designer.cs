@@ -77,8 +77,8 @@ namespace uPhoto
 
 		public bool AlbumFromSelection
 		{
-			get => this.creator_Album.AlbumFromSelection;
-			set => this.creator_Album.AlbumFromSelection = value;
+			get => this.creator_Album.UseSelectedItems();
+			set => this.creator_Album.SetUseSelectedItems(value);
 		}
 
 		private void NewCreator_SizeChanged(Control sender)
@@ -97,16 +97,16 @@ namespace uPhoto
 		public void Init_SmartAlbum(SmartAlbum album)
 		{
 			this.SMARTALBUM = album;
-			this.creator_SmartAlbum.SetItem(album);
-			this.creator_SmartAlbum.Init();
+			this.creator_SmartAlbum.CreateNewSmartAlbum(album);
+			this.creator_SmartAlbum.ScrollToEnd();
 			this.updateSelection(EditTypeEnum.SmartAlbum);
 		}
 
 		public void Init_LiveAlbum(LiveAlbum album)
 		{
 			this.LIVEALBUM = album;
-			this.creator_LiveAlbum.SetItem(album);
-			this.creator_LiveAlbum.Init();
+			this.creator_LiveAlbum.SetLiveAlbum(album);
+			this.creator_LiveAlbum.SetFocus();
 			this.updateSelection(EditTypeEnum.LiveAlbum);
 		}
 
@@ -114,7 +114,7 @@ namespace uPhoto
 		{
 			this.ALBUM = album;
 			this.creator_Album.SetItem(album);
-			this.creator_Album.Init();
+			this.creator_Album.SetFocus();
 			this.updateSelection(EditTypeEnum.Album);
 		}
 
@@ -122,7 +122,7 @@ namespace uPhoto
 		{
 			this.FOLDER = folder;
 			this.creator_Folder.SetItem(folder);
-			this.creator_Folder.Init();
+			this.creator_Folder.SetFocus();
 			this.updateSelection(EditTypeEnum.Folder);
 		}
 
@@ -144,8 +144,8 @@ namespace uPhoto
 
 				this.creator_Album.SetItem(this.ALBUM);
 				this.creator_Folder.SetItem(this.FOLDER);
-				this.creator_SmartAlbum.SetItem(this.SMARTALBUM);
-				this.creator_LiveAlbum.SetItem(this.LIVEALBUM);
+				this.creator_SmartAlbum.CreateNewSmartAlbum(this.SMARTALBUM);
+				this.creator_LiveAlbum.SetLiveAlbum(this.LIVEALBUM);
 				this._type = EditTypeEnum.Album;
 				this.Album_img_Btn.PushButton();
 			}
@@ -162,16 +162,16 @@ namespace uPhoto
 			switch (this._type)
 			{
 				case EditTypeEnum.SmartAlbum:
-					this.creator_SmartAlbum.Finit();
+					this.creator_SmartAlbum.Save();
 					break;
 				case EditTypeEnum.Album:
-					this.creator_Album.Finit();
+					this.creator_Album.Save();
 					break;
 				case EditTypeEnum.Folder:
-					this.creator_Folder.Finit();
+					this.creator_Folder.Save();
 					break;
 				case EditTypeEnum.LiveAlbum:
-					this.creator_LiveAlbum.Finit();
+					this.creator_LiveAlbum.Save();
 					break;
 			}
 		}
@@ -219,7 +219,7 @@ namespace uPhoto
 
 		private void button_Ok_Click(object sender, EventArgs e)
 		{
-			if (this._type == EditTypeEnum.LiveAlbum && !this.creator_LiveAlbum.ValidateForm())
+			if (this._type == EditTypeEnum.LiveAlbum && !this.creator_LiveAlbum.Validate())
 			{
 				return;
 			}
@@ -248,28 +248,28 @@ namespace uPhoto
 		{
 			this._type = EditTypeEnum.Folder;
 			this.updateSelection();
-			this.creator_Folder.Init();
+			this.creator_Folder.SetFocus();
 		}
 
 		private void Album_img_Btn_Click(object sender, EventArgs e)
 		{
 			this._type = EditTypeEnum.Album;
 			this.updateSelection();
-			this.creator_Album.Init();
+			this.creator_Album.SetFocus();
 		}
 
 		private void SmartAlbum_img_Btn_Click(object sender, EventArgs e)
 		{
 			this._type = EditTypeEnum.SmartAlbum;
 			this.updateSelection();
-			this.creator_SmartAlbum.Init();
+			this.creator_SmartAlbum.ScrollToEnd();
 		}
 
 		private void liveAlbumItem_Click(object sender, EventArgs e)
 		{
 			this._type = EditTypeEnum.LiveAlbum;
 			this.updateSelection();
-			this.creator_LiveAlbum.Init();
+			this.creator_LiveAlbum.SetFocus();
 		}
 
 		protected override void OnShown(EventArgs e)
@@ -277,19 +277,19 @@ namespace uPhoto
 			base.OnShown(e);
 			if (this._type == EditTypeEnum.Album)
 			{
-				this.creator_Album.Init();
+				this.creator_Album.SetFocus();
 			}
 			else if (this._type == EditTypeEnum.SmartAlbum)
 			{
-				this.creator_SmartAlbum.Init();
+				this.creator_SmartAlbum.ScrollToEnd();
 			}
 			else if (this._type == EditTypeEnum.Folder)
 			{
-				this.creator_Folder.Init();
+				this.creator_Folder.SetFocus();
 			}
 			else if (this._type == EditTypeEnum.LiveAlbum)
 			{
-				this.creator_LiveAlbum.Init();
+				this.creator_LiveAlbum.SetFocus();
 			}
 		}
 

@@ -8,7 +8,6 @@ using WinRT;
 namespace Calretec.BusinessLogic;
 
 [WinRTRuntimeClassName("Microsoft.UI.Xaml.Data.INotifyPropertyChanged")]
-[WinRTExposedType(typeof(NotifyPropertyChangedExposedTypes))]
 
 public partial class DuplicatesItem : ObservableObject
 {

@@ -135,7 +135,7 @@ public class DuplicatesModel : IComparable<DuplicatesModel>
             item.Pictures.AddRange(duplicatesByFolders[foldersCouple]);
             // One copy per couple is counted as waste, so a file seen in several couples is
             // counted again each time.
-            item.WastedSpace = item.Pictures.Sum(o => o.File1.EntryLength);
+            item.WastedSpace = item.Pictures.Sum(o => o.File1.MetaDataArray.Length);
             Items.Add(item);
         }
 

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Calretec.BusinessLogic.Commands;
+using GraphicProcessor;
 using uCoreServices.FAL;
 using uCoreServices.IO;
 
@@ -12,17 +14,17 @@ namespace Calretec.BusinessLogic
 		/// </summary>
 		public List<FileInfoExt> Run( DirectoryInfoExt directory, string mask, FilesEnumerationProgress progress )
 		{
-			var task = new FolderScanTask();
-			task.Initialize( new FolderScanTask.FolderScanState
+			var task = new CommandReadShellItems();
+			task.Input = new CommandReadShellItems.InputParams
 				{
 					Directory = directory,
-					Path      = mask,
+					Mask      = mask,
 					Progress  = progress,
-				} );
+				};
 
-			return ((FolderScanTask)AsyncOperationBase.RunSync( task ))
-				.GetOutput()
-				.Files;
+			return ((CommandReadShellItems)ShellCommandBase.RunCommand( task ))
+				.Output
+				.List;
 		}
 
 		/// <summary>
@@ -30,15 +32,15 @@ namespace Calretec.BusinessLogic
 		/// </summary>
 		public List<DirectoryInfoExt> DirectoryGetSubdirectories( DirectoryInfoExt directory )
 		{
-			var task = new DirectoryScanTask();
-			task.Initialize( new DirectoryScanTask.DirectoryHolder
+			var task = new CommandReadShellFolders();
+			task.Input = new CommandReadShellFolders.InputParams
 			{
 				Directory = directory,
-			} );
+			};
 
-			return ((DirectoryScanTask)AsyncOperationBase.RunSync( task ))
-				.GetOutput()
-				.Directories;
+			return ((CommandReadShellFolders)ShellCommandBase.RunCommand( task ))
+				.Output
+				.List;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System.Reactive.Concurrency;
 using System.Threading;
+using System;
 
 namespace Calretec.BusinessLogic;
 

@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System;
 using uCoreServices.Enumerations;
 using uCoreServices.Interfaces;
 

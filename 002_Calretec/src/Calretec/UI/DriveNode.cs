@@ -56,7 +56,7 @@ namespace Calretec.UI
         {
             get
             {
-                return Drive.RootDirectory;
+                return Drive.RootPath;
             }
         }
 
@@ -94,7 +94,7 @@ namespace Calretec.UI
         /// </summary>
         public CollectionType GetCollectionType()
         {
-            if (Drive.DeviceType == PortableDeviceType.iPad) return CollectionType.AppleiPad;
+            if (Drive.DeviceType == PortableDeviceType.AppleiPad) return CollectionType.iPad;
             if (Drive.DeviceType == PortableDeviceType.PortableDevice) return CollectionType.Gadget;
             if (Drive.DeviceType == PortableDeviceType.iPod) return CollectionType.AppleiPod;
             if (Drive.DeviceType == PortableDeviceType.Camera) return CollectionType.Camera;

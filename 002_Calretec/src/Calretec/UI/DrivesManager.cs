@@ -1,3 +1,5 @@
+using Calretec.BusinessLogic.Commands;
+using GraphicProcessor;
 using Microsoft.WindowsAPICodePack.Shell;
 using PortableDeviceLib;
 using PortableDeviceLib.Model;
@@ -116,7 +118,7 @@ namespace Calretec.UI
                 // name.
                 PortableDevices.Refresh();
 
-                var all = (ShellObjectsTask)AsyncOperationBase.Run(new ShellObjectsTask());
+                var all = (CommandGetShellDrives)ShellCommandBase.RunCommand(new CommandGetShellDrives());
 
                 PortableDevices.Devices.ForEach((PortableDevice a) =>
                 {
@@ -125,7 +127,7 @@ namespace Calretec.UI
                        };
                 });
 
-                foreach (var disk in all.GetResult().ShellObjects)
+                foreach (var disk in all.Output.Objects)
                 {
                     // Matched by friendly name; with duplicate names the first device wins.
                     PortableDevice a = PortableDevices.Devices.FirstOrDefault((d) =>
@@ -154,7 +156,7 @@ namespace Calretec.UI
                         // sets it.
                         if (gad) dt.DeviceType = PortableDeviceType.PortableDevice;
                         else if (a.Model.ToLower().Contains("ipod")) dt.DeviceType = PortableDeviceType.iPod;
-                        else if (a.Model.ToLower().Contains("ipad")) dt.DeviceType = PortableDeviceType.iPad;
+                        else if (a.Model.ToLower().Contains("ipad")) dt.DeviceType = PortableDeviceType.AppleiPad;
                         else if (har) dt.DeviceType = PortableDeviceType.Camera;
 
                         apr.Add(dt.DiskName);

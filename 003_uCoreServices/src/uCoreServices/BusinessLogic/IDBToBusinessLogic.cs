@@ -3,16 +3,8 @@ using uCoreServices.FAL;
 
 namespace uCoreServices.BusinessLogic
 {
-	public interface IDBToBusinessLogic
+	public partial interface IDBToBusinessLogic
 	{
-		IRecreateThumbnailAndMetadataResult RecreateThumbnailAndMetadata( FileInfoExt fullPath );
-
-		System.IO.MemoryStream GDI_GetAlbumThumb( byte[] array );
-
-		void SquareThumbSized( string FilePath, int ThumbnailSize, out bool Result, out System.IO.MemoryStream Stream );
-
-		void WriteKeywords( string fullPath, List<string> keywords );
-		void WriteRatings( string fullPath, int rating );
 	}
 
 	public interface IRecreateThumbnailAndMetadataResult

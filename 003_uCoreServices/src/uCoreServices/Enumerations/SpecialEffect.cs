@@ -23,5 +23,6 @@ namespace uCoreServices.Enumerations
         PicturesCount,
         PicturesCountInYear,
         SmartAlbumScripted,
+        ClearCell,
     }
 }

@@ -71,5 +71,38 @@ namespace uCoreServices.FAL
             }
             return BinaryFormat.Other;
         }
+
+        /// <summary>
+        /// The files of a folder (not of its subfolders) whose names match the mask; progress, when
+        /// given, counts each file found.
+        /// </summary>
+        public static FileInfoExt[] DirectoryGetFilesByMask(DirectoryInfoExt directory, string mask, IO.FilesEnumerationProgress progress)
+        {
+            var files = Directory.GetFiles(directory.FullName, mask).Select(path => new FileInfoExt(path)).ToArray();
+            if (progress != null)
+            {
+                progress.Add(files.Length);
+                progress.Refresh();
+            }
+            return files;
+        }
+
+        /// <summary>The folders directly inside a folder.</summary>
+        public static DirectoryInfoExt[] DirectoryGetSubdirectories(DirectoryInfoExt directory, IO.FilesEnumerationProgress progress)
+        {
+            return Directory.GetDirectories(directory.FullName).Select(path => new DirectoryInfoExt(path)).ToArray();
+        }
+
+        /// <summary>Copies a file into a folder under the given name, replacing a file of that name.</summary>
+        public static void CopyFile(FileInfoExt source, string targetDirectory, string name)
+        {
+            File.Copy(source.FullName, Path.Combine(targetDirectory, name), true);
+        }
+
+        /// <summary>Moves a file into a folder under the given name.</summary>
+        public static void MoveFile(string sourcePath, string targetDirectory, string name)
+        {
+            File.Move(sourcePath, Path.Combine(targetDirectory, name));
+        }
     }
 }

@@ -12,6 +12,8 @@ namespace uCoreServices.FAL
         AppleiPhone = 2,
         AppleiPad = 3,
         Phone = 4,
+        iPod = 5,
+        PortableDevice = 6,
     }
 
     /// <summary>
@@ -21,7 +23,9 @@ namespace uCoreServices.FAL
     {
         FileSystem = 1,
         NetworkShare = 2,
-        AppleDevice = 3
+        AppleDevice = 3,
+        iCloudPhotos = 4,
+        Virtual = 5
     }
 
     /// <summary>

@@ -115,5 +115,10 @@ namespace uCoreServices.TreeView
         MusicVideos,
         Party,
         PhotoAlbum,
+
+        // Drives and portable devices of the folders view.
+        Drive,
+        Gadget,
+        AppleiPod,
     }
 }

@@ -13,6 +13,7 @@ namespace uCoreServices.TreeView
         Branch,
         Collection,
         VirtualFolder,
+        NODE_DRIVE,
     } // tato volba ururčuje způsob načtení a aktelizaci podstromu kolekce istFlatKind | None = 0, Selected = 1, SelectedAndIsNeeded = 2    
 
     /// <summary>

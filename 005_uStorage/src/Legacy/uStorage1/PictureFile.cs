@@ -73,7 +73,7 @@ namespace uStorage.Legacy.uStorage1
         public DateTime XMPSidecarLastWriteTime; //Used to find: Is this file synchronized?
 
         [ProtoMember(18)]
-        public FaceRecognitionState FacesState;
+        public uCoreServices.Enumerations.FaceRecognitionState FacesState;
 
         [ProtoMember(19)]
         public DateTime FacesProcessingDate; //this property is copied for editedresults

@@ -109,7 +109,7 @@ namespace Calretec.Jobs
 
 			List<LiveAlbum> albums = null;
 
-			using (new DBSessionRead())
+			using (new DBSessionRead(uStorage.DB.DBInstance))
 				albums = DB.DBInstance.Executor.LiveAlbums;
 
 			Job_Diagnostic.Log("LiveAlbum_Updater.CheckAlbumsContent...");
@@ -129,7 +129,7 @@ namespace Calretec.Jobs
 				}
 
 				bool deleted = false;
-				using (new DBSessionRead())
+				using (new DBSessionRead(uStorage.DB.DBInstance))
 					deleted = !(DB.DBInstance.Executor.LiveAlbums.Contains(album));
 
 				// This ends the whole pass, not just this album, once the list read at the start
@@ -313,7 +313,7 @@ namespace Calretec.Jobs
 			// Conditions is locked because it can change on another thread; folders are
 			// de-duplicated so each is scanned once.
 			lock (album.Conditions)
-				FolderPathes = album.Conditions.Select(x => x.FolderName).Distinct().ToList();
+				FolderPathes = album.Conditions.Select(x => x.Path).Distinct().ToList();
 
 			foreach (string FolderPath in FolderPathes)
 				if (FileSystem.IsDirectoryExists(FolderPath))
@@ -342,8 +342,8 @@ namespace Calretec.Jobs
 			List<PictureFile> FilesFromDB = new List<PictureFile>();
 			FilesFromDB = DB.DBInstance.Executor.PictureFileParent_GetPictures(album);
 			foreach (PictureFile FileInAlbum in FilesFromDB)
-				if (!FilesInAlbum.ContainsKey(FileInAlbum.FullFilePath.ToLower()))
-					FilesInAlbum.Add(FileInAlbum.FullFilePath.ToLower(), FileInAlbum);
+				if (!FilesInAlbum.ContainsKey(uStorage.DB.DBInstance.Executor.Pic_FullFilePath(FileInAlbum).ToLower()))
+					FilesInAlbum.Add(uStorage.DB.DBInstance.Executor.Pic_FullFilePath(FileInAlbum).ToLower(), FileInAlbum);
 
 			states.NewFiles = new List<string>();
 			states.ChangedPictures = new List<string>();
@@ -353,7 +353,7 @@ namespace Calretec.Jobs
 
 			Job_Diagnostic.Log($"LiveAlbum_Updater.UpdateLiveAlbum: {album.ObjID}, сравнивание альбома.");
 			foreach (PictureFile PictureFile in FilesInAlbum.Values)
-				if (!FilesInDirs.ContainsKey(PictureFile.FullFilePath.ToLower()))  // Если файл не существует, нужно удалить его из БД.
+				if (!FilesInDirs.ContainsKey(uStorage.DB.DBInstance.Executor.Pic_FullFilePath(PictureFile).ToLower()))  // Если файл не существует, нужно удалить его из БД.
 				{
 					states.PictureFilesForDelete.Add(PictureFile);
 				}
@@ -367,7 +367,7 @@ namespace Calretec.Jobs
 
 					FileAttribs LocalFileTimeAttributes = PictureFile.GetFileTimeAttributes();
 
-					FileInfoExt RemotFileTimeAttributes = FilesInDirs[PictureFile.FullFilePath.ToLower()];
+					FileInfoExt RemotFileTimeAttributes = FilesInDirs[uStorage.DB.DBInstance.Executor.Pic_FullFilePath(PictureFile).ToLower()];
 
 					// A file counts as changed when either the stored write time or the stored
 					// creation time differs from the disk; equal size or content is not checked.
@@ -376,7 +376,7 @@ namespace Calretec.Jobs
 						ChangeFile = true;
 
 					if (ChangeFile)
-						states.ChangedPictures.Add(PictureFile.FullFilePath);
+						states.ChangedPictures.Add(uStorage.DB.DBInstance.Executor.Pic_FullFilePath(PictureFile));
 				}
 
 			// Keys of FilesInDirs are lower-cased, so NewFiles holds lower-cased paths while
@@ -500,7 +500,7 @@ namespace Calretec.Jobs
 			{
 				// Here the cache reset runs inside a write session; failures are logged and do not
 				// stop the notification.
-				using (new DBSessionWrite())
+				using (new DBSessionWrite(uStorage.DB.DBInstance))
 					DB.DBInstance.Executor.ResetCache();
 			}
 			catch (System.Exception ex)

@@ -18,6 +18,7 @@ using Calretec.BusinessLogic.Models;
 using Calretec.BusinessLogic.OrthoView;
 using Calretec.BusinessLogic.TaskScheduler;
 using Calretec.Platform.Win;
+using Calretec.Services;
 using Calretec.UI;
 using Calretec.WinUI;
 using Calretec.WinUI.LibraryNavigation;
@@ -40,7 +41,7 @@ using Size = System.Drawing.Size;
 
 namespace Calretec.Models
 {
-    public class ApplicationModel
+    public partial class ApplicationModel
     {
         /// <summary>
         /// Set elsewhere; the static protected-mode handlers reach the live instance only through
@@ -115,6 +116,13 @@ namespace Calretec.Models
         internal Dictionary<string, ContextMenuDesc>  ContextMenuMap;
         internal ContextMenuStrip                     ContextMenu;
         internal ToolStripMenuItem                    ContextMenuItem;
+
+        // The view context menu (Menu.Init_Menu_View), and the click handlers of the menu leaves.
+        internal Dictionary<string, ContextMenuDesc>  Menu_View_Map;
+        internal ContextMenuStrip                     Menu;
+        internal EventHandler                         Menu_Eventhandler;
+        internal EventHandler                         Menu_AlbumFlyout_CallingObject_Eventhandler = Calretec.UI.Controller.MenuHandlers.Menu_Click;
+        internal bool                                 ScrollPanels;
 
         internal SlideShowWindowState                 WindowLayoutState;
         internal ExifPropertiesForm                   ScreenState;

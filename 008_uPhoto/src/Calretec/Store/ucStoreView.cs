@@ -12,10 +12,8 @@ using uPhoto;
 using uCoreServices.Server;
 using uCoreServices.IO;
 using uPhoto.Controls;
-using uPhoto.Server;
 using ICSharpCode.SharpZipLib.Zip;
 using uCoreServices.Logger;
-using uPhoto.Imaging;
 
 namespace Calretec.Store
 {

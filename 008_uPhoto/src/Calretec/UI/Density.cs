@@ -6,7 +6,6 @@ using uPhoto;
 using uPhoto.Controls;
 using uStorage;
 using uStorage.Data;
-using uStorage.Attributes;
 using uStorage.ViewModel;
 using Calretec.UI;
 

@@ -19,7 +19,7 @@ namespace Calretec.UI
             this._model = model;
             _view.OnBackup += _Backup;
             _view.OnChangePath += _ChangePath;
-            _view._Edit(model);
+            _view.Render(model);
             _view.ShowDialog();
         }
         /// <summary>
@@ -41,12 +41,12 @@ namespace Calretec.UI
             if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 this._model.Path = dlg.SelectedPath;
-                this._view._Edit(this._model);
+                this._view.Render(this._model);
             }
         }
         void _Backup(object sender, EventArgs e)
         {
-            this._view._Edit(this._model);
+            this._view.Render(this._model);
         }
     }
 }

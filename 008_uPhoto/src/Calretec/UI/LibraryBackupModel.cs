@@ -1,3 +1,4 @@
+using uCoreServices;
 using uStorage;
 
 namespace Calretec.UI
@@ -10,5 +11,10 @@ namespace Calretec.UI
 		/// This is the path of the library database that the backup applies to.
 		/// </summary>
 		internal string DatabaseFile;
+
+		/// <summary>
+		/// The folder the backup is written to, as chosen in the view.
+		/// </summary>
+		internal string Path;
 	}
 }

@@ -61,10 +61,10 @@ namespace Calretec.UI
         {
             // The last event in BackupEvents is taken as the most recent backup; with no events
             // the path shows "-" and the time shows the translated "never".
-            if (Model.FolderSettings.BackupEvents.Count > 0)
+            if (Model.Settings.BackupEvents.Count > 0)
             {
-                fLastCopyLbl.Text = Model.FolderSettings.BackupEvents.Last().Path;
-                fLastBackupLbl.Text = Model.FolderSettings.BackupEvents.Last().Time.ToString();
+                fLastCopyLbl.Text = Model.Settings.BackupEvents.Last().Path;
+                fLastBackupLbl.Text = Model.Settings.BackupEvents.Last().Time.ToString();
             }
             else
             {
@@ -74,7 +74,7 @@ namespace Calretec.UI
 
             // The path box is read-only, so this field changes only through Render after the
             // subscriber handles OnChangePath.
-            tbPath.Text = Model.ThisBackupPath;
+            tbPath.Text = Model.Path;
         }
 
         private void fRun_Click(object sender, EventArgs e)

@@ -2,7 +2,6 @@ using Calretec.Platform.Win;
 using Calretec.UI.Services;
 using System;
 using uCoreServices;
-using uPhoto.DataAccessLayer;
 
 namespace Calretec.UI
 {
@@ -20,7 +19,7 @@ namespace Calretec.UI
 
             // Apps the user registered are appended after the system associations, so the same
             // program can appear twice.
-            foreach (string appPath in Settings.ProjectSettings.ApplicationsToEdit.ApplicationPaths)
+            foreach (string appPath in uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.ApplicationPaths)
             {
                 var desc = FileAssociations.GetApplicationDescriptor(appPath);
                 if (desc != null)
@@ -43,11 +42,11 @@ namespace Calretec.UI
         {
             // Ensures the key exists; the indexer below then sets the path, replacing any earlier
             // choice for this extension.
-            if (!Settings.ProjectSettings.ApplicationsToEdit.DefaultEditProgram.ContainsKey(Model.Extension))
+            if (!uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.DefaultEditProgram.ContainsKey(Model.Extension))
             {
-                Settings.ProjectSettings.ApplicationsToEdit.DefaultEditProgram.Add(Model.Extension, string.Empty);
+                uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.DefaultEditProgram.Add(Model.Extension, string.Empty);
             }
-            Settings.ProjectSettings.ApplicationsToEdit.DefaultEditProgram[Model.Extension] = path;
+            uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.DefaultEditProgram[Model.Extension] = path;
         }
     }
 }

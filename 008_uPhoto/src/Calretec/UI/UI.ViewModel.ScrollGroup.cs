@@ -1,7 +1,5 @@
 using uStorage.Data;
 using Calretec.BusinessLogic.Notifications;
-using Calretec.BusinessLogic.Tasks;
-using uStorage.ViewModel.Base;
 
 using Calretec.UI;
 using uStorage.Data.Albums;

@@ -4,16 +4,13 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 
 using uPhoto;
-using uPhoto.Core;
-using uPhoto.Resources;
 using uPhoto.Controls;
-using WicNet;
 using Calretec.BusinessLogic;
 using GraphicProcessor.Exif;
 
 namespace Calretec.UI
 {
-    public partial class frmExifViewer : uPhoto.FormTR
+    public partial class frmExifViewer : FormTR
     {
         private ExifTagCollection m_tags;
 

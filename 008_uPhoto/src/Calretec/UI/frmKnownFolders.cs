@@ -4,8 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using uCoreServices;
 using Calretec;
-using Calretec.BusinessLogic.Controllers;
 using uStorage;
 
 #pragma warning disable CS1591

@@ -19,7 +19,7 @@ namespace Calretec.ViewModels
 
         public List<GroupInfo> Groups { get; set; } = new List<GroupInfo>();
 
-        public List<ThumbInfo> Selection { get; set; } = new List<ThumbInfo>();
+        public Calretec.WinUI.ObservableCollectionEx<ThumbInfo> Selection { get; } = new Calretec.WinUI.ObservableCollectionEx<ThumbInfo>();
 
         /// <summary>Thumbnails inside the view at the current scroll offset.</summary>
         public List<ThumbInfo> VisibleThumbs { get; set; } = new List<ThumbInfo>();

@@ -7,9 +7,9 @@ namespace priraVex.UI
     using System.Windows.Forms;
     using GraphicProcessor;
     using Calretec.UI;
-    using priraVex.Controls;
-    using priraVex.UI.Properties;
     using uStorage.Data;
+    using uPhoto;
+    using uPhoto.Controls;
     public class frmSafeOpen : FormTR, ITranslate
     {
         private Safe safe;

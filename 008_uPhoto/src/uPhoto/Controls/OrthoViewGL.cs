@@ -516,7 +516,7 @@ namespace uPhoto.Controls
     /// Draws the zoom percentage in the top-left corner, in single-image viewing only. Example:
     /// Scale 0.25 shows "25%".
     /// </summary>
-    private void Render_Exif(DrawingSessionWrapper ds)
+    private void Render_Exif(CanvasTextRenderer ds)
     {
       const float tx=8f;
       if (ViewModel.OrthoMainMode==ImageViewMode.SingleImageViewing)
@@ -535,8 +535,8 @@ namespace uPhoto.Controls
 
     public override void OnDrawContent(CanvasDrawingSession ds)
     {
-      var dsOff=new DrawingSessionWrapper();
-      dsOff.ds=ds;
+      var dsOff=new CanvasTextRenderer();
+      dsOff.drawingSession=ds;
 
       DrawImage(dsOff,ViewModel);
 
@@ -642,14 +642,14 @@ namespace uPhoto.Controls
     /// Draws the decoded tiles. Each tile texture is scaled into a BlockSize square at its column
     /// and row, offset by the shift. Faces are painted on top only in Width scale mode.
     /// </summary>
-    private void DrawImage_LowMedia(DrawingSessionWrapper ds,ImageViewModel m)
+    private void DrawImage_LowMedia(CanvasTextRenderer ds,ImageViewModel m)
     {
       if (m.CurrentFrame.OrthoPhase!=OrthoPhase.LowProcess)
       {
         return;
       }
-      var t=ds.ds.Transform;
-      using (var s=ds.ds.CreateSpriteBatch())
+      var t=ds.drawingSession.Transform;
+      using (var s=ds.drawingSession.CreateSpriteBatch())
       {
         for (int col=0;col<m.CurrentFrame.ColumnCount;col++)
         {
@@ -673,7 +673,7 @@ namespace uPhoto.Controls
       }
       // The session transform is restored after the sprite batch, so later text and face drawing
       // is not affected.
-      ds.ds.Transform=t;
+      ds.drawingSession.Transform=t;
       if (m.CurrentFrame.OrthoScaleMode==OrthoScaleMode.Width)
       {
         PaintFaces(ds,m);
@@ -686,9 +686,9 @@ namespace uPhoto.Controls
     /// processed get their textures made and are refitted at this point. Anything else falls back
     /// to the scaled thumbnail.
     /// </summary>
-    private void DrawImage(DrawingSessionWrapper ds,ImageViewModel m)
+    private void DrawImage(CanvasTextRenderer ds,ImageViewModel m)
     {
-      ds.ds.Clear(ViewModel.BackgroundColor);
+      ds.drawingSession.Clear(ViewModel.BackgroundColor);
       if (m.CurrentFrame.OrthoScaleMode==OrthoScaleMode.Width&&m.CurrentFrame.OrthoPhase==OrthoPhase.LowProcess)
       {
         DrawImage_LowMedia(ds,m);
@@ -725,7 +725,7 @@ namespace uPhoto.Controls
     /// window from their metadata size. EXIF orientations 6 and 8 are rotated 90 degrees, so width
     /// and height are swapped. A zero size counts as 256.
     /// </summary>
-    private void CreateAndDrawThumbWhenNotReady(DrawingSessionWrapper ds,ImageViewModel m,ThumbInfo thumbInfo)
+    private void CreateAndDrawThumbWhenNotReady(CanvasTextRenderer ds,ImageViewModel m,ThumbInfo thumbInfo)
     {
 
       if (thumbInfo==null)
@@ -798,7 +798,7 @@ namespace uPhoto.Controls
         ImageViewUtils.LoadThumbImageItem(ViewModel.DrawFlags,BasicConstant.ThumbnailSize,t,false);
         img=t.glImage;
       }
-      ds.ds.DrawImage(img.Brush_1,new Rectangle(leftPos,topPos,pictW,pictH).Rect(),thumbInfo.TextureBoundRectangle.Rect());
+      ds.drawingSession.DrawImage(img.Brush_1,new Rectangle(leftPos,topPos,pictW,pictH).Rect(),thumbInfo.TextureBoundRectangle.Rect());
 
     }
 
@@ -959,7 +959,7 @@ namespace uPhoto.Controls
     /// Paints face circles, handles and name tags. Hidden faces are skipped unless they are
     /// accented or highlighted. Tag sizes are recorded here for hit testing.
     /// </summary>
-    void PaintFaces(DrawingSessionWrapper ds,ImageViewModel m)
+    void PaintFaces(CanvasTextRenderer ds,ImageViewModel m)
     {
       if (m.Faces==null||m.Faces.Count==0)
       {
@@ -987,30 +987,30 @@ namespace uPhoto.Controls
 
         if (focus||face.Editable||face.IsRenaming)
         {
-          ds.ds.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r,(face.Editable||face.IsRenaming? FacePalette.Current.FaceCircle_1:FacePalette.Current.FaceCircle_2).Color());
-          ds.ds.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r-1,(face.Editable||face.IsRenaming? FacePalette.Current.FaceCircle_1:FacePalette.Current.FaceCircle_3).Color());
-          ds.ds.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r+1,FacePalette.Current.FaceCircle_3.Color());
+          ds.drawingSession.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r,(face.Editable||face.IsRenaming? FacePalette.Current.FaceCircle_1:FacePalette.Current.FaceCircle_2).Color());
+          ds.drawingSession.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r-1,(face.Editable||face.IsRenaming? FacePalette.Current.FaceCircle_1:FacePalette.Current.FaceCircle_3).Color());
+          ds.drawingSession.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r+1,FacePalette.Current.FaceCircle_3.Color());
         }
         if (face.Editable||ViewModel.HitTest.Face==face)
         {
-          ds.ds.DrawImage(FaceImages.CloseFaceBlur.Brush_1,rectC.X-r-FaceImages.CloseFaceBlur.Width/2,rectC.Y-FaceImages.CloseFaceBlur.Height/2);
-          ds.ds.DrawImage(FaceImages.CloseFaceImage.Brush_1,rectC.X-r-FaceImages.CloseFaceBlur.Width/2,rectC.Y-FaceImages.CloseFaceBlur.Height/2);
+          ds.drawingSession.DrawImage(FaceImages.CloseFaceBlur.Brush_1,rectC.X-r-FaceImages.CloseFaceBlur.Width/2,rectC.Y-FaceImages.CloseFaceBlur.Height/2);
+          ds.drawingSession.DrawImage(FaceImages.CloseFaceImage.Brush_1,rectC.X-r-FaceImages.CloseFaceBlur.Width/2,rectC.Y-FaceImages.CloseFaceBlur.Height/2);
         }
 
         if (face.Editable)
         {
-          ds.ds.DrawImage(FaceImages.FaceAreaGripActive.Brush_1,rectC.X+r-FaceImages.FaceAreaGrip.Width/2,rectC.Y-FaceImages.FaceAreaGrip.Height/2);
-          ds.ds.DrawImage(FaceImages.FaceAreaGrip.Brush_1,rectC.X+r-FaceImages.FaceAreaGrip.Width/2,rectC.Y-FaceImages.FaceAreaGrip.Height/2);
+          ds.drawingSession.DrawImage(FaceImages.FaceAreaGripActive.Brush_1,rectC.X+r-FaceImages.FaceAreaGrip.Width/2,rectC.Y-FaceImages.FaceAreaGrip.Height/2);
+          ds.drawingSession.DrawImage(FaceImages.FaceAreaGrip.Brush_1,rectC.X+r-FaceImages.FaceAreaGrip.Width/2,rectC.Y-FaceImages.FaceAreaGrip.Height/2);
         }
         if (!face.IsRenaming)
         {
           var f=(ViewModel.HighlightFace!=null&&ViewModel.HighlightFace.Face==face.ViewModel.Face);
           var bottom=new System.Numerics.Vector2((rect.Left+rect.Right)/2,rect.Bottom+rect.Height/8);
-          DrawFaceButton(ds.ds,face,bottom,f);
+          DrawFaceButton(ds.drawingSession,face,bottom,f);
           if (face.ViewModel.Hypothesis)
           {
-            ds.ds.DrawImage(ViewModel.HitTest.HoveredFaceYes&&ViewModel.HitTest.HoveredFaceTag==face? FaceImages.Fr_IsThisCorrect_Yes_S.Brush_1:FaceImages.Fr_IsThisCorrect_Yes.Brush_1,((rect.Left+rect.Right)/2-(face.TagSize.Width/2))+face.TagSize.Width-46,rect.Bottom+8+14f);
-            ds.ds.DrawImage(ViewModel.HitTest.HoveredFaceNo&&ViewModel.HitTest.HoveredFaceTag==face? FaceImages.Fr_IsThisCorrect_No_S.Brush_1:FaceImages.Fr_IsThisCorrect_No.Brush_1,((rect.Left+rect.Right)/2-(face.TagSize.Width/2))+face.TagSize.Width-23,rect.Bottom+8+14f);
+            ds.drawingSession.DrawImage(ViewModel.HitTest.HoveredFaceYes&&ViewModel.HitTest.HoveredFaceTag==face? FaceImages.Fr_IsThisCorrect_Yes_S.Brush_1:FaceImages.Fr_IsThisCorrect_Yes.Brush_1,((rect.Left+rect.Right)/2-(face.TagSize.Width/2))+face.TagSize.Width-46,rect.Bottom+8+14f);
+            ds.drawingSession.DrawImage(ViewModel.HitTest.HoveredFaceNo&&ViewModel.HitTest.HoveredFaceTag==face? FaceImages.Fr_IsThisCorrect_No_S.Brush_1:FaceImages.Fr_IsThisCorrect_No.Brush_1,((rect.Left+rect.Right)/2-(face.TagSize.Width/2))+face.TagSize.Width-23,rect.Bottom+8+14f);
           }
         }
       }

@@ -19,7 +19,6 @@ using Calretec.Models;
 using Calretec.UI;
 using Calretec.ViewModels;
 using Calretec.WinUI;
-using Calretec.WinUI.Controls;
 using Calretec.WinUI.Infrastructure;
 using Calretec.WinUI.ViewModels;
 using uCoreServices;
@@ -32,6 +31,9 @@ using Point = System.Drawing.Point;
 
 namespace uPhoto.Controls
 {
+    // The global ThumbsLayout (a ThumbsViewBase) would hide the settings class meant here.
+    using ThumbsLayout = Calretec.UI.ThumbsLayout;
+
     public partial class ThumbViewGL : ThumbsView, IDisposable, IThumbnailsView, IKeyEventReceiver
     {
         //Input: List of selected thumbnails. First thumbnail (list[0]) declare Parent Group where split was done.
@@ -66,9 +68,9 @@ namespace uPhoto.Controls
 
             //Scroll to new "head"
             if (!list[0].IsVisible)
-                SetViewShift(Convert.ToInt32(newGroup.NativeY - base.PixelsHeight + goz.Layout.GroupHeight +
-                                            ThumbSize + goz.Layout.MarginTop +
-                                            goz.Layout.RowsInterval));
+                SetViewShift(Convert.ToInt32(newGroup.NativeY - base.PixelsHeight + bmClass.Layout.GroupHeight +
+                                            ThumbSize + bmClass.Layout.MarginTop +
+                                            bmClass.Layout.RowsInterval));
         }
 
         //Input: None
@@ -319,30 +321,30 @@ namespace uPhoto.Controls
 
         public void SetThumbnailsInGroups(ThumbnailsSet values, object? node, Size? parentSize = null)
         {
-            gov = new DateThumbsSource(ViewModel) { Layout = new ThumbsLayout { View = this } };
-            gow = new FacesThumbsSource(ViewModel) { Layout = new ThumbsLayout { View = this } };
-            gox = new YearsThumbsSource(ViewModel) { Layout = new ThumbsLayout { View = this } };
-            goy = new MonthsThumbsSource(ViewModel) { Layout = new ThumbsLayout { View = this } };
-            goz = gov;
+            render1 = new DateThumbsSource(ViewModel) { Layout = new ThumbsLayout { View = this } };
+            render2 = new FacesThumbsSource(ViewModel) { Layout = new ThumbsLayout { View = this } };
+            render3 = new YearsThumbsSource(ViewModel) { Layout = new ThumbsLayout { View = this } };
+            render4 = new MonthsThumbsSource(ViewModel) { Layout = new ThumbsLayout { View = this } };
+            bmClass = render1;
 
-            goz = node switch
+            bmClass = node switch
             {
-                Node_Faces => gow,
-                Node_Years => gox,
-                Node_Months => goy,
-                _ => gov
+                Node_Faces => render2,
+                Node_Years => render3,
+                Node_Months => render4,
+                _ => render1
             };
 
             // Rows that fit the height plus one, so a partly visible row is still decoded. With a
             // height of 600, thumbnails of 140 and a row interval of 10, that is 600 / 150 + 1 = 5
             // rows.
-            int RowsNumber = Convert.ToInt32(base.PixelsHeight / (ThumbSize + goz.Layout.RowsInterval) + 1);
-            int ColsNumber = goz.Layout.ColumnCount;
+            int RowsNumber = Convert.ToInt32(base.PixelsHeight / (ThumbSize + bmClass.Layout.RowsInterval) + 1);
+            int ColsNumber = bmClass.Layout.ColumnCount;
             int thumbsNumberInView = Math.Min(values.Thumbnails.Sum(g => g.Value.Count),
                 RowsNumber * ColsNumber);
             if (parentSize != null)
             {
-                RowsNumber = Convert.ToInt32(parentSize.Value.Height / (ThumbSize + goz.Layout.RowsInterval) + 1);
+                RowsNumber = Convert.ToInt32(parentSize.Value.Height / (ThumbSize + bmClass.Layout.RowsInterval) + 1);
                 // When a parent size is given it replaces the view size, and the column count
                 // comes from its width divided by ThumbSize rather than from the layout.
                 thumbsNumberInView = Math.Min(values.Thumbnails.Sum(g => g.Value.Count),

@@ -73,7 +73,7 @@ namespace uPhoto.Controls
 
         private void UpdateScreenFonts()
         {
-            goz.UpdateSizes();
+            bmClass.UpdateSizes();
 
             ScreenFonts.Reload();
 
@@ -82,7 +82,7 @@ namespace uPhoto.Controls
 
         private void DrawGroup(ThumbInfo g, bool mouseHover, bool ctrlClick)
         {
-            ThumbPainter.DrawGroupGD(ViewModel.DrawFlags, goz.Settings.ThumbSize, g, mouseHover, ctrlClick);
+            ThumbPainter.DrawGroupGD(ViewModel.DrawFlags, bmClass.Settings.ThumbSize, g, mouseHover, ctrlClick);
         }
 
         private void DrawGroup(ThumbInfo g, bool mouseHover)
@@ -346,20 +346,20 @@ namespace uPhoto.Controls
         {
             get
             {
-                return goz.Settings.ThumbSize;
+                return bmClass.Settings.ThumbSize;
             }
         }
 
         internal int BarHeight()
         {
-            return goz.BarHeight();
+            return bmClass.BarHeight();
         }
 
         public int ViewShift
         {
             get
             {
-                return goz.Settings.ViewShift;
+                return bmClass.Settings.ViewShift;
             }
 
             set
@@ -388,14 +388,14 @@ namespace uPhoto.Controls
             // content 2000 and view 600, a value of 1800 becomes 1400. When the content is shorter
             // than the view, the offset is always 0.
             if (value < 0 || BarHeight() < ActualHeight)
-                goz.Settings.ViewShift = 0;
+                bmClass.Settings.ViewShift = 0;
             else if (value > (BarHeight() - ActualHeight))
-                goz.Settings.ViewShift =
+                bmClass.Settings.ViewShift =
                     Convert.ToInt32(BarHeight() - ActualHeight);
             else
-                goz.Settings.ViewShift = value;
+                bmClass.Settings.ViewShift = value;
             // Keeps the scrollbar in step with the stored offset.
-            VerticalScrollBar.Value = goz.Settings.ViewShift;
+            VerticalScrollBar.Value = bmClass.Settings.ViewShift;
         }
 
         public void ScrollToOffset(int value)
@@ -407,7 +407,7 @@ namespace uPhoto.Controls
             Refresh();
 
             // The group layout is rebuilt only when ApplySizes reports a change.
-            if (goz.ApplySizes())
+            if (bmClass.ApplySizes())
             {
                 UpdateGroupLayout();
             }
@@ -431,13 +431,13 @@ namespace uPhoto.Controls
         {
             get
             {
-                return goz.Settings.ThumbSpacing;
+                return bmClass.Settings.ThumbSpacing;
             }
 
             set
             {
                 SetDensity(value, false);
-                goz.UpdateSizes();
+                bmClass.UpdateSizes();
                 Refresh();
             }
         }
@@ -448,7 +448,7 @@ namespace uPhoto.Controls
 	 	 */
         public void SetThumbSizeNoRefresh(int thumbSize, Density spacing)
         {
-            goz.Settings.ThumbSize = thumbSize;
+            bmClass.Settings.ThumbSize = thumbSize;
             SetDensity(spacing, true);
         }
 
@@ -458,14 +458,14 @@ namespace uPhoto.Controls
 	 	 */
         internal void SetDensity(Density value, bool noSignal)
         {
-            goz.Settings.ThumbSpacing = value;
+            bmClass.Settings.ThumbSpacing = value;
             RecalculateGeometry();
         }
 
         public void RecalculateGeometry(int? viewShift = default)
         {
-            goz.UpdateSizes();
-            goz.ApplySizes();
+            bmClass.UpdateSizes();
+            bmClass.ApplySizes();
 
             if (viewShift.HasValue)
             {
@@ -484,7 +484,7 @@ namespace uPhoto.Controls
 
         public void SetThumbSize(int value, bool immediately)
         {
-            if (value == goz.Settings.ThumbSize)
+            if (value == bmClass.Settings.ThumbSize)
             {
                 return;
             }
@@ -496,22 +496,22 @@ namespace uPhoto.Controls
             // A size of 0 selects the default size of 160. Any other value is clamped to
             // BasicConstant.ThumbnailSizeRange, from X to Y.
             if (value == 0)
-                goz.Settings.ThumbSize = 160;
+                bmClass.Settings.ThumbSize = 160;
             else
             {
-                goz.Settings.ThumbSize = Math.Max(value, BasicConstant.ThumbnailSizeRange.X);
-                goz.Settings.ThumbSize = Math.Min(goz.Settings.ThumbSize, BasicConstant.ThumbnailSizeRange.Y);
+                bmClass.Settings.ThumbSize = Math.Max(value, BasicConstant.ThumbnailSizeRange.X);
+                bmClass.Settings.ThumbSize = Math.Min(bmClass.Settings.ThumbSize, BasicConstant.ThumbnailSizeRange.Y);
             }
 
-            goz.UpdateSizes();
-            goz.ApplySizes();
+            bmClass.UpdateSizes();
+            bmClass.ApplySizes();
 
             if (ViewModel.LockedOnResizeThumbnail != null)
-                ScrollToOffset(goz.Settings.ViewShift + (ViewModel.LockedOnResizeThumbnail.DrawRect.Y - yy));
+                ScrollToOffset(bmClass.Settings.ViewShift + (ViewModel.LockedOnResizeThumbnail.DrawRect.Y - yy));
 
             // Recalculates geometry with the current offset so it is clamped against the new
             // content height.
-            RecalculateGeometry(viewShift: goz.Settings.ViewShift);
+            RecalculateGeometry(viewShift: bmClass.Settings.ViewShift);
             if (immediately)
             {
                 this.RefreshThumbnails(false);
@@ -526,9 +526,9 @@ namespace uPhoto.Controls
 
         public void RefreshNewThumbnails()
         {
-            this.RecalculateGeometry(goz.Settings.ViewShift);
-            goz.UpdateFonts();
-            goz.EnsureCurrentSizes();
+            this.RecalculateGeometry(bmClass.Settings.ViewShift);
+            bmClass.UpdateFonts();
+            bmClass.EnsureCurrentSizes();
             Refresh();
         }
 
@@ -554,7 +554,7 @@ namespace uPhoto.Controls
 
             OnKeyUp(new System.Windows.Forms.KeyEventArgs(c));
 
-            goz.EnsureCurrentSizes();
+            bmClass.EnsureCurrentSizes();
 
             Refresh();
         }
@@ -565,7 +565,7 @@ namespace uPhoto.Controls
 
             OnKeyDown(new System.Windows.Forms.KeyEventArgs(c));
 
-            goz.EnsureCurrentSizes();
+            bmClass.EnsureCurrentSizes();
 
             Refresh();
         }

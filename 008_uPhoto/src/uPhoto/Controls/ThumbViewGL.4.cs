@@ -23,12 +23,12 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
         }
         else if (e.KeyCode == System.Windows.Forms.Keys.Space)
         {
-            // Space tests the point of the last mouse position, gpb, not the selection, so the
+            // Space tests the point of the last mouse position, mouse_down, not the selection, so the
             // preview follows the pointer.
-            wd hit = gpm(ToViewPoint(gpb));
-            if (ViewModel.EventReplacer != null && hit.gql != null)
+            ThumbInfosss hit = FillContentThumbs(ToViewPoint(mouse_down));
+            if (ViewModel.EventReplacer != null && hit.ThumbRect_Object != null)
             {
-                dg.ano(hit.gql, ViewModel.EventReplacer, this);
+                dg.ano(hit.ThumbRect_Object, ViewModel.EventReplacer, this);
             }
         }
         else if (e.KeyCode == System.Windows.Forms.Keys.Delete)
@@ -122,10 +122,10 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
         switch (key)
         {
             case System.Windows.Forms.Keys.Down:
-                targetIndex = edgeIndex + goz.brc.ColumnCount;
+                targetIndex = edgeIndex + bmClass.Settings.ColumnCount;
                 break;
             case System.Windows.Forms.Keys.Up:
-                targetIndex = edgeIndex - goz.brc.ColumnCount;
+                targetIndex = edgeIndex - bmClass.Settings.ColumnCount;
                 break;
             case System.Windows.Forms.Keys.Left:
                 targetIndex = edgeIndex - 1;
@@ -144,13 +144,13 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                 // count. With a height of 600, a thumb size of 180, an interval of 20 and 4
                 // columns this gives 600 / 200 = 3 rows, so 12 items.
                 targetIndex = System.Convert.ToInt32(edgeIndex
-                                                     - goz.brc.ColumnCount
-                                                     * (base.PixelsHeight / (goz.brc.ThumbSize + goz.brc.RowsInterval)));
+                                                     - bmClass.Settings.ColumnCount
+                                                     * (base.PixelsHeight / (bmClass.Settings.ThumbSize + bmClass.Settings.RowsInterval)));
                 break;
             case System.Windows.Forms.Keys.PageDown:
                 targetIndex = System.Convert.ToInt32(edgeIndex
-                                                     + goz.brc.ColumnCount
-                                                     * (base.PixelsHeight / (goz.brc.ThumbSize + goz.brc.RowsInterval)));
+                                                     + bmClass.Settings.ColumnCount
+                                                     * (base.PixelsHeight / (bmClass.Settings.ThumbSize + bmClass.Settings.RowsInterval)));
                 break;
         }
 
@@ -215,21 +215,21 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                 // If the item's top lies above the current view shift, the view scrolls so that it
                 // sits one row interval below the top edge.
                 if (ViewModel.Selection[scrollIndex].NativeY
-                    < goz.brc.ViewShift)
+                    < bmClass.Settings.ViewShift)
                 {
-                    gpm(ViewModel.Selection[scrollIndex].NativeY - goz.brc.RowsInterval);
+                    gpm(ViewModel.Selection[scrollIndex].NativeY - bmClass.Settings.RowsInterval);
                     ScrollToOffset(
-                                   ViewModel.Selection[scrollIndex].NativeY - goz.brc.RowsInterval);
+                                   ViewModel.Selection[scrollIndex].NativeY - bmClass.Settings.RowsInterval);
                 }
 
                 // If the item's bottom lies below the visible area, the view scrolls so that its
                 // bottom sits one row interval above the bottom edge.
-                if (ViewModel.Selection[scrollIndex].NativeY + goz.brc.ThumbSize
-                    > goz.brc.ViewShift + base.PixelsHeight)
+                if (ViewModel.Selection[scrollIndex].NativeY + bmClass.Settings.ThumbSize
+                    > bmClass.Settings.ViewShift + base.PixelsHeight)
                 {
                     ScrollToOffset(System.Convert.ToInt32(
                                                           ViewModel.Selection[scrollIndex].NativeY
-                                                          + goz.brc.ThumbSize - base.PixelsHeight) + goz.brc.RowsInterval);
+                                                          + bmClass.Settings.ThumbSize - base.PixelsHeight) + bmClass.Settings.RowsInterval);
                 }
             }
 
@@ -243,11 +243,11 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
     private System.Drawing.Rectangle GetSelectionRectangle()
     {
         // The corners are normalized with Min and Abs, so the rectangle is valid whichever way the
-        // drag went from the press point gpa.
-        return new System.Drawing.Rectangle(Math.Min(gpa.X,
-                                            gpb.X),
-                                            Math.Min(gpa.Y, gpb.Y), Math.Abs(gpa.X - gpb.X),
-                                            Math.Abs(gpa.Y - gpb.Y));
+        // drag went from the press point pt1.
+        return new System.Drawing.Rectangle(Math.Min(pt1.X,
+                                            mouse_down.X),
+                                            Math.Min(pt1.Y, mouse_down.Y), Math.Abs(pt1.X - mouse_down.X),
+                                            Math.Abs(pt1.Y - mouse_down.Y));
     }
 
     public static System.Windows.Forms.MouseEventArgs ToMouseEventArgs(Microsoft.UI.Input.PointerPoint e, double x,
@@ -333,7 +333,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
             OnMouseDown(ToMouseEventArgs(args.GetCurrentPoint(MasterGrid), location.X, location.Y));
         }
 
-        goz.__nc999252bebbef67c37ddb2e1();
+        bmClass.ApplySizes();
         base.Refresh();
     }
 
@@ -345,14 +345,14 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
             OnMouseUp(ToMouseEventArgs(args.GetCurrentPoint(MasterGrid), location.X, location.Y));
             // A click is raised only when the release point equals the press point, so any drag
             // movement at all stops the click.
-            if (gpb == gpa)
+            if (mouse_down == pt1)
             {
                 OnMouseClick(ToMouseEventArgs(args.GetCurrentPoint(MasterGrid), location.X, location.Y),
                              args);
             }
         }
 
-        goz.__nc999252bebbef67c37ddb2e1();
+        bmClass.ApplySizes();
         base.Refresh();
     }
 
@@ -365,7 +365,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                         args);
         }
 
-        goz.__nc999252bebbef67c37ddb2e1();
+        bmClass.ApplySizes();
         base.Refresh();
     }
 
@@ -382,8 +382,8 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
         // The double click uses the last stored pointer position instead of the tap position,
         // which is already in physical pixels.
         OnMouseDoubleClick(new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1,
-                                                                   gpb.X,
-                                                                   gpb.Y,
+                                                                   mouse_down.X,
+                                                                   mouse_down.Y,
                                                                    0));
     }
 
@@ -396,7 +396,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                         args);
         }
 
-        goz.__nc999252bebbef67c37ddb2e1();
+        bmClass.ApplySizes();
         base.Refresh();
     }
 
@@ -412,11 +412,11 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
 
     protected void OnMouseDown(System.Windows.Forms.MouseEventArgs e)
     {
-        gpc = true;
-        // The press point is the anchor of the selection rectangle; gpb then follows the pointer
+        Captured = true;
+        // The press point is the anchor of the selection rectangle; mouse_down then follows the pointer
         // while the button is held.
-        gpa = (gpb = e.Location);
-        gpd = e.Button;
+        pt1 = (mouse_down = e.Location);
+        MouseButton = e.Button;
         // A press in face study mode only leaves that mode and does nothing else.
         if (ViewModel.ControlMode == ThumbViewMode.StudyFaceMode)
         {
@@ -427,43 +427,43 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
 
         if (e.Button == System.Windows.Forms.MouseButtons.Left)
         {
-            wd hit = gpm(ToViewPoint(e.Location));
-            if (hit.gqm && !hit.gqs)
+            ThumbInfosss hit = FillContentThumbs(ToViewPoint(e.Location));
+            if (hit.TextRect_Select && !hit.Preview_Show)
             {
-                gpn(hit.gql);
+                gpn(hit.ThumbRect_Object);
                 return;
             }
 
-            if (hit.gqn != null)
+            if (hit.GroupTitle_Object != null)
             {
                 // Returning here leaves the selection unchanged when Model.evu.crx refuses the
                 // object.
-                if (!Model.evu.crx(this, hit.gqn.DBObject))
+                if (!Model.evu.crx(this, hit.GroupTitle_Object.DBObject))
                 {
                     return;
                 }
 
-                gpn(hit.gqn);
+                gpn(hit.GroupTitle_Object);
                 return;
             }
 
-            if (hit.gqo != null)
+            if (hit.GroupSubTitle_Object != null)
             {
-                pr.djx(hit.gqo, null);
+                pr.djx(hit.GroupSubTitle_Object, null);
                 return;
             }
 
-            if (hit.gqp != null)
+            if (hit.GroupOpener_Object != null)
             {
                 // Toggling a group changes the layout, so the geometry is recalculated right away.
-                hit.gqp.IsCollapsed = !hit.gqp.IsCollapsed;
+                hit.GroupOpener_Object.IsCollapsed = !hit.GroupOpener_Object.IsCollapsed;
                 RecalculateGeometry(default(int?));
                 return;
             }
 
-            if (hit.gqq != null)
+            if (hit.GroupRect_Object != null)
             {
-                hit.gqq.IsCollapsed = false;
+                hit.GroupRect_Object.IsCollapsed = false;
                 return;
             }
 
@@ -479,7 +479,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                     break;
                 default:
                     {
-                        ThumbInfo thumb = gpm(ToViewPoint(gpb)).gql;
+                        ThumbInfo thumb = FillContentThumbs(ToViewPoint(mouse_down)).ThumbRect_Object;
                         if (thumb == null)
                         {
                             ViewModel.ControlMode = ThumbViewMode.SelectMode;

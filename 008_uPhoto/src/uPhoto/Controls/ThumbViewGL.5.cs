@@ -31,8 +31,8 @@ namespace uPhoto.Controls
         /// </summary>
         protected void OnMouseUp(MouseEventArgs e)
         {
-            this.gpc = false;
-            this.gpd = MouseButtons.None;
+            this.Captured = false;
+            this.MouseButton = MouseButtons.None;
             if (base.ViewModel.ControlMode == ThumbViewMode.ReadOnly)
             {
                 return;
@@ -54,7 +54,7 @@ namespace uPhoto.Controls
                 }
                 else if (base.ViewModel.ControlMode == ThumbViewMode.Ctrl)
                 {
-                    if (this.gpa != this.gpb)
+                    if (this.pt1 != this.mouse_down)
                     {
                         if (mouseSelectionRectThumbnails.Count > 0)
                         {
@@ -73,10 +73,10 @@ namespace uPhoto.Controls
                         // clicked thumbnail is added only when a selection already exists, so a
                         // lone Ctrl click on an empty selection selects nothing here and is left
                         // to the click handler.
-                        ThumbViewGL.wd wd = this.gpm(this.gpn(this.gpb));
-                        if (!mouseSelectionRectThumbnails.Any() && wd.gql != null && base.ViewModel.Selection.Any())
+                        ThumbInfosss wd = this.FillContentThumbs(this.ToViewPoint(this.mouse_down));
+                        if (!mouseSelectionRectThumbnails.Any() && wd.ThumbRect_Object != null && base.ViewModel.Selection.Any())
                         {
-                            mouseSelectionRectThumbnails.Add(wd.gql);
+                            mouseSelectionRectThumbnails.Add(wd.ThumbRect_Object);
                         }
 
                         if (mouseSelectionRectThumbnails.Any())
@@ -122,24 +122,24 @@ namespace uPhoto.Controls
         protected void OnMouseClick(MouseEventArgs e, global::Microsoft.UI.Xaml.Input.PointerRoutedEventArgs args)
         {
             bool flag = default(bool);
-            ThumbViewGL.wd wd = this.gpm(this.gpn(e.Location));
+            ThumbInfosss wd = this.FillContentThumbs(this.ToViewPoint(e.Location));
             if (e.Button == MouseButtons.Left)
             {
-                if (wd.gqs)
+                if (wd.Preview_Show)
                 {
-                    global::da.amv.Invoke(wd.gql.DBObject);
+                    global::da.amv.Invoke(wd.ThumbRect_Object.DBObject);
                 }
-                if (this.iym() == Keys.Control && wd.gql != null)
+                if (this.iym() == Keys.Control && wd.ThumbRect_Object != null)
                 {
                     // Ctrl+click toggles a single thumbnail in or out of the selection.
                     HashSet<ThumbInfo> hashSet = base.ViewModel.Selection.ToHashSet<ThumbInfo>();
-                    if (hashSet.Contains(wd.gql))
+                    if (hashSet.Contains(wd.ThumbRect_Object))
                     {
-                        hashSet.Remove(wd.gql);
+                        hashSet.Remove(wd.ThumbRect_Object);
                     }
                     else
                     {
-                        hashSet.Add(wd.gql);
+                        hashSet.Add(wd.ThumbRect_Object);
                     }
                     base.ViewModel.Selection.SetContent(hashSet);
                     this.gpn(false);
@@ -150,11 +150,11 @@ namespace uPhoto.Controls
                 // A right click on an unselected thumbnail makes it the only selection. A right
                 // click on a selected thumbnail keeps the multi-selection so the menu acts on all
                 // of it. A right click on empty space clears the selection.
-                if (wd.gql != null && !base.ViewModel.Selection.Contains(wd.gql))
+                if (wd.ThumbRect_Object != null && !base.ViewModel.Selection.Contains(wd.ThumbRect_Object))
                 {
-                    base.ViewModel.Selection.SetContent(new global::jq<ThumbInfo>(wd.gql));
+                    base.ViewModel.Selection.SetContent(new global::jq<ThumbInfo>(wd.ThumbRect_Object));
                 }
-                else if (wd.gql == null)
+                else if (wd.ThumbRect_Object == null)
                 {
                     base.ViewModel.Selection.Clear();
                 }
@@ -162,38 +162,38 @@ namespace uPhoto.Controls
                 // and empty space opens none.
                 if (!base.ViewModel.ConfirmingFaces)
                 {
-                    if (wd.gql?.DBObject is Person)
+                    if (wd.ThumbRect_Object?.DBObject is Person)
                     {
-                        this.gpq(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.gql, args);
+                        this.gpq(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
                     }
-                    else if (wd.gql?.DBObject is FaceViewModel && base.ViewModel.FacesSelectionMode == FacesSelectionMode.Face)
+                    else if (wd.ThumbRect_Object?.DBObject is FaceViewModel && base.ViewModel.FacesSelectionMode == FacesSelectionMode.Face)
                     {
-                        this.gpp(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.gql, args);
+                        this.gpp(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
                     }
                     else
                     {
-                        if (wd.gql?.DBObject is FaceViewModel)
+                        if (wd.ThumbRect_Object?.DBObject is FaceViewModel)
                         {
                             FacesSelectionMode facesSelectionMode = base.ViewModel.FacesSelectionMode;
                             flag = (facesSelectionMode == FacesSelectionMode.Person || facesSelectionMode == FacesSelectionMode.PersonToFace);
                         }
                         if (flag)
                         {
-                            this.gpm(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.gql, args);
+                            this.gpm(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
                         }
                         else
                         {
-                            if (wd.gql != null && !base.ViewModel.Selection.Contains(wd.gql))
+                            if (wd.ThumbRect_Object != null && !base.ViewModel.Selection.Contains(wd.ThumbRect_Object))
                             {
-                                base.ViewModel.Selection.SetContent(new global::jq<ThumbInfo>(wd.gql));
+                                base.ViewModel.Selection.SetContent(new global::jq<ThumbInfo>(wd.ThumbRect_Object));
                             }
-                            Messages.Instance.Publish(new ThumbnailsShowContextMenu(this, Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.gql, args, SharedMenu));
+                            Messages.Instance.Publish(new ThumbnailsShowContextMenu(this, Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args, SharedMenu));
                         }
                     }
                 }
-                else if (wd.gql != null)
+                else if (wd.ThumbRect_Object != null)
                 {
-                    this.gpm(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.gql, args);
+                    this.gpm(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
                 }
             }
             base.ViewModel.ControlMode = ThumbViewMode.Regular;
@@ -201,7 +201,7 @@ namespace uPhoto.Controls
 
         protected void OnMouseMove(MouseEventArgs e, global::Microsoft.UI.Xaml.Input.PointerRoutedEventArgs pointer)
         {
-            this.gpb = e.Location;
+            this.mouse_down = e.Location;
             if (base.ViewModel.ControlMode == ThumbViewMode.ReadOnly)
             {
                 return;
@@ -209,17 +209,17 @@ namespace uPhoto.Controls
             // While the left button is held, highlights follow the rubber band. In Drag mode a
             // drag starts only after the pointer moves more than 8 pixels on either axis from the
             // press point.
-            if (this.gpc && this.gpd == MouseButtons.Left)
+            if (this.Captured && this.MouseButton == MouseButtons.Left)
             {
                 this.UpdateSelectionHighlights();
-                if (base.ViewModel.ControlMode == ThumbViewMode.Drag && (Math.Abs(this.gpb.X - this.gpa.X) > 8 || Math.Abs(this.gpb.Y - this.gpa.Y) > 8))
+                if (base.ViewModel.ControlMode == ThumbViewMode.Drag && (Math.Abs(this.mouse_down.X - this.pt1.X) > 8 || Math.Abs(this.mouse_down.Y - this.pt1.Y) > 8))
                 {
-                    this.gpm(this.gpm(this.gpn(this.gpa)).gql, pointer);
+                    this.gpm(this.FillContentThumbs(this.ToViewPoint(this.pt1)).ThumbRect_Object, pointer);
                 }
             }
             // Hover preview is suppressed during any press. Outside Regular mode it runs only
             // while confirming faces.
-            if (this.gpc)
+            if (this.Captured)
             {
                 return;
             }
@@ -230,15 +230,15 @@ namespace uPhoto.Controls
                     return;
                 }
             }
-            ThumbViewGL.wd wd = this.gpm(this.gpn(this.gpb));
-            ThumbInfo gql = wd.gql;
+            ThumbInfosss wd = this.FillContentThumbs(this.ToViewPoint(this.mouse_down));
+            ThumbInfo gql = wd.ThumbRect_Object;
             base.ViewModel.HoveredThumb = gql;
             if (gql != null)
             {
                 // The hover preview applies only to album-like objects (picture parents, smart
                 // albums, face clusters in faces selection) whose effect type scrubs through
                 // photos. Every other case drops the current preview.
-                if (!wd.gqm)
+                if (!wd.TextRect_Select)
                 {
                     List<IThumbObject> source = null;
                     if (gql.DBObject is IPictureFileParent)
@@ -264,7 +264,7 @@ namespace uPhoto.Controls
                     }
                     if (source != null && source.Count > 0)
                     {
-                        if (wd.gql.EffectType == SpecialEffect.Scan || wd.gql.EffectType == SpecialEffect.Collage || wd.gql.EffectType == SpecialEffect.DynamicCollage || base.ViewModel.DrawFlags.FacesSelection)
+                        if (wd.ThumbRect_Object.EffectType == SpecialEffect.Scan || wd.ThumbRect_Object.EffectType == SpecialEffect.Collage || wd.ThumbRect_Object.EffectType == SpecialEffect.DynamicCollage || base.ViewModel.DrawFlags.FacesSelection)
                         {
                             source = Enumerable.ToList<IThumbObject>(from t in source
                                                                      orderby t.DateTimeOriginal
@@ -273,7 +273,7 @@ namespace uPhoto.Controls
                             // proportional photo from the date-sorted list. With ThumbSize 200 and
                             // 10 photos, X offset 130 gives 130 / 200 * 10 = 6.5, which
                             // Convert.ToInt32 rounds half to even to 6.
-                            int num = Convert.ToInt32(((double)this.gpb.X - (double)wd.gql.DrawRect.X) / (double)this.goz.brc.ThumbSize * (double)source.Count);
+                            int num = Convert.ToInt32(((double)this.mouse_down.X - (double)wd.ThumbRect_Object.DrawRect.X) / (double)this.bmClass.Settings.ThumbSize * (double)source.Count);
                             // Clamps the index because an offset at the right edge of the
                             // thumbnail yields source.Count, one past the end.
                             num = Math.Min(num, source.Count - 1);
@@ -288,23 +288,23 @@ namespace uPhoto.Controls
                                 base.ViewModel.EventReplacer = ThumbInfo.CreateThumbInfoEmpty(source[num], false);
                                 Messages.Instance.Publish(new ContextSetEventReplacer(base.ViewModel.EventReplacer.DBObject));
                                 this.gpm(base.ViewModel.EventReplacer, true, true);
-                                if (wd.gql.EffectType == SpecialEffect.Scan || wd.gql.EffectType == SpecialEffect.Collage)
+                                if (wd.ThumbRect_Object.EffectType == SpecialEffect.Scan || wd.ThumbRect_Object.EffectType == SpecialEffect.Collage)
                                 {
                                     base.ViewModel.EventReplacer.glImage = global::hp.ikd().boj(base.ViewModel.EventReplacer, BasicConstant.ThumbnailSize);
                                 }
-                                else if (wd.gql.EffectType == SpecialEffect.DynamicCollage)
+                                else if (wd.ThumbRect_Object.EffectType == SpecialEffect.DynamicCollage)
                                 {
                                     base.ViewModel.EventReplacer.glImage = global::hp.ikd().bol(base.ViewModel.EventReplacer);
                                     base.ViewModel.EventReplacer.EffectType = SpecialEffect.DynamicCollage;
                                 }
-                                else if (wd.gql.EffectType == SpecialEffect.Faces)
+                                else if (wd.ThumbRect_Object.EffectType == SpecialEffect.Faces)
                                 {
                                     base.ViewModel.EventReplacer.glImage = global::hp.ikd().bol(base.ViewModel.EventReplacer);
                                     base.ViewModel.EventReplacer.EffectType = SpecialEffect.Faces;
-                                    base.ViewModel.EventReplacer.FaceRect = wd.gql.FaceRect;
+                                    base.ViewModel.EventReplacer.FaceRect = wd.ThumbRect_Object.FaceRect;
                                 }
-                                base.ViewModel.EventReplacer.DrawRect = wd.gql.DrawRect;
-                                base.ViewModel.EventReplacer.Index = wd.gql.Index;
+                                base.ViewModel.EventReplacer.DrawRect = wd.ThumbRect_Object.DrawRect;
+                                base.ViewModel.EventReplacer.Index = wd.ThumbRect_Object.Index;
                             }
                             // Returns without dropping the preview, so an unchanged index keeps
                             // the current replacer shown.
@@ -326,7 +326,7 @@ namespace uPhoto.Controls
 
         protected bool OnMouseWheel(MouseEventArgs e)
         {
-            this.gpc = false;
+            this.Captured = false;
             if (base.ViewModel.ControlMode == ThumbViewMode.ReadOnly)
             {
                 return false;
@@ -341,9 +341,9 @@ namespace uPhoto.Controls
                 for (int i = 0; i < 4; i++)
                 {
                     base.SetThumbSize(ThumbSize + 4 * num, true);
-                    this.goz.__n78bbf9a9a9ae7f01475626df();
+                    this.bmClass.ApplySizes();
                 }
-                this.gpm(this.goz.brc.ViewShift);
+                this.gpm(this.bmClass.Settings.ViewShift);
                 return true;
             }
             if (this.iym() == Keys.Alt)
@@ -362,13 +362,13 @@ namespace uPhoto.Controls
 
         protected void OnMouseDoubleClick(MouseEventArgs e)
         {
-            this.gpc = false;
+            this.Captured = false;
             if (base.ViewModel.ControlMode == ThumbViewMode.ReadOnly)
             {
                 return;
             }
             base.ViewModel.ControlMode = ThumbViewMode.Regular;
-            ThumbInfo gql = this.gpm(this.gpn(e.Location)).gql;
+            ThumbInfo gql = this.FillContentThumbs(this.ToViewPoint(e.Location)).ThumbRect_Object;
             if (gql != null)
             {
                 global::da.ams?.Invoke(this, gql);
@@ -381,7 +381,7 @@ namespace uPhoto.Controls
         /// </summary>
         protected void OnMouseLeave(EventArgs e)
         {
-            this.gpc = false;
+            this.Captured = false;
         }
 
         private void UpdateSelectionHighlights()
@@ -410,13 +410,13 @@ namespace uPhoto.Controls
             {
                 ds.Clear(Calretec.WinUI.Theme.Current.SolidBackgroundFillColorTertiaryBrush);
                 ds.TextAntialiasing = CanvasTextAntialiasing.ClearType;
-                this.gpn(new jf
+                this.DrawThumbnails(new CanvasTextRenderer
                 {
-                    btt = ds
+                    drawingSession = ds
                 });
-                this.gpm(new jf
+                this.DrawGroupHeaders(new CanvasTextRenderer
                 {
-                    btt = ds
+                    drawingSession = ds
                 });
                 // The translucent fill and outline of the rubber band are drawn only in the
                 // rectangle-selection modes, on top of the content drawn before it.

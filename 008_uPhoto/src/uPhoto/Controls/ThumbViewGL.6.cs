@@ -40,14 +40,14 @@ namespace uPhoto.Controls
             Overlay1.Children.Clear();
 
             var text = newText;
-            // An empty or null argument falls back to the editor's text, preferring gpf over gpe.
+            // An empty or null argument falls back to the editor's text, preferring dropdown over teEdit.
             // One of the two must be non-null here.
             if (string.IsNullOrEmpty(newText))
             {
-                if (gpf != null)
-                    text = gpf.Text;
+                if (dropdown != null)
+                    text = dropdown.Text;
                 else
-                    text = gpe!.Text;
+                    text = teEdit!.Text;
             }
 
             // Trim requires text to be non-null at this point.
@@ -62,7 +62,7 @@ namespace uPhoto.Controls
 
             if (gpg)
             {
-                PersonItem selected = gpf.SelectedPerson;
+                PersonItem selected = dropdown.SelectedPerson;
                 string name = (selected != null) ?
                     (selected.Person as Person).Name :
                     text;
@@ -89,7 +89,7 @@ namespace uPhoto.Controls
             {
                 FaceViewModel renamingFace = (FaceViewModel)ViewModel.RenamingThumbnail.GetDBObject;
 
-                PersonItem selected = gpf.SelectedPerson;
+                PersonItem selected = dropdown.SelectedPerson;
                 string newName = (selected != null) ?
                         (selected.Person as Person).Name :
                         text;
@@ -114,13 +114,13 @@ namespace uPhoto.Controls
                 // has run.
                 ViewModel.Person = renamingFace.Person;
 
-                goz.__ne3c85a604666adc757decbd4();
-                goz.__n099250e7e5c1e1c317f145b8();
+                bmClass.UpdateSizes();
+                bmClass.ApplySizes();
                 this.Refresh();
             }
             else if (gpi)
             {
-                PersonItem selected = gpf.SelectedPerson;
+                PersonItem selected = dropdown.SelectedPerson;
                 string name = (selected != null) ?
                     (selected.Person as Person).Name :
                     text;
@@ -145,10 +145,10 @@ namespace uPhoto.Controls
 
             // Every completed path clears the rename state so the next StartInlineRename starts
             // fresh.
-            gpe = null;
-            gpf = null;
+            teEdit = null;
+            dropdown = null;
             ViewModel.RenamingThumbnail = null;
-            gpc = false;
+            Captured = false;
             gpg = false;
             gph = false;
             gpi = false;

@@ -65,14 +65,14 @@ namespace uPhoto.Controls
 
         private void Receive(ThumbnailsViewRefresh e)
         {
-            goz.__nc999252bebbef67c37ddb2e1();
+            bmClass.ApplySizes();
             base.Refresh();
         }
         private void Receive(ThumbnailsViewOptionsRefresh e)
         {
-            jf.ilq();
-            goz.__ne3c85a604666adc757decbd4();
-            goz.__n099250e7e5c1e1c317f145b8();
+            CanvasTextRenderer.ClearCaches();
+            bmClass.UpdateSizes();
+            bmClass.ApplySizes();
             base.Refresh();
         }
         private void Receive(Layout_Square_Toggle e)
@@ -93,7 +93,7 @@ namespace uPhoto.Controls
         }
         private void Receive(ThumbnailsSetRowInterval e)
         {
-            goz.brc.RowsInterval = e.o;
+            bmClass.Settings.RowsInterval = e.o;
         }
         private void Receive(ThumbnailsSetFirstVisibleThumbnail e)
         {

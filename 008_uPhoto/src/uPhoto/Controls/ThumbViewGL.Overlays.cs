@@ -24,13 +24,13 @@ namespace uPhoto.Controls;
 
 public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCoreServices.IThumbnailsView, global::Calretec.WinUI.Infrastructure.IKeyEventReceiver
 {
-    private void DrawGroupHeaders(global::jf context)
+    private void DrawGroupHeaders(CanvasTextRenderer context)
     {
         int textLeft = FontManager.ScaleInteger(108);
         int topOffset = FontManager.ScaleInteger(0);
         // The header height is one line of the header font plus 8 scaled pixels. It is used as the
         // layout box for the name and to centre the photo count vertically.
-        int headerHeight = System.Convert.ToInt32((float) context.bue(jx.byw(-1980246023), cm.ajw).Height + (float) FontManager.ScaleInteger(8));
+        int headerHeight = System.Convert.ToInt32((float) context.MeasureText(jx.byw(-1980246023), cm.ajw).Height + (float) FontManager.ScaleInteger(8));
         for (int index = 0; index < ViewModel.Groups.Count; ++index)
         {
             // A header is drawn only if the group is visible and at least one of its thumbnails is
@@ -43,8 +43,8 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                     IThumbObject dbObject = ViewModel.Groups[index].DBObject;
                     LabelsDescriptor labels = DBInstance.Executor.GetLabelsSafe((object) (uStorage.Data.DbPhysical) dbObject, Enumerations.ThumbState.Exact);
                     this.gpm(ViewModel.Groups[index]);
-                    System.Drawing.RectangleF nameBounds = context.bue(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw);
-                    context.bue(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), (float) headerHeight), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorPrimaryBrush, CanvasVerticalAlignment.Top);
+                    System.Drawing.RectangleF nameBounds = context.MeasureText(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw);
+                    context.DrawText(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), (float) headerHeight), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorPrimaryBrush, CanvasVerticalAlignment.Top);
                     // The name's rectangle is kept on the group so that later input handling can
                     // find where the text was drawn. Its width is the measured name, not the full
                     // draw width.
@@ -55,21 +55,21 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                         // whenever it is non-empty. Any other text makes int.Parse throw during
                         // drawing.
                         string photoCount = TextFormatter.FormatPhotos(int.Parse(labels.Right));
-                        System.Drawing.RectangleF countBounds = context.bue(photoCount, cm.ajz);
+                        System.Drawing.RectangleF countBounds = context.MeasureText(photoCount, cm.ajz);
                         // The photo count is right-aligned with a 40-pixel margin. For example,
                         // with DrawRect.Right = 1000 and a text width of 60, the count starts at x
                         // = 900.
-                        context.bue(photoCount, cm.ajz, new System.Drawing.RectangleF(ViewModel.Groups[index].DrawRect.Right - 40 - countBounds.Width, ViewModel.Groups[index].DrawRect.Y + (headerHeight - countBounds.Height) / 2f, countBounds.Width, countBounds.Height), CanvasHorizontalAlignment.Center, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
+                        context.DrawText(photoCount, cm.ajz, new System.Drawing.RectangleF(ViewModel.Groups[index].DrawRect.Right - 40 - countBounds.Width, ViewModel.Groups[index].DrawRect.Y + (headerHeight - countBounds.Height) / 2f, countBounds.Width, countBounds.Height), CanvasHorizontalAlignment.Center, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
                     }
                     string subTitle = labels.Left.Length > 0 ? labels.Left : string.Empty;
-                    System.Drawing.RectangleF subTitleBounds = context.bue(subTitle, cm.ajz);
+                    System.Drawing.RectangleF subTitleBounds = context.MeasureText(subTitle, cm.ajz);
                     // The subtitle starts a quarter of textLeft further right, after the name.
                     // With textLeft = 108 this is 108 + 27 = 135 plus the name's width.
                     float subTitleLeft = textLeft + textLeft / 4;
-                    context.bue(subTitle, cm.ajz, new System.Drawing.RectangleF(subTitleLeft + nameBounds.Width, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), subTitleBounds.Width, subTitleBounds.Height), CanvasHorizontalAlignment.Center, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
+                    context.DrawText(subTitle, cm.ajz, new System.Drawing.RectangleF(subTitleLeft + nameBounds.Width, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), subTitleBounds.Width, subTitleBounds.Height), CanvasHorizontalAlignment.Center, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
                     ViewModel.Groups[index].SubTitleRectangle = new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + 18 + 4), subTitleBounds.Width, subTitleBounds.Height);
                     float imageTop = ViewModel.Groups[index].DrawRect.Y + topOffset;
-                    context.btt.DrawImage((Microsoft.Graphics.Canvas.ICanvasImage) ViewModel.Groups[index].glImage.Brush_1, 60f, imageTop + nameBounds.Height / 2f - ViewModel.Groups[index].glImage.Height / 2);
+                    context.drawingSession.DrawImage((Microsoft.Graphics.Canvas.ICanvasImage) ViewModel.Groups[index].glImage.Brush_1, 60f, imageTop + nameBounds.Height / 2f - ViewModel.Groups[index].glImage.Height / 2);
                 }
                 else
                 {
@@ -77,22 +77,22 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                     // fixed left edge of 16. textLeft then moves right after each part is drawn.
                     textLeft = 16;
                     WinUiFont font = ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw;
-                    System.Drawing.RectangleF nameBounds = context.bue(ViewModel.Groups[index].Name, font);
-                    context.bue(ViewModel.Groups[index].Name, font, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), nameBounds.Height), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorPrimaryBrush, CanvasVerticalAlignment.Top);
+                    System.Drawing.RectangleF nameBounds = context.MeasureText(ViewModel.Groups[index].Name, font);
+                    context.DrawText(ViewModel.Groups[index].Name, font, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), nameBounds.Height), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorPrimaryBrush, CanvasVerticalAlignment.Top);
                     ViewModel.Groups[index].TextRectangle = new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), nameBounds.Width, nameBounds.Height);
                     // The date begins after the name plus a 16-pixel scaled gap, and the location
                     // after the date plus 1 scaled pixel.
                     textLeft += System.Convert.ToInt32((float) nameBounds.Width + (float) FontManager.ScaleInteger(16));
                     if (!string.IsNullOrEmpty(ViewModel.Groups[index].Date))
                     {
-                        System.Drawing.RectangleF dateBounds = context.bue(ViewModel.Groups[index].Date, cm.ajy);
-                        context.bue(ViewModel.Groups[index].Date, cm.ajy, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), nameBounds.Height), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
+                        System.Drawing.RectangleF dateBounds = context.MeasureText(ViewModel.Groups[index].Date, cm.ajy);
+                        context.DrawText(ViewModel.Groups[index].Date, cm.ajy, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), nameBounds.Height), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
                         textLeft += System.Convert.ToInt32((float) dateBounds.Width + (float) FontManager.ScaleInteger(1));
                     }
                     if (!string.IsNullOrEmpty(ViewModel.Groups[index].Location))
                     {
-                        context.bue(jx.byw(-1980246135) + ViewModel.Groups[index].Location, cm.ajy);
-                        context.bue(jx.byw(-1980246135) + ViewModel.Groups[index].Location, cm.ajy, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), nameBounds.Height), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
+                        context.MeasureText(jx.byw(-1980246135) + ViewModel.Groups[index].Location, cm.ajy);
+                        context.DrawText(jx.byw(-1980246135) + ViewModel.Groups[index].Location, cm.ajy, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), nameBounds.Height), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
                     }
                 }
             }
@@ -109,9 +109,9 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
         }
     }
     
-    private void DrawThumbnails(global::jf context)
+    private void DrawThumbnails(CanvasTextRenderer context)
     {
-        context.bue();
+        context.Begin();
         foreach (ThumbInfo visibleThumb in this.ViewModel.VisibleThumbs)
         {
             this.gpm(visibleThumb, false);
@@ -124,7 +124,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
             // People and faces skip this drawing pass. People get their name caption below
             // instead.
             if (!(visibleThumb.DBObject is FaceViewModel) && !(visibleThumb.DBObject is uStorage.Data.Person))
-                cm.akq(context, visibleThumb, visibleThumb.Effect, this.gov.brc.ThumbSize);
+                cm.akq(context, visibleThumb, visibleThumb.Effect, this.render1.Settings.ThumbSize);
             if (visibleThumb.DBObject is uStorage.Data.Person person)
             {
                 // Splitting on a space always yields at least one element, even for an empty name.
@@ -137,7 +137,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                 }
             }
         }
-        context.buf();
+        context.End();
     }
 
     /// <summary>
@@ -168,7 +168,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                     FontSize = 14.0,
                     Text = thumb.DBObject.GetName(),
                     TextAlignment = Microsoft.UI.Xaml.TextAlignment.Center,
-                    Width = (double) System.Convert.ToInt32(this.goz.brc.ThumbSize / FontManager.DPIScaleFactor + 6f),
+                    Width = (double) System.Convert.ToInt32(this.bmClass.Settings.ThumbSize / FontManager.DPIScaleFactor + 6f),
                     Height = (double) System.Convert.ToInt32(20),
                     IsSpellCheckEnabled = false
                 };
@@ -181,7 +181,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                 // while editing.
                 Canvas.SetTop((UIElement) textBox, (double) this.ToLogicalPixels(thumb.DrawRect.Bottom + 8));
                 textBox.Focus(FocusState.Programmatic);
-                this.gpe = textBox;
+                this.teEdit = textBox;
                 this.ViewModel.RenamingThumbnail = thumb;
                 // MassOperation marks an edit as in progress. The lost-focus handler commits only
                 // while this mode is set.
@@ -220,35 +220,35 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
     private void BeginPersonRename(ThumbInfo thumb, bool isFaceSelection, bool isSecondary)
     {
         // Images are cleared from the previous dropdown items before the list is rebuilt.
-        if (this.gpk != null)
+        if (this.bookedPeople != null)
         {
-            foreach (PersonItem personItem in this.gpk)
+            foreach (PersonItem personItem in this.bookedPeople)
             {
                 if (personItem.Image != (BitmapSource) null)
                     personItem.Image = (BitmapSource) null;
             }
         }
-        this.gpk = nl.cyb("", false).Select<PersonItemModel, PersonItem>((System.Func<PersonItemModel, PersonItem>) (_ => (PersonItem) _)).Where<PersonItem>((System.Func<PersonItem, bool>) (p => IsSelectablePerson(p))).ToList<PersonItem>();
-        this.gpf = new global::Calretec.WinUI.PersonsDropdown()
+        this.bookedPeople = nl.cyb("", false).Select<PersonItemModel, PersonItem>((System.Func<PersonItemModel, PersonItem>) (_ => (PersonItem) _)).Where<PersonItem>((System.Func<PersonItem, bool>) (p => IsSelectablePerson(p))).ToList<PersonItem>();
+        this.dropdown = new global::Calretec.WinUI.PersonsDropdown()
         {
             // The dropdown is at least 180 logical pixels wide, or the thumbnail's width if that
             // is larger.
             Width = (double) System.Math.Max(180f, thumb.DrawRect.Width / FontManager.DPIScaleFactor),
             IsTabStop = true
         };
-        this.gpf.Init(this.gpk);
-        this.gpf.Loaded += new RoutedEventHandler(OnPersonsDropdownLoaded);
-        this.Overlay1.Children.Add((UIElement) this.gpf);
+        this.dropdown.Init(this.bookedPeople);
+        this.dropdown.Loaded += new RoutedEventHandler(OnPersonsDropdownLoaded);
+        this.Overlay1.Children.Add((UIElement) this.dropdown);
         Point point = new Point(System.Convert.ToInt32(thumb.DrawRect.X), System.Convert.ToInt32(thumb.DrawRect.Bottom));
-        Canvas.SetLeft((UIElement) this.gpf, (double) this.ToLogicalPixels(point.X));
-        Canvas.SetTop((UIElement) this.gpf, (double) this.ToLogicalPixels(point.Y));
-        this.gpf.Focus(FocusState.Pointer);
+        Canvas.SetLeft((UIElement) this.dropdown, (double) this.ToLogicalPixels(point.X));
+        Canvas.SetTop((UIElement) this.dropdown, (double) this.ToLogicalPixels(point.Y));
+        this.dropdown.Focus(FocusState.Pointer);
         // For a face, the text starts with the linked person's name. It is null when the face has
         // no person.
-        this.gpf.Text = !isFaceSelection ? thumb.DBObject.GetName() : (thumb.DBObject as FaceViewModel)?.Person?.Name;
-        this.gpf.SelectAll();
-        this.gpf.OnCancelled += new System.EventHandler(this.gpm);
-        this.gpf.OnConfirmed += new System.EventHandler(this.gpn);
+        this.dropdown.Text = !isFaceSelection ? thumb.DBObject.GetName() : (thumb.DBObject as FaceViewModel)?.Person?.Name;
+        this.dropdown.SelectAll();
+        this.dropdown.OnCancelled += new System.EventHandler(this.gpm);
+        this.dropdown.OnConfirmed += new System.EventHandler(this.gpn);
         // Only one of these three mode flags is set for a face selection or a secondary edit. The
         // primary flag is set only when neither of those applies.
         this.gpg = !isFaceSelection && !isSecondary;
@@ -265,14 +265,14 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
         // references are then dropped, and focus returns to the view so that keys reach it again.
         this.ViewModel.ControlMode = ThumbViewMode.Normal;
         this.ViewModel.RenamingThumbnail = (ThumbInfo) null;
-        this.gpc = false;
+        this.Captured = false;
         this.Overlay1.Children.Clear();
-        this.gpe = (TextBox) null;
+        this.teEdit = (TextBox) null;
         this.gpg = false;
         this.gph = false;
         this.gpi = false;
-        this.gpf = (global::Calretec.WinUI.PersonsDropdown) null;
-        this.gpf = (global::Calretec.WinUI.PersonsDropdown) null;
+        this.dropdown = (global::Calretec.WinUI.PersonsDropdown) null;
+        this.dropdown = (global::Calretec.WinUI.PersonsDropdown) null;
         this.Focus();
     }
 }

@@ -87,7 +87,7 @@ namespace uPhoto.Controls
         /// </summary>
         internal void gpm(bool m)
         {
-            bmClass.brc.RowsInterval = ThumbSettings.GetRowsInterval();
+            bmClass.Settings.RowsInterval = ThumbSettings.GetRowsInterval();
             ThumbInfo? first = ViewModel.GetFirstVisibleThumbnail();
             ViewModel.DrawFlags.SquareMode = m;
             RecalculateGeometry();
@@ -208,7 +208,7 @@ namespace uPhoto.Controls
                     .ObserveOnDispatcher()
                     .Subscribe(OnMessage));
             // Restores the scroll offset held by the renderer when the page is shown again.
-            ScrollToOffset(bmClass.brc.ViewShift);
+            ScrollToOffset(bmClass.Settings.ViewShift);
         }
 
         /// <summary>
@@ -273,7 +273,7 @@ namespace uPhoto.Controls
             // loading are ignored.
             if (loaded)
             {
-                RecalculateGeometry(bmClass.brc.ViewShift);
+                RecalculateGeometry(bmClass.Settings.ViewShift);
             }
         }
 

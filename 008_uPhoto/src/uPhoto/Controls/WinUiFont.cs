@@ -16,6 +16,11 @@ namespace Calretec.WinUI
 			Style = style;
 		}
 
+		public WinUiFont(string family, float size, FontWeight weight, FontStyle style)
+			: this(new FontFamily(family), size, weight, style)
+		{
+		}
+
 		public FontFamily Family { get; }
 
 		public float Size { get; }

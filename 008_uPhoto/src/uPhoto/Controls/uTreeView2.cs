@@ -837,7 +837,7 @@ namespace uPhoto.Controls
             int scrollBarWidth = (scrollBar is not null ? scrollBar.Visible ? scrollBar.Width : 0 : 0);
 
             float badgeLeft = this.Width - scrollBarWidth - badgeWidth - margin;
-            GraphicsPath badgePath = global::mo.cuz(new RectangleF(badgeLeft, top + (itemHeight - badgeHeight) / 2, badgeWidth, badgeHeight), badgeHeight / 2, badgeHeight / 2, true, true, true, true);
+            GraphicsPath badgePath = ButtonIOS.GetPath(new RectangleF(badgeLeft, top + (itemHeight - badgeHeight) / 2, badgeWidth, badgeHeight), badgeHeight / 2, badgeHeight / 2, true, true, true, true);
 
             // The translucent black fill lets the badge read on both selected and plain rows.
             g.FillPath(new SolidBrush(Color.FromArgb(80, Color.Black)), badgePath);
@@ -1308,13 +1308,13 @@ namespace uPhoto.Controls
 
         private void SortAlbumsOldest_Click(object sender, EventArgs e)
         {
-            uCoreServices.Settings.ProjectSettings.TreePanel.AlbumsSort = Tree_SortAlbums.ByOldest;
+            uCoreServices.Settings.ProjectSettings.TreePanel.AlbumsSort = Tree_SortAlbums.Oldest;
             Refresh();
         }
 
         private void SortAlbumsNewest_Click(object sender, EventArgs e)
         {
-            uCoreServices.Settings.ProjectSettings.TreePanel.AlbumsSort = Tree_SortAlbums.ByNewest;
+            uCoreServices.Settings.ProjectSettings.TreePanel.AlbumsSort = Tree_SortAlbums.Newest;
             Refresh();
         }
 
@@ -1331,14 +1331,14 @@ namespace uPhoto.Controls
 
         private void SortFoldersNewest_Click(object sender, EventArgs e)
         {
-            uCoreServices.Settings.ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.ByNewest;
+            uCoreServices.Settings.ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.Newest;
             DB.DBInstance.ExecCommand(new uStorage.Command.RebuildFoldersTree(true, uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested));
             Refresh();
         }
 
         private void SortFoldersOldest_Click(object sender, EventArgs e)
         {
-            uCoreServices.Settings.ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.ByOldest;
+            uCoreServices.Settings.ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.Oldest;
             DB.DBInstance.ExecCommand(new uStorage.Command.RebuildFoldersTree(true, uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested));
             Refresh();
         }

@@ -7,15 +7,11 @@ using System.Collections.Generic;
 using Calretec.Platform.Shell;
 using System.ComponentModel;
 using Calretec.BusinessLogic;
-using Calretec.BusinessLogic.Model;
 using System;
 using Calretec.Models;
 using Calretec.UI;
 using Calretec.BusinessLogic.Import;
-using uCoreServices.Windows;
 using uPhoto.Controls.FileBrowser;
-using Calretec.Core;
-using uCoreServices.Languages;
 
 namespace uPhoto.Controls
 {

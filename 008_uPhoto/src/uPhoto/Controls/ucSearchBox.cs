@@ -237,7 +237,7 @@ namespace uPhoto.Controls
         private void OnHelpMouseClick(object sender, MouseEventArgs e)
         {
             Point position = Cursor.Position;
-            frmSearchHelp frmSearchHelp = new();
+            SearchHelpForm frmSearchHelp = new();
             frmSearchHelp.Location = new Point(position.X - frmSearchHelp.Width, Cursor.Position.Y - 16);
             frmSearchHelp.Show();
         }

@@ -74,12 +74,12 @@ namespace uPhoto.Controls
         }
         private void btnExpand_MouseEnter(object sender, EventArgs e)
         {
-            btnExpand.Image = Resources.Resources.support16;
+            btnExpand.Image = uPhoto.Properties.Resources.support16;
             btnExpand.Refresh();
         }
         private void btnExpand_MouseLeave(object sender, EventArgs e)
         {
-            btnExpand.Image = Resources.Resources.support_disabled16;
+            btnExpand.Image = uPhoto.Properties.Resources.support_disabled16;
             btnExpand.Refresh();
         }
         private void btnExpand_MouseClick(object sender, MouseEventArgs e)
@@ -88,7 +88,7 @@ namespace uPhoto.Controls
             // does not cover the search box.
             Point p = Cursor.Position;
 
-            frmSearchHelp frm = new frmSearchHelp();
+            SearchHelpForm frm = new SearchHelpForm();
             frm.Location = new Point(p.X - frm.Width, p.Y - 16);
             frm.Show();
         }
@@ -126,7 +126,7 @@ namespace uPhoto.Controls
             // 
             btnExpand.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             btnExpand.BackColor = Color.Transparent;
-            btnExpand.Image = Resources.Resources.support_disabled16;
+            btnExpand.Image = uPhoto.Properties.Resources.support_disabled16;
             btnExpand.Location = new Point(148, 2);
             btnExpand.Name = nameof(btnExpand);
             btnExpand.Size = new Size(16, 16);

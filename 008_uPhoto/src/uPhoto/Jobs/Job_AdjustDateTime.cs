@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using uCoreServices;
 using uStorage;
 using uStorage.Data;
@@ -33,7 +34,7 @@ namespace uPhoto.Jobs
         /// </summary>
         public override void Start()
         {
-            WaitBeforeStart(TR.Jobs.Shift_time_of_photos);
+            WaitForTurn(TR.Jobs.Shift_time_of_photos);
 
             mbIsRunning = true;
             msName = TR.Jobs.Shifting_time_of_photos;
@@ -44,13 +45,13 @@ namespace uPhoto.Jobs
             // The parent map is read in one session up front so the loop below does not query each
             // file's parents separately.
             Dictionary<int, HashSet<int>> bulkParents;
-            using (new DBSessionRead())
-                bulkParents = DBInstance.Executor.PictureFiles_BulkParentsMap(mFiles);
+            using (new DBSessionRead(uStorage.DB.DBInstance))
+                bulkParents = DBInstance.Executor.PictureFiles_BulkParentsMap(mFiles.ToList());
 
             while (!ShouldStop() && mFiles.Count > 0)
             {
                 file = mFiles.Dequeue();
-                string filepath = file.FullFilePath;
+                string filepath = uStorage.DB.DBInstance.Executor.Pic_FullFilePath(file);
 
                 // DoShift picks relative shifting by iShiftTime, for example 10:00 plus 2 hours
                 // gives 12:00; otherwise every file gets the same dtAllFilesDateTime.
@@ -71,7 +72,7 @@ namespace uPhoto.Jobs
                     {
                         Input = new GraphicCmd_WriteDate.InputParams()
                         {
-                            FilePath = file.FullFilePath,
+                            FilePath = uStorage.DB.DBInstance.Executor.Pic_FullFilePath(file),
                             Metadata = file.MetaDataArray
                         }
                     });
@@ -82,7 +83,7 @@ namespace uPhoto.Jobs
                         {
                             // A failure to set the file system date is logged and does not stop
                             // the remaining files.
-                            uCoreServices.IO.FileSystem.SetFileCreationDate(file.CreationTime, file.FullFilePath);
+                            uCoreServices.IO.FileSystem.SetFileCreationDate(file.CreationTime, uStorage.DB.DBInstance.Executor.Pic_FullFilePath(file));
                         }
                         catch (System.Exception ex)
                         {
@@ -98,7 +99,7 @@ namespace uPhoto.Jobs
                     {
                         foreach (var parentID in bulkParents[file.ObjID])
                         {
-                            using (new DBSessionRead())
+                            using (new DBSessionRead(uStorage.DB.DBInstance))
                             {
                                 var dbobj = DBInstance.Executor.ObjectNullable(parentID);
                                 // Only Event parents are collected, each once, so an event holding

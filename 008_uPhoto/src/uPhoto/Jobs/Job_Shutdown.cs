@@ -14,7 +14,7 @@ namespace uPhoto.Jobs
         {
             // This job does no work of its own; it only shows the closing label and reports a size
             // of one.
-            WaitBeforeStart(TR.Jobs.Closing_Calretec);
+            WaitForTurn(TR.Jobs.Closing_Calretec);
 
             
             mbIsRunning = true;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using static Calretec.Platform.Win.FileAssociations;
 using static uCoreServices.Settings;
 using uCoreServices;
-using Calretec.UI.Main;
 
 namespace uPhoto.Settings
 {
@@ -69,7 +68,7 @@ namespace uPhoto.Settings
                     {
                         // An executable already in the list is ignored without telling the user
                         // and without redrawing.
-                        if (Model.Applications.Any(o => o.ExecutableName == d.ExecutableName))
+                        if (Model.Applications.Any(o => o.OpenCommand == d.OpenCommand))
                             return;
 
                         Model.Applications.Add(d);

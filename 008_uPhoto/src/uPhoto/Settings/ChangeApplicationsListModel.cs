@@ -21,7 +21,7 @@ namespace uPhoto.Settings
         {
             // Only executable names are stored, so any other descriptor data is rebuilt from the
             // path on the next load.
-            uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.ApplicationPaths = Applications.Select(o => o.ExecutableName).ToList();
+            uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.ApplicationPaths = Applications.Select(o => o.OpenCommand).ToList();
             uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.HideDefaultPrograms = HideDefaults;
         }
 

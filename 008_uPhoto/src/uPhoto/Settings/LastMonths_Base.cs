@@ -18,16 +18,16 @@ namespace uPhoto.Settings
             String result = String.Empty;
             switch (node)
             {
-                case RecentNodeType.Last_oneMonth:
+                case RecentNodeType.LastMonth:
                     result = String.Format(TR.Settings.Last_Month);
                     break;
-                case RecentNodeType.Last_3Months:
+                case RecentNodeType.Last3Months:
                     result = String.Format(TR.Settings.Last_0_Months, (int)node);
                     break;
-                case RecentNodeType.Last_6Months:
+                case RecentNodeType.Last6Months:
                     result = String.Format(TR.Settings.Last_0_Months, (int)node);
                     break;
-                case RecentNodeType.Last_12Months:
+                case RecentNodeType.Last12Months:
                     result = String.Format(TR.Settings.Last_0_Months, (int)node);
                     break;
             }

@@ -1,5 +1,4 @@
 using uCoreServices;
-using Calretec.PlugIn.Data;
 
 namespace uPhoto.Settings
 {
@@ -11,7 +10,7 @@ namespace uPhoto.Settings
         /// </summary>
         internal TitleSize_Small()
         {
-            this.Size = TitleTextSize.Small;
+            this.Value = TitleTextSize.Small;
         }
         public override string ToString()
         {

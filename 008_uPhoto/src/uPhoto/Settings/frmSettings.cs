@@ -4,10 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using uCoreServices;
-using uPhoto.CameraRaw;
 using uPhoto.Controls;
-using uPhoto.Controls.ListView;
-using uPhoto.Service;
 using Model = Calretec.Models.ApplicationModel;
 using uStorage;
 using Calretec.UI;
@@ -59,9 +56,9 @@ namespace uPhoto.Settings {
       _viewApps = new ucSettings_Apps();
       _viewInfo = new ucSettings_Info();
       _viewThumb = new ucSettings_Thumb();
-      _view_1.OnPhotoBackgroundIntensityChanged += On_PhotoBackgroundIntensityChanged;
-      _view_1.OnUITextSizeChanged += On_UITextSizeChanged;
-      _view_1.OnFaceProposalChange += On_AppearanceOptionChanged;
+      _view_1.BackgroundIntensityChanged += On_PhotoBackgroundIntensityChanged;
+      _view_1.UITextSizeChanged += On_UITextSizeChanged;
+      _view_1.TreeMatteChanged += On_AppearanceOptionChanged;
       _viewAccounts.OnActivate += On_Activate;
       _viewGeneral.OnFaceProposalChange += On_FaceProposalChange;
       // The tab strip height is scaled to the current font, and the tab heights in UpdateView are

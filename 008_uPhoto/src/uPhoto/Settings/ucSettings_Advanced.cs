@@ -72,13 +72,13 @@ namespace uPhoto.Settings
             moSettings = settings;
             moSettings2 = settings2;
 
-            chkSkipSmallImages.Checked = moSettings.DB.Import_SkipSmallImages == Import_SkipSmallImages.Yes;
+            chkSkipSmallImages.Checked = moSettings.DB.Import_SkipSmallImages == Import_SkipSmallImages.Skip;
             // Inverted mapping: the box means "copy already copied", so it is checked when
             // skipping duplicates is No. Finit applies the same inversion.
-            chkCopyAlreadyCopied.Checked = moSettings.DB.Import_SkipDuplicatesFromMemoryCard == Import_SkipDuplicatesFromMemoryCard.No;
+            chkCopyAlreadyCopied.Checked = moSettings.DB.Import_SkipDuplicatesFromMemoryCard == Import_SkipDuplicatesFromMemoryCard.Import;
             // Also inverted: checked means copying from shares is allowed, so the stored "do not
             // copy" flag must be No.
-            chkCopyFromNetworkShares.Checked = moSettings.DB.Import_DoNotCopyFromNetworkShares == Import_DoNotCopyFromNetworkShares.No;
+            chkCopyFromNetworkShares.Checked = moSettings.DB.Import_DoNotCopyFromNetworkShares == Import_DoNotCopyFromNetworkShares.Import;
             chkTrackKnownFolders.Checked = moSettings2.TrackingFolders.DoTracking;
             txtStoragePath.Text = settings.DB.LocalPhotoStorePath;
 
@@ -127,9 +127,9 @@ namespace uPhoto.Settings
 
         public override void Finit()
         {
-            moSettings.DB.Import_SkipSmallImages = chkSkipSmallImages.Checked ? Import_SkipSmallImages.Yes : Import_SkipSmallImages.No;
-            moSettings.DB.Import_SkipDuplicatesFromMemoryCard = chkCopyAlreadyCopied.Checked ? Import_SkipDuplicatesFromMemoryCard.No : Import_SkipDuplicatesFromMemoryCard.Yes;
-            moSettings.DB.Import_DoNotCopyFromNetworkShares = chkCopyFromNetworkShares.Checked ? Import_DoNotCopyFromNetworkShares.No : Import_DoNotCopyFromNetworkShares.Yes;
+            moSettings.DB.Import_SkipSmallImages = chkSkipSmallImages.Checked ? Import_SkipSmallImages.Skip : Import_SkipSmallImages.Import;
+            moSettings.DB.Import_SkipDuplicatesFromMemoryCard = chkCopyAlreadyCopied.Checked ? Import_SkipDuplicatesFromMemoryCard.Import : Import_SkipDuplicatesFromMemoryCard.Skip;
+            moSettings.DB.Import_DoNotCopyFromNetworkShares = chkCopyFromNetworkShares.Checked ? Import_DoNotCopyFromNetworkShares.Import : Import_DoNotCopyFromNetworkShares.Skip;
             moSettings2.TrackingFolders.DoTracking = chkTrackKnownFolders.Checked;
             // Relies on Init having set a selection; with no selected item the cast yields null
             // and this line throws.

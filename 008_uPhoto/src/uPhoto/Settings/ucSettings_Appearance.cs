@@ -58,9 +58,9 @@ public class ucSettings_Appearance : ucSettings_Base, ITranslate
 
     private CheckBox chkFullPeopleNames;
 
-    internal event global::frmSettings.BackgroundIntensityChanged BackgroundIntensityChanged;
+    internal event frmSettings.BackgroundIntensityChanged BackgroundIntensityChanged;
 
-    internal event global::frmSettings.UITextSizeChanged UITextSizeChanged;
+    internal event frmSettings.UITextSizeChanged UITextSizeChanged;
 
     internal event EventHandler<bool> TreeMatteChanged;
 

@@ -4,12 +4,9 @@ using System.Drawing;
 using uCoreServices;
 using uPhoto;
 using Calretec.Models;
-using Calretec.Models.TreeWmenu;
 using Calretec.UI.Keywords;
 using Calretec.UI;
-using uResurces;
 using uStorage;
-using uWorks;
 
 namespace uPhoto.Settings
 {

@@ -1,5 +1,4 @@
 using Calretec;
-using Calretec.BusinessLogic.Helpers;
 using Calretec.Models;
 using System;
 using System.Collections.Generic;
@@ -42,7 +41,7 @@ namespace uPhoto.Settings
             _cbo_langs.Items.Clear();
             _cbo_langs.Items.AddRange(
                 TR.LanguageNames
-                .Select(t => new LangItem(t.Key, t.Value)).ToArray());
+                .Select(t => new LangItem { code = t.Key, name = t.Value }).ToArray());
 
             // Selects the item whose code equals the saved language; this runs before the handler
             // is attached, so the restart notice stays hidden.

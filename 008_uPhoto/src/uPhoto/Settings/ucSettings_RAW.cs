@@ -3,7 +3,6 @@ using uCoreServices;
 using uStorage;
 using Calretec;
 using Calretec.Models;
-using Calretec.BusinessLogic.Helpers;
 
 namespace uPhoto.Settings
 {

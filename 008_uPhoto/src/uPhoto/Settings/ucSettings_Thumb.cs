@@ -3,15 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using uPhoto;
-using uPhoto.Tasks;
 using Calretec.Models;
 using uCoreServices;
-using uFClassLibrary;
-using uPhoto.Classes;
 using uStorage;
 using Calretec;
 using CommunityToolkit.Mvvm.Messaging;
-using Calretec.Controls;
 
 namespace uPhoto.Settings
 {

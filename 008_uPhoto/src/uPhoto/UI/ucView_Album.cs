@@ -6,7 +6,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;
 using System.Windows.Forms;
-using uCommon;
 using uStorage;
 using uStorage.Command;
 using uStorage.Data;

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading.Channels;
+using System;
 using Emgu.CV;
 using Emgu.CV.Dnn;
 using Microsoft.Data.Sqlite;

@@ -1,9 +1,15 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Threading;
 using System;
+using uStorage.Data;
 using FluentScheduler;
 using System.Reactive.Linq;
 using uCoreServices;
 using uCoreServices.Jobs;
 using uStorage;
+using Logger = uCoreServices.Logger;
 
 namespace Calretec.BusinessLogic.FaceEngine;
 
@@ -34,7 +40,7 @@ public class FacesScheduler : IDisposable
     public void Start()
     {
         if (_subscr is null)
-            _subscr = Messages.Instance.Observe<OnJobIsCompleted>().Where(it => it.CompletedJob.ClassName() == nameof(Job_CatalogLoad)).Subscribe(OnJobCompleted);
+            _subscr = Messages.Instance.Observe<OnJobIsCompleted>().Where(it => it.CompletedJob.ClassName() == "Job_CatalogLoad").Subscribe(OnJobCompleted);
         
         _timer.Start();
     }

@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System;
@@ -17,6 +18,7 @@ using uStorage.ViewModel;
 using MetaData_Face = GraphicProcessor.MetaData_Face;
 using PictureFile = uStorage.Data.PictureFile;
 using ThreadPriority = System.Threading.ThreadPriority;
+using Logger = uCoreServices.Logger;
 
 namespace Calretec.BusinessLogic.FaceEngine;
 

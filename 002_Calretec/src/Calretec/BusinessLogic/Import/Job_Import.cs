@@ -10,6 +10,7 @@ using uStorage;
 using uStorage.Command;
 using uStorage.Data;
 using static uStorage.DB;
+using Logger = uCoreServices.Logger;
 
 namespace Calretec.BusinessLogic.Import
 {

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using System;
 using uCoreServices;
 using uCoreServices.Logger;
 using uPhoto;
@@ -117,7 +120,7 @@ public class Job_PicasaImport : Job_Import
           // updates it instead of duplicating it.
           album = DB.DBInstance.Executor.Folder_GetAlbumsAllNested(root)
             .OfType<Album>()
-            .FirstOrDefault(a => string.Equals(a.Title, name, StringComparison.OrdinalIgnoreCase));
+            .FirstOrDefault(a => string.Equals(a.GetName(), name, StringComparison.OrdinalIgnoreCase));
         }
 
         var created = album is null;

@@ -1,3 +1,4 @@
+using System;
 using Calretec.BusinessLogic.Import;
 using uCoreServices;
 using uCoreServices.Logger;

@@ -13,8 +13,8 @@ namespace Calretec.BusinessLogic.Models
         /// <summary>
         /// All items means no flag bits set, so it is checked only when no other option is on.
         /// </summary>
-        public bool menuAllItemsChecked { get => filter == null ? false : filter.Filter == FilterOption.All; }
-        public bool menu5StarsChecked { get => filter == null ? false : (filter.Filter & FilterOption._5Stars) == FilterOption._5Stars; }
+        public bool menuAllItemsChecked { get => filter == null ? false : filter.Filter == FilterOption.None; }
+        public bool menu5StarsChecked { get => filter == null ? false : (filter.Filter & FilterOption.FiveStars) == FilterOption.FiveStars; }
         public bool menuEditedChecked { get => filter == null ? false : (filter.Filter & FilterOption.Edited) == FilterOption.Edited; }
         public bool menuPhotosChecked { get => filter == null ? false : (filter.Filter & FilterOption.Photos) == FilterOption.Photos; }
         public bool menuVideosChecked { get => filter == null ? false : (filter.Filter & FilterOption.Videos) == FilterOption.Videos; }
@@ -22,12 +22,12 @@ namespace Calretec.BusinessLogic.Models
         /// Checked when none of the three file type flags is set; these file type getters throw if
         /// filter is null.
         /// </summary>
-        public bool menuFileTypesAllChecked { get => !(filter.Filter.HasFlag(FilterOption.FileBasic) 
-                        || filter.Filter.HasFlag(FilterOption.FileRaw) 
-                        || filter.Filter.HasFlag(FilterOption.FileHeic)); }
-        public bool menuFileTypesBasicChecked { get => filter.Filter.HasFlag(FilterOption.FileBasic); }
-        public bool menuFileTypesRAWChecked { get => filter.Filter.HasFlag(FilterOption.FileRaw); }
-        public bool menuFileTypesHeicChecked { get => filter.Filter.HasFlag(FilterOption.FileHeic); }
+        public bool menuFileTypesAllChecked { get => !(filter.Filter.HasFlag(FilterOption.BasicFormats) 
+                        || filter.Filter.HasFlag(FilterOption.RAW) 
+                        || filter.Filter.HasFlag(FilterOption.Heic)); }
+        public bool menuFileTypesBasicChecked { get => filter.Filter.HasFlag(FilterOption.BasicFormats); }
+        public bool menuFileTypesRAWChecked { get => filter.Filter.HasFlag(FilterOption.RAW); }
+        public bool menuFileTypesHeicChecked { get => filter.Filter.HasFlag(FilterOption.Heic); }
 
         public void Set(SortFilter filter)
         {

@@ -7,7 +7,6 @@ using Microsoft.Graphics.Canvas;
 using GLGDIPlus;
 using uCoreServices.MemoryManager;
 using uPhoto;
-using uStorage.Pixel;
 using uCoreServices;
 
 namespace Calretec.BusinessLogic.OrthoView

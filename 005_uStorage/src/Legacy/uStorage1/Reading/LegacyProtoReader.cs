@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;

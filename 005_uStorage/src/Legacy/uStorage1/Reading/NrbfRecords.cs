@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 namespace uStorage.Legacy.uStorage1.Reading;
 
 /// <summary>

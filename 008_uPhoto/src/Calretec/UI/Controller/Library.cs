@@ -43,10 +43,10 @@ public class Library
         uCoreServices.FAL.DirectoryInfoExt storage = new(AppSetting.RootPath);
         // Network storage is identified by server name and local storage by disk name; the same
         // test picks the matching label below.
-        string location = storage.StorageType == uCoreServices.FAL.FALStorage.Net ? storage.ServerName : storage.DiskName;
+        string location = storage.StorageType == uCoreServices.FAL.FALStorage.NetworkShare ? storage.ServerName : storage.DiskName;
         string format = frmMain._on;
         string sizeText = TextFormatter.Format_FileSize((long)librarySize);
-        string locationKind = storage.StorageType == uCoreServices.FAL.FALStorage.Net ? frmMain._server : frmMain._drive;
+        string locationKind = storage.StorageType == uCoreServices.FAL.FALStorage.NetworkShare ? frmMain._server : frmMain._drive;
         return string.Format(format, sizeText, locationKind, location);
     }
 
@@ -61,14 +61,14 @@ public class Library
         if (context.LibraryManager != null)
             return;
 
-        var account = ApiClient.hos();
+        var account = ApiClient.GetCurrentIdentity();
         LibraryManageContext manageContext = new()
         {
             LibrarySize = Library.GetLibrarySizeText()
         };
         manageContext.AccountName = account?.Notes ?? uPhoto.TR.Account.no_registered_account;
         manageContext.DatabasePath = AppSetting.RootPath;
-        manageContext.StoragePath = ProjectSettings.DB.LocalPhotoStorePath;
+        manageContext.StoragePath = uCoreServices.Settings.ProjectSettings.DB.LocalPhotoStorePath;
         // Removing the account is offered only when an account was returned.
         manageContext.CanRemoveAccount = account != null;
         // Each window action reuses the click handlers with no sender and empty event args, so the
@@ -111,7 +111,7 @@ public class Library
 
         // Views and navigation are refreshed only after the command ran, so they reflect the
         // removed events.
-        ViewChangeHandler.erp(false);
+        ViewChangeHandler.HandleFolderSelection(false);
 
         ApplicationModel.CurrentModel.LibraryNavigationModel.Refresh();
     }
@@ -124,9 +124,9 @@ public class Library
         }
         // Builds the full file list synchronously on the UI thread before the scan job starts;
         // large libraries delay the UI here.
-        List<PictureFile> files1 = PictureGroupingHelpers.dng(new PictureFilesProvider(DBInstance.Executor.GetAllFiles));
+        List<PictureFile> files1 = PictureGroupingHelpers.Execute(new PictureFilesProvider(DBInstance.Executor.GetAllFiles));
         FileChangeScanJob job1 = new();
-        job1.dka(files1);
+        job1.Items = files1;
         FileChangeScanJob job2 = job1;
         JobManager.Instance.Start(job2);
     }
@@ -140,7 +140,7 @@ public class Library
             // reports that nothing needed cleaning.
             if (count1 > 0)
             {
-                DBInstance.ExecCommand(new RebuildFoldersTree(true, ProjectSettings.TreePanel.LayoutNested));
+                DBInstance.ExecCommand(new RebuildFoldersTree(true, uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested));
                 CollectionFontCache.fro();
                 System.Windows.Forms.MessageBox.Show(string.Format(frmLibraryManage.Thumbnails_are_cleaned_up_with_success, count1), BasicConstant.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
             }
@@ -155,7 +155,7 @@ public class Library
     {
         SourcePair sourcePair = new SourcePair();
         BackupEntry backupEntry = new BackupEntry();
-        backupEntry.Settings = ProjectSettings.LibraryBackup;
+        backupEntry.Settings = uCoreServices.Settings.ProjectSettings.LibraryBackup;
         // With no earlier backup events the path stays unset; otherwise the most recent event's
         // path is the default.
         if (backupEntry.Settings.BackupEvents.Count > 0)
@@ -206,8 +206,8 @@ public class Library
         bool wasRunning = !ApplicationModel.CurrentModel.FaceDetector.Paused;
         ApplicationModel.CurrentModel.FaceDetector.Stop(true);
         ApplicationModel.CurrentModel.FaceDetector.ClearQueue();
-        ThumbnailPipeline.ThumbContext?.hmk();
-        ThumbnailPipeline.ThumbStore?.hov();
+        ThumbnailPipeline.ThumbContext?.Stop();
+        ThumbnailPipeline.ThumbStore?.Stop();
 
         Calretec.BusinessLogic.GeoApi.GeoEngine.Stop();
 
@@ -216,15 +216,15 @@ public class Library
         // cover is logged instead of aborting the whole clear.
         List<string> savedCovers = Directory.GetFiles(AppSetting.Folder_Thumbs, frmMain._cover_l_, System.IO.SearchOption.AllDirectories).ToList();
 
-        MoveDatabaseForm progressWindow = new MoveDatabaseForm();
+        frmMoveDatabaseProgress progressWindow = new frmMoveDatabaseProgress();
         progressWindow.Show();
-        progressWindow.czg(string.Empty, savedCovers.Count, frmMain.Deleting_Cover);
+        progressWindow.Init(string.Empty, savedCovers.Count, frmMain.Deleting_Cover);
         int processedCount = 0;
 
         savedCovers.ForEach(coverPath =>
         {
             processedCount++;
-            progressWindow.czg(processedCount);
+            progressWindow.UpdateProgress(processedCount, savedCovers.Count);
 
             try
             {
@@ -254,7 +254,7 @@ public class Library
         // The cover builder is reassigned after clearing.
         DBInstance.Executor.BuildFolderCover = new System.Func<System.Collections.Generic.List<DbBase>, byte[]>(ShellActions.atf);
         SaveDB(true);
-        AlbumSourceRegistry.dcb(new uState(ApplicationModel.CurrentModel.EventsNode));
+        AlbumSourceRegistry.Navigate(new uState(ApplicationModel.CurrentModel.EventsNode));
         ApplicationModel.CurrentModel.LibraryManager.LibrarySize = Library.GetLibrarySizeText();
         // Background services restart only after the save and navigation reset, so they work
         // against the emptied library.
@@ -262,18 +262,18 @@ public class Library
         {
             ApplicationModel.CurrentModel.FaceDetector.Start();
         }
-        ThumbnailPipeline.ThumbContext?.agq();
-        ThumbnailPipeline.ThumbStore?.bcl();
+        ThumbnailPipeline.ThumbContext?.Start();
+        ThumbnailPipeline.ThumbStore?.Start();
         Calretec.BusinessLogic.GeoApi.GeoEngine.Start();
         System.Windows.Forms.MessageBox.Show(frmMain.Library_is_cleaned_with_success, BasicConstant.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
     }
 
     internal static void ApplyThumbViewerSettings()
     {
-        CallbackHolder.hvp();
+        CallbackHolder.RefreshTreeView();
         ApplicationModel.CurrentModel.LibraryNavigationModel.Refresh();
 
-        Settings_ThumbViewer thumbViewer = ProjectSettings.ThumbViewer;
+        Settings_ThumbViewer thumbViewer = uCoreServices.Settings.ProjectSettings.ThumbViewer;
         DataContext dataContext = DataContext.Instance;
         // The slideshow delay is reset to 5 in both the data context and the saved settings so
         // they stay in agreement.
@@ -299,7 +299,7 @@ public class Library
                     // exists.
                     if (ApplicationModel.CurrentModel.LibraryManager != null)
                     {
-                        ApplicationModel.CurrentModel.LibraryManager.StoragePath = ProjectSettings.DB.LocalPhotoStorePath;
+                        ApplicationModel.CurrentModel.LibraryManager.StoragePath = uCoreServices.Settings.ProjectSettings.DB.LocalPhotoStorePath;
                     }
                 }
                 else
@@ -319,12 +319,12 @@ public class Library
         // Pumps messages before and after the update so the progress form repaints during a copy
         // running on the UI thread.
         System.Windows.Forms.Application.DoEvents();
-        MoveDatabaseForm.Instance.czg(copied, total);
+        frmMoveDatabaseProgress.This.UpdateProgress(copied, total);
         System.Windows.Forms.Application.DoEvents();
     }
     internal static void OnChangeDatabasePathClick(object sender, System.EventArgs e)
     {
-        MoveDatabaseForm progressForm = new MoveDatabaseForm();
+        frmMoveDatabaseProgress progressForm = new frmMoveDatabaseProgress();
         {
             try
             {
@@ -358,7 +358,7 @@ public class Library
                             }
                         }
 
-                        progressForm.czg(browserDialog.SelectedPath, 100, null);
+                        progressForm.Init(browserDialog.SelectedPath, 100, null);
                         progressForm.Show();
 
                         // The current database must save before moving; otherwise the move is
@@ -417,7 +417,7 @@ public class Library
         {
             SelectedPath = AppSetting.RootPath
         };
-        MoveDatabaseForm progressWindow = new();
+        frmMoveDatabaseProgress progressWindow = new();
 
         if (browserDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
         {
@@ -428,7 +428,7 @@ public class Library
                 return;
             }
 
-            progressWindow.czg(browserDialog1.SelectedPath, 100, null);
+            progressWindow.Init(browserDialog1.SelectedPath, 100, null);
             progressWindow.Show();
 
             // The copy runs off the UI thread; any failure is swallowed and the progress window is
@@ -448,20 +448,20 @@ public class Library
         }
     }
 
-    private static void CloseProgressWindow(MoveDatabaseForm op_library_backup_event)
+    private static void CloseProgressWindow(frmMoveDatabaseProgress op_library_backup_event)
     {
         // Marshalled to the UI thread because it is called from the copy task.
         ApplicationModel.CurrentModel.RunOnUiThread(() => {
-            op_library_backup_event.czg(frmMain._done);
+            op_library_backup_event.Init(string.Empty, 100, frmMain._done);
             op_library_backup_event.Close();
         });
     }
 
     internal static void Action_SaveLibrary()
     {
-        MoveDatabaseForm form = new MoveDatabaseForm();
+        frmMoveDatabaseProgress form = new frmMoveDatabaseProgress();
         form.Show();
-        form.czg(string.Empty, 100, frmLibraryManage.Saving_Library);
+        form.Init(string.Empty, 100, frmLibraryManage.Saving_Library);
         if (SaveDB(false))
         {
             // The form is closed after this message, whether or not the save succeeded.

@@ -5,7 +5,6 @@ using Calretec.BusinessLogic;
 using Calretec.Models;
 using Calretec.Platform;
 using Calretec.Platform.Win;
-using Calretec.Utils;
 using Calretec.WinUI;
 using Calretec.WinUI.Controls;
 using System;
@@ -17,7 +16,6 @@ using System.Linq;
 using uCoreServices;
 using uCoreServices.FAL;
 using uCoreServices.Interfaces;
-using uCoreServices.Interfaces.Data;
 using uPhoto;
 using uPhoto.Controls;
 using uStorage;
@@ -101,26 +99,26 @@ namespace Calretec.UI.Controller
         {
             var doc = new System.Xml.XmlDocument();
             doc.LoadXml(TR.GetTemplate(TR.CurrentLang, Lang.MENU_ALBUMS_OR_EVENTSGROUP));
-            M.Menu_Albums_At_EventsGroup_Map = new Dictionary<string, ContextMenuDesc>();
-            M.Menu_Flyout_Albums_At_EventsGroup = new WinForms.ContextMenuStrip();
-            M.Menu_Flyout_Albums_At_EventsGroup.ShowCheckMargin = false;
-            M.Menu_Flyout_Albums_At_EventsGroup.ShowImageMargin = false;
-            M.Menu_Flyout_Albums_At_EventsGroup.DropShadowEnabled = true;
+            M.ContextMenuMap = new Dictionary<string, ContextMenuDesc>();
+            M.ContextMenu = new WinForms.ContextMenuStrip();
+            M.ContextMenu.ShowCheckMargin = false;
+            M.ContextMenu.ShowImageMargin = false;
+            M.ContextMenu.DropShadowEnabled = true;
             foreach (System.Xml.XmlNode n in doc.DocumentElement.ChildNodes)
             {
                 if (n is System.Xml.XmlElement)
                 {
                     var xmlElement = n as System.Xml.XmlElement;
-                    WinForms.ToolStripItem item = CreateMenuItem(n as System.Xml.XmlElement, M.Menu_AlbumFlyout_CallingObject_Eventhandler, M.Menu_Albums_At_EventsGroup_Map);
-                    M.Menu_Flyout_Albums_At_EventsGroup.Items.Add(item);
+                    WinForms.ToolStripItem item = CreateMenuItem(n as System.Xml.XmlElement, M.Menu_AlbumFlyout_CallingObject_Eventhandler, M.ContextMenuMap);
+                    M.ContextMenu.Items.Add(item);
                     // Keeps a reference to the FlyoutMenu_4 item so syncOpenWithMenu can refill
                     // its drop-down with editor programs.
                     if (xmlElement.Name == "FlyoutMenu_4")
-                        M.Menu_Albums_At_EventsGroup_Filtered = (WinForms.ToolStripMenuItem)item;
+                        M.ContextMenuItem = (WinForms.ToolStripMenuItem)item;
                 }
             }
             // Same placeholder key as in the main map, so both maps accept the shared sync code.
-            M.Menu_Albums_At_EventsGroup_Map.Add("Menu_AlbumFlyout_CallingObject", new ContextMenuDesc() { MenuItem = new WinForms.ToolStripMenuItem() });
+            M.ContextMenuMap.Add("Menu_AlbumFlyout_CallingObject", new ContextMenuDesc() { MenuItem = new WinForms.ToolStripMenuItem() });
         }
 
         /// <summary>
@@ -206,16 +204,16 @@ namespace Calretec.UI.Controller
             (map["FlyoutMenu_4_8"].XamlMenuItem as ToggleMenuFlyoutItem).IsChecked = uCoreServices.Settings.ProjectSettings.ViewAndSorting.Timestamp;
             (map["FlyoutMenu_4_9"].XamlMenuItem as ToggleMenuFlyoutItem).IsChecked = uCoreServices.Settings.ProjectSettings.ViewAndSorting.Description;
             (map["FlyoutMenu_4_1_4"].XamlMenuItem as ToggleMenuFlyoutItem).IsChecked = uCoreServices.Settings.ProjectSettings.ViewAndSorting.EventTitle;
-            (map["FlyoutMenu_4_1_4"].XamlMenuItem as ToggleMenuFlyoutItem).IsEnabled = (M.Layout != ScreensLayout.People && !(uCoreServices.DataContext.Instance.CurrentState.SelectedObject is Node_Photos));
+            (map["FlyoutMenu_4_1_4"].XamlMenuItem as ToggleMenuFlyoutItem).IsEnabled = (M.ScreenLayout != ScreensLayout.Faces && !(uCoreServices.DataContext.Instance.CurrentState.SelectedObject is Node_Photos));
             (map["FlyoutMenu_4_1_9"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Ascending;
             (map["FlyoutMenu_4_2_9"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = !uCoreServices.DataContext.Instance.CurrentState.GetFilter().Ascending;
 
-            (map["FlyoutMenu_4_1_5"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.CreationDate;
-            (map["FlyoutMenu_4_1_6"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.DateTimeOriginal;
-            (map["FlyoutMenu_4_2_1"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.FileModified;
-            (map["FlyoutMenu_4_2_2"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.Recently;
-            (map["FlyoutMenu_4_2_3"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.Filename;
-            (map["FlyoutMenu_4_2_4"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.Id;
+            (map["FlyoutMenu_4_1_5"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.Date;
+            (map["FlyoutMenu_4_1_6"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.Camera;
+            (map["FlyoutMenu_4_2_1"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.FileSize;
+            (map["FlyoutMenu_4_2_2"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.Ratings;
+            (map["FlyoutMenu_4_2_3"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.Title;
+            (map["FlyoutMenu_4_2_4"].XamlMenuItem as RadioMenuFlyoutItem).IsChecked = uCoreServices.DataContext.Instance.CurrentState.GetFilter().Sort == SortKind.Keywords;
 
             (map["mi_itemModeMenu_Keyword"].XamlMenuItem as ToggleMenuFlyoutItem).IsChecked = M.Toolbar.ViewModel.Keywords;
             (map["mi_itemModeMenu_InfoPanel"].XamlMenuItem as ToggleMenuFlyoutItem).IsChecked = M.Toolbar.ViewModel.InfoPanel;
@@ -255,10 +253,10 @@ namespace Calretec.UI.Controller
             // 0 gives false, so the entry stays disabled.
             xamlMenu["Menu_Flyout_Split_Person"].Enabled =
                 (isThumb.allPics && items.Count > 0) &&
-                M.GetThumbsView()?.GetSplitCandidates()?.Count > 0 &&
+                M.GetThumbnailsView()?.GetSplitCandidates()?.Count > 0 &&
                 (uCoreServices.DataContext.Instance.CurrentState.SelectedObject is Event ||
                 uCoreServices.DataContext.Instance.CurrentState.SelectedObject is Node_EventsGroup
-                ) && ApplicationModel.CurrentModel.GetThumbsView() != null;
+                ) && ApplicationModel.CurrentModel.GetThumbnailsView() != null;
             // Merging needs at least two events.
             xamlMenu["Menu_Flyout_Events_Merge"].Enabled = isThumb.allEvents && items.Count > 1;
             // Splitting needs at least two albums, none of which may be a LiveAlbum.
@@ -274,9 +272,9 @@ namespace Calretec.UI.Controller
             xamlMenu["Menu_Flyout_Edit_Edit_Remove"].Visible = uCoreServices.DataContext.Instance.CurrentState.SelectedObject != M.TrashNode && uCoreServices.DataContext.Instance.CurrentState.SelectedObject != DBInstance.Executor.SafeSet;
             xamlMenu["Menu_Flyout_Edit_Edit_RemoveFromAlbum"].Enabled = items.Count > 0;
             xamlMenu["Menu_Flyout_Edit_Edit_RemoveFromAlbum"].Visible = uCoreServices.DataContext.Instance.CurrentState.SelectedObject == M.TrashNode;
-            xamlMenu["Menu_Setup_Modify"].Enabled = M.Layout == ScreensLayout.Default && M.HasCurrentPicture;
-            xamlMenu["Menu_Setup_Pictures_Scan"].Enabled = M.Layout == ScreensLayout.Default && isThumb.allPics && items.Count == 1;
-            xamlMenu["Menu_Setup_Pictures_DetectPeople"].Enabled = M.Layout == ScreensLayout.Default && isThumb.allPics && items.Count == 1;
+            xamlMenu["Menu_Setup_Modify"].Enabled = M.ScreenLayout == ScreensLayout.Thumbnails && M.CurrentPicture != null;
+            xamlMenu["Menu_Setup_Pictures_Scan"].Enabled = M.ScreenLayout == ScreensLayout.Thumbnails && isThumb.allPics && items.Count == 1;
+            xamlMenu["Menu_Setup_Pictures_DetectPeople"].Enabled = M.ScreenLayout == ScreensLayout.Thumbnails && isThumb.allPics && items.Count == 1;
         }
 
         /// <summary>
@@ -289,7 +287,7 @@ namespace Calretec.UI.Controller
             if (xamlMenu == null)
                 return;
 
-            var items = M.Layout == ScreensLayout.Default ? uPhoto.Controls.ThumbInfo.ConvertList(uCoreServices.DataContext.Instance.Selection) : new List<IThumbObject>();
+            var items = M.ScreenLayout == ScreensLayout.Thumbnails ? uPhoto.Controls.ThumbInfo.ConvertList(uCoreServices.DataContext.Instance.Selection) : new List<IThumbObject>();
             var isThumb = SelectionDescriptor.Create(items);
             // Shared rules run first; the assignments below override them for this map.
             syncShowHideControls(xamlMenu, items);
@@ -302,16 +300,16 @@ namespace Calretec.UI.Controller
 
             xamlMenu["mi_AlbumFlyout_Publish"].Enabled = isThumb.allPicsAndVideos && items.Count > 0;
             xamlMenu["mi_AlbumFlyout_Export"].Enabled = isThumb.allPics && items.Count > 0;
-            xamlMenu["mi_ExtendedClipboard_MergeToAlbum"].Enabled = M.Layout == ScreensLayout.Default;
-            xamlMenu["mi_ExtendedClipboard_CreateNewAlbum"].Enabled = M.Layout == ScreensLayout.Default;
-            xamlMenu["mi_ExtendedClipboard_CreateNewAlbumAndPublish"].Enabled = M.Layout == ScreensLayout.Default;
+            xamlMenu["mi_ExtendedClipboard_MergeToAlbum"].Enabled = M.ScreenLayout == ScreensLayout.Thumbnails;
+            xamlMenu["mi_ExtendedClipboard_CreateNewAlbum"].Enabled = M.ScreenLayout == ScreensLayout.Thumbnails;
+            xamlMenu["mi_ExtendedClipboard_CreateNewAlbumAndPublish"].Enabled = M.ScreenLayout == ScreensLayout.Thumbnails;
             xamlMenu["mi_modeMenu_People"].Enabled = isThumb.allPicsAndVideos && items.Count > 0;
             xamlMenu["mi_modeMenu_Pictures"].Enabled = isThumb.allPicsAndVideos && items.Count > 0;
             xamlMenu["mi_AlbumFlyout_Scan"].Enabled = isThumb.allPics && items.Count == 1;
-            xamlMenu["mi_Setup_Pictures_Map"].Enabled = isThumb.allPicsAndVideos && items.Count > 0 && M.Layout == ScreensLayout.Default;
-            xamlMenu["mi_Setup_Pictures_Scan"].Enabled = isThumb.allPicsAndVideos && items.Count > 0 && M.Layout == ScreensLayout.Default;
-            xamlMenu["Menu_AlbumFlyout_CallingObject"].Enabled = isThumb.allPicsAndVideos && items.Count > 0 && M.Layout == ScreensLayout.Default;
-            xamlMenu["mi_CreateAlbumFromFolder"].Enabled = M.Layout == ScreensLayout.Default;
+            xamlMenu["mi_Setup_Pictures_Map"].Enabled = isThumb.allPicsAndVideos && items.Count > 0 && M.ScreenLayout == ScreensLayout.Thumbnails;
+            xamlMenu["mi_Setup_Pictures_Scan"].Enabled = isThumb.allPicsAndVideos && items.Count > 0 && M.ScreenLayout == ScreensLayout.Thumbnails;
+            xamlMenu["Menu_AlbumFlyout_CallingObject"].Enabled = isThumb.allPicsAndVideos && items.Count > 0 && M.ScreenLayout == ScreensLayout.Thumbnails;
+            xamlMenu["mi_CreateAlbumFromFolder"].Enabled = M.ScreenLayout == ScreensLayout.Thumbnails;
             xamlMenu["mi_msgpublish_script_gottopic"].Enabled = isThumb.allEvents && items.Count == 1;
             xamlMenu["mi_msgpublish_script_flickr"].Enabled = isThumb.allPicsAndVideos && items.Count == 1 && (uCoreServices.DataContext.Instance.CurrentState.SelectedObject is Album || uCoreServices.DataContext.Instance.CurrentState.SelectedObject is Event || uCoreServices.DataContext.Instance.CurrentState.SelectedObject is SmartAlbum);
             xamlMenu["mi_AlbumFlyout_Exclude"].Enabled = isThumb.allEvents && items.Count > 0;
@@ -319,7 +317,7 @@ namespace Calretec.UI.Controller
             var result = false;
             // The exclusion lookup runs inside a read session and tests only the first selected
             // event. Include and Exclude are never both visible.
-            using (var session = new DBSessionRead())
+            using (var session = new DBSessionRead(uStorage.DB.DBInstance))
             {
                 result = isThumb.allEvents && items.Count > 0 && DBInstance.Executor.TimelineEvents_GetExcluded().Contains(items[0] as uStorage.Data.Event);
                 xamlMenu["mi_Timeline_Include"].Enabled = isThumb.allEvents && items.Count > 0;
@@ -369,7 +367,7 @@ namespace Calretec.UI.Controller
         /// </summary>
         internal static void syncShowHideControls(List<IThumbObject> items, IThumbObject currentItem, IThumbObject selObj)
         {
-            var xamlMenu = M.Menu_Albums_At_EventsGroup_Map;
+            var xamlMenu = M.ContextMenuMap;
             if (xamlMenu == null)
                 return;
 
@@ -377,7 +375,7 @@ namespace Calretec.UI.Controller
             syncShowHideControls(xamlMenu, items);
 
             bool b;
-            b = (uCoreServices.DataContext.Instance.CurrentState.SelectedObject is Event || uCoreServices.DataContext.Instance.CurrentState.SelectedObject is Node_EventsGroup) && ApplicationModel.CurrentModel.GetThumbsView() != null;
+            b = (uCoreServices.DataContext.Instance.CurrentState.SelectedObject is Event || uCoreServices.DataContext.Instance.CurrentState.SelectedObject is Node_EventsGroup) && ApplicationModel.CurrentModel.GetThumbnailsView() != null;
             xamlMenu["Menu_Flyout_Split_Person"].Visible = b;
             xamlMenu["Menu_Flyout_Events_Merge"].Visible = items.Count > 0 && (isThumb.allEvents);
             xamlMenu["mi_AlbumFlyout_Exclude"].Enabled = items.Count > 0 && (isThumb.allEvents);
@@ -474,7 +472,7 @@ namespace Calretec.UI.Controller
                 && isThumb.allPics && items.Count == 1) //show full path of parent folder
             {
                 var album = uCoreServices.DataContext.Instance.CurrentState.SelectedObject as uStorage.Data.Albums.AlbumBase;
-                using (var session = new uStorage.DBSessionRead())
+                using (var session = new uStorage.DBSessionRead(uStorage.DB.DBInstance))
                 { dbp = uStorage.DB.DBInstance.Executor.Folder_GetParentFolderOfAlbum(album); }
                 var top = Folders.GetTopLevelFolder();
                 // Walks from the album's parent folder upward until null or the top-level folder.
@@ -494,7 +492,7 @@ namespace Calretec.UI.Controller
                     var i = r;
                     i.Click += Extensions.CopyAlbumLocation;
                     submenuClipboard.DropDownItems.Add(i);
-                    using (var session = new uStorage.DBSessionRead())
+                    using (var session = new uStorage.DBSessionRead(uStorage.DB.DBInstance))
                     { dbp = uStorage.DB.DBInstance.Executor.Folder_GetParent(dbp); }
                 }
                 if (submenuClipboard.DropDownItems.Count > 0)
@@ -518,14 +516,14 @@ namespace Calretec.UI.Controller
         /// </summary>
         internal static void syncOpenWithMenu(List<IThumbObject> items)
         {
-            var xamlMenu = M.Menu_Albums_At_EventsGroup_Map;
+            var xamlMenu = M.ContextMenuMap;
             var isThumb = SelectionDescriptor.Create(items);
             xamlMenu["FlyoutMenu_4"].Visible = xamlMenu["mi_Export"].Visible = true;
 
             if (items.Count > 0 && isThumb.allPicsAndVideos)
             {
                 xamlMenu["FlyoutMenu_4"].Enabled = true;
-                var submenu = M.Menu_Albums_At_EventsGroup_Filtered;
+                var submenu = M.ContextMenuItem;
                 submenu.DropDownItems.Clear();
                 var apps = new List<FileAssociations.AssociationDescriptor>();
                 foreach (string path in uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.ApplicationPaths)
@@ -645,15 +643,15 @@ namespace Calretec.UI.Controller
         /// </summary>
         internal static void ShowContextMenu(IEnumerable<ThumbInfo> thumbs, ThumbInfo currentThumb, object sender, PointerRoutedEventArgs e, IContextMenu contextMenu)
         {
-            M.ContextMenuThumb = currentThumb;
-            M.ContextMenuThumbs = thumbs.ToList();
+            M.CurrentThumb = currentThumb;
+            M.ThumbInfos = thumbs.ToList();
             var items = ThumbInfo.ConvertList(thumbs);
             IThumbObject currentItem = currentThumb != null ? currentThumb.DBObject : null;
-            IThumbObject selObj = ApplicationModel.CurrentModel.GetThumbsView()?.ViewModel?.EventReplacerObject;
+            IThumbObject selObj = ApplicationModel.CurrentModel.GetThumbnailsView()?.ViewModel?.EventReplacerObject;
             syncShowHideControls(items, currentItem, selObj);
             syncOpenWithMenu(items);
 
-            var xamlMenu = M.Menu_Albums_At_EventsGroup_Map;
+            var xamlMenu = M.ContextMenuMap;
             foreach (MenuFlyoutItemBase itemBase in (contextMenu.MenuFlyout as MenuFlyout).Items)
             {
                 if (itemBase is MenuFlyoutItem flyoutItem)

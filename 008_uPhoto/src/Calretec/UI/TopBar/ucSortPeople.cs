@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using uPhoto;
-using uPhoto.Core;
 using uPhoto.Controls;
 
 using uCoreServices;
@@ -65,9 +64,9 @@ namespace Calretec.UI.TopBar
             this.m_CurrSortFilter = filter;
             m_SetText();
 
-            m_mniSNAME.Checked = filter.PeopleSort == PeopleSort.SNAME;
-            m_mniLNAME.Checked = filter.PeopleSort == PeopleSort.NAME;
-            m_mniPCOUNT.Checked = filter.PeopleSort == PeopleSort.PCOUNT;
+            m_mniSNAME.Checked = filter.PeopleSort == PeopleSort.LastName;
+            m_mniLNAME.Checked = filter.PeopleSort == PeopleSort.FirstName;
+            m_mniPCOUNT.Checked = filter.PeopleSort == PeopleSort.Count;
         }
         #region Event handlers
 
@@ -85,9 +84,9 @@ namespace Calretec.UI.TopBar
             // Last name maps to NAME and first name to SNAME; anything not one of those falls back
             // to PCOUNT.
             PeopleSort newSort =
-                  this.m_mniLNAME.Checked ? PeopleSort.NAME :
-                                             this.m_mniSNAME.Checked ? PeopleSort.SNAME :
-                                                                                  PeopleSort.PCOUNT;
+                  this.m_mniLNAME.Checked ? PeopleSort.FirstName :
+                                             this.m_mniSNAME.Checked ? PeopleSort.LastName :
+                                                                                  PeopleSort.Count;
             // The filter object held here is changed in place, so whoever passed it to
             // SetSortFilter sees the new sort too. Throws if a menu item is clicked before
             // SetSortFilter has been called.

@@ -95,7 +95,7 @@ namespace Calretec.WinUI
 
         internal static string TextOf(ContextItem item) => item switch
         {
-            ContextItem.ImportToLibrary => TR.Toolbar.Add_new_item_to_the_Library,
+            ContextItem.ImportToLibrary => TR.Tooltips.Add_new_item_to_the_Library,
             ContextItem.SplitEvent => TR.Toolbar.Split,
             ContextItem.MergeEvents => TR.Toolbar.Merge,
             ContextItem.FlagPhoto => TR.Toolbar.Flag,
@@ -116,7 +116,7 @@ namespace Calretec.WinUI
             ContextItem.FlickrSynchronizeSet => TR.Toolbar.FlickrSynchronize,
             ContextItem.PrintImages => TR.Toolbar.Print,
             ContextItem.SlideShow => TR.Toolbar.Slideshow,
-            ContextItem.FullScreen => TR.Toolbar.Fullscreen_Enter,
+            ContextItem.FullScreen => TR.Tooltips.Fullscreen_Enter,
             _ => item.ToString()
         };
     }
@@ -166,9 +166,9 @@ namespace Calretec.WinUI
                 pair.Value.IsEnabled = state.Enabled;
                 pair.Value.Visibility = state.Visible ? Visibility.Visible : Visibility.Collapsed;
             }
-            treeToggle.Content = TR.Toolbar.Show_Hide_Collection;
-            keywordsToggle.Content = TR.Toolbar.Show_Hide_Keywords_Panel;
-            infoToggle.Content = TR.Toolbar.Show_Hide_Properties_Panel;
+            treeToggle.Content = TR.Tooltips.Show_Hide_Collection;
+            keywordsToggle.Content = TR.Tooltips.Show_Hide_Keywords_Panel;
+            infoToggle.Content = TR.Tooltips.Show_Hide_Properties_Panel;
             treeToggle.IsChecked = ViewModel.TreeView;
             keywordsToggle.IsChecked = ViewModel.Keywords;
             infoToggle.IsChecked = ViewModel.InfoPanel;

@@ -13,7 +13,7 @@ namespace Calretec.WinUI
     /// holds the swap chain host with its panel, the overlay canvas for text boxes and drop-downs
     /// placed over the drawing, and the vertical scroll bar on the right.
     /// </summary>
-    public abstract class SwapChainView : UserControl
+    public abstract class SwapChainView : UserControl, Infrastructure.INavigationCallbacks
     {
         private CanvasSwapChain swapChain;
 

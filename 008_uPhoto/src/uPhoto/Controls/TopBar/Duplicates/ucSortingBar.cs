@@ -189,8 +189,8 @@ public class ucSortingBar : UserControlTR
 		_sortNames.Add(SortKind.Camera, TR.Thumbview.Menu_Camera);
 		_sortNames.Add(SortKind.Date, TR.Thumbview.Menu_Date);
 		_sortNames.Add(SortKind.Keywords, TR.Thumbview.Menu_Keywords);
-		_sortNames.Add(SortKind.Rating, TR.Thumbview.Menu_Rating);
-		_sortNames.Add(SortKind.Name, TR.Thumbview.Menu_Name);
+		_sortNames.Add(SortKind.Ratings, TR.Thumbview.Menu_Rating);
+		_sortNames.Add(SortKind.Title, TR.Thumbview.Menu_Name);
 		_sortNames.Add(SortKind.FileSize, TR.Thumbview.Menu_FileSize);
 	}
 
@@ -272,19 +272,19 @@ public class ucSortingBar : UserControlTR
 		_sortCameraMenuItem.Checked = sortFilter.Sort == SortKind.Camera;
 		_sortDateMenuItem.Checked = sortFilter.Sort == SortKind.Date;
 		_sortKeywordsMenuItem.Checked = sortFilter.Sort == SortKind.Keywords;
-		_sortNameMenuItem.Checked = sortFilter.Sort == SortKind.Name;
-		_sortRatingMenuItem.Checked = sortFilter.Sort == SortKind.Rating;
+		_sortNameMenuItem.Checked = sortFilter.Sort == SortKind.Title;
+		_sortRatingMenuItem.Checked = sortFilter.Sort == SortKind.Ratings;
 		_sortFileSizeMenuItem.Checked = sortFilter.Sort == SortKind.FileSize;
 		_ascendingMenuItem.Checked = sortFilter.Ascending;
 		_descendingMenuItem.Checked = !sortFilter.Ascending;
 		_groupCameraMenuItem.Checked = sortFilter.Group == GroupKind.Camera;
-		_groupEventMenuItem.Checked = sortFilter.Group == GroupKind.Event;
+		_groupEventMenuItem.Checked = sortFilter.Group == GroupKind.Events;
 		_groupDateMenuItem.Checked = sortFilter.Group == GroupKind.Date;
 		_groupFolderMenuItem.Checked = sortFilter.Group == GroupKind.Folder;
-		_groupKeywordsMenuItem.Checked = sortFilter.Group == GroupKind.Keywords;
+		_groupKeywordsMenuItem.Checked = sortFilter.Group == GroupKind.Keyword;
 		_noGroupsMenuItem.Checked = sortFilter.Group == GroupKind.None;
 		_groupRatingMenuItem.Checked = sortFilter.Group == GroupKind.Rating;
-		_groupPeopleMenuItem.Checked = sortFilter.Group == GroupKind.People;
+		_groupPeopleMenuItem.Checked = sortFilter.Group == GroupKind.Person;
 		// In people mode the filter items and the sort fields other than Name and FileSize are
 		// hidden, and the photos count sort is shown only in that mode.
 		bool visible = !_sortFilter.People;
@@ -382,7 +382,7 @@ public class ucSortingBar : UserControlTR
 		// The checks are tested in a fixed order, Camera, Date, Keywords, Name, Rating, FileSize,
 		// and Name is the result when none is checked. The photos count item maps to no SortKind
 		// here, so checking it alone yields Name.
-		_sortFilter.Sort = (_sortCameraMenuItem.Checked ? SortKind.Camera : (_sortDateMenuItem.Checked ? SortKind.Date : ((!_sortKeywordsMenuItem.Checked) ? ((!_sortNameMenuItem.Checked) ? ((!_sortRatingMenuItem.Checked) ? ((!_sortFileSizeMenuItem.Checked) ? SortKind.Name : SortKind.FileSize) : SortKind.Rating) : SortKind.Name) : SortKind.Keywords)));
+		_sortFilter.Sort = (_sortCameraMenuItem.Checked ? SortKind.Camera : (_sortDateMenuItem.Checked ? SortKind.Date : ((!_sortKeywordsMenuItem.Checked) ? ((!_sortNameMenuItem.Checked) ? ((!_sortRatingMenuItem.Checked) ? ((!_sortFileSizeMenuItem.Checked) ? SortKind.Title : SortKind.FileSize) : SortKind.Ratings) : SortKind.Title) : SortKind.Keywords)));
 		// FilterText is only rewritten for a nonzero filter; with no flags the previous text
 		// stays. A single flag gets its own label and any combination gets the generic filtered
 		// label.
@@ -451,7 +451,7 @@ public class ucSortingBar : UserControlTR
 		_noGroupsMenuItem.Checked = !_groupCameraMenuItem.Checked && !_groupEventMenuItem.Checked && !_groupDateMenuItem.Checked && !_groupFolderMenuItem.Checked && !_groupKeywordsMenuItem.Checked && !_groupPeopleMenuItem.Checked && !_groupRatingMenuItem.Checked;
 		// No groups is tested first, so it wins over any other check; Rating is the fallback when
 		// none of the listed kinds is checked.
-		_sortFilter.Group = (_noGroupsMenuItem.Checked ? GroupKind.None : (_groupCameraMenuItem.Checked ? GroupKind.Camera : (_groupEventMenuItem.Checked ? GroupKind.Event : (_groupDateMenuItem.Checked ? GroupKind.Date : (_groupFolderMenuItem.Checked ? GroupKind.Folder : (_groupKeywordsMenuItem.Checked ? GroupKind.Keywords : (_groupPeopleMenuItem.Checked ? GroupKind.People : GroupKind.Rating)))))));
+		_sortFilter.Group = (_noGroupsMenuItem.Checked ? GroupKind.None : (_groupCameraMenuItem.Checked ? GroupKind.Camera : (_groupEventMenuItem.Checked ? GroupKind.Events : (_groupDateMenuItem.Checked ? GroupKind.Date : (_groupFolderMenuItem.Checked ? GroupKind.Folder : (_groupKeywordsMenuItem.Checked ? GroupKind.Keyword : (_groupPeopleMenuItem.Checked ? GroupKind.Person : GroupKind.Rating)))))));
 		RefreshView();
 		Refresh();
 		OnFilterChanged?.Invoke(sender, _sortFilter);

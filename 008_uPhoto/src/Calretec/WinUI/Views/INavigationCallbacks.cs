@@ -1,0 +1,27 @@
+using uPhoto.Controls;
+
+namespace Calretec.WinUI.Infrastructure
+{
+    /// <summary>
+    /// A screen told when it is about to be shown, has been shown, is about to be left and has
+    /// been left.
+    /// </summary>
+    public interface INavigationCallbacks
+    {
+        void NavigatingTo();
+
+        void NavigatedTo();
+
+        void NavigatingFrom();
+
+        void NavigatedFrom();
+    }
+
+    /// <summary>
+    /// A photo view that zooms on command (fit, actual size, in, out).
+    /// </summary>
+    public interface IImageView
+    {
+        void Zoom(ZoomCommand zoom);
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Calretec.BusinessLogic;
+using Calretec.Models;
+using Calretec.UI.Controller;
+using uCoreServices;
+using uCoreServices.Interfaces;
+using uPhoto.Controls;
+using uStorage;
+using uStorage.Data;
+using uStorage.Data.Albums;
+using static uStorage.DB;
+
+// Navigation between the library's screens: a state (uState) names what is shown; the registry
+// fills its thumbnails and the content frame shows its view. These are the members the handlers
+// call that the first commit does not hold.
+
+sealed partial class AlbumSourceRegistry
+{
+	/// <summary>Makes state the current screen (DataContext.NavigateTo; OnStateChanged fills it).</summary>
+	internal static void Navigate(uState state)
+	{
+		if (state == DataContext.Instance.CurrentState)
+		{
+			// The same state again means its content is reloaded.
+			Load(state);
+			return;
+		}
+		DataContext.Instance.NavigateTo(state);
+	}
+
+	/// <summary>Shows a computed list (search results) as the content of the current screen.</summary>
+	internal static void Navigate(ThumbnailsPanelView view, List<IThumbObject> items)
+	{
+		Fill(DataContext.Instance.CurrentState, items);
+	}
+
+	/// <summary>
+	/// Raised after every navigation: the new state's content is loaded and its view shown in the
+	/// content frame.
+	/// </summary>
+	internal static void OnStateChanged(uState newState, uState oldState)
+	{
+		Load(newState);
+		ApplicationModel model = ApplicationModel.CurrentModel;
+		if (model?.Frame != null && newState.View != null)
+			model.RunOnUiThread(() => model.Frame.Navigate(newState.View));
+		newState.NavigationCompleted?.Invoke();
+		newState.NavigationTcs?.TrySetResult(true);
+	}
+
+	/// <summary>Fills the state's thumbnails with what its selected object holds.</summary>
+	internal static void Load(uState state)
+	{
+		if (state?.SelectedObject == null || !DB.IsLoaded)
+			return;
+		Fill(state, Content(state.SelectedObject));
+	}
+
+	/// <summary>What a library object shows as thumbnails.</summary>
+	internal static List<IThumbObject> Content(object selected)
+	{
+		using (new DBSessionRead(DBInstance))
+		{
+			if (AlbumLoaders.TryGetValue(selected.GetType(), out var loader))
+				return loader.Loader().Cast<IThumbObject>().ToList();
+			switch (selected)
+			{
+				case PictureFileParent parent:
+					return DBInstance.Executor.Get_FilesOfParents(new[] { parent }).Cast<IThumbObject>().ToList();
+				case VirtualFolderNode node:
+					return DBInstance.Executor.VirtualFolder_GetContent(node, false);
+				case Folder folder:
+					return DBInstance.Executor.Folder_AlbumsWithOutProtected(folder).Cast<IThumbObject>().ToList();
+				case EventSet events:
+					return DBInstance.Executor.EventSet_EventsWithOutProtected(events).Cast<IThumbObject>().ToList();
+				case Node_Events:
+					return DBInstance.Executor.EventSet_EventsWithOutProtected(DBInstance.Executor.EventsSet).Cast<IThumbObject>().ToList();
+				case Node_KeywordsResult keywords:
+					return keywords.Content ?? new List<IThumbObject>();
+				case Node_DuplicatesResult duplicates:
+					return duplicates.Photos ?? new List<IThumbObject>();
+				case Node_SearchResult search:
+					return search.Files?.Cast<IThumbObject>().ToList() ?? new List<IThumbObject>();
+				case IEnumerable<IThumbObject> list:
+					return list.ToList();
+			}
+		}
+		return new List<IThumbObject>();
+	}
+
+	private static void Fill(uState state, List<IThumbObject> items)
+	{
+		void Apply()
+		{
+			state.Thumbs.Clear();
+			foreach (IThumbObject item in items)
+				state.Thumbs.AddNotNull(ThumbInfo.CreateThumbInfoEmpty(item, true));
+			state.Selection.Clear();
+			Messages.Instance.Publish(new ThumbnailsViewRefreshWithThumbnails());
+		}
+		ApplicationModel model = ApplicationModel.CurrentModel;
+		if (model != null && ApplicationModel.DispatcherQueue != null)
+			model.RunOnUiThread(Apply);
+		else
+			Apply();
+	}
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Calretec.BusinessLogic.Windows.State;
+using Calretec.Models;
+using Calretec.UI.Controller;
+using uCoreServices.Logger;
+using uPhoto;
+using static uCoreServices.Settings;
+
+internal sealed partial class ApiClient
+{
+    /// <summary>The machine's identifier, sent with the web requests (set at start).</summary>
+    internal static string MachineId;
+
+    /// <summary>
+    /// The account registered with this installation. A registration is accepted only when its
+    /// signature verifies, and that verification is not in this tree, so no account is: callers
+    /// see "no registered account".
+    /// </summary>
+    internal static ApiIdentity GetCurrentIdentity() => null;
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Calretec.BusinessLogic;
+using Calretec.Models;
+using Calretec.UI.Controller;
+using uCoreServices;
+using uCoreServices.Interfaces;
+using uPhoto.Controls;
+using uStorage;
+using uStorage.Data;
+using uStorage.Data.Albums;
+using static uStorage.DB;
+
+// Navigation between the library's screens: a state (uState) names what is shown; the registry
+// fills its thumbnails and the content frame shows its view. These are the members the handlers
+// call that the first commit does not hold.
+
+internal sealed partial class DialogClosures
+{
+	/// <summary>After the tree selection changed: the library tree shows no selection for a computed node.</summary>
+	internal static void Action_TreeAfterSelection(object node, uState state)
+	{
+		if (node is Node_Virtual)
+			ApplicationModel.CurrentModel?.LibraryNavigationModel?.Selection_Clear();
+	}
+
+	/// <summary>The space between thumbnail rows the view settings ask for.</summary>
+	internal static int GetRowInterval()
+	{
+		var settings = uCoreServices.Settings.ProjectSettings?.ViewAndSorting;
+		if (settings == null)
+			return 0;
+		int lines = (settings.Title ? 1 : 0) + (settings.Timestamp ? 1 : 0) + (settings.Description ? 1 : 0) + (settings.Keywords ? 1 : 0);
+		return lines * 16;
+	}
+}

@@ -1,0 +1,44 @@
+// Stand-in for the store plug-in (ImageLab2.PhotoStore in calretec_store.dll), which ucStoreView
+// loads by reflection. It talks to no server and sells nothing: every product answers unpaid.
+using System;
+using System.Windows.Forms;
+
+namespace ImageLab2
+{
+    public class PhotoStore
+    {
+        private readonly Panel mainView = new Panel();
+
+        private object proxy;
+
+        public event EventHandler ShowSettingsPanel;
+
+        public event EventHandler ExitApp;
+
+        public void Initialize()
+        {
+        }
+
+        public void SetProxy(object proxy, string version)
+        {
+            this.proxy = proxy;
+        }
+
+        public Control GetMainView()
+        {
+            return mainView;
+        }
+
+        public void Open()
+        {
+        }
+
+        /// <summary>
+        /// Nothing is ever bought through the stand-in.
+        /// </summary>
+        public bool IsPaid(string productId)
+        {
+            return false;
+        }
+    }
+}
