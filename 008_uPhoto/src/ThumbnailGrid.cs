@@ -1,3 +1,7 @@
 internal sealed class ThumbnailGrid : ThumbsViewBase
 {
+    public ThumbnailGrid(Calretec.ViewModels.ThumbsViewModel viewModel)
+        : base(viewModel)
+    {
+    }
 }

@@ -103,7 +103,7 @@ namespace uCoreServices
       // Search results, months, years, unnamed faces, holidays and last import get a new filter on
       // every call. User changes to these are not kept.
       if (selectedObject is Node_SearchResult)
-        return new SortFilter { Sort = SortKind.Date, Ascending = true, Group = GroupKind.SearchMatch };
+        return new SortFilter { Sort = SortKind.Date, Ascending = true, Group = GroupKind.SearchResults };
 
       if (selectedObject is Node_Months || selectedObject is CalendarYearQueryAlbum)
         return new SortFilter { Sort = SortKind.Date, Ascending = true, Group = GroupKind.Month, GroupAscending = false, GroupSort = SortKind.Date };
@@ -121,18 +121,18 @@ namespace uCoreServices
       if (selectedObject is Node_Faces faces)
       {
         if (faces.Filter == null)
-          faces.Filter = new SortFilter { Sort = SortKind.Name, People = true, Ascending = true, Group = GroupKind.Alphabet, PeopleSort = PeopleSort.PhotoCount };
+          faces.Filter = new SortFilter { Sort = SortKind.Title, People = true, Ascending = true, Group = GroupKind.Alphabet, PeopleSort = PeopleSort.Count };
         return faces.Filter;
       }
 
       if (selectedObject is Node_Faces_Unnamed)
-        return new SortFilter { Sort = SortKind.Name, People = true, Ascending = true, PeopleSort = PeopleSort.Name };
+        return new SortFilter { Sort = SortKind.Title, People = true, Ascending = true, PeopleSort = PeopleSort.FirstName };
 
       if (selectedObject is Node_Photos_ByHolidays)
-        return new SortFilter { Sort = SortKind.Date, People = false, Ascending = true, Group = GroupKind.Holiday, GroupAscending = false, GroupSort = SortKind.Date };
+        return new SortFilter { Sort = SortKind.Date, People = false, Ascending = true, Group = GroupKind.Holidays, GroupAscending = false, GroupSort = SortKind.Date };
 
       if (selectedObject is Node_LastImport)
-        return new SortFilter { Sort = SortKind.ImportDate, People = false, Ascending = false, Group = GroupKind.ImportBatch, GroupAscending = false, GroupSort = SortKind.None };
+        return new SortFilter { Sort = SortKind.ImportDate, People = false, Ascending = false, Group = GroupKind.ImportDay, GroupAscending = false, GroupSort = SortKind.None };
 
       // For all other types, the filter is stored once per runtime type name in the library's
       // settings. All objects of one type share it.

@@ -17,7 +17,6 @@ using uStorage.Data.Albums;
 using static uStorage.DB;
 using static uPhoto.TR;
 
-// The helpers ActionHandlers' handlers call that the first commit does not hold, written from
-// their callers.
+// A helper the handlers call that the first commit does not hold, written from its callers.
 
 internal delegate List<DbPhysical> PhysicalItemsProvider();

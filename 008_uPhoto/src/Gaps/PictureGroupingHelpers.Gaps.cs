@@ -17,8 +17,7 @@ using uStorage.Data.Albums;
 using static uStorage.DB;
 using static uPhoto.TR;
 
-// The helpers ActionHandlers' handlers call that the first commit does not hold, written from
-// their callers.
+// A helper the handlers call that the first commit does not hold, written from its callers.
 
 /// <summary>Runs the library's read delegates inside a read session.</summary>
 internal static class PictureGroupingHelpers

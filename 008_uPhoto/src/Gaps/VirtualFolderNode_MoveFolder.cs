@@ -32,8 +32,7 @@ namespace uStorage.Command
       InputParam = new List<object>
       {
         ((FirstPath)source.Object).ObjID,
-        ((FirstPath)target.Object).ObjID,
-        source.GetNestedPaths().Select(p => p.ObjID).ToList()
+        ((FirstPath)target.Object).ObjID
       };
     }
 
@@ -41,14 +40,18 @@ namespace uStorage.Command
     {
       var source = (FirstPath)Executor.Obj((int)InputParam[0]);
       var target = (FirstPath)Executor.Obj((int)InputParam[1]);
-      string from = source.Path.TrimEnd('\\', '/');
-      string to = Path.Combine(target.Path, Path.GetFileName(from));
-      foreach (int id in (List<int>)InputParam[2])
-      {
-        var path = (FirstPath)Executor.Obj(id);
-        Executor.UpdateFirstPath(path, to + path.Path.Substring(from.Length));
-      }
-      Executor.Folders_BuildList();
+      string from = source.Original.TrimEnd('\\', '/');
+      string to = Path.Combine(target.Original, Path.GetFileName(from));
+      // The folder itself and every folder under it, whether the tree shows them nested or not.
+      List<FirstPath> moved = Executor.Folders_GetListSnapshot().FirstPaths
+        .Where(p => p.ObjID == source.ObjID || p.Original.StartsWith(from + "\\", StringComparison.OrdinalIgnoreCase) || p.Original.StartsWith(from + "/", StringComparison.OrdinalIgnoreCase))
+        .ToList();
+      foreach (FirstPath path in moved)
+        Executor.UpdateFirstPath(path, to + path.Original.Substring(from.Length));
+      if (uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested)
+        Executor.Folders_BuildTree(true);
+      else
+        Executor.Folders_BuildList(true);
     }
   }
 }

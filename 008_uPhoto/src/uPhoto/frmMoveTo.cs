@@ -72,7 +72,7 @@ namespace uPhoto {
             lstTargets.DrawMode = DrawMode.OwnerDrawVariable;
             // ToDictionary throws if two entries share an Id, so every Id passed in must be
             // unique.
-            _targets = events.ToDictionary(target => target.Id, target => target);
+            _targets = events.ToDictionary(target => target.ObjID, target => target);
             lstTargets.Items.Clear();
             _targets.ForEach(pair => lstTargets.Items.Add(pair.Value));
             UpdateMoveButton();

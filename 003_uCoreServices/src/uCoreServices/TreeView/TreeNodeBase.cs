@@ -21,6 +21,10 @@ public class TreeNodeBase : ITreeNode, ITreeNodeItemsCount, ITreeNodeDescriptor
 	public bool Customizable { get; set; }
 	public Node_Base SelectedIndex { get; set; }
 
+	protected TreeNodeBase()
+	{
+	}
+
 	public TreeNodeBase(string name, uTreeNodeKind kind, CollectionType collectionType)
 	{
 		NodeKind = kind;

@@ -47,10 +47,10 @@ namespace Calretec.UI {
         public void Init() {
             // Each row keeps its Settings_Tracking_Folder in Tag; the check, add and delete
             // handlers all edit the settings through that reference.
-            lvItems = DB.ProjectSettings2.TrackingFolders.TrackedFolders.Select(f => new ListViewItem() {
+            lvItems = uCoreServices.Settings.ProjectSettings.TrackingFolders.TrackedFolders.Select(f => new ListViewItem() {
                 Text = f.Path,
                 Tag = f,
-                Checked = f.TrackOption == TrackingFolder_Option.TrackMyPromo
+                Checked = f.TrackOption == TrackingFolder_Option.Track
             })
             .ToList();
             lvPromo.Items.AddRange(lvItems.ToArray());
@@ -86,9 +86,9 @@ namespace Calretec.UI {
                     var item = new Settings_Tracking_Folder {
                         DateAdded = DateTime.Now,
                         Path = dlg.SelectedPath,
-                        TrackOption = TrackingFolder_Option.TrackMyPromo,
+                        TrackOption = TrackingFolder_Option.Track,
                     };
-                    DB.ProjectSettings2.TrackingFolders.TrackedFolders.Add(item);
+                    uCoreServices.Settings.ProjectSettings.TrackingFolders.TrackedFolders.Add(item);
                     var added = new ListViewItem() {Text = dlg.SelectedPath, Tag = item, Checked = true};
                     lvItems.Add(added);
                     lvPromo.Items.Add(added);
@@ -100,7 +100,7 @@ namespace Calretec.UI {
                     if (lvi is null) {
                         return;
                     }
-                    (lvi.Tag as Settings_Tracking_Folder).TrackOption = TrackingFolder_Option.TrackMyPromo;
+                    (lvi.Tag as Settings_Tracking_Folder).TrackOption = TrackingFolder_Option.Track;
                     lvPromo.SelectedItems.Clear();
                     lvi.Focused = true;
                 }                
@@ -109,7 +109,7 @@ namespace Calretec.UI {
 
         private void lvPromo_ItemChecked(object sender, ItemCheckedEventArgs e) {
             var item = e.Item.Tag as Settings_Tracking_Folder;
-            item.TrackOption = e.Item.Checked ? TrackingFolder_Option.TrackMyPromo : TrackingFolder_Option.DontTrack;
+            item.TrackOption = e.Item.Checked ? TrackingFolder_Option.Track : TrackingFolder_Option.DoNotTrack;
         }
 
         private void lvPromo_MouseClick(object sender, MouseEventArgs e) {
@@ -135,7 +135,7 @@ namespace Calretec.UI {
             // SelectedItems would change the collection being enumerated.
             lvPromo.SelectedItems.ForEach(s => itemsToRemove.Add(s as ListViewItem));
             foreach (var item in itemsToRemove) {
-                DB.ProjectSettings2.TrackingFolders.TrackedFolders.Remove(item.Tag as Settings_Tracking_Folder);
+                uCoreServices.Settings.ProjectSettings.TrackingFolders.TrackedFolders.Remove(item.Tag as Settings_Tracking_Folder);
                 lvItems.Remove(item);
                 lvPromo.Items.Remove(item);
             }
@@ -199,7 +199,7 @@ namespace Calretec.UI {
             this.lvPromo.Sorting = SortOrder.Ascending;
             this.lvPromo.TabIndex = 18;
             this.lvPromo.UseCompatibleStateImageBehavior = false;
-            this.lvPromo.View = View.Details;
+            this.lvPromo.View = System.Windows.Forms.View.Details;
             this.lvPromo.SizeChanged += new EventHandler(this.lvPromo_SizeChanged);
             this.lvPromo.MouseClick += new MouseEventHandler(this.lvPromo_MouseClick);
             // 

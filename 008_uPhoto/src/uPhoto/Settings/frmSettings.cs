@@ -118,7 +118,7 @@ namespace uPhoto.Settings {
     /// </summary>
     public void Init(
       ProjectSettings settings,
-      ProjectSettings2 settings2,
+      ProjectSettings settings2,
       Model model,
       SettingTypeEnum preOpen = SettingTypeEnum.General,
       AccountType account = AccountType.None

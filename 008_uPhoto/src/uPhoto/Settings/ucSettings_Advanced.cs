@@ -67,7 +67,7 @@ namespace uPhoto.Settings
         /// Must run before Finit, which writes through moSettings and moSettings2 and reads the
         /// combo selection set here.
         /// </summary>
-        public override void Init(ProjectSettings settings, uStorage.ProjectSettings2 settings2, Calretec.Models.ApplicationModel model)
+        public override void Init(ProjectSettings settings, ProjectSettings settings2, Calretec.Models.ApplicationModel model)
         {
             moSettings = settings;
             moSettings2 = settings2;

@@ -95,7 +95,7 @@ public class ucSettings_Appearance : ucSettings_Base, ITranslate
     /// Loads the stored appearance settings into the controls. It keeps the settings object so that
     /// Finit can write the values back.
     /// </summary>
-    public override void Init(ProjectSettings settings, ProjectSettings2 settings2, ApplicationModel model)
+    public override void Init(ProjectSettings settings, ProjectSettings settings2, ApplicationModel model)
     {
         moSettings = settings;
         titleSizes = new List<TitleSize_Base>();

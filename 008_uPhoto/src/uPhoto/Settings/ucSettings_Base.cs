@@ -1,7 +1,6 @@
 using Calretec.Models;
 using uCoreServices;
 using uPhoto.Controls;
-using uStorage;
 
 namespace uPhoto.Settings
 {
@@ -13,9 +12,13 @@ namespace uPhoto.Settings
 	{
 		protected ProjectSettings moSettings;
 
-		protected ProjectSettings2 moSettings2;
+		/// <summary>
+		/// The library's part of the settings (tracked folders and the like), which ProjectSettings
+		/// holds together with the rest.
+		/// </summary>
+		protected ProjectSettings moSettings2;
 
-		public virtual void Init(ProjectSettings settings, ProjectSettings2 settings2, ApplicationModel model)
+		public virtual void Init(ProjectSettings settings, ProjectSettings settings2, ApplicationModel model)
 		{
 		}
 

@@ -93,7 +93,7 @@ namespace uPhoto.Settings
         /// Copies the project settings into the controls. Finit later writes them back from the
         /// same moSettings instance.
         /// </summary>
-        public override void Init(ProjectSettings settings, uStorage.ProjectSettings2 settings2,
+        public override void Init(ProjectSettings settings, ProjectSettings settings2,
             ApplicationModel model)
         {
             moSettings = settings;

@@ -29,7 +29,7 @@ namespace uPhoto.Settings
 			label3.Text = TR.Settings.Select_one_or_more;
 			cbAppearsIn.Text = TR.Settings.Appears_in_box;
 		}
-		public override void Init(ProjectSettings settings, ProjectSettings2 settings2, ApplicationModel model)
+		public override void Init(ProjectSettings settings, ProjectSettings settings2, ApplicationModel model)
 		{
 			moSettings = settings;
 			moSettings2 = settings2;

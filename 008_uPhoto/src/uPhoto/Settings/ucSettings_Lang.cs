@@ -33,7 +33,7 @@ namespace uPhoto.Settings
             _lbl_restart.Text = TR.Settings.Restart_Calretec_to_changes;
         }
 
-        public override void Init(ProjectSettings settings, ProjectSettings2 settings2, ApplicationModel model)
+        public override void Init(ProjectSettings settings, ProjectSettings settings2, ApplicationModel model)
         {
             this.moSettings = settings;
             this.moSettings2 = settings2;

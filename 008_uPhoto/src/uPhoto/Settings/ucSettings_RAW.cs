@@ -24,7 +24,7 @@ namespace uPhoto.Settings
             _chk_dont_ask.Text = TR.Settings.Dont_ask_on_program_start;
         }
 
-        public override void Init(ProjectSettings settings, ProjectSettings2 settings2, ApplicationModel model)
+        public override void Init(ProjectSettings settings, ProjectSettings settings2, ApplicationModel model)
         {
             this.moSettings = settings;
             this.moSettings2 = settings2;

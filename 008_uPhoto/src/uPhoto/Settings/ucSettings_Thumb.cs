@@ -31,7 +31,7 @@ namespace uPhoto.Settings
 			InitializeComponent();
 		}
 
-		public override void Init(ProjectSettings settings, ProjectSettings2 settings2, ApplicationModel model)
+		public override void Init(ProjectSettings settings, ProjectSettings settings2, ApplicationModel model)
 		{
 			moSettings = settings;
 			moSettings2 = settings2;

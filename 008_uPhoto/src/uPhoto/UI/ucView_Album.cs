@@ -201,7 +201,7 @@ public class ucView_LiveAlbum : UserControlTR, ITranslate
 
 	private List<LiveAlbumCondition> fMediaObjectConditions;
 
-	private Dictionary<LiveAlbumCondition, LiveAlbumCondtionView> fMediaConditionViews;
+	private Dictionary<LiveAlbumCondition, LiveAlbumForm> fMediaConditionViews;
 
 	private IContainer components;
 
@@ -256,7 +256,7 @@ public class ucView_LiveAlbum : UserControlTR, ITranslate
 		// A copy of the album's conditions, so adding or removing rows leaves
 		// fLiveAlbum.Conditions untouched until Save replaces them.
 		fMediaObjectConditions = new List<LiveAlbumCondition>(fLiveAlbum.Conditions);
-		fMediaConditionViews = new Dictionary<LiveAlbumCondition, LiveAlbumCondtionView>();
+		fMediaConditionViews = new Dictionary<LiveAlbumCondition, LiveAlbumForm>();
 		foreach (LiveAlbumCondition mediaObjectCondition in fMediaObjectConditions)
 		{
 			AddCondition(mediaObjectCondition);
@@ -283,7 +283,7 @@ public class ucView_LiveAlbum : UserControlTR, ITranslate
 	{
 		// ToList runs Validate on every view before Any looks at the results. Every view therefore
 		// gets checked, not just the views up to the first failure.
-		return !fMediaConditionViews.Values.Select((LiveAlbumCondtionView f) => f.Validate()).ToList().Any((bool f) => !f);
+		return !fMediaConditionViews.Values.Select((LiveAlbumForm f) => f.Validate()).ToList().Any((bool f) => !f);
 	}
 
 	private void SetCommandButtonsVisibility()
@@ -298,7 +298,7 @@ public class ucView_LiveAlbum : UserControlTR, ITranslate
 
 	private void AddCondition(LiveAlbumCondition conditionItem)
 	{
-		LiveAlbumCondtionView liveAlbumCondtionView = new LiveAlbumCondtionView();
+		LiveAlbumForm liveAlbumCondtionView = new LiveAlbumForm();
 		liveAlbumCondtionView.SetItem(conditionItem);
 		liveAlbumCondtionView.SetAddEventHandler(AddEventHandler);
 		liveAlbumCondtionView.SetRemoveEventHandler(RemoveEventHandler);
@@ -322,7 +322,7 @@ public class ucView_LiveAlbum : UserControlTR, ITranslate
 
 	private void RemoveEventHandler(object sender, EventArgs e)
 	{
-		LiveAlbumCondtionView view = sender as LiveAlbumCondtionView;
+		LiveAlbumForm view = sender as LiveAlbumForm;
 		fMediaObjectConditions.Remove(view.Condition());
 		fMediaConditionViews.Remove(view.Condition());
 		((Control)view).Parent = null;

@@ -200,7 +200,7 @@ namespace Calretec.BusinessLogic.GeoApi
                             List<PictureFile> photos;
                             using (var session = new DBSessionRead(DB.DBInstance))
                             {
-                                photos = days[day].SelectMany(t => DB.DBInstance.Executor.Geo_GetFiles(t)).OrderBy(x => x.DateModified).ToList();
+                                photos = days[day].SelectMany(t => DB.DBInstance.Executor.Geo_GetFiles(t)).OrderBy(x => x.LastWriteTime).ToList();
                             }
                             foreach (PictureFile photo in photos)
                             {

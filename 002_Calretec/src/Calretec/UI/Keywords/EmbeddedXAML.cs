@@ -24,6 +24,7 @@ namespace Calretec.UI.Keywords
         public int Id;
         public string Value;
         public string Name;
+        public string Description;
         public int NameWidth;
         public int NameHight;
         public int ValueWidth;

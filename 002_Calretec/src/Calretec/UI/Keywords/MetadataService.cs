@@ -246,7 +246,7 @@ namespace Calretec.UI.Keywords
                     Id = tag.Id,
                     Order = order++,
                     Value = tag.Value,
-                    Name = tag.Name,
+                    Name = tag.FieldName,
                     Description = tag.Description,
                 })
                 .OrderBy(a => a.Name)

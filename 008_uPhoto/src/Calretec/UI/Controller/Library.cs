@@ -292,7 +292,7 @@ public class Library
             {
                 // The selected folder becomes the photo store only if this check accepts it;
                 // otherwise the old path is kept and a warning shown.
-                if (ImportActions.eas(browserDialog1.SelectedPath))
+                if (ImportActions.SetLocalPhotoStore(browserDialog1.SelectedPath))
                 {
                     System.Windows.Forms.MessageBox.Show(string.Format(frmMain.Local_photo_store_is_changed_to, browserDialog1.SelectedPath), BasicConstant.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                     // The window may be closed by now, so its display is updated only if it

@@ -235,7 +235,7 @@ namespace Calretec.UI.Controller
             // Whether the set counts as tagged is decided by the first item only.
             bool isTaggedSet = items.Count > 0 && items[0] is ITaggedObject && (items[0] as ITaggedObject).Tagged;
             bool isBuiltIn = uCoreServices.DataContext.Instance.CurrentState.SelectedObject is DbPhysical && (uCoreServices.DataContext.Instance.CurrentState.SelectedObject as DbPhysical).BuiltIn;
-            bool allJpegFiles = items.All(o => o is MediaFile) && items.All(o => System.IO.Path.GetExtension((o as MediaFile).GetFullFilePath())?.ToLower() == ".jpg" || System.IO.Path.GetExtension((o as MediaFile).GetFullFilePath())?.ToLower() == ".jpeg");
+            bool allJpegFiles = items.All(o => o is PictureFile) && items.All(o => System.IO.Path.GetExtension((o as PictureFile).GetFullFileName())?.ToLower() == ".jpg" || System.IO.Path.GetExtension((o as PictureFile).GetFullFileName())?.ToLower() == ".jpeg");
             xamlMenu["Menu_Setup_Pictures_Rotate_L"].Enabled = Extensions.allAreMediaFiles(isThumb, items);
             // If the selection is none of the listed kinds, the entry is disabled whatever the
             // count.
@@ -474,7 +474,7 @@ namespace Calretec.UI.Controller
                 var album = uCoreServices.DataContext.Instance.CurrentState.SelectedObject as uStorage.Data.Albums.AlbumBase;
                 using (var session = new uStorage.DBSessionRead(uStorage.DB.DBInstance))
                 { dbp = uStorage.DB.DBInstance.Executor.Folder_GetParentFolderOfAlbum(album); }
-                var top = Folders.GetTopLevelFolder();
+                var top = uStorage.DB.DBInstance.Executor.RootFolder;
                 // Walks from the album's parent folder upward until null or the top-level folder.
                 // The top folder is not listed, and the nearest folder comes first. Each step
                 // opens its own read session.
@@ -535,7 +535,7 @@ namespace Calretec.UI.Controller
                 }
                 if (items[0] is IPictureFile)
                 {
-                    string extension = new FileInfoExt((items[0] as IPictureFile).GetFullFilePath()).Extension.ToLower();
+                    string extension = new FileInfoExt((items[0] as IPictureFile).GetFullFileName()).Extension.ToLower();
                     if (!uCoreServices.Settings.ProjectSettings.ApplicationsToEdit.HideDefaultPrograms)
                         apps.AddRange(FileAssociations.GetAssociations(extension));
 
@@ -584,55 +584,55 @@ namespace Calretec.UI.Controller
         }
 
         /// <summary>
-        /// The toggles below each flip one view setting and then call Actions.PersonChange to
-        /// refresh the display.
+        /// The toggles below each flip one view setting and then call
+        /// ViewChangeHandler.Menu_ProcessViewChange to refresh the display.
         /// </summary>
         internal static void syncViewAndSortingPictures()
         {
             uCoreServices.Settings.ProjectSettings.ViewAndSorting.Title = !uCoreServices.Settings.ProjectSettings.ViewAndSorting.Title;
-            Actions.PersonChange();
+            ViewChangeHandler.Menu_ProcessViewChange();
         }
 
         internal static void syncViewAndSorting_Keywords()
         {
             uCoreServices.Settings.ProjectSettings.ViewAndSorting.Keywords = !uCoreServices.Settings.ProjectSettings.ViewAndSorting.Keywords;
-            Actions.PersonChange();
+            ViewChangeHandler.Menu_ProcessViewChange();
         }
 
         internal static void syncViewAndSorting_showFileExtension()
         {
             uCoreServices.Settings.ProjectSettings.ViewAndSorting.ShowFileExtension = !uCoreServices.Settings.ProjectSettings.ViewAndSorting.ShowFileExtension;
-            Actions.PersonChange();
+            ViewChangeHandler.Menu_ProcessViewChange();
         }
 
         internal static void syncViewAndSorting_timestamp()
         {
             uCoreServices.Settings.ProjectSettings.ViewAndSorting.Timestamp = !uCoreServices.Settings.ProjectSettings.ViewAndSorting.Timestamp;
-            Actions.PersonChange();
+            ViewChangeHandler.Menu_ProcessViewChange();
         }
 
         internal static void syncViewAndSorting_Description()
         {
             uCoreServices.Settings.ProjectSettings.ViewAndSorting.Description = !uCoreServices.Settings.ProjectSettings.ViewAndSorting.Description;
-            Actions.PersonChange();
+            ViewChangeHandler.Menu_ProcessViewChange();
         }
 
         internal static void syncViewAndSorting_FaceBoxes()
         {
             uCoreServices.Settings.ProjectSettings.ViewAndSorting.FaceBoxes = !uCoreServices.Settings.ProjectSettings.ViewAndSorting.FaceBoxes;
-            Actions.PersonChange();
+            ViewChangeHandler.Menu_ProcessViewChange();
         }
 
         internal static void syncViewAndSorting_FullPeopleNames()
         {
             uCoreServices.Settings.ProjectSettings.ViewAndSorting.FullPeopleNames = !uCoreServices.Settings.ProjectSettings.ViewAndSorting.FullPeopleNames;
-            Actions.PersonChange();
+            ViewChangeHandler.Menu_ProcessViewChange();
         }
 
         internal static void syncViewAndSorting_ratings()
         {
             uCoreServices.Settings.ProjectSettings.ViewAndSorting.Ratings = !uCoreServices.Settings.ProjectSettings.ViewAndSorting.Ratings;
-            Actions.PersonChange();
+            ViewChangeHandler.Menu_ProcessViewChange();
         }
 
         /// <summary>

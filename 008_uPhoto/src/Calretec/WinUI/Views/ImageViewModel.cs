@@ -22,8 +22,6 @@ namespace Calretec.WinUI.ViewModels
         /// <summary>The browsing state whose selection the view shows.</summary>
         public uState State { get; set; }
 
-        public ObservableCollectionEx<ThumbInfo> Selection => State?.Selection;
-
         public ImageViewMode OrthoMainMode { get; set; }
 
         public DrawFlags DrawFlags { get; } = new DrawFlags();

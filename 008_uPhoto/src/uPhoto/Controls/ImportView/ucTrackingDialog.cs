@@ -10,7 +10,6 @@ using uStorage;
 namespace uPhoto.Controls.ImportView;
 
 [WinRTRuntimeClassName("Windows.Foundation.IClosable")]
-[WinRTExposedType(typeof(pc))]
 public class ucTrackingDialog : UserControl
 {
 	public delegate void UserSelectedDelegate(DialogResult result);
@@ -78,12 +77,12 @@ public class ucTrackingDialog : UserControl
 	{
 		foldersListBox.Items.Clear();
 		Settings_Tracking_Folder settings_Tracking_Folder = default(Settings_Tracking_Folder);
-		foreach (Settings_Tracking_Folder trackedFolder in DB.ProjectSettings2.TrackingFolders.TrackedFolders)
+		foreach (Settings_Tracking_Folder trackedFolder in uCoreServices.Settings.ProjectSettings.TrackingFolders.TrackedFolders)
 		{
 			settings_Tracking_Folder = trackedFolder;
 			// The tick state only mirrors the stored option; changing a tick here does not write
 			// back to the settings.
-			foldersListBox.Items.Add(settings_Tracking_Folder, (settings_Tracking_Folder.TrackOption == TrackingFolder_Option.Backup_And_Store) ? CheckState.Checked : CheckState.Unchecked);
+			foldersListBox.Items.Add(settings_Tracking_Folder, (settings_Tracking_Folder.TrackOption == TrackingFolder_Option.Track) ? CheckState.Checked : CheckState.Unchecked);
 		}
 	}
 

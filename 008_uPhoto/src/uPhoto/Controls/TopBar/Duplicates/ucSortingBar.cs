@@ -11,7 +11,6 @@ using WinRT;
 namespace uPhoto.Controls.TopBar.Duplicates;
 
 [WinRTRuntimeClassName("Windows.Foundation.IClosable")]
-[WinRTExposedType(typeof(ucSortingBar_WinRT_TypeDetails))]
 public class ucSortingBar : UserControlTR
 {
 	/// <summary>
