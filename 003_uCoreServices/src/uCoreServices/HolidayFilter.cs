@@ -3,22 +3,24 @@ using ProtoBuf;
 namespace uCoreServices
 {
     /// <summary>
-    /// Which holiday categories the calendar shows (HolidayYear matches each holiday's flags).
+    /// Which holiday categories the calendar shows (HolidayYear matches each holiday's flags). A
+    /// new filter shows them all: the holiday cache is built with one and the user's filter is
+    /// applied when read.
     /// </summary>
     [ProtoContract]
     public class HolidayFilter
     {
         [ProtoMember(1)]
-        public bool National;
+        public bool National = true;
 
         [ProtoMember(2)]
-        public bool Christian;
+        public bool Christian = true;
 
         [ProtoMember(3)]
-        public bool Hebrew;
+        public bool Hebrew = true;
 
         [ProtoMember(4)]
-        public bool Observance;
+        public bool Observance = true;
 
         public bool All => National && Christian && Hebrew && Observance;
 

@@ -57,11 +57,11 @@ namespace uPhoto.Tests.Core
 			var onPurim = new Photo { CreationTime = new DateTime(2024, 3, 24, 10, 0, 0) };
 			var items = new List<ICalendarObject_2> { onBoxingDay, onPurim };
 
-			var map = year.Map(items, new HolidayFilter { Christian = true });
+			var map = year.Map(items, new HolidayFilter { National = false, Hebrew = false, Observance = false });
 
 			Assert.Equal(new[] { onBoxingDay }, map[christmas].Items);
 			Assert.Empty(map[purim].Items);
-			Assert.Empty(year.Map(items, new HolidayFilter { Christian = true }, "purim")[christmas].Items);
+			Assert.Empty(year.Map(items, new HolidayFilter { National = false, Hebrew = false, Observance = false }, "purim")[christmas].Items);
 		}
 	}
 }
