@@ -29,6 +29,7 @@ namespace uCoreServices
 
         SearchResults,
 
-        ImportDay
+        ImportDay,
+        Alphabet // name    people grouped by the first letter of their name
     };
 }

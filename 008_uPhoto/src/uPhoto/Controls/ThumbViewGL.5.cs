@@ -129,7 +129,7 @@ namespace uPhoto.Controls
                 {
                     global::da.amv.Invoke(wd.ThumbRect_Object.DBObject);
                 }
-                if (this.iym() == Keys.Control && wd.ThumbRect_Object != null)
+                if (this.GetModifierKeys() == Keys.Control && wd.ThumbRect_Object != null)
                 {
                     // Ctrl+click toggles a single thumbnail in or out of the selection.
                     HashSet<ThumbInfo> hashSet = base.ViewModel.Selection.ToHashSet<ThumbInfo>();
@@ -333,7 +333,7 @@ namespace uPhoto.Controls
             }
             // Only the wheel's direction is used, not its magnitude. One notch is a single step.
             int num = e.Delta < 0 ? -1 : 1;
-            if (this.iym() == Keys.Shift)
+            if (this.GetModifierKeys() == Keys.Shift)
             {
                 // Shift+wheel changes the thumbnail size by 4 pixels four times, 16 pixels per
                 // notch, and recomputes layout after each step. The view is then restored to the
@@ -346,7 +346,7 @@ namespace uPhoto.Controls
                 this.gpm(this.bmClass.Settings.ViewShift);
                 return true;
             }
-            if (this.iym() == Keys.Alt)
+            if (this.GetModifierKeys() == Keys.Alt)
             {
                 // Alt+wheel moves the spacing density one enum step. The cast does no range check,
                 // and the geometry is rebuilt afterwards.

@@ -12,14 +12,18 @@ namespace Calretec.UI.Controller
 {
     /// <summary>
     /// The template names Menu and the navigation bar read from &lt;StartupPath&gt;/lang/&lt;language&gt;/.
-    /// The files ship with the program (lang/en/*.xml).
+    /// The files ship with the program (008_uPhoto/lang/en/).
     /// </summary>
     public static class Lang
     {
         /// <summary>The view context menu (Menu.Init_Menu_View).</summary>
         public const string MENU = "menu_view.xml";
-        /// <summary>The main menu (Menu.Init_Menu_Main and the navigation bar's menu strip).</summary>
-        public const string MAIN_MENU = "menu_main.xml";
+        /// <summary>
+        /// The main menu (Menu.Init_Menu_Main). The navigation bar's menu strip reads the same
+        /// template under the hidden-string name CalvazoViewModel.BuildShell gives it, so the file
+        /// carries that name (the id's digits, as the hidden-string helpers return it).
+        /// </summary>
+        public static readonly string MAIN_MENU = StringLookup.ect(1614658715);
         /// <summary>The album and event-group context menu (Menu.Init_Menu_Albums_or_EventGroup).</summary>
         public const string MENU_ALBUMS_OR_EVENTSGROUP = "menu_albums.xml";
     }

@@ -71,7 +71,7 @@ namespace Calretec.WinUI.SettingsUI
         public Task<bool> ShowAsync(nint owner, ElementTheme theme)
         {
             using var form = new frmSettings();
-            form.Init(context.Settings, uStorage.DB.ProjectSettings2, ApplicationModel.CurrentModel, ToPage(context.InitialSection), ToAccount(context.InitialAccount));
+            form.Init(context.Settings, context.Settings, ApplicationModel.CurrentModel, ToPage(context.InitialSection), ToAccount(context.InitialAccount));
             System.Windows.Forms.DialogResult result = form.ShowDialog(System.Windows.Forms.Control.FromHandle(owner) ?? (System.Windows.Forms.IWin32Window)new OwnerWindow(owner));
             return Task.FromResult(result == System.Windows.Forms.DialogResult.OK);
         }
