@@ -45,11 +45,21 @@ public static partial class AppStartup
             Logger.Append(ex.ToString());
         }
 
+        AnalyticsService.Instance = new AnalyticsService();
+        AnalyticsService.Instance.Initialize();
+
         InstanceExecutor.DBToBusinessLogic = new DBToBusinessLogic();
         // An empty library until ApplicationInitializer has opened the real one.
         DB.OpenEmpty();
 
-        var model = new ApplicationModel { LogSender = SendLogFile };
+        // The model's state that the initializer and the window read before anything fills it.
+        var model = new ApplicationModel
+        {
+            LogSender = SendLogFile,
+            WindowLayoutState = new SlideShowWindowState(),
+            NodeThumbCache = new(),
+            ParentThumbCache = new()
+        };
         ApplicationInitializer.Initialize(model, WhenLibraryLoaded());
 
         global::WinRT.ComWrappersSupport.InitializeComWrappers();

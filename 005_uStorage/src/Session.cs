@@ -17,6 +17,11 @@ public class DBSessionRead : IDisposable
 {
 	private readonly ReaderWriterLockSlim _lock;
 	
+	/// <summary>A read session on the open library (DB.DBInstance).</summary>
+	public DBSessionRead() : this(DB.DBInstance)
+	{
+	}
+
 	public DBSessionRead(DB db)
 	{
 		_lock = db.Lock;

@@ -24,7 +24,7 @@ internal sealed class GridSettings
 
     public int Margin;
 
-    public ThumbnailsPanelView ThumbnailOptions;
+    public uPhoto.Controls.ThumbViewGL ThumbnailOptions;
 
     public DrawFlags DrawOptions = new DrawFlags();
 }

@@ -70,7 +70,7 @@ internal sealed partial class ShellActions
                 var _parent = selection[0] as PictureFileParent;
 
                 pictures = PictureGroupingHelpers.Execute(new PictureFileLoader(DB.DBInstance.Executor.PictureFileParent_GetPictures), _parent);
-                string podId = _parent.GetCoverFileId();
+                int podId = _parent.GetCoverFileId();
                 podklad = (PictureFile)PictureGroupingHelpers.Execute(new DbBaseFactory(DB.DBInstance.Executor.Obj), podId);
                 flickAlbumName = _parent.Name;
             }
@@ -83,7 +83,7 @@ internal sealed partial class ShellActions
                 // on the other paths, so no description is set there.
                 albName = _parent.GetDescription();
                 pictures = PictureGroupingHelpers.Execute(new SmartAlbumPictureLoader(DB.DBInstance.Executor.SmartAlbum_GetPictures), _parent);
-                string podId = _parent.GetCoverFileId();
+                int podId = _parent.GetCoverFileId();
                 podklad = (PictureFile)PictureGroupingHelpers.Execute(new DbBaseFactory(DB.DBInstance.Executor.Obj), podId);
             }
             else if (selectionDescriptor.allPics)

@@ -94,7 +94,7 @@ internal sealed partial class SlideshowImageView : ImageView
         // left over from the last exit.
         isLeaving = false;
         ApplicationModel.CurrentModel.RunOnUiThread(ResetView);
-        Messages.Instance.Publish(new FilmstripScrollTo(ViewModel.State.Selection.FirstOrDefault(), scrollToMiddle: false));
+        Messages.Instance.Publish(new FilmstripScrollTo(ViewModel.State.Selection.FirstOrDefault(), animate: false));
         Task.Run(LoadInBackground);
     }
 

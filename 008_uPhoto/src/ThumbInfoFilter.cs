@@ -8,4 +8,8 @@ using static uStorage.DB;
 /// </summary>
 internal sealed class ThumbInfoFilter : ThumbsViewBase
 {
+    public ThumbInfoFilter(Calretec.ViewModels.ThumbsViewModel vm)
+        : base(vm)
+    {
+    }
 }

@@ -184,6 +184,18 @@ namespace Microsoft.Graphics.Canvas
         }
     }
 
+    /// <summary>A batch of bitmaps drawn with one transform each: it draws nothing.</summary>
+    public sealed class CanvasSpriteBatch : IDisposable
+    {
+        public void Draw(CanvasBitmap bitmap, Matrix3x2 transform)
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
     /// <summary>A drawing session: keeps its state (transform, antialiasing), draws nothing.</summary>
     public sealed class CanvasDrawingSession : ICanvasResourceCreatorWithDpi, IDisposable
     {
@@ -238,6 +250,8 @@ namespace Microsoft.Graphics.Canvas
         public void DrawImage(CanvasBitmap bitmap, Rect destinationRectangle, Rect sourceRectangle, float opacity, CanvasImageInterpolation interpolation)
         {
         }
+
+        public CanvasSpriteBatch CreateSpriteBatch() => new CanvasSpriteBatch();
 
         public void DrawLine(Vector2 point0, Vector2 point1, Color color)
         {

@@ -131,6 +131,19 @@ public class GLImage
         Brush_1__X = Direct2DInterop.GetWrappedResource<DirectN.ID2D1Bitmap1>(Brush_1_CanvasBitmap!);
     }
     /// <summary>
+    /// The graphics device was lost: the Direct2D bitmap and the Win2D bitmap made on it are no
+    /// longer valid, so both are let go; the image is blank until it is loaded again.
+    /// </summary>
+    public void HandleDeviceLost()
+    {
+        if (Brush_1__X != null)
+        {
+            Marshal.ReleaseComObject(Brush_1__X);
+            Brush_1__X = null;
+        }
+        Brush_1_CanvasBitmap = null;
+    }
+    /// <summary>
     /// Locked images refuse to be freed. The wrapper is released before the CanvasBitmap it comes
     /// from.
     /// </summary>

@@ -20,5 +20,10 @@ namespace uCoreServices
         BasicFormats = 16,
         RAW = 32,
         Heic = 64,
+
+        // The duplicates sorting bar's view options (ucSortingBar): only the selected items, or the
+        // groups collapsed.
+        Selection = 128,
+        Collapsed = 256,
     }
 }

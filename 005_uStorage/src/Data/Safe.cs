@@ -25,6 +25,13 @@ namespace uStorage.Data
         }
 
         public bool Visible { get { return visible; } }
+        /// <summary>The safe's object id under the name the older safe dialogs read.</summary>
+        public int SafeID { get { return ObjID; } }
+        /// <summary>
+        /// The id of the recycler safe that the older dialogs leave out of their safe lists. Deleted
+        /// items go to Trash objects here, not into a safe, so no safe has this id (ids start at 1).
+        /// </summary>
+        public const int RecyclerSafeId = 0;
         public string Pass { get { return new UTF32Encoding().GetString(pass); } internal set { pass = new UTF32Encoding().GetBytes(value); } }
         public string Name { get { return name; } internal set { name = value; } }
 

@@ -28,5 +28,18 @@ namespace uCoreServices
             hash.Append(stream);
             return hash.GetCurrentHashAsUInt64();
         }
+
+        /// <summary>Opens Explorer on the file's folder with the file selected.</summary>
+        public static void OpenInExplorer(string path)
+        {
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("explorer.exe", "/select,\"" + path + "\"") { UseShellExecute = true });
+        }
+
+        /// <summary>The list of watched (known) folders, over the given window.</summary>
+        public static void ShowKnownFolders<TWindow>(TWindow owner)
+        {
+            using var form = new KnownFoldersForm();
+            form.ShowDialog();
+        }
     }
 }

@@ -64,13 +64,13 @@ namespace Calvazo
             JobManager.Instance.Start(new CloseCalretecJob());
             _model.IsShuttingDown = true;
             ImportScopeMini.GlobalAbort = true;
-            DataContext.Instance.StateChangedEvent -= AlbumSourceRegistry.dcb;
+            DataContext.Instance.StateChangedEvent -= AlbumSourceRegistry.OnStateChanged;
 
             // Sends message 1063 to every handle in this collection before background engines are
             // stopped.
-            foreach (nint handle in EditCommandHandler.etw)
+            foreach (nint handle in EditCommandHandler.EditorWindows)
             {
-                EditCommandHandler.R(handle, 1063u, 0u, 0);
+                EditCommandHandler.SendMessage(handle, 1063u, 0u, 0);
             }
 
             // Pause comes before Stop for both engines; the short blocking delay afterwards gives
@@ -82,9 +82,9 @@ namespace Calvazo
             Task.Delay(100).Wait();
 
             if (ThumbnailPipeline.ThumbContext != null)
-                ThumbnailPipeline.ThumbContext.hmk();
+                ThumbnailPipeline.ThumbContext.Stop();
             if (ThumbnailPipeline.ThumbStore != null)
-                ThumbnailPipeline.ThumbStore.hov();
+                ThumbnailPipeline.ThumbStore.Stop();
 
             // Only the normal layout is saved; any other layout saves both flags as false.
             ProjectSettings.MainWindow.FullScreen = _model.WindowLayoutState.NormalLayout == WindowLayout.FullScreen;
@@ -138,9 +138,9 @@ namespace Calvazo
             ActionHandlers.bfm(false);
             ViewMenuActions.hpi();
             ViewMenuActions.bet();
-            WinFormsBridge.resx_Icons_2 = IconProvider.bvx();
-            WinFormsBridge.resx_Icons_3 = IconSetLoader.feh();
-            WinFormsBridge.resxContextItems = ContextItemsProvider.dkq();
+            WinFormsBridge.resx_Icons_2 = IconProvider.GetResources();
+            WinFormsBridge.resx_Icons_3 = IconSetLoader.GetResources();
+            WinFormsBridge.resxContextItems = ContextItemsProvider.GetResources();
             BuildShell();
             InstanceExecutor.DefaultBuildFolderCover = ShellActions.atf;
             InstanceExecutor.DefaultBuildVirtualFolderCover = ShellActions.atg;
@@ -163,7 +163,7 @@ namespace Calvazo
             ApplicationModel.CurrentModel.Toolbar.ViewModel.ShowHideInfoPanel(ProjectSettings.MainWindow.InfoPanel);
             WinUiVisibility = Visibility.Visible;
             NotificationHub.hue();
-            JobStateSubscriber.ibq();
+            JobStateSubscriber.Init();
             UiResources.evt(CanvasDevice.GetSharedDevice());
             ScreenHolders.hxc();
 
@@ -187,15 +187,15 @@ namespace Calvazo
             ThumbnailRotation.cin();
             NavigationSubscriber.fqu();
             Stopwatch stopwatch = Stopwatch.StartNew();
-            CallbackHolder.hvp();
+            CallbackHolder.RefreshTreeView();
             Logger.Append($"{StringLookup.ect(1614658788)}{stopwatch.ElapsedMilliseconds}{StringLookup.ect(1614658701)}");
-            CallbackHolder.dbt();
+            CallbackHolder.RestoreExpandedNodes();
             CollectionFontCache.frk(ApplicationModel.CurrentModel.LibraryNavigationView);
             // The toolbar and search box were disabled in BuildShell and are enabled only here,
             // once a library is available.
             ApplicationModel.CurrentModel.Toolbar.ViewModel.ShowHideTreeview(true);
             // Shows the years node as the first view by passing a new state built from it.
-            AlbumSourceRegistry.dcb(new uState(ApplicationModel.CurrentModel.YearsNode));
+            AlbumSourceRegistry.Navigate(new uState(ApplicationModel.CurrentModel.YearsNode));
             ApplicationModel.CurrentModel.Toolbar.ViewModel.ShowHideKeywords(ProjectSettings.MainWindow.KeywordsPanel);
             ApplicationModel.CurrentModel.Navigation.SearchBox.IsEnabled = true;
             ApplicationModel.CurrentModel.Toolbar.IsEnabled = true;
@@ -280,11 +280,11 @@ namespace Calvazo
             // ignored.
             if (msg == PlatformInvoke.WM_USER + 33)
             {
-                EditCommandHandler.ety(message);
+                EditCommandHandler.OnEditorOpened(message);
             }
             if (msg == PlatformInvoke.WM_USER + 35)
             {
-                EditCommandHandler.etz(message);
+                EditCommandHandler.OnEditorClosed(message);
             }
             if (msg == 1126)
             {

@@ -151,4 +151,40 @@ internal static partial class ActionHandlers
 
   /// <summary>The library's add button: a new album.</summary>
   internal static void CreateLibraryItem() => Action_NewAlbum(false, false);
+
+  /// <summary>
+  /// Changes the capture time of the photos in the background (Job_AdjustDateTime): relative, by
+  /// time; absolute, to the date time stands for (time since DateTime.MinValue). With setTimeZone
+  /// the time zone offset is added. With setOriginalFileDate the files' own dates change too.
+  /// </summary>
+  internal static void Apply_AdjustDateAndTime(bool absolute, TimeSpan time, TimeSpan timeZoneOffset, bool setTimeZone, List<PictureFile> files, bool setOriginalFileDate)
+  {
+    var job = new uPhoto.Jobs.Job_AdjustDateTime
+    {
+      DoShift = !absolute,
+      bWriteToFile = setOriginalFileDate
+    };
+    TimeSpan zone = setTimeZone ? timeZoneOffset : TimeSpan.Zero;
+    if (absolute)
+      job.dtAllFilesDateTime = DateTime.MinValue + time + zone;
+    else
+      job.iShiftTime = time + zone;
+    job.AddFiles(files);
+    uCoreServices.Jobs.JobManager.Instance.Start(job);
+  }
+
+  /// <summary>The photos join the event (leaving the events they were in) and lose their flag.</summary>
+  internal static void Apply_KeywordsForAddToEvent(List<PictureFile> pictures, Event parentEvent)
+  {
+    if (parentEvent == null || pictures.Count == 0)
+      return;
+    DBInstance.ExecCommand(new Event_MovePhotosInto(parentEvent, pictures));
+    GetApplicationModel()?.LibraryNavigationModel?.Refresh();
+  }
+
+  /// <summary>After the troubleshooting window closed (a renderer may have changed), the thumbnails are drawn again.</summary>
+  internal static void OnTroubleshootingClosed(object sender, EventArgs e)
+  {
+    Messages.Instance.Publish(new ThumbnailsViewRefresh());
+  }
 }

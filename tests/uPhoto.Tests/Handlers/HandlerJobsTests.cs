@@ -149,6 +149,23 @@ namespace uPhoto.Tests.Handlers
 			Assert.Equal(Path.Combine(archive, "trip", "day1", "b.jpg"), Executor.Pic_FullFilePath(inDay));
 		}
 
+		[Fact]
+		public void LibraryCleaningRemovesOnlyTheEmptyEvents()
+		{
+			OpenNew();
+			string folder = NewFolder();
+			var photo = AddPhotoAt(folder, "a.jpg", new DateTime(2020, 4, 4));
+			var kept = AddEvent("Kept", photo);
+			var empty = AddEvent("Empty");
+
+			DB.DBInstance.ExecCommand(new RemoveAllEmptyEventsCommand());
+
+			using var reading = Reading();
+			var events = Executor.EventSet_Events(Executor.EventsSet).ToList();
+			Assert.Contains(kept, events);
+			Assert.DoesNotContain(empty, events);
+		}
+
 		/// <summary>Adds a photo as the importer does (TestLibrary.AddPhoto) in the given folder.</summary>
 		private static PictureFile AddPhotoAt(string folder, string name, DateTime taken)
 		{

@@ -10,7 +10,15 @@ namespace uPhoto.Controls
         AddingSelection,
         InvertingSelection,
         DragingSelection,
-        Renaming
+        Renaming,
+        ReadOnly,
+        Slideshow,
+        StudyFaceMode,
+        Cleared,
+        Manual,
+        Faces,
+        Selection,
+        FaceTransferring
     }
 
     /// <summary>

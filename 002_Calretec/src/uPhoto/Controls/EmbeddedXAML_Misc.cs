@@ -131,7 +131,7 @@ namespace uPhoto.Controls
 
     public enum FacesSelectionMode
     {
-        None, Cluster, Person
+        None, Cluster, Person, Face, PersonToFace, NeedToConfirm, SingleStack
     }
 
     /// <summary>
@@ -160,7 +160,10 @@ namespace uPhoto.Controls
         Events_Event,
         Events_Album,
         Albums_Album,
-        Files_Null
+        Files_Null,
+        WorkOn,
+        WorkWith,
+        CreateCover
     }
 
 

@@ -24,5 +24,10 @@ namespace uCoreServices.Enumerations
         PicturesCountInYear,
         SmartAlbumScripted,
         ClearCell,
+        Scan,
+        Collage,
+        DynamicCollage,
+        SELECTION_FACE,
+        CURSOR_TAG,
     }
 }

@@ -37,5 +37,10 @@ namespace uCoreServices.Enumerations
         Ok,
         Me,
         RejectedAsUnnamed,
+        Ignore,
+        SelectThumbnail,
+        SelectAllFaces,
+        SelectAllPeople,
+        SelectAllMAD,
     }
 }

@@ -15,9 +15,9 @@ namespace Calretec.ViewModels
         /// <summary>The view that shows this model (set by the view).</summary>
         public object View { get; set; }
 
-        public List<ThumbInfo> Thumbs { get; set; } = new List<ThumbInfo>();
+        public Calretec.WinUI.ObservableCollectionEx<ThumbInfo> Thumbs { get; set; } = new Calretec.WinUI.ObservableCollectionEx<ThumbInfo>();
 
-        public List<GroupInfo> Groups { get; set; } = new List<GroupInfo>();
+        public Calretec.WinUI.ObservableCollectionEx<GroupInfo> Groups { get; set; } = new Calretec.WinUI.ObservableCollectionEx<GroupInfo>();
 
         public Calretec.WinUI.ObservableCollectionEx<ThumbInfo> Selection { get; } = new Calretec.WinUI.ObservableCollectionEx<ThumbInfo>();
 

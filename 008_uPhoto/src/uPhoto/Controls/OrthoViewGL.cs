@@ -80,7 +80,7 @@ namespace uPhoto.Controls
 
 
     /// <summary>
-    /// Fit-to-window and the zoom steps go through the same layout code as the keys. ControlLess
+    /// Fit-to-window and the zoom steps go through the same layout code as the keys. ZoomIn
     /// passes +1, which makes the image bigger.
     /// </summary>
     public void Zoom(ZoomCommand zoom)
@@ -88,17 +88,17 @@ namespace uPhoto.Controls
       switch (zoom)
       {
 
-        case ZoomCommand.FitWindow:
+        case ZoomCommand.ActualSize:
           OnSizeChanged(ViewModel,Convert.ToInt32(PixelsHeight),Convert.ToInt32(PixelsWidth));
           break;
 
-        case ZoomCommand.FitImage:
+        case ZoomCommand.FitToWindow:
           OnSizeChanged(ViewModel,Convert.ToInt32(PixelsHeight),Convert.ToInt32(PixelsWidth),false);
           break;
-        case ZoomCommand.ControlLess:
+        case ZoomCommand.ZoomIn:
           OnSizeChanged(ViewModel,new Point(Convert.ToInt32(PixelsWidth/2),Convert.ToInt32(PixelsHeight/2)),1);
           break;
-        case ZoomCommand.ContrilMore:
+        case ZoomCommand.ZoomOut:
           OnSizeChanged(ViewModel,new Point(Convert.ToInt32(PixelsWidth/2),Convert.ToInt32(PixelsHeight/2)),-1);
           break;
       }
@@ -124,7 +124,7 @@ namespace uPhoto.Controls
       SwapChainHost.PointerMoved+=new PointerEventHandler(OnMouseMove);
       SwapChainHost.Tapped+=new TappedEventHandler(OnClick);
 
-      VideoDurationTitle.Text=TR.Slideshow.LoadingDuration;
+      VideoDurationTitle.Text=StringLookup.Get(1614621365);
       FileIsCorruptedPanel.Message=Thumbview.this_file_is_corrupted_and_can_not_be_read??string.Empty;
       Subscriptions.Add(Im.Messages.Instance.Observe<Im.ToolbarToggleFilmstrip>().
           Subscribe(OnToolbarToggleFilmstrip));
@@ -191,7 +191,7 @@ namespace uPhoto.Controls
 
     private void OnThumbnailsViewOptionsRefresh(Im.ThumbnailsViewOptionsRefresh e)
     {
-      ViewModel.DrawFlags.ShowFaces=ProjectSettings.ViewAndSorting.FaceBoxes;
+      ViewModel.DrawFlags.ShowFaces=uCoreServices.Settings.ProjectSettings.ViewAndSorting.FaceBoxes;
       Refresh();
     }
 
@@ -204,7 +204,7 @@ namespace uPhoto.Controls
 
     private void OnSizeChanged()
     {
-      ProjectSettings.ThumbViewer.Stripe_Visibility=Calretec.Models.ApplicationModel.CurrentModel.Toolbar.ViewModel.Filmstrip;
+      uCoreServices.Settings.ProjectSettings.ThumbViewer.Stripe_Visibility=Calretec.Models.ApplicationModel.CurrentModel.Toolbar.ViewModel.Filmstrip;
       ViewModel.View.FilmRow.Height=Calretec.Models.ApplicationModel.CurrentModel.Toolbar.ViewModel.Filmstrip? GridLength.Auto:new GridLength(0,GridUnitType.Pixel);
       Task.Run(OnNavigatingTo_AfterNavigatingToTask);
     }
@@ -217,7 +217,7 @@ namespace uPhoto.Controls
     {
       Overlay1.Children.Clear();
       ViewModel.OrthoSubMode=OrthoViewMode.Viewport;
-      if (ViewModel.OrthoMainMode==ImageViewMode.SingleImageViewing)
+      if (ViewModel.OrthoMainMode==ImageViewMode.SingleImage)
       {
         Immation.VideoEndEvent.Invoke();
       }
@@ -236,7 +236,7 @@ namespace uPhoto.Controls
     /// </summary>
     public override void NavigatingTo()
     {
-      ApplicationModel.CurrentModel.DispatcherInvoke(InitializeFilmstrip);
+      ApplicationModel.CurrentModel.RunOnUiThread(InitializeFilmstrip);
       Im.Messages.Instance.Publish<Im.FilmstripScrollTo>(new Im.FilmstripScrollTo(ViewModel.State.Selection.FirstOrDefault(),false));
       Task.Run(DisplaySelectedImage);
 
@@ -371,7 +371,7 @@ namespace uPhoto.Controls
     /// </summary>
     internal void DisplayVoidImage()
     {
-      ApplicationModel.CurrentModel.DispatcherInvoke(() => 
+      ApplicationModel.CurrentModel.RunOnUiThread(() => 
         {
           MediaPlayer.Source=null;
           MediaPlayer.Visibility=Visibility.Collapsed;
@@ -386,7 +386,7 @@ namespace uPhoto.Controls
 
     public void Ortho_DisplayVoid()
     {
-      ApplicationModel.CurrentModel.DispatcherInvoke( ()=>
+      ApplicationModel.CurrentModel.RunOnUiThread( ()=>
         {
           Overlay1.Children.Clear();
           FileIsAbsentPanel.Visibility=Visibility.Collapsed;
@@ -425,10 +425,10 @@ namespace uPhoto.Controls
       oldFrame.Dispose();
       // Face boxes are shown only in single-image viewing and only when the setting allows them. A
       // slideshow never shows them.
-      ViewModel.DrawFlags.ShowFaces=ProjectSettings.ViewAndSorting.FaceBoxes&&ViewModel.OrthoMainMode==ImageViewMode.SingleImageViewing;
+      ViewModel.DrawFlags.ShowFaces=uCoreServices.Settings.ProjectSettings.ViewAndSorting.FaceBoxes&&ViewModel.OrthoMainMode==ImageViewMode.SingleImage;
       ViewModel.OrthoSubMode=OrthoViewMode.Viewport;
 
-      ApplicationModel.CurrentModel.DispatcherInvoke( ()=>
+      ApplicationModel.CurrentModel.RunOnUiThread( ()=>
         {
           Immation.VideoEndEvent.Invoke();
         });
@@ -440,21 +440,21 @@ namespace uPhoto.Controls
       }
       var pictureFile=thumbObject as IPictureFile;
       // A missing file or a non-picture object skips decoding. The frame then holds only the
-      // thumbnail, and FileError.Moved is set when the stream is absent.
+      // thumbnail, and FileError.FileIsAbsent is set when the stream is absent.
       if (pictureFile!=null&&pictureFile.TestPictureStreamExists(false))
       {
         if (thumbObject is IVideoFile)
         {
           if (noDecode)
           {
-            ViewModel.CurrentFrame.OrthoScaleMode=OrthoScaleMode.Height;
+            ViewModel.CurrentFrame.OrthoScaleMode=OrthoScaleMode.ScaleUpThumbnail;
             ViewModel.CurrentFrame.PictureFile=thumbObject as IPictureFile;
             ViewModel.CurrentFrame.Thumbnail=thumb;
           }
           else
           {
             ViewModel.CurrentFrame.PictureFile=thumbObject as IPictureFile;
-            ApplicationModel.CurrentModel.DispatcherInvoke(()=>
+            ApplicationModel.CurrentModel.RunOnUiThread(()=>
             {
             });
           }
@@ -477,7 +477,7 @@ namespace uPhoto.Controls
           }
           else
           {
-            ViewModel.CurrentFrame.OrthoScaleMode=OrthoScaleMode.Height;
+            ViewModel.CurrentFrame.OrthoScaleMode=OrthoScaleMode.ScaleUpThumbnail;
             ViewModel.CurrentFrame.PictureFile=thumbObject as IPictureFile;
             ViewModel.CurrentFrame.Thumbnail=thumb;
           }
@@ -486,18 +486,18 @@ namespace uPhoto.Controls
       }
       else
       {
-        ViewModel.CurrentFrame.OrthoScaleMode=OrthoScaleMode.Height;
+        ViewModel.CurrentFrame.OrthoScaleMode=OrthoScaleMode.ScaleUpThumbnail;
         ViewModel.CurrentFrame.PictureFile=thumbObject as IPictureFile;
         ViewModel.CurrentFrame.Thumbnail=thumb;
 
         if (thumbObject is IPictureFile&&!(thumbObject as IPictureFile).TestPictureStreamExists(false))
         {
-          ViewModel.CurrentFrame.FileErrorKind=FileError.Moved;
+          ViewModel.CurrentFrame.FileErrorKind=FileError.FileIsAbsent;
         }
 
       }
 
-      ApplicationModel.CurrentModel.DispatcherInvoke(() => 
+      ApplicationModel.CurrentModel.RunOnUiThread(() => 
         {
           // In a slideshow the layout is not refitted here.
           if (ViewModel.OrthoMainMode==ImageViewMode.Slideshow)
@@ -507,7 +507,7 @@ namespace uPhoto.Controls
 
           OnSizeChanged(ViewModel,Convert.ToInt32(PixelsHeight),Convert.ToInt32(PixelsWidth),false);
         });
-      ApplicationModel.CurrentModel.DispatcherInvoke(Refresh);
+      ApplicationModel.CurrentModel.RunOnUiThread(Refresh);
     }
 
 
@@ -519,7 +519,7 @@ namespace uPhoto.Controls
     private void Render_Exif(CanvasTextRenderer ds)
     {
       const float tx=8f;
-      if (ViewModel.OrthoMainMode==ImageViewMode.SingleImageViewing)
+      if (ViewModel.OrthoMainMode==ImageViewMode.SingleImage)
       {
         ds.DrawStringOuterGlow($"{ViewModel.Scale*100}%",Typography.BodyLarge,new RectangleF(tx,tx,1000,100),CanvasHorizontalAlignment.Left,Theme.Current.TextFillColorPrimaryBrush,CanvasVerticalAlignment.Top);
       }
@@ -640,11 +640,11 @@ namespace uPhoto.Controls
 
     /// <summary>
     /// Draws the decoded tiles. Each tile texture is scaled into a BlockSize square at its column
-    /// and row, offset by the shift. Faces are painted on top only in Width scale mode.
+    /// and row, offset by the shift. Faces are painted on top only in Normal scale mode.
     /// </summary>
     private void DrawImage_LowMedia(CanvasTextRenderer ds,ImageViewModel m)
     {
-      if (m.CurrentFrame.OrthoPhase!=OrthoPhase.LowProcess)
+      if (m.CurrentFrame.OrthoPhase!=OrthoPhase.Ready)
       {
         return;
       }
@@ -658,8 +658,8 @@ namespace uPhoto.Controls
             var destRect=new Rectangle(col*m.BlockSize,row*m.BlockSize,m.BlockSize,m.BlockSize);
 
             destRect.Offset(m.Shift.X,m.Shift.Y);
-            float imgWidth=m.CurrentFrame.moImageArray[col,row].Image.Brush_1.SizeInPixels.Width;
-            float imgHeight=m.CurrentFrame.moImageArray[col,row].Image.Brush_1.SizeInPixels.Height;
+            float imgWidth=m.CurrentFrame.moImageArray[col,row].Image.Bitmap.SizeInPixels.Width;
+            float imgHeight=m.CurrentFrame.moImageArray[col,row].Image.Bitmap.SizeInPixels.Height;
             var pCentr=new Vector2(imgWidth/2.0f,imgHeight/2.0f);
             // The matrix moves the tile centre to the origin, stretches the texture to BlockSize,
             // and then moves it to the centre of its target cell. Example: BlockSize 200 puts tile
@@ -667,14 +667,14 @@ namespace uPhoto.Controls
             Matrix3x2 matr=Matrix3x2.CreateTranslation(-pCentr.X,-pCentr.Y)*
                 Matrix3x2.CreateScale(destRect.Width/imgWidth,destRect.Height/imgHeight)*
                 Matrix3x2.CreateTranslation(destRect.X+destRect.Width/2,destRect.Y+destRect.Height/2);
-            s.Draw(m.CurrentFrame.moImageArray[col,row].Image.Brush_1,matr);
+            s.Draw(m.CurrentFrame.moImageArray[col,row].Image.Bitmap,matr);
           }
         }
       }
       // The session transform is restored after the sprite batch, so later text and face drawing
       // is not affected.
       ds.drawingSession.Transform=t;
-      if (m.CurrentFrame.OrthoScaleMode==OrthoScaleMode.Width)
+      if (m.CurrentFrame.OrthoScaleMode==OrthoScaleMode.Normal)
       {
         PaintFaces(ds,m);
       }
@@ -689,13 +689,13 @@ namespace uPhoto.Controls
     private void DrawImage(CanvasTextRenderer ds,ImageViewModel m)
     {
       ds.drawingSession.Clear(ViewModel.BackgroundColor);
-      if (m.CurrentFrame.OrthoScaleMode==OrthoScaleMode.Width&&m.CurrentFrame.OrthoPhase==OrthoPhase.LowProcess)
+      if (m.CurrentFrame.OrthoScaleMode==OrthoScaleMode.Normal&&m.CurrentFrame.OrthoPhase==OrthoPhase.Ready)
       {
         DrawImage_LowMedia(ds,m);
       }
       else
       {
-        if (m.CurrentFrame.OrthoPhase==OrthoPhase.HighProcessing)
+        if (m.CurrentFrame.OrthoPhase==OrthoPhase.Decoded)
         {
           try
           {
@@ -798,7 +798,7 @@ namespace uPhoto.Controls
         ImageViewUtils.LoadThumbImageItem(ViewModel.DrawFlags,BasicConstant.ThumbnailSize,t,false);
         img=t.glImage;
       }
-      ds.drawingSession.DrawImage(img.Brush_1,new Rectangle(leftPos,topPos,pictW,pictH).Rect(),thumbInfo.TextureBoundRectangle.Rect());
+      ds.drawingSession.DrawImage(img.Bitmap,new Rectangle(leftPos,topPos,pictW,pictH).Rect(),thumbInfo.TextureBoundRectangle.Rect());
 
     }
 
@@ -878,7 +878,7 @@ namespace uPhoto.Controls
 
         // First throws when the metadata has no entry for this face id.
         var f=ViewModel.RenamingFace.ViewModel.MetaDataArray.Faces.First(FindFacesByFaceIdInNewData);
-        var normalizer=ViewModel.RenamingFace.ViewModel.Face.Origin==FaceOrigin.User;
+        var normalizer=ViewModel.RenamingFace.ViewModel.Face.Origin==FaceOrigin.Manual;
         var r=ViewModel.RenamingFace.Rectangle;
         if (normalizer)
         {
@@ -924,7 +924,7 @@ namespace uPhoto.Controls
           }
         }
       }
-      List<PersonItem> personItems=FaceExtensions.PersonsAll(string.Empty,false).Select(x => new PersonItem{Text = x.Person.Name, ObjectID = x.Person.ObjID}).ToList();
+      List<PersonItem> personItems=FaceExtensions.PersonsAll(string.Empty,false).Select(x => new PersonItem{Name = x.Person.Name, Person = x.Person}).ToList();
       
       ViewModel.Persons=personItems;
       ViewModel._personsDropdown=new PersonsDropdown
@@ -987,20 +987,20 @@ namespace uPhoto.Controls
 
         if (focus||face.Editable||face.IsRenaming)
         {
-          ds.drawingSession.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r,(face.Editable||face.IsRenaming? FacePalette.Current.FaceCircle_1:FacePalette.Current.FaceCircle_2).Color());
-          ds.drawingSession.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r-1,(face.Editable||face.IsRenaming? FacePalette.Current.FaceCircle_1:FacePalette.Current.FaceCircle_3).Color());
-          ds.drawingSession.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r+1,FacePalette.Current.FaceCircle_3.Color());
+          ds.drawingSession.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r,(face.Editable||face.IsRenaming? global::Skin.ctx.FaceCircle_1:global::Skin.ctx.FaceCircle_2).Color());
+          ds.drawingSession.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r-1,(face.Editable||face.IsRenaming? global::Skin.ctx.FaceCircle_1:global::Skin.ctx.FaceCircle_3).Color());
+          ds.drawingSession.DrawCircle(new System.Numerics.Vector2(rectC.X,rectC.Y),r+1,global::Skin.ctx.FaceCircle_3.Color());
         }
         if (face.Editable||ViewModel.HitTest.Face==face)
         {
-          ds.drawingSession.DrawImage(FaceImages.CloseFaceBlur.Brush_1,rectC.X-r-FaceImages.CloseFaceBlur.Width/2,rectC.Y-FaceImages.CloseFaceBlur.Height/2);
-          ds.drawingSession.DrawImage(FaceImages.CloseFaceImage.Brush_1,rectC.X-r-FaceImages.CloseFaceBlur.Width/2,rectC.Y-FaceImages.CloseFaceBlur.Height/2);
+          ds.drawingSession.DrawImage(FaceImages.CloseFaceBlur.Bitmap,rectC.X-r-FaceImages.CloseFaceBlur.Width/2,rectC.Y-FaceImages.CloseFaceBlur.Height/2);
+          ds.drawingSession.DrawImage(FaceImages.CloseFaceImage.Bitmap,rectC.X-r-FaceImages.CloseFaceBlur.Width/2,rectC.Y-FaceImages.CloseFaceBlur.Height/2);
         }
 
         if (face.Editable)
         {
-          ds.drawingSession.DrawImage(FaceImages.FaceAreaGripActive.Brush_1,rectC.X+r-FaceImages.FaceAreaGrip.Width/2,rectC.Y-FaceImages.FaceAreaGrip.Height/2);
-          ds.drawingSession.DrawImage(FaceImages.FaceAreaGrip.Brush_1,rectC.X+r-FaceImages.FaceAreaGrip.Width/2,rectC.Y-FaceImages.FaceAreaGrip.Height/2);
+          ds.drawingSession.DrawImage(FaceImages.FaceAreaGripActive.Bitmap,rectC.X+r-FaceImages.FaceAreaGrip.Width/2,rectC.Y-FaceImages.FaceAreaGrip.Height/2);
+          ds.drawingSession.DrawImage(FaceImages.FaceAreaGrip.Bitmap,rectC.X+r-FaceImages.FaceAreaGrip.Width/2,rectC.Y-FaceImages.FaceAreaGrip.Height/2);
         }
         if (!face.IsRenaming)
         {
@@ -1009,8 +1009,8 @@ namespace uPhoto.Controls
           DrawFaceButton(ds.drawingSession,face,bottom,f);
           if (face.ViewModel.Hypothesis)
           {
-            ds.drawingSession.DrawImage(ViewModel.HitTest.HoveredFaceYes&&ViewModel.HitTest.HoveredFaceTag==face? FaceImages.Fr_IsThisCorrect_Yes_S.Brush_1:FaceImages.Fr_IsThisCorrect_Yes.Brush_1,((rect.Left+rect.Right)/2-(face.TagSize.Width/2))+face.TagSize.Width-46,rect.Bottom+8+14f);
-            ds.drawingSession.DrawImage(ViewModel.HitTest.HoveredFaceNo&&ViewModel.HitTest.HoveredFaceTag==face? FaceImages.Fr_IsThisCorrect_No_S.Brush_1:FaceImages.Fr_IsThisCorrect_No.Brush_1,((rect.Left+rect.Right)/2-(face.TagSize.Width/2))+face.TagSize.Width-23,rect.Bottom+8+14f);
+            ds.drawingSession.DrawImage(ViewModel.HitTest.HoveredFaceYes&&ViewModel.HitTest.HoveredFaceTag==face? FaceImages.Fr_IsThisCorrect_Yes_S.Bitmap:FaceImages.Fr_IsThisCorrect_Yes.Bitmap,((rect.Left+rect.Right)/2-(face.TagSize.Width/2))+face.TagSize.Width-46,rect.Bottom+8+14f);
+            ds.drawingSession.DrawImage(ViewModel.HitTest.HoveredFaceNo&&ViewModel.HitTest.HoveredFaceTag==face? FaceImages.Fr_IsThisCorrect_No_S.Bitmap:FaceImages.Fr_IsThisCorrect_No.Bitmap,((rect.Left+rect.Right)/2-(face.TagSize.Width/2))+face.TagSize.Width-23,rect.Bottom+8+14f);
           }
         }
       }
@@ -1026,17 +1026,17 @@ namespace uPhoto.Controls
       {
         if (string.IsNullOrEmpty(face.Text))
         {
-          DrawButtonControl(ds,bottom,FacePalette.Current.FaceTag_1,Faces.Click_to_name,out bounds,f,face.ViewModel.Hypothesis);
+          DrawButtonControl(ds,bottom,global::Skin.ctx.FaceTag_1,Faces.Click_to_name,out bounds,f,face.ViewModel.Hypothesis);
         }
         else
         {
-          DrawButtonControl(ds,bottom,FacePalette.Current.FaceTag_2,face.Text,out bounds,f,face.ViewModel.Hypothesis);
+          DrawButtonControl(ds,bottom,global::Skin.ctx.FaceTag_2,face.Text,out bounds,f,face.ViewModel.Hypothesis);
         }
 
       }
       else
       {
-        DrawButtonControl(ds,bottom,FacePalette.Current.FaceTag_3,string.Format(Faces.Is_this_0,face.Text),out bounds,true,face.ViewModel.Hypothesis);
+        DrawButtonControl(ds,bottom,global::Skin.ctx.FaceTag_3,string.Format(Faces.Is_this_0,face.Text),out bounds,true,face.ViewModel.Hypothesis);
 
       }
       face.TagSize=new Size(Convert.ToInt32(bounds.Width),Convert.ToInt32(bounds.Height));
@@ -1052,7 +1052,7 @@ namespace uPhoto.Controls
       var format = new CanvasTextFormat()
                     {
                       FontSize = Typography.BodyLarge.Size,
-                      FontFamily = Typography.BodyLarge.Family,
+                      FontFamily = Typography.BodyLarge.Family.Source,
                     };
       using var textLayout = new CanvasTextLayout(ds, Text, format, 1000, 0);
       bounds=textLayout.DrawBounds;
@@ -1063,9 +1063,9 @@ namespace uPhoto.Controls
       float ofx = 8;
       bounds = new Rect(pos.X-ofx*2, pos.Y-ofx, bounds.Width+ofx*4, bounds.Height+ofx*3);
 
-      var c=focused? FacePalette.Current.FaceTag_Gold:FacePalette.Current.FaceTag_Blue;
+      var c=focused? global::Skin.ctx.FaceTag_Gold:global::Skin.ctx.FaceTag_Blue;
       ds.TextAntialiasing = CanvasTextAntialiasing.ClearType;
-      ds.FillRoundedRectangle(bounds, 6, 6, focused? FacePalette.Current.FaceTag_Gold.Color():System.Drawing.Color.LightGray.Color());
+      ds.FillRoundedRectangle(bounds, 6, 6, focused? global::Skin.ctx.FaceTag_Gold.Color():System.Drawing.Color.LightGray.Color());
       ds.DrawRoundedRectangle(bounds,6,6,c.Color(),1);
       ds.DrawTextLayout(textLayout, pos, frameColor.Color());
     }
@@ -1187,10 +1187,10 @@ namespace uPhoto.Controls
             // not auto-repeat.
             other=Move(traverse?MoveToPosition.Backward:MoveToPosition.Forward);
 
-            // After a move the frame starts at Height scale mode, and its file-error state is
+            // After a move the frame starts at ScaleUpThumbnail mode, and its file-error state is
             // checked again so a missing file shows the moved state.
-            ViewModel.CurrentFrame.OrthoScaleMode=OrthoScaleMode.Height;
-            ViewModel.CurrentFrame.FileErrorKind=ThumbInfo.IsPictureFileValid(uCoreServices.DataContext.Instance.CurrentFrame.DBObject,true)? FileError.NoErros:FileError.Moved;
+            ViewModel.CurrentFrame.OrthoScaleMode=OrthoScaleMode.ScaleUpThumbnail;
+            ViewModel.CurrentFrame.FileErrorKind=ThumbInfo.IsPictureFileValid(uCoreServices.DataContext.Instance.CurrentFrame.DBObject,true)? FileError.NoError:FileError.FileIsAbsent;
             break;
         }
         if (!other&&!ViewModel._traverseKeyPressed)
@@ -1218,7 +1218,7 @@ namespace uPhoto.Controls
       // viewer.
       ViewModel._traverseKeyPressed=false;
       Keys t;
-      if (ViewModel.OrthoMainMode==ImageViewMode.SingleImageViewing)
+      if (ViewModel.OrthoMainMode==ImageViewMode.SingleImage)
       {
         t=VirtualKeyConverter.Convert(eKey);
         if (t==Keys.Back||t==Keys.Escape)
@@ -1412,7 +1412,7 @@ namespace uPhoto.Controls
       {
         return;
       }
-      ApplicationModel.CurrentModel.DispatcherInvoke( () =>
+      ApplicationModel.CurrentModel.RunOnUiThread( () =>
         {
           _slideshowTimer_TimerReset();
         });
@@ -1650,7 +1650,7 @@ namespace uPhoto.Controls
 
       if (eve.Button==System.Windows.Forms.MouseButtons.Right)
       {
-        Im.Messages.Instance.Publish<Im.ThumbnailsShowContextMenu>(new Im.ThumbnailsShowContextMenu(this,ViewModel.Selection.ToList(),uCoreServices.DataContext.Instance.CurrentFrame,e,SharedMenu));
+        Im.Messages.Instance.Publish<Im.ThumbnailsShowContextMenu>(new Im.ThumbnailsShowContextMenu(this,ViewModel.State.Selection.ToList(),uCoreServices.DataContext.Instance.CurrentFrame,e,SharedMenu));
       }
     }
     #endregion
@@ -1695,7 +1695,7 @@ namespace uPhoto.Controls
             }
             if (!hittest.OnExitFullscreenButton&&ViewModel.DrawFlags.ShowFaces)
             {
-              if (hittest.FaceAnchor==AnchorPoint.Close)
+              if (hittest.FaceAnchor==AnchorPoint.LeftMiddle)
               {
                 RemoveFace(hittest.Face);
               }
@@ -1868,7 +1868,7 @@ namespace uPhoto.Controls
           if (close.Contains(cursor))
           {
             res.Face=item;
-            res.FaceAnchor=AnchorPoint.Close;
+            res.FaceAnchor=AnchorPoint.LeftMiddle;
           }
           else
           {
@@ -1929,7 +1929,7 @@ namespace uPhoto.Controls
     {
       var t=Task.Delay(50);
       Task.WaitAll(new[] { t });
-      ApplicationModel.CurrentModel.DispatcherInvoke(OnNavigatingTo_DisplayImageTask);
+      ApplicationModel.CurrentModel.RunOnUiThread(OnNavigatingTo_DisplayImageTask);
     }
 
     private void OnNavigatingTo_DisplayImageTask()
@@ -1940,7 +1940,7 @@ namespace uPhoto.Controls
 
     private void InitializeFilmstrip()
     {
-      FilmStripGL.Initialize(uCoreServices.DataContext.Instance.CurrentState.Thumbs.Where(c => c.Visible));
+      FilmStripGL.Initialize(uCoreServices.DataContext.Instance.CurrentState.Thumbs.Where(c => c.IsVisible));
     }
 
     private void DisplaySelectedImage()

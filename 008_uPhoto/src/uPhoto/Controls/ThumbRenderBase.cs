@@ -147,7 +147,7 @@ namespace uPhoto.Controls
         /// <summary>
         /// Places the thumbnails in rows from y; returns the y under the last row.
         /// </summary>
-        private int PlaceThumbnails(List<ThumbInfo> thumbs, int y, int columns, int viewShift, int viewHeight, List<ThumbInfo> visible, ref int rows)
+        private int PlaceThumbnails(IList<ThumbInfo> thumbs, int y, int columns, int viewShift, int viewHeight, List<ThumbInfo> visible, ref int rows)
         {
             int count = thumbs?.Count ?? 0;
             for (int i = 0; i < count; i++)

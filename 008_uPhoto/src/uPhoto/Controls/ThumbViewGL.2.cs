@@ -130,7 +130,7 @@ namespace uPhoto.Controls
 
         public ThumbInfo GetThumbAtPoint(Point pt)
         {
-            return HitTest(pt).Thumb;
+            return FillContentThumbs(pt).ThumbRect_Object;
         }
 
         private void ClearSearchHighlights()
@@ -156,9 +156,9 @@ namespace uPhoto.Controls
                 EventHandler current, combined;
                 do
                 {
-                    current = gou;
+                    current = viewShiftChangedHandler;
                     combined = (EventHandler)Delegate.Combine(current, value);
-                } while (Interlocked.CompareExchange(ref gou, combined, current) != current);
+                } while (Interlocked.CompareExchange(ref viewShiftChangedHandler, combined, current) != current);
             }
             remove
             {
@@ -167,9 +167,9 @@ namespace uPhoto.Controls
                 EventHandler current, reduced;
                 do
                 {
-                    current = gou;
+                    current = viewShiftChangedHandler;
                     reduced = (EventHandler)Delegate.Remove(current, value);
-                } while (Interlocked.CompareExchange(ref gou, reduced, current) != current);
+                } while (Interlocked.CompareExchange(ref viewShiftChangedHandler, reduced, current) != current);
             }
         }
 
@@ -275,7 +275,7 @@ namespace uPhoto.Controls
 
         public void AddPictureFileToGroup(IThumbObject pic, IThumbObject after)
         {
-            ThumbInfo testFirst = GetThumbInfoByDBObject(after);
+            ThumbInfo testFirst = GetThumbAt(after);
 
             if (testFirst != null)
             {
@@ -403,7 +403,7 @@ namespace uPhoto.Controls
             // so the loaded event fires after the visible thumbnails are prefetched.
             PrefetchAllThumbnails(rasterReadyForDecoding, () =>
             {
-                LoadAllThumbnails(gou);
+                LoadAllThumbnails(viewShiftChangedHandler);
             });
 
             // Моментальные картинки и заглушки по одной

@@ -77,7 +77,7 @@ namespace uPhoto.Controls
 
             ScreenFonts.Reload();
 
-            gou?.Invoke(this, EventArgs.Empty);
+            viewShiftChangedHandler?.Invoke(this, EventArgs.Empty);
         }
 
         private void DrawGroup(ThumbInfo g, bool mouseHover, bool ctrlClick)
@@ -144,7 +144,7 @@ namespace uPhoto.Controls
                                     {
                                         // Logging is queued to the UI thread because this runs on
                                         // a worker thread.
-                                        this.ScheduleUIMessage(t => { System.Text.StringBuilder sb = new System.Text.StringBuilder(); sb.AppendLine("Cache was ignored: " + pf.FullFileName); Exceptions.LogException(sb.ToString(), null, uPhoto.C.RawId, Calretec.BusinessLogic.ExceptionCategory.DataMismatch); });
+                                        this.ScheduleUIMessage(t => { System.Text.StringBuilder sb = new System.Text.StringBuilder(); sb.AppendLine("Cache was ignored: " + pf.GetFullFileName()); Exceptions.LogException(sb.ToString(), null, uPhoto.C.RawId, Calretec.BusinessLogic.ExceptionCategory.DataMismatch); });
                                     }
 
                                     // Only roughly the first 50 disk-cache hits are converted into
@@ -155,7 +155,7 @@ namespace uPhoto.Controls
                                     {
                                         ImageHelper.ScalePresentationImage(ref pImg, this.ThumbSize);
 
-                                        BitmapImage image = UIHelpers.GetBitmapImage(pf.FullFileName, pImg.Width, pImg.Height);
+                                        BitmapImage image = UIHelpers.GetBitmapImage(pf.GetFullFileName(), pImg.Width, pImg.Height);
 
                                         // The GDI image is no longer needed once the BitmapImage
                                         // has been built from the file at its scaled size.
@@ -195,7 +195,7 @@ namespace uPhoto.Controls
 
             // Assigns each loaded thumb's image back to itself so the property setter runs again
             // after the group images have been updated.
-            readFromCache.ForEach(thumb => thumb.GLImage = thumb.GLImage);
+            readFromCache.ForEach(thumb => thumb.glImage = thumb.glImage);
         }
 
         private void SwapChainHost_DragOver(object sender, Microsoft.UI.Xaml.DragEventArgs e)
@@ -238,7 +238,7 @@ namespace uPhoto.Controls
 
                 Drag allowed = DragDropCenter.CanDrop(source, target, this);
 
-                e.AcceptedOperation = (allowed == Drag.Nothing) ? DataPackageOperation.None : DataPackageOperation.Copy;
+                e.AcceptedOperation = (allowed == Drag.None) ? DataPackageOperation.None : DataPackageOperation.Copy;
 
                 // Only the three actions that act on a target thumb highlight it. Any other result
                 // clears the highlight.
@@ -260,7 +260,7 @@ namespace uPhoto.Controls
                 using (new DBSessionRead())
                 {
                     List<PictureFile> p = DB.DBInstance.Executor.PictureFileParent_GetPictures(parent);
-                    filesList.AddRange(p.Select(_ => _.FullFileName));
+                    filesList.AddRange(p.Select(_ => _.GetFullFileName()));
                 }
             }
 
@@ -285,7 +285,7 @@ namespace uPhoto.Controls
             // The text payload is always set, even when no files exist. It holds the prefix
             // followed by the selected IDs joined with SortHelper.Separator, and it is what the
             // drag handlers check for.
-            args.Data.SetText(SortHelper.Prefix + string.Join(SortHelper.Separator, mm.Select(_ => _.ID)));
+            args.Data.SetText(SortHelper.Prefix + string.Join(SortHelper.Separator, mm.Select(_ => _.ObjID)));
             args.AllowedOperations = DataPackageOperation.Copy;
             args.Data.RequestedOperation = DataPackageOperation.Copy;
             ZGlobalResources.IsDragging = true;
@@ -412,7 +412,7 @@ namespace uPhoto.Controls
                 UpdateGroupLayout();
             }
 
-            gos?.Invoke(this, new EventArgs());
+            OnViewShiftChanged2?.Invoke(this, new EventArgs());
         }
 
         #endregion
@@ -600,7 +600,7 @@ namespace uPhoto.Controls
                             {
                                 ViewModel.Selection.Add(ViewModel.GetFirstVisibleThumbnail());
                             }
-                            SelectPhoto(e.KeyCode, e.Modifiers == System.Windows.Forms.Keys.Shift);
+                            MoveSelection(e.KeyCode, e.Modifiers == System.Windows.Forms.Keys.Shift);
                             break;
                     }
                     break;
@@ -642,7 +642,7 @@ namespace uPhoto.Controls
                     }
 
                     if (lastThumb != null)
-                        StartRename(lastThumb);
+                        BeginRename(lastThumb);
                 }
             }
 

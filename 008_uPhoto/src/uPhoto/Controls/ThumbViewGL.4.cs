@@ -39,7 +39,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
             System.Collections.Generic.IEnumerable<uCoreServices.Interfaces.IThumbObject> items = from uCoreServices.Interfaces.IThumbObject m in ViewModel.Selection select m;
             deleteAction(items.ToList(), GetModifierKeys());
         }
-        else if (e.KeyCode == System.Windows.Forms.Keys.Escape && ViewModel.ControlMode == ThumbViewMode.Common)
+        else if (e.KeyCode == System.Windows.Forms.Keys.Escape && ViewModel.ControlMode == ThumbViewMode.None)
         {
             // Escape clears a non-empty selection first; only a second Escape, with nothing
             // selected, goes on to nu.dak.
@@ -51,14 +51,14 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
             {
                 ViewModel.Selection.Clear();
 
-                gpn(false);
+                Ok_Click(false);
                 e.Handled = true;
             }
         }
 
         // This is a separate if, not part of the chain above, so Enter is checked on every key up
         // whatever key came before.
-        if (e.KeyCode == System.Windows.Forms.Keys.Enter && ViewModel.ControlMode == ThumbViewMode.Common)
+        if (e.KeyCode == System.Windows.Forms.Keys.Enter && ViewModel.ControlMode == ThumbViewMode.None)
         {
             // Only the first selected item decides what Enter does, even when several are
             // selected.
@@ -108,12 +108,12 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
             // Moving back starts from the lowest selected index and moving forward from the
             // highest. With an empty selection Min and Max throw, so callers must keep at least
             // one item selected.
-            edgeIndex = (from m in ViewModel.Selection select m.ptv).Min();
+            edgeIndex = (from m in ViewModel.Selection select m.Index).Min();
             backwards = true;
         }
         else
         {
-            edgeIndex = (from m in ViewModel.Selection select m.ptv).Max();
+            edgeIndex = (from m in ViewModel.Selection select m.Index).Max();
         }
 
         int targetIndex;
@@ -174,10 +174,10 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
             {
                 // The target is looked up by its index value rather than by position in Thumbs, so
                 // a missing index clears the selection instead of throwing.
-                ThumbInfo target = (from m in ViewModel.Thumbs where m.ptv == targetIndex select m).FirstOrDefault();
+                ThumbInfo target = (from m in ViewModel.Thumbs where m.Index == targetIndex select m).FirstOrDefault();
                 if (target != null)
                 {
-                    ViewModel.Selection.SetContent(new jq<ThumbInfo>(target));
+                    ViewModel.Selection.SetContent([target]);
                 }
                 else
                 {
@@ -190,15 +190,15 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
 
                 int subShow = Math.Min(targetIndex,
                                        (from m in ViewModel.Selection
-                                        select m.ptv).Min());
+                                        select m.Index).Min());
                 int addShow = Math.Max(targetIndex,
                                        (from m in ViewModel.Selection
-                                        select m.ptv).Max());
+                                        select m.Index).Max());
                 range = new System.Collections.Concurrent.ConcurrentBag<ThumbInfo>();
                 System.Threading.Tasks.Parallel.ForEach(ViewModel.Thumbs,
                                                         thumb =>
                                                         {
-                                                            if (thumb.ptv >= subShow && thumb.ptv <= addShow)
+                                                            if (thumb.Index >= subShow && thumb.Index <= addShow)
                                                             {
                                                                 range.Add(thumb);
                                                             }
@@ -217,7 +217,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                 if (ViewModel.Selection[scrollIndex].NativeY
                     < bmClass.Settings.ViewShift)
                 {
-                    gpm(ViewModel.Selection[scrollIndex].NativeY - bmClass.Settings.RowsInterval);
+                    SetViewShift(ViewModel.Selection[scrollIndex].NativeY - bmClass.Settings.RowsInterval);
                     ScrollToOffset(
                                    ViewModel.Selection[scrollIndex].NativeY - bmClass.Settings.RowsInterval);
                 }
@@ -233,10 +233,10 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                 }
             }
 
-            // The view is refreshed before gpn(false), so any later handling sees the new scroll
+            // The view is refreshed before Ok_Click(false), so any later handling sees the new scroll
             // position and selection.
             base.Refresh();
-            gpn(false);
+            Ok_Click(false);
         }
     }
 
@@ -420,8 +420,8 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
         // A press in face study mode only leaves that mode and does nothing else.
         if (ViewModel.ControlMode == ThumbViewMode.StudyFaceMode)
         {
-            ViewModel.ControlMode = ThumbViewMode.Common;
-            gpm((string)null);
+            ViewModel.ControlMode = ThumbViewMode.None;
+            EndInlineRename((string)null);
             return;
         }
 
@@ -430,7 +430,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
             ThumbInfosss hit = FillContentThumbs(ToViewPoint(e.Location));
             if (hit.TextRect_Select && !hit.Preview_Show)
             {
-                gpn(hit.ThumbRect_Object);
+                BeginRename(hit.ThumbRect_Object);
                 return;
             }
 
@@ -443,7 +443,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                     return;
                 }
 
-                gpn(hit.GroupTitle_Object);
+                InspectGroupObject(hit.GroupTitle_Object);
                 return;
             }
 
@@ -473,7 +473,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
             switch (GetModifierKeys())
             {
                 case System.Windows.Forms.Keys.Shift:
-                    ViewModel.ControlMode = ThumbViewMode.ExtendSelectMode;
+                    ViewModel.ControlMode = ThumbViewMode.AddingSelection;
                     break;
                 case System.Windows.Forms.Keys.Control:
                     break;
@@ -482,7 +482,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                         ThumbInfo thumb = FillContentThumbs(ToViewPoint(mouse_down)).ThumbRect_Object;
                         if (thumb == null)
                         {
-                            ViewModel.ControlMode = ThumbViewMode.SelectMode;
+                            ViewModel.ControlMode = ThumbViewMode.ReplacingSelection;
                         }
                         else
                         {
@@ -490,27 +490,27 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                             // selection, so the whole set can be dragged.
                             if (!ViewModel.Selection.Contains(thumb))
                             {
-                                ViewModel.Selection.SetContent(new jq<ThumbInfo>(thumb));
+                                ViewModel.Selection.SetContent([thumb]);
                             }
 
                             ViewModel.ControlMode =
                                 ViewModel.Selection.Contains(thumb)
-                                    ? ThumbViewMode.Drag
-                                    : ThumbViewMode.SelectMode;
+                                    ? ThumbViewMode.DragingSelection
+                                    : ThumbViewMode.ReplacingSelection;
                         }
 
                         break;
                     }
             }
 
-            System.Collections.Generic.List<ThumbInfo> highlights = iyn(false);
-            if (ViewModel.ControlMode == ThumbViewMode.SelectMode)
+            System.Collections.Generic.List<ThumbInfo> highlights = FillContent(false);
+            if (ViewModel.ControlMode == ThumbViewMode.ReplacingSelection)
             {
                 ViewModel.VisibleHighlights = new System.Collections.Generic.List<ThumbInfo>(highlights);
                 return;
             }
 
-            if (ViewModel.ControlMode == ThumbViewMode.ExtendSelectMode)
+            if (ViewModel.ControlMode == ThumbViewMode.AddingSelection)
             {
                 // In extend mode the highlights are the existing selection together with the items
                 // under the rectangle.

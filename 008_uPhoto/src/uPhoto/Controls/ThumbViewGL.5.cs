@@ -39,9 +39,9 @@ namespace uPhoto.Controls
             }
             if (e.Button == MouseButtons.Left)
             {
-                base.ViewModel.SelectionRect = this.iyl();
-                List<ThumbInfo> mouseSelectionRectThumbnails = this.iyn(false);
-                if (base.ViewModel.ControlMode == ThumbViewMode.Select)
+                base.ViewModel.SelectionRect = this.GetSelectionRectangle();
+                List<ThumbInfo> mouseSelectionRectThumbnails = this.FillContent(false);
+                if (base.ViewModel.ControlMode == ThumbViewMode.ReplacingSelection)
                 {
                     // The selection is replaced only when it differs from the rectangle contents
                     // as a set, so an unchanged rubber band does not cause a selection update or
@@ -49,10 +49,10 @@ namespace uPhoto.Controls
                     if (base.ViewModel.Selection.Except(mouseSelectionRectThumbnails).Any() || mouseSelectionRectThumbnails.Except(base.ViewModel.Selection).Any())
                     {
                         base.ViewModel.Selection.SetContent(mouseSelectionRectThumbnails);
-                        this.gpn(false);
+                        this.Ok_Click(false);
                     }
                 }
-                else if (base.ViewModel.ControlMode == ThumbViewMode.Ctrl)
+                else if (base.ViewModel.ControlMode == ThumbViewMode.AddingSelection)
                 {
                     if (this.pt1 != this.mouse_down)
                     {
@@ -109,12 +109,12 @@ namespace uPhoto.Controls
                             base.ViewModel.Selection.Clear();
                         }
                     }
-                    this.gpn(false);
+                    this.Ok_Click(false);
                 }
             }
             // Runs for every non-ReadOnly release, so the mode, rubber-band rectangle and
             // highlights never outlive the button press.
-            base.ViewModel.ControlMode = ThumbViewMode.Regular;
+            base.ViewModel.ControlMode = ThumbViewMode.None;
             base.ViewModel.SelectionRect = new Rectangle(0, 0, 0, 0);
             base.ViewModel.VisibleHighlights.Clear();
         }
@@ -142,7 +142,7 @@ namespace uPhoto.Controls
                         hashSet.Add(wd.ThumbRect_Object);
                     }
                     base.ViewModel.Selection.SetContent(hashSet);
-                    this.gpn(false);
+                    this.Ok_Click(false);
                 }
             }
             else if (e.Button == MouseButtons.Right)
@@ -152,7 +152,7 @@ namespace uPhoto.Controls
                 // of it. A right click on empty space clears the selection.
                 if (wd.ThumbRect_Object != null && !base.ViewModel.Selection.Contains(wd.ThumbRect_Object))
                 {
-                    base.ViewModel.Selection.SetContent(new global::jq<ThumbInfo>(wd.ThumbRect_Object));
+                    base.ViewModel.Selection.SetContent([wd.ThumbRect_Object]);
                 }
                 else if (wd.ThumbRect_Object == null)
                 {
@@ -164,11 +164,11 @@ namespace uPhoto.Controls
                 {
                     if (wd.ThumbRect_Object?.DBObject is Person)
                     {
-                        this.gpq(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
+                        this.ShowRenamingOptions_Merge_Click(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
                     }
                     else if (wd.ThumbRect_Object?.DBObject is FaceViewModel && base.ViewModel.FacesSelectionMode == FacesSelectionMode.Face)
                     {
-                        this.gpp(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
+                        this.ShowRenamingOptions(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
                     }
                     else
                     {
@@ -179,13 +179,13 @@ namespace uPhoto.Controls
                         }
                         if (flag)
                         {
-                            this.gpm(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
+                            this.ShowRenamingOptions_NonHypothesis_Click(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
                         }
                         else
                         {
                             if (wd.ThumbRect_Object != null && !base.ViewModel.Selection.Contains(wd.ThumbRect_Object))
                             {
-                                base.ViewModel.Selection.SetContent(new global::jq<ThumbInfo>(wd.ThumbRect_Object));
+                                base.ViewModel.Selection.SetContent([wd.ThumbRect_Object]);
                             }
                             Messages.Instance.Publish(new ThumbnailsShowContextMenu(this, Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args, SharedMenu));
                         }
@@ -193,10 +193,10 @@ namespace uPhoto.Controls
                 }
                 else if (wd.ThumbRect_Object != null)
                 {
-                    this.gpm(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
+                    this.ShowRenamingOptions_NonHypothesis_Click(Enumerable.ToList<ThumbInfo>(base.ViewModel.Selection), wd.ThumbRect_Object, args);
                 }
             }
-            base.ViewModel.ControlMode = ThumbViewMode.Regular;
+            base.ViewModel.ControlMode = ThumbViewMode.None;
         }
 
         protected void OnMouseMove(MouseEventArgs e, global::Microsoft.UI.Xaml.Input.PointerRoutedEventArgs pointer)
@@ -212,9 +212,9 @@ namespace uPhoto.Controls
             if (this.Captured && this.MouseButton == MouseButtons.Left)
             {
                 this.UpdateSelectionHighlights();
-                if (base.ViewModel.ControlMode == ThumbViewMode.Drag && (Math.Abs(this.mouse_down.X - this.pt1.X) > 8 || Math.Abs(this.mouse_down.Y - this.pt1.Y) > 8))
+                if (base.ViewModel.ControlMode == ThumbViewMode.DragingSelection && (Math.Abs(this.mouse_down.X - this.pt1.X) > 8 || Math.Abs(this.mouse_down.Y - this.pt1.Y) > 8))
                 {
-                    this.gpm(this.FillContentThumbs(this.ToViewPoint(this.pt1)).ThumbRect_Object, pointer);
+                    this.StartThumbDrag(this.FillContentThumbs(this.ToViewPoint(this.pt1)).ThumbRect_Object, pointer);
                 }
             }
             // Hover preview is suppressed during any press. Outside Regular mode it runs only
@@ -223,7 +223,7 @@ namespace uPhoto.Controls
             {
                 return;
             }
-            if (base.ViewModel.ControlMode != ThumbViewMode.Regular)
+            if (base.ViewModel.ControlMode != ThumbViewMode.None)
             {
                 if (!base.ViewModel.ConfirmingFaces)
                 {
@@ -267,7 +267,7 @@ namespace uPhoto.Controls
                         if (wd.ThumbRect_Object.EffectType == SpecialEffect.Scan || wd.ThumbRect_Object.EffectType == SpecialEffect.Collage || wd.ThumbRect_Object.EffectType == SpecialEffect.DynamicCollage || base.ViewModel.DrawFlags.FacesSelection)
                         {
                             source = Enumerable.ToList<IThumbObject>(from t in source
-                                                                     orderby t.DateTimeOriginal
+                                                                     orderby t.SortDate
                                                                      select t);
                             // The pointer's horizontal offset inside the thumbnail picks a
                             // proportional photo from the date-sorted list. With ThumbSize 200 and
@@ -287,7 +287,7 @@ namespace uPhoto.Controls
                                 base.ViewModel.EventReplacer?.glImage.Free();
                                 base.ViewModel.EventReplacer = ThumbInfo.CreateThumbInfoEmpty(source[num], false);
                                 Messages.Instance.Publish(new ContextSetEventReplacer(base.ViewModel.EventReplacer.DBObject));
-                                this.gpm(base.ViewModel.EventReplacer, true, true);
+                                this.DrawGroup(base.ViewModel.EventReplacer, true, true);
                                 if (wd.ThumbRect_Object.EffectType == SpecialEffect.Scan || wd.ThumbRect_Object.EffectType == SpecialEffect.Collage)
                                 {
                                     base.ViewModel.EventReplacer.glImage = global::hp.ikd().boj(base.ViewModel.EventReplacer, BasicConstant.ThumbnailSize);
@@ -297,10 +297,10 @@ namespace uPhoto.Controls
                                     base.ViewModel.EventReplacer.glImage = global::hp.ikd().bol(base.ViewModel.EventReplacer);
                                     base.ViewModel.EventReplacer.EffectType = SpecialEffect.DynamicCollage;
                                 }
-                                else if (wd.ThumbRect_Object.EffectType == SpecialEffect.Faces)
+                                else if (wd.ThumbRect_Object.EffectType == SpecialEffect.Face)
                                 {
                                     base.ViewModel.EventReplacer.glImage = global::hp.ikd().bol(base.ViewModel.EventReplacer);
-                                    base.ViewModel.EventReplacer.EffectType = SpecialEffect.Faces;
+                                    base.ViewModel.EventReplacer.EffectType = SpecialEffect.Face;
                                     base.ViewModel.EventReplacer.FaceRect = wd.ThumbRect_Object.FaceRect;
                                 }
                                 base.ViewModel.EventReplacer.DrawRect = wd.ThumbRect_Object.DrawRect;
@@ -340,10 +340,10 @@ namespace uPhoto.Controls
                 // shift it had.
                 for (int i = 0; i < 4; i++)
                 {
-                    base.SetThumbSize(ThumbSize + 4 * num, true);
+                    this.SetThumbSize(ThumbSize + 4 * num, true);
                     this.bmClass.ApplySizes();
                 }
-                this.gpm(this.bmClass.Settings.ViewShift);
+                this.SetViewShift(this.bmClass.Settings.ViewShift);
                 return true;
             }
             if (this.GetModifierKeys() == Keys.Alt)
@@ -351,7 +351,7 @@ namespace uPhoto.Controls
                 // Alt+wheel moves the spacing density one enum step. The cast does no range check,
                 // and the geometry is rebuilt afterwards.
                 ThumbSpacing = (Calretec.UI.Density)((int)ThumbSpacing + num);
-                base.RecalculateGeometry(null);
+                this.RecalculateGeometry(null);
                 global::dg.ano(this);
                 return true;
             }
@@ -367,7 +367,7 @@ namespace uPhoto.Controls
             {
                 return;
             }
-            base.ViewModel.ControlMode = ThumbViewMode.Regular;
+            base.ViewModel.ControlMode = ThumbViewMode.None;
             ThumbInfo gql = this.FillContentThumbs(this.ToViewPoint(e.Location)).ThumbRect_Object;
             if (gql != null)
             {
@@ -386,17 +386,17 @@ namespace uPhoto.Controls
 
         private void UpdateSelectionHighlights()
         {
-            base.ViewModel.SelectionRect = this.iyl();
-            List<ThumbInfo> thumbsInSelectionRect = this.iyn(false);
-            if (base.ViewModel.ControlMode == ThumbViewMode.Select)
+            base.ViewModel.SelectionRect = this.GetSelectionRectangle();
+            List<ThumbInfo> thumbsInSelectionRect = this.FillContent(false);
+            if (base.ViewModel.ControlMode == ThumbViewMode.ReplacingSelection)
             {
                 base.ViewModel.VisibleHighlights = new List<ThumbInfo>(thumbsInSelectionRect);
             }
-            else if (base.ViewModel.ControlMode == ThumbViewMode.Ctrl)
+            else if (base.ViewModel.ControlMode == ThumbViewMode.AddingSelection)
             {
                 base.ViewModel.VisibleHighlights = new List<ThumbInfo>(base.ViewModel.Selection.Union(thumbsInSelectionRect));
             }
-            else if (base.ViewModel.ControlMode == ThumbViewMode.Toggle)
+            else if (base.ViewModel.ControlMode == ThumbViewMode.InvertingSelection)
             {
                 // In Toggle mode the highlights are the symmetric difference, so thumbnails inside
                 // the rectangle flip their selected state.
@@ -420,7 +420,7 @@ namespace uPhoto.Controls
                 });
                 // The translucent fill and outline of the rubber band are drawn only in the
                 // rectangle-selection modes, on top of the content drawn before it.
-                if (ViewModel.ControlMode == ThumbViewMode.Select || ViewModel.ControlMode == ThumbViewMode.Ctrl || ViewModel.ControlMode == ThumbViewMode.Toggle)
+                if (ViewModel.ControlMode == ThumbViewMode.ReplacingSelection || ViewModel.ControlMode == ThumbViewMode.AddingSelection || ViewModel.ControlMode == ThumbViewMode.InvertingSelection)
                 {
                     ds.FillRectangle(
                         DrawConvertorsExtension.Rect(ViewModel.SelectionRect),
@@ -430,7 +430,7 @@ namespace uPhoto.Controls
                         DrawConvertorsExtension.Rect(ViewModel.SelectionRect),
                         Calretec.WinUI.Theme.Current.AccentFillColorDefaultBrush);
                 }
-                if (gpg)
+                if (FontsLoaded)
                 {
                     ThumbInfo thumbInfo = (ThumbInfo)(object)ViewModel.RenamingThumbnail;
                     Point point = new Point(Convert.ToInt32(thumbInfo.DrawRect.X + thumbInfo.DrawRect.Width / 2 - 103), Convert.ToInt32(thumbInfo.DrawRect.Bottom - 40));

@@ -35,7 +35,7 @@ namespace uPhoto.Controls
 
         void EndInlineRename(string? newText)
         {
-            ViewModel.ControlMode = ThumbViewMode.Normal;
+            ViewModel.ControlMode = ThumbViewMode.None;
 
             Overlay1.Children.Clear();
 
@@ -54,13 +54,13 @@ namespace uPhoto.Controls
             text = text.Trim();
             if (ViewModel.RenamingThumbnail != null)
             {
-                // The file is renamed only when none of gpg, gph and gpi is set; those modes are
+                // The file is renamed only when none of FontsLoaded, GroupFontRenderer and userFillingDoubleClick is set; those modes are
                 // handled by the branches below.
-                if (!gpg && !gph && !gpi)
+                if (!FontsLoaded && !GroupFontRenderer && !userFillingDoubleClick)
                     Model.Renamer.RenameFile(ViewModel.RenamingThumbnail.GetDBObject, text);
             }
 
-            if (gpg)
+            if (FontsLoaded)
             {
                 PersonItem selected = dropdown.SelectedPerson;
                 string name = (selected != null) ?
@@ -85,7 +85,7 @@ namespace uPhoto.Controls
                 // typed text.
                 RenamePerson((Person)ViewModel.RenamingThumbnail.GetDBObject, name, true);
             }
-            else if (gph && !gpi)
+            else if (GroupFontRenderer && !userFillingDoubleClick)
             {
                 FaceViewModel renamingFace = (FaceViewModel)ViewModel.RenamingThumbnail.GetDBObject;
 
@@ -118,7 +118,7 @@ namespace uPhoto.Controls
                 bmClass.ApplySizes();
                 this.Refresh();
             }
-            else if (gpi)
+            else if (userFillingDoubleClick)
             {
                 PersonItem selected = dropdown.SelectedPerson;
                 string name = (selected != null) ?
@@ -129,7 +129,7 @@ namespace uPhoto.Controls
                 // Otherwise the name is added to PersonsList, at most once.
                 if (selected != null && (selected.Person as Person).ObjID != 0)
                 {
-                    gpj.ForEach(e => Model.ThumbInfoExam0.InsertToConfirmedCache(e, name));
+                    cache_about_selection.ForEach(e => Model.ThumbInfoExam0.InsertToConfirmedCache(e, name));
                 }
                 else
                 {
@@ -139,26 +139,26 @@ namespace uPhoto.Controls
 
                 // The faces are queued under the name before their thumbnails are removed from the
                 // view.
-                gpj.ForEach(e => Model.KnownThumbExam0.InsertKnownFaceToQue(e, name));
-                gpj.ForEach(RemoveRenamedThumbnail);
+                cache_about_selection.ForEach(e => Model.KnownThumbExam0.InsertKnownFaceToQue(e, name));
+                cache_about_selection.ForEach(RemoveRenamedThumbnail);
             }
 
-            // Every completed path clears the rename state so the next StartInlineRename starts
+            // Every completed path clears the rename state so the next BeginPersonRename starts
             // fresh.
             teEdit = null;
             dropdown = null;
             ViewModel.RenamingThumbnail = null;
             Captured = false;
-            gpg = false;
-            gph = false;
-            gpi = false;
-            gpj = null;
+            FontsLoaded = false;
+            GroupFontRenderer = false;
+            userFillingDoubleClick = false;
+            cache_about_selection = null;
 
             this.Refresh();
 
             // Focus goes back to the view so keyboard shortcuts keep working after the overlay
             // closes.
-            Focus();
+            Focus(FocusState.Programmatic);
         }
 
         // A function to trigger GUI state of confirmation and update viewmodels
@@ -476,10 +476,10 @@ namespace uPhoto.Controls
             InitiateConfirmPersonRename();
 
             var data = ((sender as MenuFlyoutItem)!.Tag as Tuple<List<ThumbInfo>, ThumbInfo>)!;
-            // gpj keeps the whole selection so EndInlineRename can apply the name to every face in
+            // cache_about_selection keeps the whole selection so EndInlineRename can apply the name to every face in
             // it.
-            gpj = data.Item1;
-            StartInlineRename(data.Item2, true, true);
+            cache_about_selection = data.Item1;
+            BeginPersonRename(data.Item2, true, true);
         }
 
         void UndoFaceEdits_Click(object e, RoutedEventArgs k)
@@ -514,9 +514,9 @@ namespace uPhoto.Controls
             MenuFlyoutItem mif;
             int count = list.Count;
 
-            // gpl keeps the clicked thumbnail for the merge, cover and delete handlers that run
+            // cache_about_selection_thumb keeps the clicked thumbnail for the merge, cover and delete handlers that run
             // later.
-            gpl = t;
+            cache_about_selection_thumb = t;
 
             mf = new MenuFlyout();
 
@@ -560,16 +560,16 @@ namespace uPhoto.Controls
 
         void ShowRenamingOptions_MergeIntoPerson_Click(object e, RoutedEventArgs k)
         {
-            // The selection still includes the target gpl, and it is sent that way with the merge
+            // The selection still includes the target cache_about_selection_thumb, and it is sent that way with the merge
             // request.
             List<Person> persons = ViewModel.Selection.Select(x => x.DBObject as Person).ToList();
-            OnPersonsMergeRequested(null, new Tuple<Person, List<Person>>(gpl.DBObject as Person, persons));
+            OnPersonsMergeRequested(null, new Tuple<Person, List<Person>>(cache_about_selection_thumb.DBObject as Person, persons));
             // The target is taken out of the list afterwards so its thumbnail stays while the
             // merged ones are removed.
-            persons.Remove(gpl.DBObject as Person);
+            persons.Remove(cache_about_selection_thumb.DBObject as Person);
             RemoveThumbnails(persons.Cast<IThumbObject>().ToList());
             // The selection is reduced to the surviving target.
-            ViewModel.Selection.SetContent([gpl]);
+            ViewModel.Selection.SetContent([cache_about_selection_thumb]);
             this.Refresh();
             RefreshPersons(false);
         }
@@ -579,9 +579,9 @@ namespace uPhoto.Controls
             // Does nothing unless a replacement face has been chosen first.
             if (ViewModel.EventReplacerObject != null)
             {
-                DB.DBInstance.ExecCommand(new uStorage.Command.Faces_PersonSetCover(gpl.DBObject as Person, ViewModel.EventReplacerObject as Face));
+                DB.DBInstance.ExecCommand(new uStorage.Command.Faces_PersonSetCover(cache_about_selection_thumb.DBObject as Person, ViewModel.EventReplacerObject as Face));
                 // The thumbnail is updated after the command so it shows the new cover.
-                UpdateCover(gpl, gpl.DBObject);
+                UpdateCover(cache_about_selection_thumb, cache_about_selection_thumb.DBObject);
                 this.DropEventReplacer();
 
                 this.Refresh();

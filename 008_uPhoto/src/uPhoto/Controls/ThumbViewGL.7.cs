@@ -89,19 +89,19 @@ namespace uPhoto.Controls
         }
         private void Receive(ThumbnailsUpdateThumbnail e)
         {
-            this.gpm(e.obj, e.new_part);
+            this.SetVisualThumbProperties(e.obj, e.new_part);
         }
         private void Receive(ThumbnailsSetRowInterval e)
         {
-            bmClass.Settings.RowsInterval = e.o;
+            bmClass.Settings.RowsInterval = e.Interval;
         }
         private void Receive(ThumbnailsSetFirstVisibleThumbnail e)
         {
-            this.gpm(e.thumb);
+            this.Scroll(e.thumb);
         }
         private void Receive(ThumbnailsSetSelection e)
         {
-            this.gpm(e.selection, e.all);
+            this.FillSelection(e.selection, e.all);
         }
         private void Receive(ThumbnailsViewRefreshWithThumbnails e)
         {
@@ -111,7 +111,7 @@ namespace uPhoto.Controls
         private void Receive(Calretec.BusinessLogic.ThumbnailsSetFacesViewMode e)
         {
             // The mode is stored before the refresh, so the redraw uses the new face display mode.
-            this.Faces_ShowFullPhotos = e.tag;
+            this.Faces_ShowFullPhotos = e.Tag;
             base.Refresh();
         }
         void Receive(ThumbInfo? e)
@@ -126,8 +126,7 @@ namespace uPhoto.Controls
         }
         void ReceiveReset(object? e, EventArgs k)
         {
-            // The cast to string? picks the string overload of gpm among its several overloads.
-            this.gpm((string?)null);
+            this.EndInlineRename((string?)null);
         }
 
         #region Select commands
@@ -181,7 +180,7 @@ namespace uPhoto.Controls
         {
             // First throws InvalidOperationException when nothing is selected, and only the first
             // selected thumbnail is used.
-            gpn(ViewModel.Selection.First(), false, false);
+            BeginPersonRename(ViewModel.Selection.First(), false, false);
         }
 
         void GetDateTimeOriginal_MenuClick(object e, RoutedEventArgs k)

@@ -36,13 +36,13 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
             // A header is drawn only if the group is visible and at least one of its thumbnails is
             // not hidden. A group with no thumbnails passes the All test and so takes the else
             // branch.
-            if (ViewModel.Groups[index].IsVisible && !ViewModel.Groups[index].Thumbnails.All((System.Func<ThumbInfo, bool>) (thumb => IsThumbnailHidden(thumb))))
+            if (ViewModel.Groups[index].IsVisible && !ViewModel.Groups[index].Thumbnails.All((System.Func<ThumbInfo, bool>) (thumb => thumb.IsHidden)))
             {
                 if (ViewModel.Groups[index].DBObject != null)
                 {
                     IThumbObject dbObject = ViewModel.Groups[index].DBObject;
                     LabelsDescriptor labels = DBInstance.Executor.GetLabelsSafe((object) (uStorage.Data.DbPhysical) dbObject, Enumerations.ThumbState.Exact);
-                    this.gpm(ViewModel.Groups[index]);
+                    this.UpdateGroupGLImage(ViewModel.Groups[index]);
                     System.Drawing.RectangleF nameBounds = context.MeasureText(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw);
                     context.DrawText(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), (float) headerHeight), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorPrimaryBrush, CanvasVerticalAlignment.Top);
                     // The name's rectangle is kept on the group so that later input handling can
@@ -114,7 +114,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
         context.Begin();
         foreach (ThumbInfo visibleThumb in this.ViewModel.VisibleThumbs)
         {
-            this.gpm(visibleThumb, false);
+            this.DrawGroup(visibleThumb, false);
             // While a replacement thumbnail is being shown for this index, it is drawn in place of
             // the real one.
             if (this.ViewModel.EventReplacer != null && this.ViewModel.EventReplacer.Index == visibleThumb.Index)
@@ -183,20 +183,20 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                 textBox.Focus(FocusState.Programmatic);
                 this.teEdit = textBox;
                 this.ViewModel.RenamingThumbnail = thumb;
-                // MassOperation marks an edit as in progress. The lost-focus handler commits only
+                // Renaming marks an edit as in progress. The lost-focus handler commits only
                 // while this mode is set.
-                this.ViewModel.ControlMode = ThumbViewMode.MassOperation;
+                this.ViewModel.ControlMode = ThumbViewMode.Renaming;
                 break;
         }
     }
 
     private void OnRenameBoxLostFocus(object sender, RoutedEventArgs args)
     {
-        // Once the rename has been cancelled the mode is Normal again, so a focus change caused by
+        // Once the rename has been cancelled the mode is None again, so a focus change caused by
         // removing the box does not commit it.
-        if (this.ViewModel.ControlMode != ThumbViewMode.MassOperation)
+        if (this.ViewModel.ControlMode != ThumbViewMode.Renaming)
             return;
-        this.gpm((string) null);
+        this.EndInlineRename((string) null);
     }
 
     private void OnRenameBoxKeyUp(object sender, KeyRoutedEventArgs args)
@@ -209,7 +209,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
         if (args.Key != VirtualKey.Enter)
             return;
         args.Handled = true;
-        this.gpm((string) null);
+        this.EndInlineRename((string) null);
     }
     
     private void InspectGroupObject(GroupInfo group)
@@ -247,15 +247,15 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
         // no person.
         this.dropdown.Text = !isFaceSelection ? thumb.DBObject.GetName() : (thumb.DBObject as FaceViewModel)?.Person?.Name;
         this.dropdown.SelectAll();
-        this.dropdown.OnCancelled += new System.EventHandler(this.gpm);
-        this.dropdown.OnConfirmed += new System.EventHandler(this.gpn);
+        this.dropdown.OnCancelled += new System.EventHandler(this.ReceiveReset);
+        this.dropdown.OnConfirmed += new System.EventHandler(this.Receive);
         // Only one of these three mode flags is set for a face selection or a secondary edit. The
         // primary flag is set only when neither of those applies.
-        this.gpg = !isFaceSelection && !isSecondary;
-        this.gph = isFaceSelection;
-        this.gpi = isSecondary;
+        this.FontsLoaded = !isFaceSelection && !isSecondary;
+        this.GroupFontRenderer = isFaceSelection;
+        this.userFillingDoubleClick = isSecondary;
         this.ViewModel.RenamingThumbnail = thumb;
-        this.ViewModel.ControlMode = ThumbViewMode.MassOperation;
+        this.ViewModel.ControlMode = ThumbViewMode.Renaming;
         this.Refresh();
     }
     
@@ -263,16 +263,16 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
     {
         // Clearing the overlay removes whichever editor is open, whether text box or dropdown. The
         // references are then dropped, and focus returns to the view so that keys reach it again.
-        this.ViewModel.ControlMode = ThumbViewMode.Normal;
+        this.ViewModel.ControlMode = ThumbViewMode.None;
         this.ViewModel.RenamingThumbnail = (ThumbInfo) null;
         this.Captured = false;
         this.Overlay1.Children.Clear();
         this.teEdit = (TextBox) null;
-        this.gpg = false;
-        this.gph = false;
-        this.gpi = false;
+        this.FontsLoaded = false;
+        this.GroupFontRenderer = false;
+        this.userFillingDoubleClick = false;
         this.dropdown = (global::Calretec.WinUI.PersonsDropdown) null;
         this.dropdown = (global::Calretec.WinUI.PersonsDropdown) null;
-        this.Focus();
+        this.Focus(FocusState.Programmatic);
     }
 }

@@ -67,7 +67,7 @@ namespace uPhoto.Controls
 
         public ApplicationModel Model => ApplicationModel.CurrentModel;
 
-        private static string TR() => uPhoto.TR.Get("Control", "Control");
+        private static string TRControl() => uPhoto.TR.Get("Control", "Control");
 
         private ThumbRenderBase render1;
         private ThumbRenderBase render2;
@@ -122,18 +122,18 @@ namespace uPhoto.Controls
             InitializeComponent();
             bmClass = new ThumbRender(m);
             SwapChainHost.SizeChanged += MasterGrid_SizeChanged;
-            SwapChainHost.PointerMoved += MasterGrid_PointerMoved;
-            SwapChainHost.PointerPressed += MasterGrid_PointerPressed;
-            SwapChainHost.PointerReleased += MasterGrid_PointerReleased;
-            SwapChainHost.PointerWheelChanged += MasterGrid_PointerWheelChanged;
-            SwapChainHost.DoubleTapped += MasterGrid_DoubleTapped;
+            SwapChainHost.PointerMoved += OnGridPointerMoved;
+            SwapChainHost.PointerPressed += OnGridPointerPressed;
+            SwapChainHost.PointerReleased += OnGridPointerReleased;
+            SwapChainHost.PointerWheelChanged += OnGridPointerWheelChanged;
+            SwapChainHost.DoubleTapped += OnGridDoubleTapped;
             SwapChainHost.PointerExited += MasterGrid_PointerExited;
             SwapChainHost.Tapped += MasterGrid_Tapped;
-            SwapChainHost.DragEnter += MasterGrid_DragEnter;
-            SwapChainHost.DragStarting += MasterGrid_DragStarting;
-            SwapChainHost.DragOver += MasterGrid_DragOver;
-            SwapChainHost.Drop += MasterGrid_Drop;
-            SwapChainHost.DropCompleted += MasterGrid_DropCompleted;
+            SwapChainHost.DragEnter += SwapChainHost_OnDragEnter;
+            SwapChainHost.DragStarting += SwapChainHost_DragStarting;
+            SwapChainHost.DragOver += SwapChainHost_DragOver;
+            SwapChainHost.Drop += SwapChainHost_DragDrop;
+            SwapChainHost.DropCompleted += SwapChainHost_DropCompleted;
             Ok_Click();
 
         }
@@ -156,57 +156,57 @@ namespace uPhoto.Controls
                 Messages.Instance
                     .Observe<ThumbnailsViewRefresh>()
                     .ObserveOnDispatcher()
-                    .Subscribe(OnMessage));
+                    .Subscribe(Receive));
             Subscriptions.Add(
                 Messages.Instance
                     .Observe<ThumbnailsViewOptionsRefresh>()
                     .ObserveOnDispatcher()
-                    .Subscribe(OnMessage));
+                    .Subscribe(Receive));
             Subscriptions.Add(
                 Messages.Instance
                     .Observe<Layout_Square_Toggle>()
                     .ObserveOnDispatcher()
-                    .Subscribe(OnMessage));
+                    .Subscribe(Receive));
             Subscriptions.Add(
                 Messages.Instance
                     .Observe<RemoveThumbnails>()
                     .ObserveOnDispatcher()
-                    .Subscribe(OnMessage));
+                    .Subscribe(Receive));
             Subscriptions.Add(
                 Messages.Instance
                     .Observe<ThumbnailsClearThumbs>()
                     .ObserveOnDispatcher()
-                    .Subscribe(OnMessage));
+                    .Subscribe(Receive));
             Subscriptions.Add(
                 Messages.Instance
                     .Observe<ThumbnailsUpdateThumbnail>()
                     .ObserveOnDispatcher()
-                    .Subscribe(OnMessage));
+                    .Subscribe(Receive));
             Subscriptions.Add(
                 Messages.Instance
                     .Observe<ThumbnailsSetRowInterval>()
                     .ObserveOnDispatcher()
-                    .Subscribe(OnMessage));
+                    .Subscribe(Receive));
             Subscriptions.Add(
                 Messages.Instance
                     .Observe<ThumbnailsSetFirstVisibleThumbnail>()
                     .ObserveOnDispatcher()
-                    .Subscribe(OnMessage));
+                    .Subscribe(Receive));
             Subscriptions.Add(
                 Messages.Instance
                     .Observe<ThumbnailsSetSelection>()
                     .ObserveOnDispatcher()
-                    .Subscribe(OnMessage));
+                    .Subscribe(Receive));
             Subscriptions.Add(
                 Messages.Instance
                     .Observe<ThumbnailsViewRefreshWithThumbnails>()
                     .ObserveOnDispatcher()
-                    .Subscribe(OnMessage));
+                    .Subscribe(Receive));
             Subscriptions.Add(
                 Messages.Instance
                     .Observe<ThumbnailsSetFacesViewMode>()
                     .ObserveOnDispatcher()
-                    .Subscribe(OnMessage));
+                    .Subscribe(Receive));
             // Restores the scroll offset held by the renderer when the page is shown again.
             ScrollToOffset(bmClass.Settings.ViewShift);
         }
@@ -229,7 +229,7 @@ namespace uPhoto.Controls
         }
         public void Finit()
         {
-            MasterGrid_PointerExited();
+            ResetVisualInstances();
         }
 
 
@@ -254,7 +254,7 @@ namespace uPhoto.Controls
         }
         public void ClearThumbs()
         {
-            MasterGrid_PointerExited();
+            ResetVisualInstances();
         }
         private void Ok_Click(bool m)
         {
@@ -293,7 +293,7 @@ namespace uPhoto.Controls
         private List<ThumbInfo> FillContent(bool m)
         {
             List<ThumbInfo> result = new List<ThumbInfo>();
-            foreach (var t in ViewModel.Thumbs.Where(t => t.IsQueried))
+            foreach (var t in ViewModel.Thumbs.Where(t => t.IsVisible))
             {
                 if (!m)
                 {
@@ -316,13 +316,13 @@ namespace uPhoto.Controls
             ThumbInfo selected = null;
             Rectangle f = default, text = default;
             var result = new ThumbInfosss();
-            foreach (var t in ViewModel.Thumbs.Where(t => t.IsQueried))
+            foreach (var t in ViewModel.Thumbs.Where(t => t.IsVisible))
             {
                 selected = t;
                 var SquareMode = ViewModel.DrawFlags.SquareMode;
                 // Albums, and every item in square mode, are measured with the Album frame so the
                 // hit area matches how they are drawn.
-                var rect = ThumbInfo.GetFrame(selected, SquareMode || selected.DBObject is AlbumBase ? RenderResizeEffect.Album : RenderResizeEffect.Normal);
+                var rect = ThumbInfo.GetFrame(selected, SquareMode || selected.DBObject is AlbumBase ? RenderResizeEffect.Squared : RenderResizeEffect.Normal);
                 f = rect;
                 var tx = selected.TextRectangle;
                 // Adds 4 pixels below a caption that has any height so the gap under the text
@@ -413,7 +413,7 @@ namespace uPhoto.Controls
             // Scrolls to 32 pixels above the thumbnail so a small margin shows over it. A null
             // thumbnail leaves the scroll position unchanged.
             if (info is not null)
-                Scroll(info.NativeY - 32);
+                ScrollToOffset(info.NativeY - 32);
         }
         private void Scroll(IThumbObject o)
         {
@@ -516,7 +516,7 @@ namespace uPhoto.Controls
             ThumbInfo? thumbInfo = null;
             // The item that follows the highest removed index must be read before removal, while
             // indices still match the list.
-            var num1 = source.Select(x => x.Idx).Max() + 1;
+            var num1 = source.Select(x => x.Index).Max() + 1;
             if (ViewModel.Thumbs.Count > num1)
             {
                 try
@@ -533,7 +533,7 @@ namespace uPhoto.Controls
             lock (ViewModel.Thumbs)
             {
                 foreach (var t in source)
-                    RemoveThumbnail(t);
+                    RemoveThumb(t);
             }
 
             if (thumbInfo is not null)

@@ -99,6 +99,12 @@ internal static class gw
 	internal static Bitmap blj() => ImageResources.Get("DeleteWarning");
 }
 
+/// <summary>Background of the duplicates sorting bar (ucSortingBar).</summary>
+internal static class em
+{
+	internal static Bitmap iit() => ImageResources.Get("SortingBarBackground");
+}
+
 /// <summary>Map-pin icon of the GPS condition's pick button.</summary>
 internal static class jm
 {

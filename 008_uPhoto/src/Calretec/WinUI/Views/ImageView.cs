@@ -27,11 +27,22 @@ namespace Calretec.WinUI
             };
             MasterGrid.Children.Add(MediaPlayer);
 
-            VideoDurationTitle = new TextBlock { HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, Margin = new Thickness(8) };
-            MasterGrid.Children.Add(VideoDurationTitle);
+            VideoDurationTitle = new TextBlock { Margin = new Thickness(8) };
+            VideoDurationCard = new Border { Child = VideoDurationTitle, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, Visibility = Visibility.Collapsed };
+            MasterGrid.Children.Add(VideoDurationCard);
 
             FileIsCorruptedPanel = new InfoBar { Severity = InfoBarSeverity.Warning, IsOpen = true, IsClosable = false, Visibility = Visibility.Collapsed, VerticalAlignment = VerticalAlignment.Top };
             MasterGrid.Children.Add(FileIsCorruptedPanel);
+
+            FileIsAbsentPanel = new InfoBar { Severity = InfoBarSeverity.Warning, IsOpen = true, IsClosable = false, Visibility = Visibility.Collapsed, VerticalAlignment = VerticalAlignment.Top };
+            MasterGrid.Children.Add(FileIsAbsentPanel);
+
+            // The picture takes the first row; the second, FilmRow, is the filmstrip's (height 0
+            // while the filmstrip is off).
+            MasterGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
+            FilmRow = new RowDefinition { Height = GridLength.Auto };
+            MasterGrid.RowDefinitions.Add(FilmRow);
+            viewModel.View = this;
 
             SlideshowPanel = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Bottom, Visibility = Visibility.Collapsed };
             MasterGrid.Children.Add(SlideshowPanel);
@@ -44,6 +55,13 @@ namespace Calretec.WinUI
         public TextBlock VideoDurationTitle { get; }
 
         public InfoBar FileIsCorruptedPanel { get; }
+
+        public InfoBar FileIsAbsentPanel { get; }
+
+        /// <summary>The card that holds the video duration title.</summary>
+        public Border VideoDurationCard { get; }
+
+        public RowDefinition FilmRow { get; }
 
         public StackPanel SlideshowPanel { get; }
     }

@@ -1,9 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
+using Calretec.BusinessLogic;
+using Calretec.BusinessLogic.OrthoView;
 using Calretec.ViewModels;
 using Microsoft.UI.Xaml;
 using uCoreServices;
 using uPhoto.Controls;
+using uStorage.ViewModel;
 
 namespace Calretec.WinUI.ViewModels
 {
@@ -21,6 +26,9 @@ namespace Calretec.WinUI.ViewModels
 
         /// <summary>The browsing state whose selection the view shows.</summary>
         public uState State { get; set; }
+
+        /// <summary>The view that shows this model.</summary>
+        public Calretec.WinUI.ImageView View { get; set; }
 
         public ImageViewMode OrthoMainMode { get; set; }
 
@@ -50,6 +58,64 @@ namespace Calretec.WinUI.ViewModels
         {
             Shift = new Point(x, y);
         }
+
+        /// <summary>The photo shown: its decode state, tiles and thumbnail.</summary>
+        public OrthoState CurrentFrame { get; set; } = new OrthoState();
+
+        public OrthoViewMode OrthoSubMode { get; set; }
+
+        /// <summary>What lies under the pointer, from the last pointer move.</summary>
+        public OrthoHitInfo HitTest { get; set; } = new OrthoHitInfo();
+
+        public OrthoHitInfo _ortoHitTest;
+
+        /// <summary>The face boxes of the photo shown.</summary>
+        public FaceRectangles Faces { get; set; } = new FaceRectangles();
+
+        /// <summary>Shows the faces found on the photo: each face box visible, named after its person.</summary>
+        public void FillFaces(List<FaceViewModel> faces)
+        {
+            Faces = new FaceRectangles(FacesToRectangles(faces, this));
+        }
+
+        /// <summary>
+        /// The face boxes of the given faces, as shown on the photo (turned by its orientation).
+        /// A face whose file holds no box for it is left out.
+        /// </summary>
+        public static List<GLRect> FacesToRectangles(List<FaceViewModel> faces, ImageViewModel model)
+        {
+            var result = new List<GLRect>();
+            foreach (FaceViewModel face in faces)
+            {
+                var metadata = face.MetaDataArray?.Faces.FirstOrDefault(m => m.FaceObjectId == face.Face.ObjID);
+                if (metadata == null)
+                {
+                    continue;
+                }
+                result.Add(new GLRect
+                {
+                    ViewModel = face,
+                    Text = face.Person?.Name ?? string.Empty,
+                    Rectangle = ViewerFaceExtensions.ToDisplayRectangle(metadata, face.MetaDataArray.EXIF_Orientation),
+                    Visible = true,
+                });
+            }
+            return result;
+        }
+
+        /// <summary>The face whose name is being typed in the dropdown.</summary>
+        public GLRect RenamingFace;
+
+        /// <summary>The face being moved or resized with the pointer.</summary>
+        public GLRect ResizingFaceObj;
+
+        /// <summary>A face drawn even with face boxes off (the one picked in the people list).</summary>
+        public FaceViewModel HighlightFace;
+
+        public PersonsDropdown _personsDropdown;
+
+        /// <summary>The people offered when a face is named.</summary>
+        public List<PersonItem> Persons;
 
         public Point moMouseDown;
 

@@ -40,6 +40,9 @@ namespace Calretec.WinUI
         /// <summary>Message subscriptions held while the view is shown.</summary>
         public CompositeDisposable Subscriptions { get; } = new CompositeDisposable();
 
+        /// <summary>The context menu the view's right click opens (ThumbnailsShowContextMenu).</summary>
+        public Calretec.BusinessLogic.IContextMenu SharedMenu { get; set; }
+
         /// <summary>Height of the whole drawn content in physical pixels.</summary>
         public int WorldHeight
         {

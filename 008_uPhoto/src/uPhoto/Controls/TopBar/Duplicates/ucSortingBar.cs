@@ -260,11 +260,11 @@ public class ucSortingBar : UserControlTR
 		RefreshView();
 		// Menu checks are rebuilt from the flags so the menus match settings set from outside;
 		// Show all is checked only when neither Selection nor Collapsed is set.
-		_allItemsMenuItem.Checked = sortFilter.Filter == FilterOption.All;
-		_fiveStarsMenuItem.Checked = (sortFilter.Filter & FilterOption.All_favorite) == FilterOption.All_favorite;
-		_editedMenuItem.Checked = (sortFilter.Filter & FilterOption.All_edited) == FilterOption.All_edited;
-		_photosMenuItem.Checked = (sortFilter.Filter & FilterOption.All_photos) == FilterOption.All_photos;
-		_videosMenuItem.Checked = (sortFilter.Filter & FilterOption.All_videos) == FilterOption.All_videos;
+		_allItemsMenuItem.Checked = sortFilter.Filter == FilterOption.None;
+		_fiveStarsMenuItem.Checked = (sortFilter.Filter & FilterOption.FiveStars) == FilterOption.FiveStars;
+		_editedMenuItem.Checked = (sortFilter.Filter & FilterOption.Edited) == FilterOption.Edited;
+		_photosMenuItem.Checked = (sortFilter.Filter & FilterOption.Photos) == FilterOption.Photos;
+		_videosMenuItem.Checked = (sortFilter.Filter & FilterOption.Videos) == FilterOption.Videos;
 		_showAllMenuItem.Checked = !((sortFilter.Filter & FilterOption.Selection) == FilterOption.Selection) && !((sortFilter.Filter & FilterOption.Collapsed) == FilterOption.Collapsed);
 		_selectedOnlyMenuItem.Checked = (sortFilter.Filter & FilterOption.Selection) == FilterOption.Selection;
 		_collapsedMenuItem.Checked = (sortFilter.Filter & FilterOption.Collapsed) == FilterOption.Collapsed;
@@ -369,9 +369,9 @@ public class ucSortingBar : UserControlTR
 		}
 		_sortFilter.Ascending = _ascendingMenuItem.Checked;
 		// All_items wins outright: when it is checked the other check boxes are ignored and Filter
-		// becomes FilterOption.All. Otherwise each checked item ORs in its flag, e.g. five stars
-		// plus videos gives All_favorite | All_videos.
-		_sortFilter.Filter = (_allItemsMenuItem.Checked ? FilterOption.All : ((_fiveStarsMenuItem.Checked ? FilterOption.All_favorite : FilterOption.None) | (_editedMenuItem.Checked ? FilterOption.All_edited : FilterOption.None) | (_photosMenuItem.Checked ? FilterOption.All_photos : FilterOption.None) | (_videosMenuItem.Checked ? FilterOption.All_videos : FilterOption.None) | (_selectedOnlyMenuItem.Checked ? FilterOption.Selection : FilterOption.None) | (_collapsedMenuItem.Checked ? FilterOption.Collapsed : FilterOption.None)));
+		// becomes FilterOption.None. Otherwise each checked item ORs in its flag, e.g. five stars
+		// plus videos gives FiveStars | Videos.
+		_sortFilter.Filter = (_allItemsMenuItem.Checked ? FilterOption.None : ((_fiveStarsMenuItem.Checked ? FilterOption.FiveStars : FilterOption.None) | (_editedMenuItem.Checked ? FilterOption.Edited : FilterOption.None) | (_photosMenuItem.Checked ? FilterOption.Photos : FilterOption.None) | (_videosMenuItem.Checked ? FilterOption.Videos : FilterOption.None) | (_selectedOnlyMenuItem.Checked ? FilterOption.Selection : FilterOption.None) | (_collapsedMenuItem.Checked ? FilterOption.Collapsed : FilterOption.None)));
 		if (_showAllMenuItem.Checked)
 		{
 			// Show all overrides a stale Selection or Collapsed check, so those two flags never
@@ -387,19 +387,19 @@ public class ucSortingBar : UserControlTR
 		// label.
 		if (_sortFilter.Filter != 0)
 		{
-			if (_sortFilter.Filter == FilterOption.All_edited)
+			if (_sortFilter.Filter == FilterOption.Edited)
 			{
 				_sortFilter.FilterText = TR.Thumbview.Edited;
 			}
-			else if (_sortFilter.Filter == FilterOption.All_favorite)
+			else if (_sortFilter.Filter == FilterOption.FiveStars)
 			{
 				_sortFilter.FilterText = TR.Thumbview.Five_Stars;
 			}
-			else if (_sortFilter.Filter == FilterOption.All_photos)
+			else if (_sortFilter.Filter == FilterOption.Photos)
 			{
 				_sortFilter.FilterText = TR.Thumbview.Photos;
 			}
-			else if (_sortFilter.Filter == FilterOption.All_videos)
+			else if (_sortFilter.Filter == FilterOption.Videos)
 			{
 				_sortFilter.FilterText = TR.Thumbview.Videos;
 			}

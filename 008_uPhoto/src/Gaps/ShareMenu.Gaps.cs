@@ -1,0 +1,44 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using uPhoto;
+
+// The share menu's parts (ActionHandlers.Action_Share builds it) that the first commit does not hold.
+
+internal static partial class ThumbnailRotation
+{
+    /// <summary>A menu item with its text, hint, picture and click.</summary>
+    internal static ToolStripMenuItem ActionButtonToolstripMenuItem(string text, object hint, Image image, EventHandler click)
+    {
+        var item = new ToolStripMenuItem(text, image, click)
+        {
+            ToolTipText = hint as string,
+            DisplayStyle = ToolStripItemDisplayStyle.ImageAndText,
+            TextImageRelation = TextImageRelation.ImageBeforeText,
+            ImageScaling = ToolStripItemImageScaling.SizeToFit
+        };
+        return item;
+    }
+}
+
+internal static partial class ActionHandlers
+{
+    /// <summary>
+    /// A share menu item: e-mail, print and export run their handlers; the social targets go to
+    /// the Windows share.
+    /// </summary>
+    internal static void ShareMenuItemClick(object sender, EventArgs e)
+    {
+        string text = (sender as ToolStripItem)?.Text;
+        if (text == TR.SharePhotos.Send_by_email)
+            ImageActions.Action_EmailImages();
+        else if (text == TR.SharePhotos.Print)
+            Action_PrintImage();
+        else if (text == TR.frmExportPhotos.Export_photos)
+            ExportActions.Action_ExportToDisc();
+        else if (text == TR.SharePhotos.Set_as_wallpaper)
+            Action_WallpaperFillIn();
+        else
+            ImageActions.Action_ShareImagesWin10();
+    }
+}
