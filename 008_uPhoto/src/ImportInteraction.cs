@@ -35,18 +35,18 @@ internal sealed class ImportInteraction : IImportInteraction
         if (uFile.MetaDataArray!.Width < BasicConstant.Import_SmallImageTreshold || uFile.MetaDataArray!.Height < BasicConstant.Import_SmallImageTreshold)
             switch (Settings.ProjectSettings.DB.Import_SkipSmallImages)
             {
-                // Ask is swapped for Abort here, so the first small image is imported and later
-                // ones never prompt.
-                case Import_SkipSmallImages.Ask:
-                    Settings.ProjectSettings.DB.Import_SkipSmallImages = Import_SkipSmallImages.Abort;
+                // NotSet is swapped for Import here, so the first small image is imported and
+                // later ones never prompt.
+                case Import_SkipSmallImages.NotSet:
+                    Settings.ProjectSettings.DB.Import_SkipSmallImages = Import_SkipSmallImages.Import;
                     return true;
-                case Import_SkipSmallImages.Abort:
+                case Import_SkipSmallImages.Import:
                     return true;
                 case Import_SkipSmallImages.Skip:
                     return false;
             }
-        // With Abort set, the duplicate check is left out and every file is imported.
-        if (Settings.ProjectSettings.DB.Import_SkipDuplicatesFromMemoryCard == Import_SkipDuplicatesFromMemoryCard.Abort) return true;
+        // With Import set, the duplicate check is left out and every file is imported.
+        if (Settings.ProjectSettings.DB.Import_SkipDuplicatesFromMemoryCard == Import_SkipDuplicatesFromMemoryCard.Import) return true;
         try
         {
             if (!FileImporter.Evaluate_IsFileHasBeenCopied(uFile, uFile.Name)) return true;
@@ -67,14 +67,14 @@ internal sealed class ImportInteraction : IImportInteraction
             {
                 case Import_SkipDuplicatesFromMemoryCard.Skip:
                     return false;
-                case Import_SkipDuplicatesFromMemoryCard.Abort:
+                case Import_SkipDuplicatesFromMemoryCard.Import:
                     return true;
             }
             ImportConfirmDialog dialog = new ImportConfirmDialog();
             dialog.ShowDialog();
             // The answer is stored, so the dialog shows at most once while the setting stays at
-            // neither Skip nor Abort.
-            Settings.ProjectSettings.DB.Import_SkipDuplicatesFromMemoryCard = (dialog.ShouldSkip() ? Import_SkipDuplicatesFromMemoryCard.Skip : Import_SkipDuplicatesFromMemoryCard.Abort);
+            // neither Skip nor Import.
+            Settings.ProjectSettings.DB.Import_SkipDuplicatesFromMemoryCard = (dialog.ShouldSkip() ? Import_SkipDuplicatesFromMemoryCard.Skip : Import_SkipDuplicatesFromMemoryCard.Import);
             return !dialog.ShouldSkip();
         }
     }

@@ -160,11 +160,12 @@ internal sealed partial class SlideshowImageView : IKeyEventReceiver
         nextSlideTime = DateTime.Now.AddSeconds(slideshowInterval);
     }
 
-    private void SlideshowForward() => Step(uPhoto.Controls.MoveToPosition.Forward);
+    // The steps decode the next photo, so they run off the UI thread.
+    private void SlideshowForward() => Task.Run(() => Step(uPhoto.Controls.MoveToPosition.Forward));
 
-    private void SlideshowBackward() => Step(uPhoto.Controls.MoveToPosition.Backward);
+    private void SlideshowBackward() => Task.Run(() => Step(uPhoto.Controls.MoveToPosition.Backward));
 
-    private void SlideshowBegin() => Step(uPhoto.Controls.MoveToPosition.Home);
+    private void SlideshowBegin() => Task.Run(() => Step(uPhoto.Controls.MoveToPosition.Home));
 
     /// <summary>Pausing only stops the moving on; the panel still shows and hides.</summary>
     private void SlideshowStartPause()
@@ -389,14 +390,28 @@ internal sealed partial class SlideshowImageView : IKeyEventReceiver
     private void OnSwapChainPointerWheelChanged(object sender, PointerRoutedEventArgs e)
     {
         int delta = e.GetCurrentPoint(null).Properties.MouseWheelDelta;
-        Task.Run(() => Step(delta > 0 ? uPhoto.Controls.MoveToPosition.Backward : uPhoto.Controls.MoveToPosition.Forward));
+        if (delta > 0)
+        {
+            SlideshowBackward();
+        }
+        else
+        {
+            SlideshowForward();
+        }
     }
 
     /// <summary>A tap on the left half of the view steps back, on the right half on.</summary>
     private void OnSwapChainTapped(object sender, TappedRoutedEventArgs e)
     {
         double x = e.GetPosition(this).X;
-        Task.Run(() => Step(x < ActualWidth / 2 ? uPhoto.Controls.MoveToPosition.Backward : uPhoto.Controls.MoveToPosition.Forward));
+        if (x < ActualWidth / 2)
+        {
+            SlideshowBackward();
+        }
+        else
+        {
+            SlideshowForward();
+        }
     }
 
     void IKeyEventReceiver.PreviewKeyDown(object sender, VirtualKey key)
@@ -416,15 +431,15 @@ internal sealed partial class SlideshowImageView : IKeyEventReceiver
             case VirtualKey.Left:
             case VirtualKey.Up:
             case VirtualKey.PageUp:
-                Task.Run(SlideshowBackward);
+                SlideshowBackward();
                 break;
             case VirtualKey.Right:
             case VirtualKey.Down:
             case VirtualKey.PageDown:
-                Task.Run(SlideshowForward);
+                SlideshowForward();
                 break;
             case VirtualKey.Home:
-                Task.Run(SlideshowBegin);
+                SlideshowBegin();
                 break;
         }
     }

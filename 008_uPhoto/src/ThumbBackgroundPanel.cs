@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Windows.Forms;
-using uCoreServices.Settings;
+using static uCoreServices.Settings;
 
 internal sealed partial class ThumbBackgroundPanel : UserControl
 {

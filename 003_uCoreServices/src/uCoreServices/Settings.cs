@@ -321,8 +321,21 @@ namespace uCoreServices
         [ProtoMember(9)]
         public byte BackgroundIntensity = 38;
 
+        // 10 and 12-14: the appearance page's photo background and frame options (ucSettings_Appearance).
+        [ProtoMember(10)]
+        public int PhotoBackgroundIntensity;
+
         [ProtoMember(11)]
         public int Slideshow_Delay = 5;
+
+        [ProtoMember(12)]
+        public bool Photo_Outline;
+
+        [ProtoMember(13)]
+        public bool Photo_Shadow;
+
+        [ProtoMember(14)]
+        public bool Photo_Matte;
 
         [ProtoMember(15)]
         public bool Events_Textured_Background;
@@ -413,6 +426,9 @@ namespace uCoreServices
 
         [ProtoMember(8)]
         public bool MediaTypesIsCollapsed;
+        // The interface text size of the appearance page (ucSettings_Appearance).
+        [ProtoMember(9)]
+        public int UIFontSize;
 
         [ProtoMember(10)]
         public bool ShowTimeline = true;

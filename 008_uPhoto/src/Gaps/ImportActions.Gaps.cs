@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Calretec.BusinessLogic;
 using Calretec.Models;
+using uCoreServices;
 using uCoreServices.Jobs;
 using uCoreServices.Logger;
 using uCoreServices.TreeView;
@@ -59,5 +60,58 @@ internal sealed partial class ImportActions
     uCoreServices.Settings.ProjectSettings.DB.LocalPhotoStorePath = path;
     uStorage.AppSettings.AppSetting.Save();
     return true;
+  }
+}
+
+internal sealed partial class ImportActions
+{
+  /// <summary>
+  /// Asked before an import starts (ImportInteraction): it goes ahead when there is something to
+  /// import; how much may be imported the job itself decides.
+  /// </summary>
+  internal static bool ConfirmStart(Calretec.BusinessLogic.Import.Job_Import job, System.Collections.Generic.List<uCoreServices.FAL.FileInfoExt> files, string destination)
+  {
+    return files != null && files.Count > 0;
+  }
+
+  /// <summary>After an import the tree is redrawn and the last import is shown.</summary>
+  internal static void Finished(Calretec.BusinessLogic.Import.Job_Import job)
+  {
+    ApplicationModel model = ApplicationModel.CurrentModel;
+    if (model == null || model.IsClosed || ApplicationModel.DispatcherQueue == null)
+      return;
+    model.RunOnUiThread(() =>
+    {
+      model.LibraryNavigationModel?.Refresh();
+      if (model.LastImportNode != null)
+        AlbumSourceRegistry.Navigate(new uState(model.LastImportNode));
+    });
+  }
+}
+
+internal sealed partial class ImportActions
+{
+  private sealed partial class ImportCallbacks
+  {
+    /// <summary>Opens the other catalogue's library where it was found (PhototecaDatabase.Load).</summary>
+    internal Calretec.BusinessLogic.PhototecaDatabase OpenDatabase() => databaseFactory != null ? databaseFactory() : Calretec.BusinessLogic.PhototecaDatabase.Load();
+  }
+
+  private sealed partial class PhototecaImportContext
+  {
+    /// <summary>The error report of a library that could not be read names that library.</summary>
+    internal void ConfigureErrorScope(Sentry.Scope scope)
+    {
+      scope.SetTag("import", "phototeca");
+      scope.SetExtra("library", libraryInfo?.ToString());
+    }
+
+    /// <summary>The report of a started import names the library and how many files it holds.</summary>
+    internal void ConfigureImportScope(Sentry.Scope scope)
+    {
+      scope.SetTag("import", "phototeca");
+      scope.SetExtra("library", libraryInfo?.ToString());
+      scope.SetExtra("files", database?.Files.Count);
+    }
   }
 }

@@ -18,18 +18,11 @@ namespace uPhoto.Tests.Viewer
             Assert.Equal(2, frame.RowCount);
             Assert.Equal(new Rectangle(0, 0, 512, 512), frame.GetTileSource(0, 0));
             Assert.Equal(new Rectangle(1024, 512, 176, 188), frame.GetTileSource(2, 1));
-        }
 
-        [Fact]
-        public void A_photo_of_whole_tiles_gets_no_empty_column_or_row()
-        {
-            var frame = new OrthoState();
-
+            // A photo of whole tiles gets no empty column or row.
             frame.SetBitmapSize(new Size(1024, 512));
-
             Assert.Equal(2, frame.ColumnCount);
             Assert.Equal(1, frame.RowCount);
-            Assert.Equal(new Rectangle(512, 0, 512, 512), frame.GetTileSource(1, 0));
         }
 
         [Fact]

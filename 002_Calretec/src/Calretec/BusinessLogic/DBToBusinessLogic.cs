@@ -34,8 +34,8 @@ namespace Calretec.BusinessLogic
                 return new FileImportResult()
                 {
                     MemoryStream = (MemoryStream)importCMD.Output.ThumbnailStream,
-                    Metadata = (GraphicProcessor.MetaData)importCMD.Output.MetaData,
-                    VideoMetadata = (GraphicProcessor.MetaData_Video)importCMD.Output.MetaDataVideo,
+                    Metadata = (GraphicProcessor.MetaData_GeneralItem)importCMD.Output.MetaData,
+                    VideoMetadata = (GraphicProcessor.MetaData_VideoItem)importCMD.Output.MetaDataVideo,
                     FaceChips = importCMD.Output.FaceChips,
                     ImportTime = importCMD.Output.ImportTime
                 };
@@ -61,7 +61,7 @@ namespace Calretec.BusinessLogic
                     }
                 };
                 CommandBase.RunCommand(cmd);
-                result = cmd.Result == ResultCode.Success;
+                result = cmd.Result == ResultCode.Succesfull;
                 stream = (MemoryStream)cmd.Output.ThumbnailStream;
             }
             else
@@ -78,7 +78,7 @@ namespace Calretec.BusinessLogic
                 };
                 CommandBase.RunCommand(cmd);
 
-                if (cmd.Result != ResultCode.Success)
+                if (cmd.Result != ResultCode.Succesfull)
                 {
                     stream = null;
                     result = false;
@@ -126,7 +126,7 @@ namespace Calretec.BusinessLogic
                 Id = face.Person.ObjID,
                 MetaData = face.File.MetaDataArray
             };
-            var matchingFace = face.MetaDataArray.Faces.FirstOrDefault((GraphicProcessor.MetaData_Face x) => x.Token == face.Person.FaceToken);
+            var matchingFace = face.MetaDataArray.Faces.FirstOrDefault((GraphicProcessor.MetaData_Face x) => x.FaceObjectId == face.Person.CoverFaceId);
             if (matchingFace != null)
             {
                 cmd.Input.Face = matchingFace;

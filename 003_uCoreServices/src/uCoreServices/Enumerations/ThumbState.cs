@@ -8,5 +8,6 @@ namespace uCoreServices.Enumerations
         None,
         Hovered,
         Selected,
+        Exact,
     }
 }

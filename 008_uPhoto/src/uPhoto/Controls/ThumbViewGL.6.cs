@@ -140,7 +140,7 @@ namespace uPhoto.Controls
                 // The faces are queued under the name before their thumbnails are removed from the
                 // view.
                 cache_about_selection.ForEach(e => Model.KnownThumbExam0.InsertKnownFaceToQue(e, name));
-                cache_about_selection.ForEach(RemoveRenamedThumbnail);
+                cache_about_selection.ForEach(RemoveThumb);
             }
 
             // Every completed path clears the rename state so the next BeginPersonRename starts
@@ -533,13 +533,13 @@ namespace uPhoto.Controls
 
             mif = new MenuFlyoutItem();
             mif.Text = TR.Faces.Merge_People;
-            mif.Click += ShowRenamingOptions_MergeConfirmed_Click;
+            mif.Click += ShowRenamingOptions_MergeIntoPerson_Click;
             mif.IsEnabled = count > 1;
             mf.Items.Add(mif);
 
             mif = new MenuFlyoutItem();
             mif.Text = (TR.Faces.Make_Cover_Photo);
-            mif.Click += ShowRenamingOptions_MakeCover_Click;
+            mif.Click += ShowRenamingOptions_AssignAsCover_Click;
 
             mf.Items.Add(mif);
 
@@ -581,7 +581,7 @@ namespace uPhoto.Controls
             {
                 DB.DBInstance.ExecCommand(new uStorage.Command.Faces_PersonSetCover(cache_about_selection_thumb.DBObject as Person, ViewModel.EventReplacerObject as Face));
                 // The thumbnail is updated after the command so it shows the new cover.
-                UpdateCover(cache_about_selection_thumb, cache_about_selection_thumb.DBObject);
+                SetVisualThumbProperties(cache_about_selection_thumb, cache_about_selection_thumb.DBObject);
                 this.DropEventReplacer();
 
                 this.Refresh();

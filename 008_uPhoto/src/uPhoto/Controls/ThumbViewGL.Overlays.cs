@@ -41,7 +41,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                 if (ViewModel.Groups[index].DBObject != null)
                 {
                     IThumbObject dbObject = ViewModel.Groups[index].DBObject;
-                    LabelsDescriptor labels = DBInstance.Executor.GetLabelsSafe((object) (uStorage.Data.DbPhysical) dbObject, Enumerations.ThumbState.Exact);
+                    LabelsDescriptor labels = DBInstance.Executor.GetLabelsSafe((object) (uStorage.Data.DbPhysical) dbObject, uCoreServices.Enumerations.ThumbState.Exact);
                     this.UpdateGroupGLImage(ViewModel.Groups[index]);
                     System.Drawing.RectangleF nameBounds = context.MeasureText(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw);
                     context.DrawText(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), (float) headerHeight), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorPrimaryBrush, CanvasVerticalAlignment.Top);
@@ -132,7 +132,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                 string[] nameParts = person.Name.Split(' ', System.StringSplitOptions.None);
                 if (nameParts.Length != 0)
                 {
-                    string caption = ProjectSettings.ViewAndSorting.FullPeopleNames ? person.Name : nameParts[0];
+                    string caption = uCoreServices.Settings.ProjectSettings.ViewAndSorting.FullPeopleNames ? person.Name : nameParts[0];
                     cm.akq(context, visibleThumb, visibleThumb.Effect, caption, person.Favorite);
                 }
             }
@@ -228,7 +228,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                     personItem.Image = (BitmapSource) null;
             }
         }
-        this.bookedPeople = nl.cyb("", false).Select<PersonItemModel, PersonItem>((System.Func<PersonItemModel, PersonItem>) (_ => (PersonItem) _)).Where<PersonItem>((System.Func<PersonItem, bool>) (p => IsSelectablePerson(p))).ToList<PersonItem>();
+        this.bookedPeople = FaceExtensions.PersonsAll("", false).Select<PersonItemModel, PersonItem>((System.Func<PersonItemModel, PersonItem>) (_ => new PersonItem { Name = _.Person.Name, Person = _.Person })).Where<PersonItem>((System.Func<PersonItem, bool>) (p => IsSelectablePerson(p))).ToList<PersonItem>();
         this.dropdown = new global::Calretec.WinUI.PersonsDropdown()
         {
             // The dropdown is at least 180 logical pixels wide, or the thumbnail's width if that

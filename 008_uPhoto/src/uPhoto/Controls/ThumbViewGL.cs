@@ -87,7 +87,7 @@ namespace uPhoto.Controls
         /// </summary>
         internal void gpm(bool m)
         {
-            bmClass.Settings.RowsInterval = ThumbSettings.GetRowsInterval();
+            bmClass.Settings.RowsInterval = DialogClosures.GetRowInterval();
             ThumbInfo? first = ViewModel.GetFirstVisibleThumbnail();
             ViewModel.DrawFlags.SquareMode = m;
             RecalculateGeometry();
@@ -217,7 +217,7 @@ namespace uPhoto.Controls
         /// </summary>
         public override void NavigatedFrom()
         {
-            ReleaseResources();
+            ReleaseThumbnails();
             base.NavigatedFrom();
             Subscriptions.Clear();
         }

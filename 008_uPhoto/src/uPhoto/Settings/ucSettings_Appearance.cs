@@ -114,22 +114,22 @@ public class ucSettings_Appearance : ucSettings_Base, ITranslate
         // A stored size that matches no case leaves the slider at its designer default of 2.
         switch (moSettings.ThumbViewer.TitleTextSize)
         {
-            case TitleTextSize.RESOLUTION_320_THUMBS_64:
+            case TitleTextSize.Small:
                 trackTitleSize.Value = 0;
                 break;
-            case TitleTextSize.RESOLUTION_480_THUMBS_80:
+            case TitleTextSize.Medium:
                 trackTitleSize.Value = 1;
                 break;
-            case TitleTextSize.RESOLUTION_640_THUMBS_96:
+            case TitleTextSize.Large:
                 trackTitleSize.Value = 2;
                 break;
-            case TitleTextSize.RESOLUTION_1280_THUMBS_128:
+            case TitleTextSize.XL:
                 trackTitleSize.Value = 3;
                 break;
-            case TitleTextSize.RESOLUTION_2160_THUMBS_192:
+            case TitleTextSize.XXL:
                 trackTitleSize.Value = 4;
                 break;
-            case TitleTextSize.RESOLUTION_2800_THUMBS_256:
+            case TitleTextSize.XXXL:
                 trackTitleSize.Value = 5;
                 break;
         }

@@ -145,7 +145,11 @@ public class ucView_SmartAlbum_Condition : UserControlTR, ITranslate
             case ValueStyle.ComboText:
                 _cboValue.DropDownStyle = valueStyle == ValueStyle.Combo ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
                 _cboValue.Items.Clear();
-                ValueDescriptor values = SmartAlbumProvider.GetValuesList(SelectedAttribute, DBInstance.Executor);
+                ValueDescriptor values;
+                using (new uStorage.DBSessionRead())
+                {
+                    values = SmartAlbumProvider.GetValuesList(SelectedAttribute, DBInstance.Executor);
+                }
                 if (values.Values != null)
                 {
                     _cboValue.Items.AddRange(values.Values.ToArray());

@@ -8,7 +8,7 @@ using System.Net;
 using System.Windows.Forms;
 using uPhoto;
 using uStorage;
-using uStorage.DB;
+using static uStorage.DB;
 using uStorage.Data;
 
 namespace Calretec.UI.Settings

@@ -57,8 +57,8 @@ namespace Calretec.BusinessLogic.OrthoView
 
         /// <summary>
         /// Decodes the picture file whole and fills the tiles' pixel buffers. With makeTextures the
-        /// textures are made at once as well; otherwise the frame is left Decoded and the view,
-        /// asked to redraw, makes them when it draws. A missing file sets FileIsAbsent and one that
+        /// textures are made at once as well; otherwise the frame is left Decoded and the view
+        /// makes them when it next draws (on its UI thread). A missing file sets FileIsAbsent and one that
         /// can't be read FileIsCorrupted; the phase is then Error.
         /// </summary>
         public void Ortho_DecodeAndTexture(OrthoState state, ImageView view, bool makeTextures)
@@ -111,7 +111,6 @@ namespace Calretec.BusinessLogic.OrthoView
             {
                 Ortho_MakeTextures(state, view);
             }
-            view?.Refresh();
         }
 
         /// <summary>

@@ -437,7 +437,7 @@ public class Library
             {
                 try
                 {
-                    Librarian.Copy(AppSetting.RootPath, browserDialog1.SelectedPath);
+                    Librarian.MoveDatabase(AppSetting.RootPath, browserDialog1.SelectedPath, DBInstance.ExecCommand<ulong>(new DBSizeCommand()), Library.ReportCopyProgress, true);
                 }
                 catch
                 {

@@ -6,7 +6,6 @@ using Calretec.Models;
 using Calretec.Platform;
 using Calretec.Platform.Win;
 using Calretec.WinUI;
-using Calretec.WinUI.Controls;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using System;
 using Microsoft.UI.Xaml.Controls;
 
 namespace Calretec.WinUI.Dialogs
@@ -38,5 +39,28 @@ namespace Calretec.WinUI.MemoryCardBrowser
 
         /// <summary>Shows the given drive.</summary>
         public void Update(object drive) => Drive = drive;
+    }
+}
+
+namespace Calretec.WinUI.Dialogs
+{
+    /// <summary>
+    /// Shown when photos could not be read from an iPhone: what went wrong and how to set the phone
+    /// so its photos can be imported.
+    /// </summary>
+    public sealed class IPhoneFixDialog
+    {
+        public async System.Threading.Tasks.Task ShowAsync(Microsoft.UI.Xaml.XamlRoot xamlRoot, Microsoft.UI.Xaml.ElementTheme theme)
+        {
+            var dialog = new ContentDialog
+            {
+                XamlRoot = xamlRoot,
+                RequestedTheme = theme,
+                Title = uPhoto.TR.Import.Oh_Snap_iPhone,
+                Content = new TextBlock { Text = uPhoto.TR.Import.Oh_Snap_instructions, TextWrapping = Microsoft.UI.Xaml.TextWrapping.Wrap },
+                CloseButtonText = uPhoto.TR.Buttons.Close
+            };
+            await dialog.ShowAsync();
+        }
     }
 }

@@ -42,6 +42,10 @@ namespace Calretec.WinUI
             MasterGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
             FilmRow = new RowDefinition { Height = GridLength.Auto };
             MasterGrid.RowDefinitions.Add(FilmRow);
+            FilmStripGL = new FilmStrip();
+            Grid.SetRow(FilmStripGL, 1);
+            Grid.SetColumnSpan(FilmStripGL, 2);
+            MasterGrid.Children.Add(FilmStripGL);
             viewModel.View = this;
 
             SlideshowPanel = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Bottom, Visibility = Visibility.Collapsed };
@@ -62,6 +66,9 @@ namespace Calretec.WinUI
         public Border VideoDurationCard { get; }
 
         public RowDefinition FilmRow { get; }
+
+        /// <summary>The strip of thumbnails in FilmRow.</summary>
+        public FilmStrip FilmStripGL { get; }
 
         public StackPanel SlideshowPanel { get; }
     }

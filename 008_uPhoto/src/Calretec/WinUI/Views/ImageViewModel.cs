@@ -37,7 +37,7 @@ namespace Calretec.WinUI.ViewModels
         /// <summary>The view refuses zoom and panning while locked.</summary>
         public bool Locked { get; set; }
 
-        public Windows.UI.Color BackgroundColor { get; set; } = Microsoft.UI.Colors.Black;
+        public Windows.UI.Color BackgroundColor { get; set; } = new Windows.UI.Color { A = 255 };
 
         /// <summary>Zoom factor; 1 shows the image at its pixel size.</summary>
         public double Scale { get; set; } = 1.0;
