@@ -68,7 +68,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                 if ((ViewModel.Selection[0].DBObject as uStorage.Data.VideoFile).TestPictureStreamExists(false))
                 {
                     Calretec.Platform.Process.StartShell(
-                        (ViewModel.Selection[0].DBObject as uStorage.Data.VideoFile).FullFilePath, null);
+                        (ViewModel.Selection[0].DBObject as uStorage.Data.VideoFile).GetFullFileName(), null);
                     return;
                 }
             }

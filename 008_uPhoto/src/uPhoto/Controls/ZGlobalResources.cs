@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using uCoreServices.Interfaces;
 using uStorage;
 using Windows.ApplicationModel.DataTransfer;
@@ -42,6 +43,31 @@ namespace uPhoto.Controls
                 }
             }
             return objects;
+        }
+
+        /// <summary>
+        /// A picture dropped on an album, event or folder becomes its cover (the first picture
+        /// when several were dragged).
+        /// </summary>
+        internal static void CreateCover(object source, IThumbObject target)
+        {
+            var cover = (source as List<IThumbObject>)?.OfType<uStorage.Data.PictureFile>().FirstOrDefault();
+            if (cover == null)
+            {
+                return;
+            }
+            switch (target)
+            {
+                case uStorage.Data.Album album:
+                    DB.DBInstance.ExecCommand(new uStorage.Command.Album_SetCover(album, cover));
+                    break;
+                case uStorage.Data.Event ev:
+                    DB.DBInstance.ExecCommand(new uStorage.Command.Event_SetCover(ev, cover));
+                    break;
+                case uStorage.Data.Folder folder:
+                    DB.DBInstance.ExecCommand(new uStorage.Command.Folder_SetCover(folder, cover));
+                    break;
+            }
         }
     }
 }
