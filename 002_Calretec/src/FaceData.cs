@@ -12,6 +12,18 @@ internal sealed class PictureLayout
     public float Scale;
     public float Offset;
     public int Length;
+
+    /// <summary>
+    /// The face's vector (its embedding), as the library's face index stores it.
+    /// </summary>
+    public float[] GetVectorAsNumericsMatrix() => yValues;
+
+    public float[] ToArray() => (float[])yValues?.Clone();
+
+    /// <summary>
+    /// The five landmark points as flat x, y pairs.
+    /// </summary>
+    public float[] GetPoints5() => xValues;
 }
 
 internal sealed class FaceLayoutItem

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Emgu.CV;
 using Emgu.CV.Dnn;
-using global::uCoreServices.MemoryManager;
+using MemoryManager = global::uCoreServices.MemoryManager;
 
 /// <summary>
 /// Hosts one face recognition model shared across all instances. Each instance reserves its own

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 
-internal sealed class FileIndexer
+internal sealed partial class FileIndexer
 {
 	private readonly ImportJobState jobState;
 	private readonly ServiceContextHolder context;

@@ -4,6 +4,7 @@ using System;
 using Microsoft.UI.Xaml;
 using Calretec.Models;
 using Calretec.WinUI;
+using Calretec.WinUI.Infrastructure;
 using uCoreServices.Interfaces;
 using uCoreServices.Jobs;
 using uPhoto.Controls;
@@ -49,8 +50,8 @@ public class DataContext
 
     public Calretec.BusinessLogic.Import.Job_Import ImportJob
     {
-        // Picks the lowest-Index visible import job, or null when no visible Job_Import exists.
-        get { return JobManager.Instance.GetJobs().OfType<Job_Import>().Where(x => x.IsVisble == true).OrderBy(l => l.Index).FirstOrDefault(); }
+        // Picks the lowest-Rank (earliest) visible import job, or null when no visible Job_Import exists.
+        get { return JobManager.Instance.GetJobs().OfType<Job_Import>().Where(x => x.Visible == true).OrderBy(l => l.Rank).FirstOrDefault(); }
     }
 
 

@@ -62,6 +62,14 @@ public sealed class MetaData_GeneralItem
     public DecodeProperties Decoder;
 
     /// <summary>
+    /// Not stored: the file FaceChips.ExtractFromFrame cuts the chips from, and the id it writes
+    /// the person thumbnail under.
+    /// </summary>
+    public uCoreServices.FAL.FileInfoExt MediumPath;
+
+    public int Id;
+
+    /// <summary>
     /// Collections and strings start non-null so callers can use them directly. GPS, IPTC and
     /// Decoder stay null until they are set.
     /// </summary>

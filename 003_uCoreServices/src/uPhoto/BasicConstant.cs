@@ -43,6 +43,11 @@ public abstract class BasicConstant
 	public static readonly string Environment = f.bg(-767690910);
 
 	/// <summary>
+	/// A setting (AppSettings.BingTranslateEndPoint), empty by default, not a fixed address.
+	/// </summary>
+	public static string BingTranslateEndPoint => uStorage.AppSettings.AppSetting.BingTranslateEndPoint;
+
+	/// <summary>
 	/// Maps each format to its accepted extensions. Static initializers run in textual order, so
 	/// this must stay above AllExtentions and ExtensionsMap, which read it while they are
 	/// initialized. The list capacities only size the initial storage; adding an entry still works.

@@ -51,6 +51,11 @@ public class AppSettings
     public string RootPath;
     public string RootPathToSwitch;
     /// <summary>
+    /// Path of the coordinates look-up on the geo service (GeoApiClient.QueryCoordinates, read as
+    /// BasicConstant.BingTranslateEndPoint). Empty unless settings.xml gives one; then no look-up is sent.
+    /// </summary>
+    public string BingTranslateEndPoint = string.Empty;
+    /// <summary>
     /// The file paths are built from RootPath on every read, so they change as soon as RootPath
     /// changes.
     /// </summary>

@@ -209,6 +209,9 @@ namespace uStorage.Data
             }
         }
 
+        /// <summary>The file's full path in the open library (InstanceExecutor.Pic_FullFilePath).</summary>
+        public string FullFilePath => DB.DBInstance.Executor.Pic_FullFilePath(this);
+
         public string GetFullFileName()
         {
             // The extension comes from the stored file name and is added to the display name, so

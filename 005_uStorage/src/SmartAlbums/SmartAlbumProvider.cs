@@ -525,8 +525,8 @@ namespace uStorage.SmartAlbums
         {
             return new List<DistanceMeasureValue>()
             {
-                new DistanceMeasureValue(){ Measure = DistanceMeasure.Miles},
-                new DistanceMeasureValue(){ Measure = DistanceMeasure.Kilometers}
+                new DistanceMeasureValue(){ Measure = DistanceMeasure.Kilometers},
+                new DistanceMeasureValue(){ Measure = DistanceMeasure.Miles}
             };
            
         }

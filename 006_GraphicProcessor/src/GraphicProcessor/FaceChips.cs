@@ -53,7 +53,7 @@ public class FaceChips
 
             // rotate the face box in accordance with the orientation of the frame
             Rotation rot = Rotation.Rotate0;
-            int orientation = metadata.Orientation.ToInt32();
+            int orientation = metadata.EXIF_Orientation;
             if (orientation == 8 || orientation == 6 || orientation == 3)
             {
                 // Orientation 8 maps to 270, 6 to 90 and 3 to 180. Mirrored orientations 2, 4, 5
@@ -178,7 +178,7 @@ public class FaceChips
                 stream.Seek(0, System.IO.SeekOrigin.Begin);
                 // Each face writes to the same metadata.Id, so with several faces the stored
                 // thumbnail is whichever finishes last.
-                ThumbnailsEngine.WritePersonThumbnail(stream, metadata.Id, faceBox.Center());
+                ThumbnailsEngine.WritePersonThumbnail(stream, metadata.Id);
                 
                 bag.Add(new (face, stream.ToArray()));
             }

@@ -112,8 +112,8 @@ namespace uPhoto.Tests.Jobs
 			Assert.Equal(JobStatus.Completed, first.Status);
 			Assert.Equal(JobStatus.Completed, second.Status);
 			Assert.Empty(manager.GetJobs());
-			WaitUntil(() => completed.Contains(second));
-			Assert.Contains(first, completed);
+			// The end messages are published from the jobs' own threads, in no fixed order.
+			WaitUntil(() => completed.Contains(first) && completed.Contains(second));
 		}
 
 		[Fact]

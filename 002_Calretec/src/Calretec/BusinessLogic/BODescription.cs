@@ -76,7 +76,7 @@ namespace Calretec.BusinessLogic
                 List<Location> list = DB.DBInstance.Executor.Geo_Get(files);
 
                 // Only locations whose keywords carry the map sign take part in the caption.
-                List<Location> forksquare = list.Where(p => p.IPTC.Keyword.Contains(PA_FORK_SQUARE_MAP_SIGN)).ToList();
+                List<Location> forksquare = list.Where(p => p.IPTC.ToString().Contains(PA_FORK_SQUARE_MAP_SIGN)).ToList();
                 coords = forksquare;
             }
 

@@ -109,7 +109,7 @@ namespace Calretec.BusinessLogic
         /// The first settings file that exists in the candidate directories, or null.
         /// </summary>
         private static string? ResolveFirstExistingFile() =>
-            EnumerateCandidateDirectories().Select(candidate => Path.Combine(candidate, "PhototecaManagerDb", "Data.xml")).FirstOrDefault(File.Exists);
+            GetStandardPaths().Select(candidate => Path.Combine(candidate, "PhototecaManagerDb", "Data.xml")).FirstOrDefault(File.Exists);
 
         /// <summary>
         /// The library folder named in a settings file; a lone backslash names the folder beside the file.
@@ -156,7 +156,7 @@ namespace Calretec.BusinessLogic
                 return directory;
             }
 
-            settingsFile = EnumerateCandidateDirectories().Select(candidate => Path.Combine(candidate, "PhototecaManagerDb", "Data.xml")).FirstOrDefault(File.Exists);
+            settingsFile = GetStandardPaths().Select(candidate => Path.Combine(candidate, "PhototecaManagerDb", "Data.xml")).FirstOrDefault(File.Exists);
             if (settingsFile is null)
             {
                 message = "Library Calretec is not there. Import one from a Calretec database folder";
@@ -222,11 +222,11 @@ namespace Calretec.BusinessLogic
             // Folders are compared without regard to case, as Windows paths are, so "D:\Photos"
             // and "d:\photos" count as one folder; the first spelling met is kept.
             folders = pictures.files.Values.Select(file => file.fileFirstPath?.Path!).Where(path => !string.IsNullOrEmpty(path)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
-            // Maps each parent's objID to the full paths of its pictures. Links with no parent, or
-            // whose picture has no path, are skipped, so the cast on A below always holds.
+            // Maps each parent's objID to the full paths of its pictures. Links whose picture has no
+            // path are skipped.
             state.pictureParents = pictures.linksPictureFiles
-                .Where(link => link.B is not null && link.A is PictureFile file && state.pictureFilePaths.ContainsKey(file.objID))
-                .ToLookup(link => link.B!.objID, link => state.pictureFilePaths[((PictureFile)link.A!).objID]);
+                .Where(link => state.pictureFilePaths.ContainsKey(link.A))
+                .ToLookup(link => link.B, link => state.pictureFilePaths[link.A]);
             state.seenFolderIds = [];
             state.albums = [];
             folderTree = [];
@@ -241,7 +241,7 @@ namespace Calretec.BusinessLogic
             tagged = pictures.indexTagedPictureFiles.Where(id => state.pictureFilePaths.ContainsKey(id)).Select(id => state.pictureFilePaths[id]).ToList();
             // A person with no name is left out; a name with several lines gives one entry for
             // each line.
-            persons = pictures.persons.Where(person => person.PersonName is not null).Select(person => new PhototecaPerson(person.PersonTag, person.PersonName!.Split('\n'))).ToList();
+            persons = pictures.persons.Where(person => person.Name is not null).SelectMany(person => person.Name!.Split('\n').Select(name => new PhototecaPerson(person.objID, name))).ToList();
             // The three album lists are taken from the albums collected while the folder tree was
             // built, so an album that no folder reaches never shows up in them.
             return new PhototecaDatabase

@@ -89,10 +89,10 @@ namespace uStorage.Data
             info.Model = ev;
             using (new DBSessionRead(DB.DBInstance))
             {
-                // The call fills info.Length and info.Count through ref and returns the event's
+                // The call fills info.Length and info.Count through out and returns the event's
                 // files. Those files then feed the distinct-face lookup. Null is passed for the
                 // file-list argument.
-                info.Faces = FilterFaces(DB.DBInstance.Executor.Faces_GetDistinct(DB.DBInstance.Executor.PictureFileParent_Get_FilesSizeAndCount((PictureFileParent)ev, ref info.Length, ref info.Count, (List<PictureFile>)null))).ToList();
+                info.Faces = FilterFaces(DB.DBInstance.Executor.Faces_GetDistinct(DB.DBInstance.Executor.PictureFileParent_Get_FilesSizeAndCount((PictureFileParent)ev, out info.Length, out info.Count, (List<PictureFile>)null))).ToList();
             }
             return info;
         }

@@ -97,7 +97,7 @@ namespace uStorage.BackThreads.FileImporter
                 {
                     break;
                 }
-                PictureFile pfile = ImportFile.ImportOneFile_SilentNoChecks(inputFile);
+                PictureFile pfile = uCoreServices.FileImporter.ImportOneFile_SilentNoChecks(inputFile);
                 task.Progress.DoneCount++;
                 if (pfile != null)
                 {

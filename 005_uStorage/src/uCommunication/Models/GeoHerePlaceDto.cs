@@ -18,6 +18,12 @@ namespace uCommunication.Models
         public GeoHerePlace_Address address;
         [ProtoMember(5)]
         public GeoHerePosition position;
+        /// <summary>
+        /// Suggestions only (not stored): the service's nearby-area text, and the id copied for
+        /// callers by GeoApiClient.HereSuggestRequest.
+        /// </summary>
+        public string vicinity;
+        public string Id;
 
         public string Address => address?.label;
     }

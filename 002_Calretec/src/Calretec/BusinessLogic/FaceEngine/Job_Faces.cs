@@ -130,7 +130,7 @@ public partial class Job_Faces : ItemsJob<PictureFile>
                 Logger.Logger.Append($"There has been an exception on integrate face right after processed. {ex}, {DB.DBInstance.Executor.Pic_FullFilePath(picture)}");
                 SentrySdk.CaptureException(ex);
 		// Failed pictures are marked so the scheduler's query does not return them again.
-		picture.FacesState = FaceRecognitionState.FailedToProcess;  // Let's mark this picture as failed, not to process it again
+		picture.FacesState = FaceRecognitionState.Skipped;  // Let's mark this picture as failed, not to process it again
             }
             FlushPersistedIfNeeded();
             Thread.Yield();
@@ -140,7 +140,7 @@ public partial class Job_Faces : ItemsJob<PictureFile>
         private void Process_OneFile(FaceRecognizerHost rec, PictureAnalysisJob job)
         {
             // Only pictures still waiting for analysis are handled.
-            if (job.Picture.FacesState != FaceRecognitionState.ToProcess)
+            if (job.Picture.FacesState != FaceRecognitionState.NonProcessed)
                 return;
             List<FaceRecord> output;
             // If another worker is already on this picture, this call returns without doing
@@ -151,7 +151,7 @@ public partial class Job_Faces : ItemsJob<PictureFile>
             try
             {
                 // Raw files are marked processed without analysis.
-                if (job.Picture.PictureFormat == BinaryFormat.raw)
+                if (job.Picture.PictureFormat == BinaryFormat.Raw)
                 {
                     job.Picture.FacesState = FaceRecognitionState.Processed;
                     job.Picture.FacesProcessingDate = DateTime.Now;
@@ -166,7 +166,7 @@ public partial class Job_Faces : ItemsJob<PictureFile>
                 // Pictures under 200 pixels on a side, documents, and images whose width×height×3
                 // reaches 268435456 are marked processed unanalysed; e.g. 10000×9000×3 = 270000000
                 // is skipped. The long cast prevents int overflow in that product.
-                if (job.Picture.MetaDataArray.Width < 200 || job.Picture.MetaDataArray.Height < 200 || job.Picture.PictureFormat == BinaryFormat.djvu || job.Picture.PictureFormat == BinaryFormat.pdf || (long)job.Picture.MetaDataArray.Width*job.Picture.MetaDataArray.Height*3 >= 268435456)
+                if (job.Picture.MetaDataArray.Width < 200 || job.Picture.MetaDataArray.Height < 200 || job.Picture.PictureFormat == BinaryFormat.djvu || job.Picture.PictureFormat == BinaryFormat.Pdf || (long)job.Picture.MetaDataArray.Width*job.Picture.MetaDataArray.Height*3 >= 268435456)
                 {//Just ignore these
                     job.Picture.FacesProcessingDate = DateTime.Now;
                     job.Picture.FacesState = FaceRecognitionState.Processed;
@@ -176,7 +176,7 @@ public partial class Job_Faces : ItemsJob<PictureFile>
                 if (!new FileInfoExt(DB.DBInstance.Executor.Pic_FullFilePath(job.Picture)).Exists)
                 {
                     job.Picture.FacesProcessingDate = DateTime.Now;
-                    job.Picture.FacesState = FaceRecognitionState.FailedToProcess;
+                    job.Picture.FacesState = FaceRecognitionState.Skipped;
                     return;
                 }
     
@@ -211,12 +211,11 @@ public partial class Job_Faces : ItemsJob<PictureFile>
 
                         var detectedFaces2 = job.Detections.Select(it => new uStorage.ViewModel.FileFaceChange()
                         {
-                            objId = it.Face.ObjID, relationTypeId = 0,
-                            identityId = it.Face.IdentityKey, recognitionType = (RecognitionTypes)it.Face.RecognitionType,
-                            location = it.Metadata.location
+                            Face = it.Face,
+                            Metadata = it.Metadata
                         }).ToList();
                         // Execute a transaction to write to the Database with the latest detection
-                        DB.DBInstance.Executor.Thumbnails_WriteFaceChips(job.Picture, detectedFaces2, job.Detections.ToDictionary(it=>it.Metadata, q=>q.heapChip.byteString_jpeg), null);
+                        DB.DBInstance.Executor.Thumbnails_WriteFaceChips(job.Picture, detectedFaces2, job.Detections.ToDictionary(it=>it.Metadata, q=>q.ImageBytes), null);
                     }
                     else
                         allowWrite = true;

@@ -200,8 +200,8 @@ namespace Calretec.BusinessLogic.FaceEngine
         {
             return (p1 != null
                        && string.IsNullOrEmpty(p1.Name)
-                       && p1.FaceType == FaceType.None
-                       && p1.State == FaceState.Undefined
+                       && p1.FaceType == FaceType.Human
+                       && p1.State == FaceState.Default
                        && p1.Faces.Count > 0);
         }
 
@@ -429,8 +429,8 @@ namespace Calretec.BusinessLogic.FaceEngine
             {
                 // Centres are compared. Corner-origin boxes are shifted by half their width and
                 // height.
-                float x = candidate.Origin == FaceOrigin.Center ? candidate.X : candidate.X + candidate.W / 2f;
-                float y = candidate.Origin == FaceOrigin.Center ? candidate.Y : candidate.Y + candidate.H / 2f;
+                float x = candidate.Origin != FaceOrigin.SphereFace ? candidate.X : candidate.X + candidate.W / 2f;
+                float y = candidate.Origin != FaceOrigin.SphereFace ? candidate.Y : candidate.Y + candidate.H / 2f;
                 float dx = x - face.X;
                 float dy = y - face.Y;
                 // A match lies within a third of the candidate's width. Example: W=90 means the
@@ -481,7 +481,7 @@ namespace Calretec.BusinessLogic.FaceEngine
                 using (new DBSessionWrite(DB.DBInstance))
                 {
                     //create person №Persons
-                    DB.DBInstance.Executor.Face_CreatePerson(metaFace, file, FaceSource.Computer, ref createdPerson, ref faceBD);
+                    DB.DBInstance.Executor.Face_CreatePerson(metaFace, file, FaceSource.Computer, out createdPerson, out faceBD);
 
                     // Guards against adding the same id to the index twice.
                     using (DB.SearchIndexWrite())

@@ -414,7 +414,7 @@ namespace Calretec.BusinessLogic.Import
 							DBInstance.ExecCommand( new DbPhysical_SetImportToken( merged, token ) );
 							byToken.Add( token, merged );
 							// Each source path becomes a filename condition of the live album.
-							DBInstance.ExecCommand( new LiveAlbum_SetConditions( merged, liveAlbum.Paths.Select( path => new LiveAlbumCondition { filename = path } ).ToList() ) );
+							DBInstance.ExecCommand( new LiveAlbum_SetConditions( merged, liveAlbum.Paths.Select( path => new LiveAlbumCondition { Path = path } ).ToList() ) );
 							DBInstance.ExecCommand( new AlbumBase_MoveToFolder( target, merged ) );
 							AddFiles( merged, liveAlbum.Files );
 						}

@@ -93,7 +93,8 @@ namespace Calretec.BusinessLogic.TaskScheduler
                 //Find Node
                 if (string.IsNullOrEmpty(Task.GetAlbum(DBInstance.Executor).FlickrSetId))
                 {
-                    // Started here and awaited where the folder is created, so a failure lands in the catch below.
+                    // Started here and awaited where the folder is created, so a failure lands in
+                    // the catch below.
                     var nodeID = smClient.GetDefaultNodeIDAsync(authedServiceUser);
                     try
                     {
