@@ -52,6 +52,8 @@ partial class LocationEditForm
 		Controls.Add(clearButton);
 		mapHost.Location = new global::System.Drawing.Point(12, 432);
 		Controls.Add(mapHost);
+		okButton.Click += okButton_Click;
+		clearButton.Click += clearButton_Click;
 		okButton.DialogResult = global::System.Windows.Forms.DialogResult.OK;
 		AcceptButton = okButton;
 		cancelButton.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;

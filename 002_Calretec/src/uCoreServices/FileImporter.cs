@@ -124,6 +124,33 @@ namespace uCoreServices
 
             return existing;
         }
+
+        /// <summary>
+        /// True when an earlier import already copied this photo into the local store: the file of
+        /// that name in the store's folder of its capture date (as CopyFileToLocalStore names it)
+        /// is in the library with the same content hash. A name without extension takes the
+        /// extension of the photo's own file.
+        /// </summary>
+        public static bool Evaluate_IsFileHasBeenCopied(PictureFile pic, string originalFileName)
+        {
+            string fileName = Path.HasExtension(originalFileName)
+                ? originalFileName
+                : originalFileName + Path.GetExtension(DBInstance.Executor.Pic_FullFilePath(pic));
+            DateTime taken = pic.MetaDataArray.EXIF_TimeDigitized;
+            string target = Path.Combine(Settings.ProjectSettings.DB.LocalPhotoStorePath ?? string.Empty,
+                string.Format("{0:0000}_{1:00}_{2:00}", taken.Year, taken.Month, taken.Day), fileName);
+            if (!FileSystem.IsFileExists(target))
+            {
+                return false;
+            }
+
+            PictureFile stored;
+            using (new uStorage.DBSessionRead(DBInstance))
+            {
+                stored = DBInstance.Executor.sCheckFileBeforeAdd(new FileInfoExt(target));
+            }
+            return stored != null && stored != pic && stored.Hash == pic.Hash;
+        }
         #endregion Public Methods
 
         #region Internal Methods

@@ -99,7 +99,23 @@ namespace uPhoto.Tests.Import
 			return job;
 		}
 
-		private static string Folder(string name)
+		/// <summary>
+		/// Fills the open library with placeholder records until only <paramref name="room"/> more
+		/// files fit under the cap of an unregistered library.
+		/// </summary>
+		internal static void FillUpToCap(int room)
+		{
+			Calretec.BusinessLogic.DistanceService.MachineId = "test-machine";
+			long cap = Calretec.BusinessLogic.DistanceService.ReadStoredSize() - 89;
+			using (new DBSessionWrite(DB.DBInstance))
+			{
+				var files = Executor.Library.PictureFiles.files;
+				for (int i = 0; files.Count < cap - room; i++)
+					files.TryAdd(-1 - i, new PictureFile());
+			}
+		}
+
+		internal static string Folder(string name)
 		{
 			// The program's extension table is made of hidden strings (their ids here): the test
 			// names the one extension it writes.
@@ -169,17 +185,7 @@ namespace uPhoto.Tests.Import
 		public void UnregisteredLibraryStopsImportingAtItsCap()
 		{
 			OpenNew();
-			Calretec.BusinessLogic.DistanceService.MachineId = "test-machine";
-			long cap = Calretec.BusinessLogic.DistanceService.ReadStoredSize() - 89;
-			using (new DBSessionWrite(DB.DBInstance))
-			{
-				var files = Executor.Library.PictureFiles.files;
-				for (int i = 0; files.Count < cap - 2; i++)
-				{
-					var placeholder = new PictureFile();
-					files.TryAdd(placeholder.ObjID == 0 ? -1 - i : placeholder.ObjID, placeholder);
-				}
-			}
+			FillUpToCap(2);
 			string folder = Folder("Many");
 			for (int i = 0; i < 5; i++)
 				TestJpeg.Write(folder, $"p{i}.jpg", new DateTime(2020, 1, 1 + i));
@@ -188,6 +194,31 @@ namespace uPhoto.Tests.Import
 
 			Assert.Equal(2, job.Result.ImportedCount);
 			Assert.Equal(3, job.Result.SkippedFiles.Count);
+		}
+
+		// A cancelled import is rolled back: the files it added and the events it made go again,
+		// what the library held before stays, and the dialog's end is not announced.
+		[Fact]
+		public void CancelledImportIsRolledBack()
+		{
+			OpenNew();
+			string kept = Folder("Kept");
+			TestJpeg.Write(kept, "kept.jpg", new DateTime(2018, 8, 8));
+			Run(new Job_Import(ImportRequest.FromPaths(new[] { kept }), new AcceptAll(), false));
+			string folder = Folder("Cancelled");
+			for (int i = 0; i < 3; i++)
+				TestJpeg.Write(folder, $"c{i}.jpg", new DateTime(2020, 2, 1 + i));
+			Job_Import job = null;
+			var interaction = new AcceptAll(_ => { job.Discard(); return true; });
+			job = new Job_Import(ImportRequest.FromPaths(new[] { folder, Path.Combine(kept, "kept.jpg") }), interaction, false);
+
+			Run(job);
+
+			Assert.Equal(0, interaction.FinishedCount);
+			Assert.Equal(0, job.Result.ImportedCount);
+			using var reading = Reading();
+			Assert.Equal("kept", Executor.Library.Files.Single().Name);
+			Assert.Equal("Kept", Executor.EventSet_Events(Executor.EventsSet).Single().Name);
 		}
 
 		// A discarded import (the confirmation refused) searches but never touches the library.
