@@ -249,7 +249,7 @@ namespace uPhoto.Controls
                 ViewModel.Thumbs[index].IsValidResource = ret.IsValidResource;
 
                 SetVisualThumbProperties(targetInfo, true);
-                ViewModel.Thumbs[index].glImage.SetBrush1(targetInfo.glImage.Brush_1);
+                ViewModel.Thumbs[index].glImage.SetBrush1(targetInfo.glImage.Bitmap);
 
                 base.Refresh();
             }
@@ -438,7 +438,7 @@ namespace uPhoto.Controls
                         ThumbsViewExtensions theLock;
                         if (th.DBObject is uStorage.Data.PictureFile efile)
                         {
-                            theLock = ThumbsViewExtensions.GetLock(efile.t_tmb, false);
+                            theLock = ThumbsViewExtensions.GetLock(efile.ObjID, false);
                             // The lock is taken per thumbnail key, so the same thumbnail is never
                             // counted twice at once while different thumbnails proceed in
                             // parallel.
@@ -453,7 +453,7 @@ namespace uPhoto.Controls
                         else
                         {
                             var pfile = (PictureFile)th.DBObject;
-                            theLock = ThumbsViewExtensions.GetLock(pfile.t_tmb, false);
+                            theLock = ThumbsViewExtensions.GetLock(pfile.ObjID, false);
                             lock (theLock)
                             {
                                 ThumbnailsProvider.GetInstance().Thumbnails_IncreaseReferencesCounter(th.DBObject,

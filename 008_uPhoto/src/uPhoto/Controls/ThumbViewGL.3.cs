@@ -22,6 +22,8 @@ using Microsoft.UI.Xaml.Media.Imaging;
 namespace uPhoto.Controls
 {
     using DI = System.Drawing.Image;
+    using BitmapImage = System.Windows.Media.Imaging.BitmapImage;
+    using BitmapSource = System.Windows.Media.Imaging.BitmapSource;
     using DP = System.Drawing.Point;
     using RK = Windows.System.VirtualKey;
     using FK = System.Windows.Forms.Keys;
@@ -129,7 +131,7 @@ namespace uPhoto.Controls
                         // Thumbs whose picture file is missing, or that are not PictureFile
                         // objects, skip the file-based sources and only try the in-memory cache
                         // below.
-                        if (!readFromCache.Contains(thumb) && pf?.Exists == true)
+                        if (!readFromCache.Contains(thumb) && pf != null && ThumbInfo.IsPictureFileValid(pf))
                         {
                             DI pImg = null;
                             {
@@ -161,13 +163,13 @@ namespace uPhoto.Controls
                                         // has been built from the file at its scaled size.
                                         pImg.Dispose();
 
-                                        thumb.ChangeGLImage(GraphicProcessor.GDI.GDITools.ConvertToIRenderTargetBitmap(MapControl.WPF.WPFExtensions.GetSourceBitmap(image)));
+                                        thumb.ChangeGLImage(GraphicProcessor.GDI.GDITools.ConvertBitmapSourceToSoftwareBitmap(MapControl.WPF.WPFExtensions.GetSourceBitmap(image)));
                                     }
                                     readFromCache.Add(thumb);
                                 }
                                 else if (GraphicProcessor.GDI.Images.TryGetCachedBitmap(thumb.DBObject, GraphicProcessor.Kernel.ImagesDepot.PreviewPow + 10 /*min thumbnail */, out BitmapSource pImgNow))
                                 {
-                                    thumb.ChangeGLImage(GraphicProcessor.GDI.GDITools.ConvertToIRenderTargetBitmap(pImgNow));
+                                    thumb.ChangeGLImage(GraphicProcessor.GDI.GDITools.ConvertBitmapSourceToSoftwareBitmap(pImgNow));
                                     readFromCache.Add(thumb);
                                 }
                                 else
@@ -181,7 +183,7 @@ namespace uPhoto.Controls
                         }
                         else if (!readFromCache.Contains(thumb) && GraphicProcessor.GDI.Images.TryGetCachedBitmap(thumb.DBObject, GraphicProcessor.Kernel.ImagesDepot.PreviewPow + 10 /*min thumbnail */, out BitmapSource cachedBitmap))
                         {
-                            thumb.ChangeGLImage(GraphicProcessor.GDI.GDITools.ConvertToIRenderTargetBitmap(cachedBitmap));
+                            thumb.ChangeGLImage(GraphicProcessor.GDI.GDITools.ConvertBitmapSourceToSoftwareBitmap(cachedBitmap));
                             readFromCache.Add(thumb);
                         }
                     }
@@ -252,7 +254,7 @@ namespace uPhoto.Controls
             // Collects files for dropping outside the application. Invalid objects are skipped,
             // and each parent object is expanded into the files of its pictures.
             List<IThumbObject> mm = ThumbInfo.ConvertList(ViewModel.Selection);
-            List<string> filesList = (from s in mm.Where(s => s.IsValid) select s.FullFileName).ToList();
+            List<string> filesList = (from s in mm.Where(s => ThumbInfo.IsPictureFileValid(s)).OfType<IPictureFile>() select s.GetFullFileName()).ToList();
             foreach (PictureFileParent parent in mm.OfType<PictureFileParent>())
             {
                 // The parent's pictures are read inside a read session, which is opened separately

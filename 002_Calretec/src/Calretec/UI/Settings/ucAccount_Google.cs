@@ -144,7 +144,7 @@ namespace Calretec.UI.Settings
             GoogleAuth.output("Authorization code received.");
             // The PKCE verifier must be the one whose challenge was sent with this sign-in's
             // request, or the exchange fails.
-            WebAccountGoogleToken tokenResponse = GoogleAuth.performCodeExchange(auth_code, pkceCodeVerifier, authEndpoint, GooglePhotoConstants.GooglePhotoClientID, GooglePhotoConstants.GooglePhotoClientSecret);
+            WebAccountGoogleToken tokenResponse = GoogleAuth.performCodeExchange(auth_code, pkceCodeVerifier, authEndpoint, Secrets2.GoogleClientID, Secrets2.GoogleClientSecret);
             if (tokenResponse == null)
             {
                 MessageBox.Show(this, TR.Settings.Failed_to_obtain_access_token_from_Google, "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
