@@ -44,6 +44,8 @@ public static partial class AppStartup
             // Without a translation file the English fallbacks are shown.
             Logger.Append(ex.ToString());
         }
+        // The holiday calendar the date views read (Data/holidays.xlsx beside the program).
+        Calretec.BusinessLogic.Holidays.HolidayEngine.Init();
 
         AnalyticsService.Instance = new AnalyticsService();
         AnalyticsService.Instance.Initialize();

@@ -548,7 +548,7 @@ internal static partial class ActionHandlers
 
   internal static void Action_SplitEvent()
   {
-    ThumbnailsPanelView thumbnailsView = ApplicationModel.CurrentModel.GetThumbnailsView();
+    ThumbViewGL thumbnailsView = ApplicationModel.CurrentModel.GetThumbnailsView();
     // A missing thumbnails view or open list ends the action with no change.
     List<ThumbInfo> list = thumbnailsView?.GetOpenThumbList()?.ToList<ThumbInfo>();
     if (list == null)

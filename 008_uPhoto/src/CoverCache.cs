@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -12,6 +15,7 @@ using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.Media.Imaging;
 using Calretec.WinUI.LibraryNavigation;
+using GraphicProcessor.GDI;
 using SystemThread = System.Threading;
 using WpfBitmapSource = System.Windows.Media.Imaging.BitmapSource;
 

@@ -162,7 +162,7 @@ internal sealed partial class SafeCommands
     {
         var safe = DataContext.Instance.Selection[0].DBObject as Safe;
 
-        if (safe.Status == Safe.SafeStatus.Closed)
+        if (safe.Status == Safe.SafeStatus.Close)
         {
             // Ask for password first
             using (var formpwd = new SafeAuthorizationForm())

@@ -87,16 +87,16 @@ namespace Calvazo
                 ThumbnailPipeline.ThumbStore.Stop();
 
             // Only the normal layout is saved; any other layout saves both flags as false.
-            ProjectSettings.MainWindow.FullScreen = _model.WindowLayoutState.NormalLayout == WindowLayout.FullScreen;
-            ProjectSettings.MainWindow.Maximized = _model.WindowLayoutState.NormalLayout == WindowLayout.Maximized;
-            ProjectSettings.MainWindow.KeywordsPanel = _model.Toolbar.ViewModel.Keywords;
-            ProjectSettings.MainWindow.InfoPanel = _model.Toolbar.ViewModel.InfoPanel;
-            ProjectSettings.ThumbViewer.Slideshow_Delay = DataContext.Instance.Slideshow_Delay;
+            uCoreServices.Settings.ProjectSettings.MainWindow.FullScreen = _model.WindowLayoutState.NormalLayout == WindowLayout.Fullscreen;
+            uCoreServices.Settings.ProjectSettings.MainWindow.Maximized = _model.WindowLayoutState.NormalLayout == WindowLayout.Maximized;
+            uCoreServices.Settings.ProjectSettings.MainWindow.KeywordsPanel = _model.Toolbar.ViewModel.Keywords;
+            uCoreServices.Settings.ProjectSettings.MainWindow.InfoPanel = _model.Toolbar.ViewModel.InfoPanel;
+            uCoreServices.Settings.ProjectSettings.ThumbViewer.Slideshow_Delay = DataContext.Instance.Slideshow_Delay;
             // Saved as "collapsed", the inverse of the expanded state, so the stored value is
             // negated.
-            ProjectSettings.TreePanel.MediaTypesIsCollapsed = !ApplicationModel.CurrentModel.LibraryNavigationModel.IsNodeExpanded(_model.NodeStore.lib_MEDIATYPES);
+            uCoreServices.Settings.ProjectSettings.TreePanel.MediaTypesIsCollapsed = !ApplicationModel.CurrentModel.LibraryNavigationModel.IsNodeExpanded(_model.NodeStore.lib_MEDIATYPES);
             // Duplicate folder keys are removed so the saved list has each folder once.
-            ProjectSettings.TreePanel.ExpandedFolders = ApplicationModel.CurrentModel.LibraryNavigationModel.GetExpandedNodes()
+            uCoreServices.Settings.ProjectSettings.TreePanel.ExpandedFolders = ApplicationModel.CurrentModel.LibraryNavigationModel.GetExpandedNodes()
                 .OfType<VirtualFolderNode>()
                 .Select(SelectFolderKey)
                 .Distinct()
@@ -106,12 +106,12 @@ namespace Calvazo
             // keys are kept.
             if (ApplicationModel.CurrentModel.LibraryNavigation != null)
             {
-                ProjectSettings.TreePanel.ExpandedKeys = ApplicationModel.CurrentModel.LibraryNavigation.GetExpandedFolderKeys();
+                uCoreServices.Settings.ProjectSettings.TreePanel.ExpandedKeys = ApplicationModel.CurrentModel.LibraryNavigation.GetExpandedFolderKeys();
             }
 
             // When safes are not set to stay unlocked, ApplySafe is applied to every safe before
             // exit.
-            if (!ProjectSettings.Protection.UnlockedSafes)
+            if (!uCoreServices.Settings.ProjectSettings.Protection.UnlockedSafes)
             {
                 DB.DBInstance.Executor.Safes.ForEach(ApplySafe);
             }
@@ -135,9 +135,9 @@ namespace Calvazo
             ApplicationModel.CurrentModel.ImportModel = new ShellActions();
             ApplicationModel.CurrentModel.WindowHandle = Window.Handle;
             ThemeLoader.ets();
-            ActionHandlers.bfm(false);
-            ViewMenuActions.hpi();
-            ViewMenuActions.bet();
+            Calretec.UI.Controller.Menu.Init_Menu_Main();
+            Calretec.UI.Controller.Menu.Init_Menu_View();
+            Calretec.UI.Controller.Menu.Init_Menu_Albums_or_EventGroup();
             WinFormsBridge.resx_Icons_2 = IconProvider.GetResources();
             WinFormsBridge.resx_Icons_3 = IconSetLoader.GetResources();
             WinFormsBridge.resxContextItems = ContextItemsProvider.GetResources();
@@ -150,17 +150,17 @@ namespace Calvazo
 
             // A stored width of zero or less counts as unset; it is replaced by 200, which is also
             // written back to the settings.
-            if (ProjectSettings.InfoPanel.Width > 0)
+            if (uCoreServices.Settings.ProjectSettings.InfoPanel.Width > 0)
             {
-                ApplicationModel.CurrentModel.Frame.Model.RightPanelWidth = new GridLength(ProjectSettings.InfoPanel.Width);
+                ApplicationModel.CurrentModel.Frame.Model.RightPanelWidth = new GridLength(uCoreServices.Settings.ProjectSettings.InfoPanel.Width);
             }
             else
             {
-                ProjectSettings.InfoPanel.Width = 200;
+                uCoreServices.Settings.ProjectSettings.InfoPanel.Width = 200;
                 ApplicationModel.CurrentModel.Frame.Model.RightPanelWidth = new GridLength(200);
             }
 
-            ApplicationModel.CurrentModel.Toolbar.ViewModel.ShowHideInfoPanel(ProjectSettings.MainWindow.InfoPanel);
+            ApplicationModel.CurrentModel.Toolbar.ViewModel.ShowHideInfoPanel(uCoreServices.Settings.ProjectSettings.MainWindow.InfoPanel);
             WinUiVisibility = Visibility.Visible;
             NotificationHub.hue();
             JobStateSubscriber.Init();
@@ -196,7 +196,7 @@ namespace Calvazo
             ApplicationModel.CurrentModel.Toolbar.ViewModel.ShowHideTreeview(true);
             // Shows the years node as the first view by passing a new state built from it.
             AlbumSourceRegistry.Navigate(new uState(ApplicationModel.CurrentModel.YearsNode));
-            ApplicationModel.CurrentModel.Toolbar.ViewModel.ShowHideKeywords(ProjectSettings.MainWindow.KeywordsPanel);
+            ApplicationModel.CurrentModel.Toolbar.ViewModel.ShowHideKeywords(uCoreServices.Settings.ProjectSettings.MainWindow.KeywordsPanel);
             ApplicationModel.CurrentModel.Navigation.SearchBox.IsEnabled = true;
             ApplicationModel.CurrentModel.Toolbar.IsEnabled = true;
             ApplicationModel.CurrentModel.Frame.SetLibraryLoaded();

@@ -31,7 +31,7 @@ sealed partial class AlbumSourceRegistry
 	}
 
 	/// <summary>Shows a computed list (search results) as the content of the current screen.</summary>
-	internal static void Navigate(ThumbnailsPanelView view, List<IThumbObject> items)
+	internal static void Navigate(ThumbViewGL view, List<IThumbObject> items)
 	{
 		Fill(DataContext.Instance.CurrentState, items);
 	}

@@ -46,7 +46,7 @@ internal static partial class ThumbnailRotation
 	}
 
 	/// <summary>Loads the content of the shown object again.</summary>
-	internal static void RefreshThumbnails(ThumbnailsPanelView view, object selected)
+	internal static void RefreshThumbnails(ThumbViewGL view, object selected)
 	{
 		AlbumSourceRegistry.Load(DataContext.Instance.CurrentState);
 	}

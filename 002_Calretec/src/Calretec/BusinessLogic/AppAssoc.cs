@@ -136,7 +136,7 @@ namespace Calretec.BusinessLogic
         }
 
         // 生成Winui3的SoftwareBitmapSource
-        public static async Task<Windows.Graphics.Imaging.SoftwareBitmap> GetWinUI3BitmapSourceFromHIcon(
+        public static async Task<global::Windows.Graphics.Imaging.SoftwareBitmap> GetWinUI3BitmapSourceFromHIcon(
             Vanara.PInvoke.HICON hIcon)
         {
             if (hIcon == Vanara.PInvoke.HICON.NULL || hIcon.IsInvalid)
@@ -153,10 +153,10 @@ namespace Calretec.BusinessLogic
                 bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
                 ms.Position = 0;
 
-                var decoder = await Windows.Graphics.Imaging.BitmapDecoder.CreateAsync(ms.AsRandomAccessStream());
+                var decoder = await global::Windows.Graphics.Imaging.BitmapDecoder.CreateAsync(ms.AsRandomAccessStream());
                 var softwareBitmap = await decoder.GetSoftwareBitmapAsync(
-                    Windows.Graphics.Imaging.BitmapPixelFormat.Bgra8,
-                    Windows.Graphics.Imaging.BitmapAlphaMode.Premultiplied);
+                    global::Windows.Graphics.Imaging.BitmapPixelFormat.Bgra8,
+                    global::Windows.Graphics.Imaging.BitmapAlphaMode.Premultiplied);
 
                 return softwareBitmap;
             }
@@ -168,7 +168,7 @@ namespace Calretec.BusinessLogic
         }
 
         // 由间接字符串转换BitmapSource对象
-        public static async Task<Windows.Graphics.Imaging.SoftwareBitmap> LoadFromIndirectStringAsync(
+        public static async Task<global::Windows.Graphics.Imaging.SoftwareBitmap> LoadFromIndirectStringAsync(
             string indirectString)
         {
             if (string.IsNullOrWhiteSpace(indirectString) || !indirectString.StartsWith("@"))
@@ -243,31 +243,31 @@ namespace Calretec.BusinessLogic
                     }
                 }
 
-                Windows.Storage.Streams.RandomAccessStreamReference streamRef = null;
-                Windows.Storage.Streams.IRandomAccessStreamWithContentType stream = null;
-                Windows.Storage.Streams.IRandomAccessStream fileStream = null;
+                global::Windows.Storage.Streams.RandomAccessStreamReference streamRef = null;
+                global::Windows.Storage.Streams.IRandomAccessStreamWithContentType stream = null;
+                global::Windows.Storage.Streams.IRandomAccessStream fileStream = null;
                 // appexefile URIs cannot be opened through RandomAccessStreamReference, so those
                 // are read from the local path with File.OpenRead instead.
                 if (!uri.ToString().StartsWith("appexefile:///"))
                 {
-                    streamRef = Windows.Storage.Streams.RandomAccessStreamReference.CreateFromUri(uri);
+                    streamRef = global::Windows.Storage.Streams.RandomAccessStreamReference.CreateFromUri(uri);
                     stream = await streamRef.OpenReadAsync();
                 }
                 try
                 {
-                    Windows.Graphics.Imaging.BitmapDecoder decoder;
+                    global::Windows.Graphics.Imaging.BitmapDecoder decoder;
                     if (stream == null)
                     {
                         fileStream = System.IO.WindowsRuntimeStreamExtensions.AsRandomAccessStream(System.IO.File.OpenRead(uri.LocalPath));
-                        decoder = await Windows.Graphics.Imaging.BitmapDecoder.CreateAsync(fileStream);
+                        decoder = await global::Windows.Graphics.Imaging.BitmapDecoder.CreateAsync(fileStream);
                     }
                     else
                     {
-                        decoder = await Windows.Graphics.Imaging.BitmapDecoder.CreateAsync(stream);
+                        decoder = await global::Windows.Graphics.Imaging.BitmapDecoder.CreateAsync(stream);
                     }
                     var softwareBitmap = await decoder.GetSoftwareBitmapAsync(
-                        Windows.Graphics.Imaging.BitmapPixelFormat.Bgra8,
-                        Windows.Graphics.Imaging.BitmapAlphaMode.Premultiplied);
+                        global::Windows.Graphics.Imaging.BitmapPixelFormat.Bgra8,
+                        global::Windows.Graphics.Imaging.BitmapAlphaMode.Premultiplied);
                     fileStream?.Dispose();
                     return softwareBitmap;
                 }
@@ -286,7 +286,7 @@ namespace Calretec.BusinessLogic
         /// <summary>
         /// 获取应用图标（SoftwareBitmap）：优先使用间接字符串，其次直接读取图片文件，否则尝试 ExtractIconEx 从 exe 中提取
         /// </summary>
-        public static async Task<Windows.Graphics.Imaging.SoftwareBitmap> GetAppIcon(AppHandler app)
+        public static async Task<global::Windows.Graphics.Imaging.SoftwareBitmap> GetAppIcon(AppHandler app)
         {
             // 1. 优先解析间接字符串（如 @shell32.dll,-21 或系统图标资源）
             if (string.IsNullOrWhiteSpace(app.IconPath))
@@ -320,18 +320,18 @@ namespace Calretec.BusinessLogic
                     var uri = new Uri(expanded);
                     if (uri.ToString().StartsWith("appexefile:///"))
                     {
-                        var fileDecoder = await Windows.Graphics.Imaging.BitmapDecoder.CreateAsync(
+                        var fileDecoder = await global::Windows.Graphics.Imaging.BitmapDecoder.CreateAsync(
                             System.IO.WindowsRuntimeStreamExtensions.AsRandomAccessStream(System.IO.File.OpenRead(uri.LocalPath)));
                         return await fileDecoder.GetSoftwareBitmapAsync(
-                            Windows.Graphics.Imaging.BitmapPixelFormat.Bgra8,
-                            Windows.Graphics.Imaging.BitmapAlphaMode.Premultiplied);
+                            global::Windows.Graphics.Imaging.BitmapPixelFormat.Bgra8,
+                            global::Windows.Graphics.Imaging.BitmapAlphaMode.Premultiplied);
                     }
 
-                    using var stream = await Windows.Storage.Streams.RandomAccessStreamReference.CreateFromUri(uri).OpenReadAsync();
-                    var decoder = await Windows.Graphics.Imaging.BitmapDecoder.CreateAsync(stream);
+                    using var stream = await global::Windows.Storage.Streams.RandomAccessStreamReference.CreateFromUri(uri).OpenReadAsync();
+                    var decoder = await global::Windows.Graphics.Imaging.BitmapDecoder.CreateAsync(stream);
                     return await decoder.GetSoftwareBitmapAsync(
-                        Windows.Graphics.Imaging.BitmapPixelFormat.Bgra8,
-                        Windows.Graphics.Imaging.BitmapAlphaMode.Premultiplied);
+                        global::Windows.Graphics.Imaging.BitmapPixelFormat.Bgra8,
+                        global::Windows.Graphics.Imaging.BitmapAlphaMode.Premultiplied);
                 }
                 catch
                 {

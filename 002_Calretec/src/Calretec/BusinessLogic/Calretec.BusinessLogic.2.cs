@@ -3,7 +3,7 @@ namespace Calretec.BusinessLogic
 	using System;
 	using System.Collections.Generic;
 	using System.Windows.Forms;
-	using Windows.System;
+	using global::Windows.System;
 	using uStorage.Data;
 	using uPhoto;
 
@@ -20,7 +20,7 @@ namespace Calretec.BusinessLogic
 		/// Filled once in the static constructor and never written afterwards, so concurrent reads
 		/// need no locking.
 		/// </summary>
-		static readonly Dictionary<Windows.System.VirtualKey, Keys> dict;
+		static readonly Dictionary<global::Windows.System.VirtualKey, Keys> dict;
 
 		static VirtualKeyConverter()
 		{

@@ -331,12 +331,12 @@ namespace Calretec.Models
         /// The current view either hosts a thumbnails panel or is one itself. Any other view, or no
         /// current state, gives null.
         /// </summary>
-        internal ThumbnailsPanelView GetThumbnailsView()
+        internal ThumbViewGL GetThumbnailsView()
         {
             return DataContext.Instance.CurrentState?.View is IThumbnailsHostPage ?
-                ((IThumbnailsHostPage)DataContext.Instance.CurrentState?.View).ThumbnailsView as ThumbnailsPanelView :
-                DataContext.Instance.CurrentState?.View is ThumbnailsPanelView ?
-                DataContext.Instance.CurrentState?.View as ThumbnailsPanelView :
+                ((IThumbnailsHostPage)DataContext.Instance.CurrentState?.View).ThumbnailsView as ThumbViewGL :
+                DataContext.Instance.CurrentState?.View is ThumbViewGL ?
+                DataContext.Instance.CurrentState?.View as ThumbViewGL :
                 null;
         }
 

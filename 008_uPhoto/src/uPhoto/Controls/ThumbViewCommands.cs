@@ -132,10 +132,10 @@ internal static class dg
         Messages.Instance.Publish(new ThumbsViewEnterHitImage(thumb));
     }
 
-    /// <summary>Alt+wheel changed the spacing: it is kept in the settings.</summary>
+    /// <summary>Alt+wheel changed the spacing: the thumbnail views lay out again with the new options.</summary>
     internal static void ano(ThumbViewGL view)
     {
-        uCoreServices.Settings.ProjectSettings.ThumbViewer.PictureSpacing = (int)view.ThumbSpacing;
+        Messages.Instance.Publish(new ThumbnailsViewOptionsRefresh());
     }
 }
 
@@ -213,9 +213,14 @@ internal static class cm
     /// <summary>Photo count and subtitle.</summary>
     internal static WinUiFont ajz = FontManager.GetFont(Typography.Caption);
 
-    /// <summary>Draws the thumbnail's image in its rectangle.</summary>
+    /// <summary>Draws the thumbnail's image in its rectangle (made from its decoded raster the first time).</summary>
     internal static void akq(CanvasTextRenderer context, ThumbInfo thumb, RenderEffect effect)
     {
+        if (thumb.glImage == null && thumb.Raster != null && !thumb.Raster.Disposed)
+        {
+            thumb.ChangeGLImage(GraphicProcessor.GDI.GDITools.ConvertBitmapSourceToSoftwareBitmap(GraphicProcessor.Raster.ToBitmapSource(thumb.Raster)));
+        }
+
         if (thumb.glImage?.Bitmap != null)
         {
             Rectangle r = thumb.DrawRect;

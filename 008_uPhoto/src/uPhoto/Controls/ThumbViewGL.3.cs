@@ -146,7 +146,7 @@ namespace uPhoto.Controls
                                     {
                                         // Logging is queued to the UI thread because this runs on
                                         // a worker thread.
-                                        this.ScheduleUIMessage(t => { System.Text.StringBuilder sb = new System.Text.StringBuilder(); sb.AppendLine("Cache was ignored: " + pf.GetFullFileName()); Exceptions.LogException(sb.ToString(), null, uPhoto.C.RawId, Calretec.BusinessLogic.ExceptionCategory.DataMismatch); });
+                                        this.ScheduleUIMessage(t => { System.Text.StringBuilder sb = new System.Text.StringBuilder(); sb.AppendLine("Cache was ignored: " + pf.GetFullFileName()); uCoreServices.Logger.Logger.Append(sb.ToString()); });
                                     }
 
                                     // Only roughly the first 50 disk-cache hits are converted into

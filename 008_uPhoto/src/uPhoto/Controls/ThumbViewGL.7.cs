@@ -77,7 +77,7 @@ namespace uPhoto.Controls
         }
         private void Receive(Layout_Square_Toggle e)
         {
-            gpp();
+            gpm(!ViewModel.DrawFlags.SquareMode);
         }
         private void Receive(RemoveThumbnails e)
         {
@@ -122,7 +122,7 @@ namespace uPhoto.Controls
         }
         void Receive(object? e, EventArgs k)
         {
-            gpv();
+            this.EndInlineRename((string?)null);
         }
         void ReceiveReset(object? e, EventArgs k)
         {
@@ -139,11 +139,11 @@ namespace uPhoto.Controls
         }
         void Remove_MenuClick(object e, RoutedEventArgs k)
         {
-            gpo(e, k);
+            RemoveFromCurrentStackConfirmed_Click(e, k);
         }
         void Reset_MenuClick(object e, RoutedEventArgs k)
         {
-            gpn(e, k);
+            UndoFaceEdits_Click(e, k);
         }
 
         void SendSelectThumbnail(ThumbInfo e)
@@ -185,11 +185,11 @@ namespace uPhoto.Controls
 
         void GetDateTimeOriginal_MenuClick(object e, RoutedEventArgs k)
         {
-            gpu(e, k);
+            SendDateTimeOriginal((e as MenuFlyoutItem)!.Tag as ThumbInfo);
         }
         void GetLastWriteTime_MenuClick(object e, RoutedEventArgs k)
         {
-            gpv(e, k);
+            SendLastWriteTime((e as MenuFlyoutItem)!.Tag as ThumbInfo);
         }
         void ShowThumb_MenuClick(object e, RoutedEventArgs k)
         {

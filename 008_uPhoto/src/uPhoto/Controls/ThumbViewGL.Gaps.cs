@@ -176,7 +176,7 @@ namespace uPhoto.Controls
         }
 
         /// <summary>People offered in the rename dropdown: those with a name.</summary>
-        private bool IsSelectablePerson(PersonItem person)
+        private bool IsSelectablePerson(Calretec.BusinessLogic.OrthoView.PersonItem person)
         {
             return !string.IsNullOrEmpty(person.Name);
         }

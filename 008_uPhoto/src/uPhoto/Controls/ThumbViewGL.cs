@@ -256,7 +256,7 @@ namespace uPhoto.Controls
         {
             ResetVisualInstances();
         }
-        private void Ok_Click(bool m)
+        private void Ok_Click(bool m = false)
         {
             ThumbSettings.Update(m);
 

@@ -69,5 +69,17 @@ namespace uPhoto.Controls
                     break;
             }
         }
+
+        /// <summary>
+        /// Drag.WorkOn / Drag.WorkWith drops: DragDropCenter.CanDrop never answers these two, so no
+        /// drop reaches them; what they were to do is not told by any file, and they do nothing.
+        /// </summary>
+        internal static void WorkOn(object source, IThumbObject target)
+        {
+        }
+
+        internal static void WorkWith(object source, IThumbObject target)
+        {
+        }
     }
 }
