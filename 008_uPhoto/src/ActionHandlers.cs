@@ -1022,7 +1022,7 @@ internal static partial class ActionHandlers
       toolStripMenuItem1.TextImageRelation = TextImageRelation.ImageAboveText;
       toolStripMenuItem1.Font = new Font(FontNames.Controls_TextBox, 9f);
       toolStripMenuItem1.ImageScaling = ToolStripItemImageScaling.SizeToFit;
-      toolStripMenuItem1.Click += new EventHandler(ThumbnailRotation.ActionWithParam);
+      toolStripMenuItem1.Click += new EventHandler(Calretec.UI.Controller.Extensions.OpenWithApplication);
       if (FileAssociations.Icons.ContainsKey(associationDescriptor.AppName))
         toolStripMenuItem1.Image = (Image) FileAssociations.Icons[associationDescriptor.AppName];
       menu.Items.Add((ToolStripItem) toolStripMenuItem1);
@@ -1033,7 +1033,7 @@ internal static partial class ActionHandlers
     toolStripMenuItem3.TextImageRelation = TextImageRelation.ImageAboveText;
     toolStripMenuItem3.Font = new Font(FontNames.Controls_TextBox, 9f);
     toolStripMenuItem3.ImageScaling = ToolStripItemImageScaling.SizeToFit;
-    toolStripMenuItem3.Click += new EventHandler(ThumbnailRotation.ManageApplicationsClick);
+    toolStripMenuItem3.Click += new EventHandler(Calretec.UI.Controller.Extensions.EditApplicationsList);
     menu.Items.Add((ToolStripItem) toolStripMenuItem3);
   }
 
@@ -1097,7 +1097,7 @@ internal static partial class ActionHandlers
 
   internal static void Action_MovePhotosTo(bool newAlbum, bool shortCircuit)
   {
-    using (MovePhotosDialog copyOrMoveToDialog = new MovePhotosDialog())
+    using (frmMoveTo copyOrMoveToDialog = new frmMoveTo())
     {
       EventSet eventSet;
       using (new DBSessionRead(DBInstance))
@@ -1116,23 +1116,23 @@ internal static partial class ActionHandlers
           albums = DBInstance.Executor.Albums.Where<Album>((Func<Album, bool>) (album => true)).ToList<Album>();
         pictureFileParentList.AddRange(albums.Cast<PictureFileParent>());
       }
-      copyOrMoveToDialog.ShowMoveTo(pictureFileParentList, shortCircuit);
+      copyOrMoveToDialog.Init(pictureFileParentList, shortCircuit);
       // The dialog proceeds when an existing album was picked, or, only in short-circuit mode,
       // when a new album name was typed. Since & binds tighter than &&, a name without
       // shortCircuit still returns here.
-      if (copyOrMoveToDialog.ShowDialog() != DialogResult.OK || copyOrMoveToDialog.SelectedAlbum == null && !(copyOrMoveToDialog.NewAlbumName != null & shortCircuit))
+      if (copyOrMoveToDialog.ShowDialog() != DialogResult.OK || copyOrMoveToDialog.SelectedTarget == null && !(copyOrMoveToDialog.TargetName != null & shortCircuit))
         return;
       List<PictureFile> list = ActionHandlers.ConvertToPictureFileList((IEnumerable<ThumbInfo>) ActionHandlers.GetDataContext().Selection, true);
       List<PictureFile> pictureFileList = new List<PictureFile>();
       Dictionary<int, List<PictureFile>> parentsMap;
       using (new DBSessionRead(DBInstance))
         parentsMap = DBInstance.Executor.PictureFileParent_BulkGetParentsMap(list.Cast<IThumbObject>().ToList<IThumbObject>(), out List<PictureFile> _);
-      PictureFileParent selectedAlbum = copyOrMoveToDialog.SelectedAlbum;
+      PictureFileParent selectedAlbum = copyOrMoveToDialog.SelectedTarget;
       // A typed name creates the album in the default folder only when no existing album was
       // picked, so an explicit pick always wins over the name.
-      if (shortCircuit && selectedAlbum == null && !string.IsNullOrEmpty(copyOrMoveToDialog.NewAlbumName))
+      if (shortCircuit && selectedAlbum == null && !string.IsNullOrEmpty(copyOrMoveToDialog.TargetName))
       {
-        selectedAlbum = (PictureFileParent) DBInstance.ExecCommand<Album>((CommandWithReturnValue<Album>) new Album_CreateNewInFolder(PictureGroupingHelpers.GetDefaultFolder(), copyOrMoveToDialog.NewAlbumName));
+        selectedAlbum = (PictureFileParent) DBInstance.ExecCommand<Album>((CommandWithReturnValue<Album>) new Album_CreateNewInFolder(PictureGroupingHelpers.GetDefaultFolder(), copyOrMoveToDialog.TargetName));
         ActionHandlers.GetApplicationModel().LibraryNavigationModel.Refresh();
         ActionHandlers.GetApplicationModel().LibraryNavigationModel.Set_NewElement((ITreeNode) (selectedAlbum as Album));
       }

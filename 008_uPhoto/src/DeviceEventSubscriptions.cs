@@ -1,6 +1,6 @@
 /// <summary>
 /// Holds no subscriptions or members at all.
 /// </summary>
-internal sealed class DeviceEventSubscriptions
+internal sealed partial class DeviceEventSubscriptions
 {
 }

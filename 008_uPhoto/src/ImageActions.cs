@@ -35,7 +35,7 @@ internal sealed partial class ImageActions
     #region Online Actions
     internal static void Action_ShareImagesWin10()
     {
-        var selectedPics = ActionHandlers.GetSelectedPictureFiles(GetThumbnailView().Selection, false);
+        var selectedPics = ActionHandlers.GetSelectedPictureFiles(GetThumbnailView().ViewModel.Selection, false);
         if (selectedPics.Count == 0)
         {
             MessageBox.Show(frmMain.Please_select_one_or_several_images_to_share_them,
@@ -47,7 +47,7 @@ internal sealed partial class ImageActions
 
     internal static async void Action_EmailImages()
     {
-        var selectedPics = ActionHandlers.GetSelectedPictureFiles(GetThumbnailView().Selection, false);
+        var selectedPics = ActionHandlers.GetSelectedPictureFiles(GetThumbnailView().ViewModel.Selection, false);
         if (selectedPics.Count == 0)
         {
             MessageBox.Show(frmMain.Please_select_one_or_several_images, BasicConstant.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -120,7 +120,7 @@ internal sealed partial class ImageActions
         var mailApp = f.MailApp;
         AnalyticsService.Instance.ShareEmail(mailApp.ToString());
 
-        if (mailApp == MailApp.MAPI)
+        if (mailApp == MailApp.Default)
         {
             // The wait cursor is reset only on the normal path; SendMailPopup blocks until the
             // mail window is closed.
@@ -267,7 +267,7 @@ internal sealed partial class ImageActions
                 BasicConstant.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
-        PlanPrepareResult plan = PlanPrepareResult.NoAction;
+        PlanPrepareResult plan = PlanPrepareResult.None;
         WebAccountGoogleToken token = null;
         try
         {
@@ -288,10 +288,10 @@ internal sealed partial class ImageActions
         }
 
         // The confirmation and the enqueue run on a worker thread, so the action returns at once.
-        // With plan still at NoAction, this only shows the no-action message and enqueues nothing.
+        // With plan still at None, this only shows the no-action message and enqueues nothing.
         Task.Factory.StartNew(() =>
         {
-            if (plan == PlanPrepareResult.NoAction)
+            if (plan == PlanPrepareResult.None)
             {
                 MessageBox.Show(Calretec.BusinessLogic.TR.ResourceForms.GoogleAccount_NoActionSyncronize,
                     BasicConstant.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -338,7 +338,7 @@ internal sealed partial class ImageActions
                 BasicConstant.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
-        PlanPrepareResult plan = PlanPrepareResult.NoAction;
+        PlanPrepareResult plan = PlanPrepareResult.None;
         // The lambda is async, so StartNew returns as soon as the first await is reached and no
         // one observes the sync task's completion or exceptions. The UI and the enqueue all happen
         // from inside this background lambda.
@@ -379,7 +379,7 @@ internal sealed partial class ImageActions
                 //action was cancelled
                 return;
             }
-            if (plan == PlanPrepareResult.NoAction)
+            if (plan == PlanPrepareResult.None)
             {
                 MessageBox.Show(Calretec.BusinessLogic.TR.ResourceForms.FlickrAccount_NoActionSyncronize,
                     BasicConstant.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -448,7 +448,7 @@ internal sealed partial class ImageActions
                 return;
 
             var task = new TaskFlickrShare();
-            var selection = ThumbInfo.ConvertList(GetThumbnailView().Selection);
+            var selection = ThumbInfo.ConvertList(GetThumbnailView().ViewModel.Selection);
             var sd = SelectionDescriptor.Create(selection);
 
             string AlbumTitle = string.Empty;
@@ -576,7 +576,7 @@ internal sealed partial class ImageActions
                 return;
 
             var task = new TaskGoogleShare();
-            var selection = ThumbInfo.ConvertList(GetThumbnailView().Selection);
+            var selection = ThumbInfo.ConvertList(GetThumbnailView().ViewModel.Selection);
             var sd = SelectionDescriptor.Create(selection);
 
             string AlbumTitle = string.Empty;

@@ -5,7 +5,7 @@ using Calretec.BusinessLogic;
 using Calretec.UI;
 using Calretec.WinUI.MemoryCardBrowser;
 
-internal sealed class NavigationSubscriber
+internal sealed partial class NavigationSubscriber
 {
     /// <summary>
     /// Runs once per type, so the subscription is set up when the class is first touched and lasts

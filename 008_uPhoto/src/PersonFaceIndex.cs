@@ -13,7 +13,7 @@ using uPhoto.Controls;
 using uStorage.Data;
 using uStorage.ViewModel;
 
-internal sealed class PersonFaceIndex
+internal sealed partial class PersonFaceIndex
 {
   /// <summary>
   /// Static, so the face index is shared process-wide rather than per control.

@@ -36,7 +36,7 @@ internal sealed partial class ShellActions
 
             if (b == DialogResult.Yes)
             {
-                await ActionHandlers.Action_Settings(Settings.SettingTypeEnum.Accounts, Settings.AccountType.SmugMug);
+                await ActionHandlers.Action_Settings(uPhoto.Settings.SettingTypeEnum.Accounts, uPhoto.Settings.AccountType.SmugMug);
             }
         }
 
@@ -137,7 +137,7 @@ internal sealed partial class ShellActions
                     return;
                 }
 
-                await ActionHandlers.Action_Settings(Settings.SettingTypeEnum.Accounts, Settings.AccountType.SmugMug);
+                await ActionHandlers.Action_Settings(uPhoto.Settings.SettingTypeEnum.Accounts, uPhoto.Settings.AccountType.SmugMug);
                 continue;
             }
 

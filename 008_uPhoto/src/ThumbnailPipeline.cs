@@ -10,7 +10,7 @@ using uStorage.Data;
 /// Import pipeline: each ThumbInfo expands into new files, metadata is read for each file, and each
 /// result is reported as an import state.
 /// </summary>
-internal sealed class ThumbnailPipeline
+internal sealed partial class ThumbnailPipeline
 {
     internal static Calretec.Jobs.LiveAlbum_Updater ThumbContext;
     internal static ScheduledScanJob ThumbStore;

@@ -10,5 +10,9 @@ namespace uCoreServices
         Last3Months = 3,
         Last6Months = 6,
         Last12Months = 12,
+        // The recent nodes of 008 (RecentNode, RecentItemNode, RecentFolderNode) name these three.
+        Tags,
+        History_file,
+        RecentlyAdded,
     }
 }

@@ -121,7 +121,7 @@ namespace Calvazo
             // Set only after all settings have been read from the UI; from here on, RunOnUiThread
             // ignores requests.
             _model.IsClosed = true;
-            ShutdownRunner.hmz().akb();
+            uPhoto.Controls.ThumbnailsProvider.GetInstance().ReleaseAll();
             Logger.Append(StringLookup.ect(1614658779));
         }
 
@@ -134,7 +134,7 @@ namespace Calvazo
             IconCatalog.edo().ToString();
             ApplicationModel.CurrentModel.ImportModel = new ShellActions();
             ApplicationModel.CurrentModel.WindowHandle = Window.Handle;
-            ThemeLoader.ets();
+            ThemeLoader.Load();
             Calretec.UI.Controller.Menu.Init_Menu_Main();
             Calretec.UI.Controller.Menu.Init_Menu_View();
             Calretec.UI.Controller.Menu.Init_Menu_Albums_or_EventGroup();
@@ -142,11 +142,11 @@ namespace Calvazo
             WinFormsBridge.resx_Icons_3 = IconSetLoader.GetResources();
             WinFormsBridge.resxContextItems = ContextItemsProvider.GetResources();
             BuildShell();
-            InstanceExecutor.DefaultBuildFolderCover = ShellActions.atf;
-            InstanceExecutor.DefaultBuildVirtualFolderCover = ShellActions.atg;
+            InstanceExecutor.DefaultBuildFolderCover = ShellActions.BuildFolderCover;
+            InstanceExecutor.DefaultBuildVirtualFolderCover = ShellActions.BuildVirtualFolderCover;
             DialogClosures.azu();
             KeywordPanelHelpers.hvv();
-            ThumbnailLoader.boq(new List<IThumbObject>(), null);
+            uPhoto.Controls.ThumbnailLoader.Preload(new List<IThumbObject>(), null);
 
             // A stored width of zero or less counts as unset; it is replaced by 200, which is also
             // written back to the settings.
@@ -162,7 +162,7 @@ namespace Calvazo
 
             ApplicationModel.CurrentModel.Toolbar.ViewModel.ShowHideInfoPanel(uCoreServices.Settings.ProjectSettings.MainWindow.InfoPanel);
             WinUiVisibility = Visibility.Visible;
-            NotificationHub.hue();
+            NotificationHub.Start();
             JobStateSubscriber.Init();
             UiResources.evt(CanvasDevice.GetSharedDevice());
             ScreenHolders.hxc();
@@ -185,7 +185,7 @@ namespace Calvazo
             _isLibraryLoaded = true;
 
             ThumbnailRotation.cin();
-            NavigationSubscriber.fqu();
+            NavigationSubscriber.Init();
             Stopwatch stopwatch = Stopwatch.StartNew();
             CallbackHolder.RefreshTreeView();
             Logger.Append($"{StringLookup.ect(1614658788)}{stopwatch.ElapsedMilliseconds}{StringLookup.ect(1614658701)}");
@@ -200,8 +200,8 @@ namespace Calvazo
             ApplicationModel.CurrentModel.Navigation.SearchBox.IsEnabled = true;
             ApplicationModel.CurrentModel.Toolbar.IsEnabled = true;
             ApplicationModel.CurrentModel.Frame.SetLibraryLoaded();
-            ThumbnailPipeline.eqn();
-            PersonFaceIndex.dvh();
+            ThumbnailPipeline.StartJobs();
+            PersonFaceIndex.Load();
             Calretec.BusinessLogic.TaskScheduler.TaskScheduler.Instance.Start();
             // Started without awaiting; exceptions from it are not seen here.
             Task.Run(BackgroundWorker2.cou);
@@ -213,7 +213,7 @@ namespace Calvazo
         /// </summary>
         internal void BuildShell()
         {
-            DeviceEventSubscriptions.cyd();
+            DeviceEventSubscriptions.Subscribe();
             OrthoTile.Init();
 
             ApplicationModel.CurrentModel.Frame = new AnimatedHost();
@@ -288,7 +288,7 @@ namespace Calvazo
             }
             if (msg == 1126)
             {
-                NavigationSubscriber.ido();
+                NavigationSubscriber.OnDevicesChanged();
             }
             return IntPtr.Zero;
         }

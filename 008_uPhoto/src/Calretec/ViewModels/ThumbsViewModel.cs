@@ -47,7 +47,7 @@ namespace Calretec.ViewModels
         /// <summary>The thumbnail that stands in for an event (a scan, collage or face cover).</summary>
         public ThumbInfo EventReplacer { get; set; }
 
-        public object EventReplacerObject { get; set; }
+        public uCoreServices.Interfaces.IThumbObject EventReplacerObject { get; set; }
 
         public FacesSelectionMode FacesSelectionMode { get; set; }
 
