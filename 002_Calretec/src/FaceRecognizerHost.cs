@@ -48,6 +48,28 @@ internal sealed class FaceRecognizerHost : IDisposable
         MemoryManager.MManager.Free(memoryBlock, 268435456, StringDecoder.abk(-1501281079));
     }
 
+    /// <summary>
+    /// Fills job.Detections with the picture's faces and their vectors, unless the job holds them
+    /// already. The vectors come from the recognizer (FaceRecognizerSF). The one this build has
+    /// (stubs/Emgu.CV) runs no model and gives no face features, so no vector can be had: the
+    /// picture fails like one that can't be read, and Job_Faces marks it Skipped.
+    /// </summary>
+    internal void CalculateEncodingsIfNeeded(PictureAnalysisJob job)
+    {
+        if (!job.Detections.IsEmpty)
+            return;
+        throw new InvalidOperationException($"No face vectors for picture {job.Picture.ObjID}: the face recognizer gives no features.");
+    }
+
+    /// <summary>
+    /// The ONNX detector's second pass over the faces found. OnnxDetector holds its sessions but no
+    /// detection pass, so nothing is run: the faces stay as found and the job is not marked
+    /// processed, so their chips are written.
+    /// </summary>
+    internal void CryptoDetectionForPicturefile(PictureAnalysisJob job)
+    {
+    }
+
     internal readonly record struct BoundingBox
     {
         private readonly double x;
@@ -62,5 +84,23 @@ internal sealed class FaceRecognizerHost : IDisposable
             this.width = width;
             this.height = height;
         }
+    }
+}
+
+/// <summary>
+/// Reads the recognizer's label file: one label a line, keyed by line number from 0. A missing
+/// file gives no labels.
+/// </summary>
+internal static class dc
+{
+    internal static Dictionary<int, string> ty(string path)
+    {
+        var labels = new Dictionary<int, string>();
+        if (!File.Exists(path))
+            return labels;
+        var lines = File.ReadAllLines(path);
+        for (int i = 0; i < lines.Length; i++)
+            labels[i] = lines[i];
+        return labels;
     }
 }

@@ -553,7 +553,7 @@ internal static partial class ActionHandlers
     List<ThumbInfo> list = thumbnailsView?.GetOpenThumbList()?.ToList<ThumbInfo>();
     if (list == null)
       return;
-    List<PictureFile> pictureFiles = list.Where<ThumbInfo>((Func<ThumbInfo, bool>) (t => t.Selected)).Select<ThumbInfo, PictureFile>((Func<ThumbInfo, PictureFile>) (x => x.DBObject as PictureFile)).ToList<PictureFile>();
+    List<PictureFile> pictureFiles = list.Where<ThumbInfo>((Func<ThumbInfo, bool>) (t => thumbnailsView.ViewModel.Selection.Contains(t))).Select<ThumbInfo, PictureFile>((Func<ThumbInfo, PictureFile>) (x => x.DBObject as PictureFile)).ToList<PictureFile>();
     if (pictureFiles.Count == 0)
       return;
     Event eventToSplit;
@@ -848,8 +848,8 @@ internal static partial class ActionHandlers
     settingsContext.InitialAccount = initialAccount;
     settingsContext.RawExtensionInstalled = ActionHandlers.GetApplicationModel().RAWExtensionInstalled;
     settingsContext.HeicExtensionInstalled = ActionHandlers.GetApplicationModel().HEICExtensionInstalled;
-    settingsContext.ChangeStorePath = (Action) (() => new WpfDialog().SelecteTargetFolder<Microsoft.UI.Xaml.Window>(frmRAWSetting.SelectDefaultTargetFolder));
-    settingsContext.ShowKnownFolders = (Action) (() => FileUtilite.ShowKnownFolders<Microsoft.UI.Xaml.Window>(ApplicationModel.CurrentModel.MainViewModel.Window));
+    settingsContext.ChangeStorePath = (Action) (() => new WpfDialog().SelecteTargetFolder<Microsoft.UI.Xaml.Window>(frmExportPhotos.select_target_folder));
+    settingsContext.ShowKnownFolders = (Action) (() => FileUtilite.ShowKnownFolders<Microsoft.UI.Xaml.Window>((Microsoft.UI.Xaml.Window) ApplicationModel.CurrentModel.MainViewModel.Window));
     settingsContext.CreateAccountConnectors = new Func<Action<Action>, IReadOnlyList<IAccountConnector>>(AccountConnectorFactory.CreateAccountConnectors);
     // The settings window opens modal to the main window handle and uses the shell's current
     // theme; false means it was cancelled and nothing is saved.
@@ -947,8 +947,8 @@ internal static partial class ActionHandlers
       return;
     // The extension is lower-cased so it matches the keys used for default edit programs.
     string nameWithDot = new FileInfoExt(DBInstance.Executor.Pic_GetFullFilePath(thumbInfo.DBObject as PictureFile)).Extension.ToLower();
-    AssociationSettings associationSettings = new AssociationSettings();
-    associationSettings.ShowForExtension(nameWithDot);
+    Calretec.UI.SetDefaultEditorController associationSettings = new Calretec.UI.SetDefaultEditorController();
+    associationSettings.Init(nameWithDot);
   }
 
   internal static void Action_EditWithDefaultProgram()
@@ -1097,7 +1097,7 @@ internal static partial class ActionHandlers
 
   internal static void Action_MovePhotosTo(bool newAlbum, bool shortCircuit)
   {
-    using (frmMoveTo copyOrMoveToDialog = new frmMoveTo())
+    using (uPhoto.frmMoveTo copyOrMoveToDialog = new uPhoto.frmMoveTo())
     {
       EventSet eventSet;
       using (new DBSessionRead(DBInstance))

@@ -31,7 +31,7 @@ sealed partial class AlbumSourceRegistry
 			{ typeof(Node_Screenshots), (executor.Builtin_Screenshots, GroupKind.None) },
 			{ typeof(Node_Instagram), (executor.Builtin_Instagram, GroupKind.None) },
 			{ typeof(Node_RAW), (executor.Builtin_RAW, GroupKind.None) },
-			{ typeof(Node_Photos_ByDays), (executor.GetPictureFiles_NotDeleted, GroupKind.ByDay) },
+			{ typeof(Node_Photos_ByDays), (executor.GetPictureFiles_NotDeleted, GroupKind.Date) },
 			{ typeof(Node_Last12), (executor.GetContentOfLast12MonthsAlbum, GroupKind.None) },
 			{ typeof(Node_Tagged), (executor.GetContentOfTaggedAlbum, GroupKind.None) },
 			{ typeof(Node_Favorites), (executor.GetContentOfFavouritesAlbum, GroupKind.None) },

@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 using Microsoft.UI.Xaml.Media;
 using uCoreServices.TreeView;
 
-internal static class CollectionFontCache
+internal static partial class CollectionFontCache
 {
     static bool _x_lockout = false;
     static readonly CoverCache _covers = new CoverCache();

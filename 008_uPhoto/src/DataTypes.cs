@@ -108,7 +108,7 @@ internal class RecentNodeHolder
     public RecentNodeType NodeType;
 }
 
-internal sealed class SourcePair
+internal sealed partial class SourcePair
 {
     private LibraryBackupDialog dialog;
     private BackupEntry entry;

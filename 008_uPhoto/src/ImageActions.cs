@@ -58,7 +58,7 @@ internal sealed partial class ImageActions
         // Recipients from earlier e-mail share events are handed to the form as its
         // do-not-ask-again list.
         var doNotAskAnymore = uCoreServices.Settings.ProjectSettings.ShareEvents.Events
-            .Where(x => x.Type == SharedEvent_Type.EmailInstall)
+            .Where(x => x.Type == SharedEvent_Type.Email)
             .Select(x => x.Data).ToList();
 
         var f = new EmailImagesForm();
@@ -72,10 +72,10 @@ internal sealed partial class ImageActions
        
         var shareEvent = new Settings_ShareEvents_Event
         {
-            Type = SharedEvent_Type.EmailInstall,
+            Type = SharedEvent_Type.Email,
             Time = DateTime.Now,
             Data = f.SendTo,
-            Objects = Calretec.Models.ApplicationModel.CurrentModel.PendingPictures.Select(x => x.ID).ToList()
+            Objects = Calretec.Models.ApplicationModel.CurrentModel.PendingPictures.Select(x => x.ObjID).ToList()
         };
         
         var defaultSignature = string.Format(frmEmailImages.Email_signature, TextFormatter.FormatPhotos(Calretec.Models.ApplicationModel.CurrentModel.PendingPictures.Count));

@@ -105,8 +105,8 @@ internal sealed partial class ShellActions
 
             // The flag is set before filtering so the dialog can warn that some files were
             // skipped; afterwards only GUI-supported formats remain.
-            t.IncompatibleFormatsPresent = pictures.Where(x => !x.PicFormat.IsSupportedByGUI).Count() > 0;
-            pictures = pictures.Where(x => x.PicFormat.IsSupportedByGUI).ToList();
+            t.IncompatibleFormatsPresent = pictures.Where(x => !x.PictureFormat.IsSupportedByGUI).Count() > 0;
+            pictures = pictures.Where(x => x.PictureFormat.IsSupportedByGUI).ToList();
 
             // If every picture was filtered out, the user is warned and no album or task is
             // created.

@@ -15,7 +15,7 @@ using uPhoto.Controls;
 using Windows.UI;
 using WS = Windows.UI;
 
-internal sealed class UiResources
+internal sealed partial class UiResources
 {
 	private static GLImage glm_chevron_down;
 

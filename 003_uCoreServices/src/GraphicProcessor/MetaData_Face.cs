@@ -112,4 +112,9 @@ public sealed class MetaData_Face
         get => _emotion;
         set => _emotion = value;
     }
+
+    /// <summary>
+    /// Set when the face detector doubts this face (Job_Faces then fails the picture); not stored.
+    /// </summary>
+    public bool isUnsure;
 }

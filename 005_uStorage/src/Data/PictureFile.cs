@@ -20,7 +20,7 @@ namespace uStorage.Data
     /// </summary>
     [ProtoInclude(100, typeof(VideoFile))]
     [ProtoContract]
-    public class PictureFile : DbPhysical, IPictureFile, ICalendarObject_2, ITaggedObject, IFavoritedObject
+    public partial class PictureFile : DbPhysical, IPictureFile, ICalendarObject_2, ITaggedObject, IFavoritedObject
     {
         /// <summary>
         /// ProtoMember numbers identify fields in stored data, so renumbering them breaks reading

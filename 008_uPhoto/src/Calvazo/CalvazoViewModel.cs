@@ -164,7 +164,7 @@ namespace Calvazo
             WinUiVisibility = Visibility.Visible;
             NotificationHub.Start();
             JobStateSubscriber.Init();
-            UiResources.evt(CanvasDevice.GetSharedDevice());
+            UiResources.Load(CanvasDevice.GetSharedDevice());
             ScreenHolders.hxc();
 
             // If the database is not loaded yet, LoadLibrary is left for a later caller.

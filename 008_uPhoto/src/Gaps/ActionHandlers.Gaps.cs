@@ -187,4 +187,200 @@ internal static partial class ActionHandlers
   {
     Messages.Instance.Publish(new ThumbnailsViewRefresh());
   }
+
+  /// <summary>Opens a smart album in the album dialog; after OK the library and the album's view are shown again.</summary>
+  internal static void EditSmartAlbum(SmartAlbum smartAlbum)
+  {
+    if (smartAlbum == null)
+      return;
+    AlbumCreateDialog dialog = new AlbumCreateDialog();
+    dialog.SetFolder(smartAlbum);
+    if (dialog.ShowDialog() != DialogResult.OK)
+      return;
+    dialog.RefreshValuesInTemNode();
+    GetApplicationModel().LibraryNavigationModel.Refresh();
+    AlbumSourceRegistry.Navigate(new uState(smartAlbum));
+  }
+
+  /// <summary>Opens a live album in the album dialog; after OK the library and the album's view are shown again.</summary>
+  internal static void EditLiveAlbum(LiveAlbum liveAlbum)
+  {
+    if (liveAlbum == null)
+      return;
+    AlbumCreateDialog dialog = new AlbumCreateDialog();
+    dialog.SetFolder(liveAlbum);
+    if (dialog.ShowDialog() != DialogResult.OK)
+      return;
+    dialog.RefreshValuesInTemNode();
+    GetApplicationModel().LibraryNavigationModel.Refresh();
+    AlbumSourceRegistry.Navigate(new uState(liveAlbum));
+  }
+
+  /// <summary>Shows the EXIF properties of a photo's file.</summary>
+  internal static void AssignShowESAProperties(IThumbObject obj)
+  {
+    if (!(obj is PictureFile picture))
+      return;
+    string path = DBInstance.Executor.Pic_FullFilePath(picture);
+    Calretec.UI.frmExifViewer viewer = new Calretec.UI.frmExifViewer();
+    viewer.Init(path, new GraphicProcessor.Exif.ExifTagCollection(path));
+    viewer.Show();
+  }
+
+  /// <summary>Asks whether a failed step is tried again: Retry or Cancel.</summary>
+  internal static DialogResult ShowRetryException(Exception e)
+  {
+    return MessageBox.Show(e.Message, BasicConstant.ProductName, MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning);
+  }
+
+  /// <summary>
+  /// Deletes the selected people after the user agrees; true when they were deleted, so their
+  /// thumbnails leave the view.
+  /// </summary>
+  internal static bool Action_DeletePersonFrom(List<IThumbObject> selection)
+  {
+    List<Person> persons = selection.OfType<Person>().ToList();
+    if (persons.Count == 0)
+      return false;
+    if (MessageBox.Show(Faces.Delete_Person, BasicConstant.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+      return false;
+    foreach (Person person in persons)
+      DBInstance.ExecCommand(new Face_DeletePerson(person));
+    return true;
+  }
+}
+
+/// <summary>Deleting photos for good, files and all (the handlers' "delete from disk").</summary>
+internal static class PictureClosuresDisk
+{
+  extension(PictureClosures)
+  {
+    /// <summary>
+    /// Takes the photos out of the library and deletes their files from the disk; with ask only
+    /// after the user agrees. They pass through the trash, so the trash's own deletion does it.
+    /// </summary>
+    public static void DeletePhotosFromDisk(List<IThumbObject> items, bool ask)
+    {
+      List<PictureFile> pictures = items.OfType<PictureFile>().ToList();
+      if (pictures.Count == 0)
+        return;
+      if (ask && MessageBox.Show(frmMain.Confirm_File_Delete, BasicConstant.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
+        return;
+      DBInstance.ExecCommand(new DbPhysical_MoveToTrashMultipleFiles(pictures, null));
+      HashSet<int> ids = new HashSet<int>(pictures.Select(p => p.ObjID));
+      List<TrashObject> entries;
+      using (new DBSessionRead(DBInstance))
+        entries = DBInstance.Executor.Trash_GetAllTrashObjects().Where(t => ids.Contains(t.DeletedObjectID)).ToList();
+      DBInstance.ExecCommand<int>(new Trash_DeleteForever(entries, true));
+      Messages.Instance.Publish(new RemoveThumbnails(pictures.Cast<IThumbObject>().ToList()));
+      ApplicationModel.CurrentModel?.LibraryNavigationModel?.Refresh();
+    }
+  }
+}
+
+/// <summary>The shell's photo printing wizard, reached as a drop target (CLSID_PrintPhotosDropTarget).</summary>
+[System.Runtime.InteropServices.ComImport]
+[System.Runtime.InteropServices.Guid("60fd46de-f830-4894-a628-6fa81bc0190d")]
+internal class PhotoWizardDropTarget
+{
+}
+
+/// <summary>The settings' choice of the folder where the program stores the photos it makes (LocalPhotoStorePath).</summary>
+internal sealed class WpfDialog
+{
+  /// <summary>Asks for the folder under the given description; the chosen one is stored and returned, null when cancelled.</summary>
+  internal string SelecteTargetFolder<TWindow>(string description)
+  {
+    using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+    {
+      dialog.Description = description;
+      dialog.SelectedPath = uCoreServices.Settings.ProjectSettings.DB.LocalPhotoStorePath ?? string.Empty;
+      if (dialog.ShowDialog() != DialogResult.OK)
+        return null;
+      uCoreServices.Settings.ProjectSettings.DB.LocalPhotoStorePath = dialog.SelectedPath;
+      return dialog.SelectedPath;
+    }
+  }
+}
+
+/// <summary>The account connectors of the settings' Accounts page, in its order.</summary>
+internal static class AccountConnectorFactory
+{
+  internal static IReadOnlyList<Calretec.WinUI.SettingsUI.IAccountConnector> CreateAccountConnectors(Action<Action> runOnUI)
+  {
+    return new Calretec.WinUI.SettingsUI.IAccountConnector[]
+    {
+      new FlickrAccountProvider(),
+      new GooglePhotosAccount(),
+      new GmailAccountSettings(),
+      new SmugMugAccount()
+    };
+  }
+}
+
+/// <summary>Font names of the menus ActionHandlers builds (Segoe UI, as the rest of the program).</summary>
+internal static partial class FontNames
+{
+  internal static string Controls_TextBox => FontFamilies.SegoeUI;
+
+  internal static string Tree_Node => FontFamilies.SegoeUI;
+}
+
+internal sealed partial class TroubleshootingForm
+{
+  /// <summary>What runs once the window has closed.</summary>
+  internal void SetCloseAction(EventHandler onClosed)
+  {
+    FormClosed += (sender, e) => onClosed(sender, e);
+  }
+}
+
+internal sealed partial class ShellActions
+{
+  /// <summary>Puts the photos (trash entries or the photos themselves) back where they were before they went to the trash.</summary>
+  internal void RestoreFromTrash(List<IThumbObject> items)
+  {
+    List<PictureFile> pictures = items.OfType<PictureFile>().ToList();
+    using (new DBSessionRead(DBInstance))
+      pictures.AddRange(items.OfType<TrashObject>().Select(t => DBInstance.Executor.Obj<PictureFile>(t.DeletedObjectID)).Where(p => p != null));
+    foreach (PictureFile picture in pictures)
+      DBInstance.ExecCommand(new Trash_UndeleteFile(picture));
+    Messages.Instance.Publish(new RemoveThumbnails(items.ToList()));
+    AppModel.LibraryNavigationModel.Refresh();
+  }
+
+  /// <summary>Deletes the items in the trash for good.</summary>
+  internal void RemoveFromTrash(List<IThumbObject> items)
+  {
+    Action_DeleteObjectsReal(items);
+  }
+
+  /// <summary>Moves the items to the trash (the trash's own items are deleted for real).</summary>
+  internal void MoveToTrash(List<IThumbObject> items)
+  {
+    _ = Action_HideRemoveObjects(items, true);
+  }
+}
+
+namespace uPhoto.Controls
+{
+  public partial class ThumbViewGL
+  {
+    /// <summary>The thumbnails the view shows.</summary>
+    public IEnumerable<ThumbInfo> GetOpenThumbList() => ViewModel?.Thumbs;
+
+    /// <summary>
+    /// After an event split: the selected thumbnails of the list taken before the split leave their
+    /// group for the new event's group.
+    /// </summary>
+    public void ApplyEventSplitToCalendarHierarchy(List<ThumbInfo> list, IThumbObject splitEvent)
+    {
+      List<ThumbInfo> moved = list.Where(t => ViewModel.Selection.Contains(t)).ToList();
+      if (moved.Count > 0)
+        ExtractToNewGroup(moved, splitEvent);
+    }
+
+    /// <summary>The thumbnails' images are read again (a cover changed).</summary>
+    public void RefreshAllDictionaryValues() => RefreshThumbnails(true);
+  }
 }

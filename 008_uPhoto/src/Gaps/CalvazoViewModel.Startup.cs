@@ -12,6 +12,7 @@ using Calretec.BusinessLogic.Notifications;
 using Calretec.Models;
 using Calretec.Services;
 using Calretec.UI;
+using uCoreServices;
 using uCoreServices.Interfaces;
 using uCoreServices.Logger;
 using uPhoto;

@@ -5,4 +5,4 @@ namespace Calretec.BusinessLogic;
 /// <summary>
 /// Equality depends on how uState defines its own equality.
 /// </summary>
-public record NavigationToState(uState state);
+public partial record NavigationToState(uState state);

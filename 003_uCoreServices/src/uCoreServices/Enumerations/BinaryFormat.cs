@@ -27,5 +27,6 @@ namespace uCoreServices.Enumerations
         Mov,
         Mp4,
         Image,
+        djvu,
     }
 }

@@ -223,14 +223,13 @@ public partial class Job_Faces : ItemsJob<PictureFile>
                     if (allowWrite)
                     {
                         // Assigned faces replace their existing metadata entries before their
-                        // vectors and recognition types are copied onto the matched faces.
+                        // vectors go to the face index and their face types onto the matched faces.
                         var newFacesIds = new HashSet<MetaData_Face>(output.Select(it => it.Metadata));
                         job.Picture.MetaDataArray.Faces.RemoveAll(z => newFacesIds.Contains(z));
                         using (var session = new DBSessionWrite(DB.DBInstance))
                         {
-                            output.ForEach(it => it.Metadata.vec = it.Region.ToArray());
-                            output.ForEach(it => it.Face.Encoding = it.Metadata.vec);
-                            output.ForEach(it => it.Face.RecognitionType = (int)it.Metadata.recognition_type);
+                            output.ForEach(it => { using (DB.SearchIndexWrite()) if (!DB.DBInstance.SearchIndex.Contains((ulong)it.Face.ObjID)) DB.DBInstance.SearchIndex.Add((ulong)it.Face.ObjID, it.Region.ToArray()); });
+                            output.ForEach(it => it.Face.FaceType = it.Metadata.FaceType);
                         }
                         markProcessed = false;
                     }
@@ -254,4 +253,20 @@ public partial class Job_Faces : ItemsJob<PictureFile>
                     _towritePictureFileIds.Remove(job.Picture.ObjID);
             }
         }
+
+    /// <summary>
+    /// Match IDs gathered before a worker writes them to the database mid-run (persist-by-count).
+    /// </summary>
+    private const int PersistByCount = 50;
+
+    /// <summary>
+    /// Called by a worker after each picture: once PersistByCount match IDs are queued, that worker
+    /// writes them with raised priority; what is left at the end goes in OnFinishing's flush.
+    /// Workers flushing at once each take their own IDs off the queue.
+    /// </summary>
+    private void FlushPersistedIfNeeded()
+    {
+        if (_objIdsToWriteByWorker.Count >= PersistByCount)
+            FlushPersisted(true);
+    }
 }

@@ -252,7 +252,7 @@ public class Library
         ApplyThumbViewerSettings();
         DBInstance.ExecCommand(new Thumbnail_Add(thumbnails));
         // The cover builder is reassigned after clearing.
-        DBInstance.Executor.BuildFolderCover = new System.Func<System.Collections.Generic.List<DbBase>, byte[]>(ShellActions.atf);
+        DBInstance.Executor.BuildFolderCover = new System.Func<System.Collections.Generic.List<DbBase>, byte[]>(ShellActions.BuildFolderCover);
         SaveDB(true);
         AlbumSourceRegistry.Navigate(new uState(ApplicationModel.CurrentModel.EventsNode));
         ApplicationModel.CurrentModel.LibraryManager.LibrarySize = Library.GetLibrarySizeText();
