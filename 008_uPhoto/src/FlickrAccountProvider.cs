@@ -17,7 +17,7 @@ internal sealed partial class FlickrAccountProvider : AccountConnectorBase
 
     public override AccountKind Kind => AccountKind.Flickr;
 
-    public override string Title => TR.Settings.Flickr;
+    public override string Title => TR.Tree.Flickr;
 
     public override string RemoveConfirmation => TR.Settings.Do_you_want_to_remove_connected_Flickr;
 

@@ -8,7 +8,7 @@ namespace uPhoto;
 /// Abstract with only static members, so it is never instantiated and serves purely as a holder of
 /// shared settings.
 /// </summary>
-public abstract class BasicConstant
+public abstract partial class BasicConstant
 {
 	public static readonly string CompanyName = f.bg(-767691517);
 
