@@ -158,14 +158,14 @@ internal static partial class ActionHandlers
 
   internal static void Action_NewFolder()
   {
-    AlbumCreateDialog dialog = new AlbumCreateDialog();
+    uPhoto.frmNewItem dialog = new uPhoto.frmNewItem();
     // The folder is made with a placeholder name before the dialog opens, so the dialog can edit a
     // real object; on cancel that object stays.
     Folder newFolder = DBInstance.ExecCommand<Folder>((CommandWithReturnValue<Folder>) new Folder_CreateNew(General.untitled_folder));
-    dialog.SetFolder(newFolder);
+    dialog.Init_Folder(newFolder);
     if (dialog.ShowDialog() != DialogResult.OK)
       return;
-    dialog.RefreshValuesInTemNode();
+    dialog.Finit();
     Folder folder = ActionHandlers.GetTargetFolder();
     ActionHandlers.GetApplicationModel().LibraryNavigationModel.ExpandNode((ITreeNode) folder);
     // A second folder is created in the target with the name set in the dialog; this is the one
@@ -209,12 +209,12 @@ internal static partial class ActionHandlers
 
   internal static void Action_NewSmartAlbum()
   {
-    AlbumCreateDialog dialog = new AlbumCreateDialog();
+    uPhoto.frmNewItem dialog = new uPhoto.frmNewItem();
     SmartAlbum newAlbum = DBInstance.ExecCommand<SmartAlbum>((CommandWithReturnValue<SmartAlbum>) new SmartAlbum_CreateDefault(General.untitled_album));
-    dialog.SetFolder(newAlbum);
+    dialog.Init_SmartAlbum(newAlbum);
     if (dialog.ShowDialog() != DialogResult.OK)
       return;
-    dialog.RefreshValuesInTemNode();
+    dialog.Finit();
     Folder destinattionFolder = ActionHandlers.GetTargetFolder();
     ActionHandlers.GetApplicationModel().LibraryNavigationModel.ExpandNode((ITreeNode) destinattionFolder);
     // The smart album is created at the top level and then moved into the target folder after the
@@ -241,19 +241,19 @@ internal static partial class ActionHandlers
   {
     ActionHandlers.GetApplicationModel().LibraryNavigationModel.CompleteRename();
     LiveAlbum liveAlbum = DBInstance.ExecCommand<LiveAlbum>((CommandWithReturnValue<LiveAlbum>) new LiveAlbum_CreateNew(General.untitled_album));
-    AlbumCreateDialog dialog = new AlbumCreateDialog();
-    dialog.SetFolder(liveAlbum);
+    uPhoto.frmNewItem dialog = new uPhoto.frmNewItem();
+    dialog.Init_LiveAlbum(liveAlbum);
     if (dialog.ShowDialog() != DialogResult.OK)
       return;
-    dialog.RefreshValuesInTemNode();
+    dialog.Finit();
     Folder destinattionFolder = ActionHandlers.GetTargetFolder();
     ActionHandlers.GetApplicationModel().LibraryNavigationModel.ExpandNode((ITreeNode) destinattionFolder);
     // Only in live-album mode is the album taken from the dialog, moved and opened; in other modes
     // the tree is just refreshed.
-    if (dialog.GetMode() == AlbumCreateDialog.DialogMode.LiveAlbum)
+    if (dialog.SelectedType == uPhoto.frmNewItem.EditTypeEnum.LiveAlbum)
     {
-      DBInstance.ExecCommand((BaseCommand) new AlbumBase_MoveToFolder(destinattionFolder, (AlbumBase) dialog.GetLiveAlbum()));
-      AlbumSourceRegistry.Navigate(new uState((object) dialog.GetLiveAlbum()));
+      DBInstance.ExecCommand((BaseCommand) new AlbumBase_MoveToFolder(destinattionFolder, (AlbumBase) dialog.LiveAlbum));
+      AlbumSourceRegistry.Navigate(new uState((object) dialog.LiveAlbum));
       ActionHandlers.GetApplicationModel().LibraryNavigationModel.Refresh();
       ActionHandlers.GetApplicationModel().LibraryNavigationModel.Set_NewElement((ITreeNode) null);
       AnalyticsService.Instance.AddNewItem("New Live Album");

@@ -98,11 +98,11 @@ internal static partial class ActionHandlers
     List<PictureFile> pictures = fromSelection ? ConvertToPictureFileList(DataContext.Instance.Selection, true) : new List<PictureFile>();
     Folder folder = GetTargetFolder();
     Album album = DBInstance.ExecCommand<Album>(new Album_CreateNewInFolder(folder, General.untitled_album));
-    AlbumCreateDialog dialog = new AlbumCreateDialog();
-    dialog.SetFolder(album);
+    uPhoto.frmNewItem dialog = new uPhoto.frmNewItem();
+    dialog.Init_Album(album);
     if (dialog.ShowDialog() != DialogResult.OK)
       return;
-    dialog.RefreshValuesInTemNode();
+    dialog.Finit();
     if (pictures.Count > 0)
     {
       if (move)
@@ -193,11 +193,11 @@ internal static partial class ActionHandlers
   {
     if (smartAlbum == null)
       return;
-    AlbumCreateDialog dialog = new AlbumCreateDialog();
-    dialog.SetFolder(smartAlbum);
+    uPhoto.frmNewItem dialog = new uPhoto.frmNewItem();
+    dialog.Init_SmartAlbum(smartAlbum);
     if (dialog.ShowDialog() != DialogResult.OK)
       return;
-    dialog.RefreshValuesInTemNode();
+    dialog.Finit();
     GetApplicationModel().LibraryNavigationModel.Refresh();
     AlbumSourceRegistry.Navigate(new uState(smartAlbum));
   }
@@ -207,11 +207,11 @@ internal static partial class ActionHandlers
   {
     if (liveAlbum == null)
       return;
-    AlbumCreateDialog dialog = new AlbumCreateDialog();
-    dialog.SetFolder(liveAlbum);
+    uPhoto.frmNewItem dialog = new uPhoto.frmNewItem();
+    dialog.Init_LiveAlbum(liveAlbum);
     if (dialog.ShowDialog() != DialogResult.OK)
       return;
-    dialog.RefreshValuesInTemNode();
+    dialog.Finit();
     GetApplicationModel().LibraryNavigationModel.Refresh();
     AlbumSourceRegistry.Navigate(new uState(liveAlbum));
   }
