@@ -46,8 +46,6 @@ public class AppSettings
     }
     public string FirstVolumeSerial;
     public string MachineId;
-    public static Guid JobManagerID;
-    public static int CacheTypeID;
     public string RootPath;
     public string RootPathToSwitch;
     /// <summary>

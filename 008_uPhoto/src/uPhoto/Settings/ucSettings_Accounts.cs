@@ -21,7 +21,7 @@ namespace uPhoto.Settings
 		private TabPage pageGoogle;
 		private TabPage pageGmail;
 		private TabPage pageSmugMug;
-		private GooglePhotosAccountControl googleControl;
+		private ucAccount_Google googleControl;
 		private ucAccount_Gmail gmailControl;
 		private ucAccount_Smugmug smugmugControl;
 
@@ -30,7 +30,8 @@ namespace uPhoto.Settings
 
 		internal ucSettings_Accounts()
 		{
-			googleControl = new GooglePhotosAccountControl { Dock = DockStyle.Fill };
+			googleControl = new ucAccount_Google { Dock = DockStyle.Fill };
+			googleControl.OnActivate += (sender, e) => OnActivate?.Invoke(this, e);
 			gmailControl = new ucAccount_Gmail { Dock = DockStyle.Fill };
 			smugmugControl = new ucAccount_Smugmug { Dock = DockStyle.Fill };
 			gmailControl.OnActivate += (sender, e) => OnActivate?.Invoke(this, e);
@@ -66,9 +67,10 @@ namespace uPhoto.Settings
 			smugmugControl.Init(accounts.FirstOrDefault(a => a is WebAccountSmugmug));
 		}
 
-		/// <summary>Stops a Gmail sign-in that is still waiting for the browser's reply.</summary>
+		/// <summary>Stops a Google or Gmail sign-in that is still waiting for the browser's reply.</summary>
 		public override void Finit()
 		{
+			googleControl.Finit();
 			gmailControl.Finit();
 		}
 
