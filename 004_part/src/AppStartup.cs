@@ -60,7 +60,8 @@ public static partial class AppStartup
             LogSender = SendLogFile,
             WindowLayoutState = new SlideShowWindowState(),
             NodeThumbCache = new(),
-            ParentThumbCache = new()
+            ParentThumbCache = new(),
+            FaceDetector = new Calretec.BusinessLogic.FaceEngine.FacesEngine()
         };
         ApplicationInitializer.Initialize(model, WhenLibraryLoaded());
 
@@ -69,6 +70,7 @@ public static partial class AppStartup
         {
             DispatcherQueue queue = DispatcherQueue.GetForCurrentThread();
             SynchronizationContext.SetSynchronizationContext(new DispatcherQueueSynchronizationContext(queue));
+            UIScheduler.Initialize(SynchronizationContext.Current);
             ApplicationModel.DispatcherQueue = queue;
             new App();
         });

@@ -43,12 +43,12 @@ internal sealed class GradientLabel : GroupedButton
         if (this.IsHovered)
         {
             // Hovering darkens both gradient ends by 20 percent toward black.
-            startColor = ColorUtils.Blend(startColor, Color.Black, 0.2f);
-            endColor = ColorUtils.Blend(endColor, Color.Black, 0.2f);
+            startColor = ColorExtensions.Lerp(startColor, Color.Black, 0.2f);
+            endColor = ColorExtensions.Lerp(endColor, Color.Black, 0.2f);
         }
         // Down and Pressed reverse the gradient so the button looks pushed in.
         LinearGradientBrush bgBrush = ((this.State == WButtonState.Down || this.State == WButtonState.Pressed) ? new LinearGradientBrush(base.ClientRectangle, endColor, startColor, LinearGradientMode.Vertical) : new LinearGradientBrush(base.ClientRectangle, startColor, endColor, LinearGradientMode.Vertical));
-        GraphicsPath path = SwatchCanvas.CreateRoundedRectangle(new Rectangle(0, 0, base.Width - 1, base.Height - 1), cornerRadius);
+        GraphicsPath path = GraphicsHelper.GetRoundedRectangle(new Rectangle(0, 0, base.Width - 1, base.Height - 1), cornerRadius);
         // The fill is skipped when either end color is transparent, but the outline is still
         // drawn.
         if (this.GetStartColor() != Color.Transparent)
@@ -89,9 +89,9 @@ internal sealed class GradientLabel : GroupedButton
                 shadowBounds.Offset(0, 1);
             }
             Color shadowColor = ((average <= 127) ? Color.FromArgb(160, 230, 230, 230) : Color.FromArgb(160, 32, 32, 32));
-            // The shadow is tinted 35 percent toward the gradient end color so it sits into the
-            // background.
-            shadowColor = ColorUtils.Blend(endColor, shadowColor, 0.35f);
+            // The shadow is mixed from the gradient end color, 35 percent of the way toward the
+            // shadow color, so it sits into the background.
+            shadowColor = ColorExtensions.Lerp(endColor, shadowColor, 0.35f);
             using (StringFormat format = new StringFormat())
             {
                 format.Alignment = StringAlignment.Center;

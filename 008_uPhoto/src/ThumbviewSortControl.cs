@@ -129,8 +129,8 @@ internal sealed partial class ThumbviewSortControl : Calretec.UI.FormTR
 		this.sortKindNames.Add(SortKind.Camera, TR.Thumbview.Menu_Camera);
 		this.sortKindNames.Add(SortKind.Date, TR.Thumbview.Menu_Date);
 		this.sortKindNames.Add(SortKind.Keywords, TR.Thumbview.Menu_Keywords);
-		this.sortKindNames.Add(SortKind.Rating, TR.Thumbview.Menu_Rating);
-		this.sortKindNames.Add(SortKind.Name, TR.Thumbview.Menu_Name);
+		this.sortKindNames.Add(SortKind.Ratings, TR.Thumbview.Menu_Rating);
+		this.sortKindNames.Add(SortKind.Title, TR.Thumbview.Menu_Name);
 		this.sortKindNames.Add(SortKind.FileSize, TR.Thumbview.Menu_FileSize);
 	}
 

@@ -93,6 +93,15 @@ internal static partial class CollectionFontCache
     {
         _covers.ResetFolders();
     }
+
+    /// <summary>
+    /// Set up once the library is loaded: whenever the navigation tree is built again from the
+    /// library, the folder covers read so far are dropped, to be read again for the new tree.
+    /// </summary>
+    internal static void frk(Calretec.WinUI.LibraryNavigation.LibraryNavigationView view)
+    {
+        view.ViewModel.Changed += fro;
+    }
 }
 
 internal sealed partial class CoverCache

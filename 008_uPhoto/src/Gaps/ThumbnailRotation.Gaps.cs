@@ -19,6 +19,16 @@ using static uStorage.DB;
 internal static partial class ThumbnailRotation
 {
 	/// <summary>
+	/// Set up once the library is loaded: a photo whose file changed (rotated, its date adjusted)
+	/// or whose faces were found is drawn again with its new data.
+	/// </summary>
+	internal static void cin()
+	{
+		Messages.Instance.Observe<DataFlowFileUpdated>().Subscribe(_ => ApplicationModel.CurrentModel.RunOnUiThread(HandleThumbnailsShow));
+		Messages.Instance.Observe<FacesRecognitionFileProcessed>().Subscribe(_ => ApplicationModel.CurrentModel.RunOnUiThread(HandleThumbnailsShow));
+	}
+
+	/// <summary>
 	/// A node of the tree was opened: the screen layout follows what it holds and the menus are
 	/// set for it.
 	/// </summary>

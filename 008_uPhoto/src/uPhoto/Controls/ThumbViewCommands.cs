@@ -137,6 +137,12 @@ internal static class dg
     {
         Messages.Instance.Publish(new ThumbnailsViewOptionsRefresh());
     }
+
+    /// <summary>A move target's thumbnail (an event's or album's cover) at the given size.</summary>
+    internal static Bitmap ano(IThumbObject target, int size)
+    {
+        return (Bitmap)uPhoto.Controls.GroupIcons.GetGroupImage(target, size);
+    }
 }
 
 /// <summary>The grid's item actions: delete, preview, open.</summary>

@@ -72,7 +72,13 @@ namespace Calretec.WinUI.SettingsUI
         {
             using var form = new frmSettings();
             form.Init(context.Settings, context.Settings, ApplicationModel.CurrentModel, ToPage(context.InitialSection), ToAccount(context.InitialAccount));
+            // The Import page's Change and Folders buttons are the host's to handle; the new store path is shown back on the page.
+            form.moView_Advanced.OnChangePath += (sender, e) => { context.ChangeStorePath(); form.moView_Advanced.StoragePath = context.Settings.DB.LocalPhotoStorePath; };
+            form.moView_Advanced.OnFolders += (sender, e) => context.ShowKnownFolders();
             System.Windows.Forms.DialogResult result = form.ShowDialog(System.Windows.Forms.Control.FromHandle(owner) ?? (System.Windows.Forms.IWin32Window)new OwnerWindow(owner));
+            // The pages write their values back into the settings only on OK.
+            if (result == System.Windows.Forms.DialogResult.OK)
+                form.Finit();
             return Task.FromResult(result == System.Windows.Forms.DialogResult.OK);
         }
 

@@ -1,0 +1,17 @@
+using System.Drawing;
+
+// A part the first commit does not hold, written from its caller (frmMoveTo's list of targets).
+
+/// <summary>The move dialog's target thumbnails.</summary>
+internal static class mo
+{
+    /// <summary>
+    /// The thumbnail, already sized in screen pixels (FontManager.ScaleInteger), gets the screen's
+    /// resolution, so that Graphics.DrawImage(image, x, y) draws it at its pixel size.
+    /// </summary>
+    internal static void ipw(Bitmap thumbnail)
+    {
+        float dpi = 96f * uPhoto.Controls.FontManager.DPIScaleFactor;
+        thumbnail.SetResolution(dpi, dpi);
+    }
+}
