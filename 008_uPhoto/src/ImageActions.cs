@@ -293,13 +293,13 @@ internal sealed partial class ImageActions
         {
             if (plan == PlanPrepareResult.None)
             {
-                MessageBox.Show(Calretec.BusinessLogic.TR.ResourceForms.GoogleAccount_NoActionSyncronize,
+                MessageBox.Show(ResourceForms.GoogleAccount_NoActionSyncronize,
                     BasicConstant.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
             else
             {
-                string syncMessage = Calretec.BusinessLogic.TR.ResourceForms.GoogleAccount_SyncronizeQuestion;
+                string syncMessage = ResourceForms.GoogleAccount_SyncronizeQuestion;
                 var TO_SHOW = new System.Text.StringBuilder();
                 TO_SHOW.AppendLine(syncMessage);
                 TO_SHOW.AppendLine(plan.AlbumsText);
@@ -381,13 +381,13 @@ internal sealed partial class ImageActions
             }
             if (plan == PlanPrepareResult.None)
             {
-                MessageBox.Show(Calretec.BusinessLogic.TR.ResourceForms.FlickrAccount_NoActionSyncronize,
+                MessageBox.Show(ResourceForms.FlickrAccount_NoActionSyncronize,
                     BasicConstant.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
             else
             {
-                string syncMessage = Calretec.BusinessLogic.TR.ResourceForms.FlickrAccount_SyncronizeQuestion;
+                string syncMessage = ResourceForms.FlickrAccount_SyncronizeQuestion;
                 var TO_SHOW = new System.Text.StringBuilder();
                 TO_SHOW.AppendLine(syncMessage);
                 TO_SHOW.AppendLine(plan.AlbumsText);

@@ -14,6 +14,8 @@ namespace uStorage.Data
     [ProtoInclude(100, typeof(TaskFlickrShare))]
     [ProtoInclude(101, typeof(TaskGoogleShare))]
     [ProtoInclude(102, typeof(TaskSmugMugShare))]
+    [ProtoInclude(103, typeof(TaskFlickrSync))]
+    [ProtoInclude(104, typeof(TaskGoogleSync))]
     public abstract class WebAlbumUploadTask : DBTask
     {
         [ProtoMember(1)] public int WebAlbumId;

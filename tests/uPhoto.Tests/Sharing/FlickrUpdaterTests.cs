@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Calretec.BusinessLogic.FlickrAPI;
+using Calretec.BusinessLogic.TaskScheduler;
 using uStorage;
 using uStorage.Command;
 using uStorage.Data;
@@ -59,6 +60,20 @@ namespace uPhoto.Tests.Sharing
 			}
 		}
 
+		/// <summary>
+		/// The Flickr sync task's performer, with the uploader in place of the signed-in service.
+		/// </summary>
+		private sealed class FakeSyncPerformer : AlbumSyncPerformer<TaskFlickrSync>
+		{
+			public FakeUploader Api;
+
+			public FakeSyncPerformer(TaskFlickrSync task) : base(task)
+			{
+			}
+
+			protected override IUploaderAPI ConnectApi() => Api;
+		}
+
 		private static PictureFile Picture(int id) => new PictureFile { objID = id };
 
 		private static FlickrAlbum Album() => new FlickrAlbum { FlickrSetId = "set1", Resize = FlickrUploadResize.Max1024 };
@@ -105,6 +120,26 @@ namespace uPhoto.Tests.Sharing
 			api.SetMissing = true;
 			Assert.Equal(PlanPrepareResult.SetNotExistsOnFlickr, new FlickrUpdater(album, api).Run(false, true, out plan));
 			Assert.Null(plan);
+		}
+
+		[Fact]
+		public void SyncTaskRunsThePlanAndPutsTheAlbumsNewPhotoInTheSet()
+		{
+			OpenNew();
+			var a = AddPhoto("a.jpg", new DateTime(2020, 1, 1));
+			var album = DB.DBInstance.ExecCommand(new FlickrAlbum_CreateNew("Trip"));
+			DB.DBInstance.ExecCommand(new PictureFileParent_AddPictureFiles(album, new List<PictureFile> { a }));
+			album.FlickrSetId = "set1";
+			var api = new FakeUploader();
+			api.UploadAnswers.Enqueue("pa");
+			var performer = new FakeSyncPerformer(new TaskFlickrSync(album)) { Api = api };
+
+			performer.Start();
+
+			Assert.True(performer.Completed);
+			Assert.False(album.IsSynchronizing);
+			Assert.Equal("pa", album.MapPictureIdToFlickrPhotoId[a.ObjID].PhotoId);
+			Assert.Equal("add pa to set1", api.Calls.Last());
 		}
 
 		[Fact]

@@ -23,7 +23,7 @@ namespace uPhoto.Tests.Start
 		public void TheLibraryOpenedByTheInitializerCompletesTheStartsTask()
 		{
 			TestLibrary.OpenNew();
-			DB.OpenEmpty();
+			TestLibrary.Drop();
 			Task<DBInitResult> loaded = AppStartup.WhenLibraryLoaded();
 
 			Assert.False(loaded.IsCompleted);

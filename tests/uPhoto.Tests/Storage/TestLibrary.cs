@@ -49,9 +49,15 @@ namespace uPhoto.Tests.Storage
 		/// </summary>
 		public static void Reopen()
 		{
+			Drop();
+			DB.Open();
+		}
+
+		/// <summary>The open library is dropped without saving; an empty one stands in, as at the start.</summary>
+		public static void Drop()
+		{
 			Current.SetValue(null, null);
 			DB.OpenEmpty();
-			DB.Open();
 		}
 
 		/// <summary>

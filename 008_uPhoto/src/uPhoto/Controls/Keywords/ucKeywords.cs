@@ -177,6 +177,7 @@ namespace uPhoto.Controls.Keywords
 			elementHostKeyword.Top = (panelMark.Height - FontManager.ScaleInteger(30)) / 2;
 			elementHostKeyword.Size = new System.Drawing.Size(200, FontManager.ScaleInteger(30));
 			elementHostKeyword.Child = new KeywordBoxWpf();
+			HookKeywordBox();
 			panelMark.Controls.Add(elementHostKeyword);
 			elementHostKeyword.BringToFront();
 			TextBoxHelper.SetPlaceholder(_kb.txtKeyword, TR.Keyword.TypeNewKeywordsHere___);
@@ -189,7 +190,7 @@ namespace uPhoto.Controls.Keywords
 			// The timer raises Elapsed on a thread-pool thread, so the hint is hidden through
 			// Invoke. It is skipped while the control is disposed or a delete or hide is in
 			// progress.
-			if (!base.IsDisposed && !ApplicationModel.CurrentModel.isDeletingInProgress && !ApplicationModel.CurrentModel.isHideInProgress)
+			if (!base.IsDisposed && !ApplicationModel.CurrentModel.IsRefreshPending)
 			{
 				Invoke(new MethodInvoker(delegate
 				{
@@ -384,7 +385,7 @@ namespace uPhoto.Controls.Keywords
 				string text = string.Empty;
 				switch (item.Badge)
 				{
-				case KeywordBadgeType.Keyword:
+				case KeywordBadgeType.None:
 					brush = Styles.KeywordTextBrush;
 					color = ((item == HoveredKey) ? System.Drawing.Color.FromArgb(163, 163, 163) : System.Drawing.Color.White);
 					color2 = ((item == HoveredKey) ? System.Drawing.Color.FromArgb(131, 131, 131) : System.Drawing.Color.FromArgb(206, 206, 206));
@@ -394,13 +395,13 @@ namespace uPhoto.Controls.Keywords
 						color2 = ((item == HoveredKey) ? DrawConvertorsExtension.Color(Calretec.WinUI.Theme.Current.ControlFillColorSecondaryBrush) : DrawConvertorsExtension.Color(Calretec.WinUI.Theme.Current.ControlFillColorTertiaryBrush));
 					}
 					break;
-				case KeywordBadgeType.Favorite:
-				case KeywordBadgeType.UnderConstruction:
+				case KeywordBadgeType.Selected:
+				case KeywordBadgeType.Excluded:
 					brush = Styles.BadgeTextBrush;
 					color = System.Drawing.Color.FromArgb(41, 41, 41);
 					color2 = color;
 					break;
-				case KeywordBadgeType.StarEditor:
+				case KeywordBadgeType.Full:
 					brush = Styles.StarTextBrush;
 					color = ((item == HoveredKey) ? System.Drawing.Color.FromArgb(112, 112, 112) : System.Drawing.Color.FromArgb(76, 76, 76));
 					color2 = ((item == HoveredKey) ? System.Drawing.Color.FromArgb(53, 53, 53) : System.Drawing.Color.FromArgb(3, 3, 3));
@@ -408,13 +409,13 @@ namespace uPhoto.Controls.Keywords
 					// and icon drawn further down. It is never drawn as text.
 					text = ((item == HoveredKey) ? "⢄⢌⢌⢌⢌" : string.Empty);
 					break;
-				case KeywordBadgeType.StarFootage:
+				case KeywordBadgeType.Partial:
 					brush = Styles.StarTextBrush;
 					color = ((item == HoveredKey) ? System.Drawing.Color.FromArgb(110, 110, 110) : System.Drawing.Color.FromArgb(147, 147, 147));
 					color2 = ((item == HoveredKey) ? System.Drawing.Color.FromArgb(96, 96, 96) : System.Drawing.Color.FromArgb(119, 119, 119));
 					text = ((item == HoveredKey) ? "⠀⢄⢌⢌⢌" : string.Empty);
 					break;
-				case KeywordBadgeType.EditorPick:
+				case KeywordBadgeType.Empty:
 					brush = ((item != HoveredKey) ? Styles.EditorPickTextBrush : Styles.EditorPickHoverTextBrush);
 					text = ((item == HoveredKey) ? "⠀⢄⢌⢌⢌" : string.Empty);
 					color = ((item == HoveredKey) ? System.Drawing.Color.FromArgb(110, 110, 110) : System.Drawing.Color.FromArgb(230, 230, 230));
@@ -431,7 +432,7 @@ namespace uPhoto.Controls.Keywords
 					Pen pen = new Pen(Styles.BorderBrush);
 					try
 					{
-						GraphicsPath graphicsPath = ((RectangleF)new Rectangle(rect.X, rect.Y, columnWidth - columnPadding, _rowHeight - rowPadding)).RoundedRect(num2, num2, true, true, true, true);
+						GraphicsPath graphicsPath = ButtonIOS.GetPath((RectangleF)new Rectangle(rect.X, rect.Y, columnWidth - columnPadding, _rowHeight - rowPadding), num2, num2, true, true, true, true);
 						try
 						{
 							e.Graphics.FillPath(linearGradientBrush, graphicsPath);
@@ -472,8 +473,8 @@ namespace uPhoto.Controls.Keywords
 								if (!string.IsNullOrEmpty(text))
 								{
 									Rectangle rect2 = new Rectangle(rect.Left, rect.Y, num2 * 2, num2 * 2);
-									// The StarEditor marker gets the darker circle and the star
-									// icon. The other marker, used by StarFootage and EditorPick,
+									// The Full marker gets the darker circle and the star
+									// icon. The other marker, used by Partial and Empty,
 									// gets the bolt icon.
 									e.Graphics.FillEllipse((text == "⢄⢌⢌⢌⢌") ? Styles.StarEditorCircleBrush : Styles.CircleBrush, rect2);
 									if (text == "⠀⢄⢌⢌⢌")
@@ -485,7 +486,7 @@ namespace uPhoto.Controls.Keywords
 										e.Graphics.DrawImage(KeywordIcons.Star, rect2, new Rectangle(0, 0, KeywordIcons.Star.Width, KeywordIcons.Star.Height), GraphicsUnit.Pixel);
 									}
 								}
-								if (item.Badge == KeywordBadgeType.UnderConstruction)
+								if (item.Badge == KeywordBadgeType.Excluded)
 								{
 									e.Graphics.DrawImage(Styles.UnderConstructionImage, rect.X, rect.Y);
 								}
@@ -778,7 +779,7 @@ namespace uPhoto.Controls.Keywords
 					// Otherwise a hint is placed above the cursor.
 					if (uCoreServices.DataContext.Instance.CurrentState.Selection.Count != 0)
 					{
-						Messages.Instance.Publish(new KeywordClick(keywordInfo, e));
+						Messages.Instance.Publish(new KeywordClick(keywordInfo, (ModifierKeys & global::System.Windows.Forms.Keys.Shift) != 0));
 						base.Refresh();
 					}
 					else
@@ -790,7 +791,7 @@ namespace uPhoto.Controls.Keywords
 				}
 				else
 				{
-					Messages.Instance.Publish(new KeywordClick(keywordInfo, e));
+					Messages.Instance.Publish(new KeywordClick(keywordInfo, (ModifierKeys & global::System.Windows.Forms.Keys.Shift) != 0));
 					base.Refresh();
 				}
 			}

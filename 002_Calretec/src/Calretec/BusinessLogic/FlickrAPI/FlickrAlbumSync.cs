@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using uPhoto;
+using uStorage;
+using uStorage.Data;
+
+namespace Calretec.BusinessLogic.FlickrAPI;
+
+/// <summary>
+/// The sync plan as the Flickr album's handler prepares it before asking the user: the same
+/// FlickrUpdater.Run the sync task runs (FlickrSyncPerformer), and the texts of its result.
+/// </summary>
+public static class FlickrAlbumSync
+{
+    extension(FlickrAlbum album)
+    {
+        /// <summary>
+        /// timeWarning gets the number of Flickr photos the plan reads one by one and answers
+        /// whether to go on (no: None). A failure asks retry, which tries again on Retry only.
+        /// </summary>
+        public System.Threading.Tasks.Task<PlanPrepareResult> PreparePlanSync(Func<int, bool> timeWarning, Func<Exception, DialogResult?> retry)
+        {
+            return System.Threading.Tasks.Task.Run(() =>
+            {
+                if (album.MapPictureIdToFlickrPhotoId.Count > 0 && !timeWarning(album.MapPictureIdToFlickrPhotoId.Count))
+                    return PlanPrepareResult.None;
+                while (true)
+                {
+                    try
+                    {
+                        var account = DB.DBInstance.Executor.WebAccounts_Get().OfType<WebAccountFlickr>().First();
+                        return new FlickrUpdater(album, new FlickrAPI(account)).Run(false, true, out _);
+                    }
+                    catch (Exception e)
+                    {
+                        if (retry(e) != DialogResult.Retry)
+                            return PlanPrepareResult.None;
+                    }
+                }
+            });
+        }
+    }
+
+    extension(PlanPrepareResult result)
+    {
+        /// <summary>What the plan found of the album's online set.</summary>
+        public string AlbumsText => result switch
+        {
+            PlanPrepareResult.SetNotExistsOnFlickr => TR.Translate("PlanPrepareResult.SetNotExistsOnFlickr", "The album's set no longer exists online."),
+            PlanPrepareResult.FailedToOpenSet => TR.Translate("PlanPrepareResult.FailedToOpenSet", "The album's set could not be read."),
+            _ => TR.Translate("PlanPrepareResult.PlanIsPrepared", "The album is compared with its online set."),
+        };
+
+        /// <summary>What the sync does with the photos.</summary>
+        public string PicturesText => result == PlanPrepareResult.PlanIsPrepared
+            ? TR.Translate("PlanPrepareResult.Pictures", "Photos added, changed or deleted on one side are added, replaced or deleted on the other.")
+            : TR.Translate("PlanPrepareResult.NoPictures", "No photos can be synchronized.");
+    }
+}
