@@ -12,6 +12,8 @@ partial class AboutForm
 		lblVersion.Location = new global::System.Drawing.Point(12, 12);
 		Controls.Add(lblVersion);
 		lblEndUserLicense.Location = new global::System.Drawing.Point(12, 42);
+		// The licence agreement opens from its label.
+		lblEndUserLicense.Click += (_, _) => new LicenseAgreementForm().ShowDialog(this);
 		Controls.Add(lblEndUserLicense);
 		ClientSize = new global::System.Drawing.Size(400, 120);
 		ResumeLayout(false);

@@ -7,19 +7,19 @@ partial class AlbumCreateDialog
 	{
 		components = new global::System.ComponentModel.Container();
 		mActiveControl = new global::System.Windows.Forms.Control();
-		mSmartAlbumControl = new global::SmartAlbumForm();
-		mFolderControl = new global::SafePropertyDialog();
-		mLiveAlbumControl = new global::LiveAlbumEditForm();
+		mSmartAlbumControl = new global::uPhoto.UI.ucView_SmartAlbum();
+		mFolderControl = new global::uPhoto.UI.ucView_Folder();
+		mLiveAlbumControl = new global::uPhoto.UI.ucView_LiveAlbum();
 		panel2 = new global::System.Windows.Forms.Panel();
 		panel1 = new global::System.Windows.Forms.Panel();
 		panel3 = new global::System.Windows.Forms.Panel();
 		buttonCancel = new global::System.Windows.Forms.Button();
 		buttonOk = new global::System.Windows.Forms.Button();
-		panelSmartAlbum = new global::PhotoButton();
-		panelAlbum = new global::PhotoButton();
-		panelFolder = new global::PhotoButton();
+		panelSmartAlbum = new global::uPhoto.Controls.WButton();
+		panelAlbum = new global::uPhoto.Controls.WButton();
+		panelFolder = new global::uPhoto.Controls.WButton();
 		panel4 = new global::System.Windows.Forms.Panel();
-		panelLiveAlbum = new global::PhotoButton();
+		panelLiveAlbum = new global::uPhoto.Controls.WButton();
 		SuspendLayout();
 		mActiveControl.Location = new global::System.Drawing.Point(12, 12);
 		Controls.Add(mActiveControl);

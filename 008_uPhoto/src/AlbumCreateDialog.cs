@@ -8,11 +8,13 @@ using System.Windows.Forms;
 using Calretec.UI;
 using uPhoto;
 using uPhoto.Controls;
+using uPhoto.UI;
 using uStorage.Data;
 
 using Button = System.Windows.Forms.Button;
 using CheckBox = System.Windows.Forms.CheckBox;
 using Panel = System.Windows.Forms.Panel;
+using PhotoButton = uPhoto.Controls.WButton;
 using RadioButton = System.Windows.Forms.RadioButton;
 
 internal sealed partial class AlbumCreateDialog : FormTR, ITranslate
@@ -31,10 +33,10 @@ internal sealed partial class AlbumCreateDialog : FormTR, ITranslate
 	DialogMode mCurrentDialogType;
 	bool mIsEditMode;
 	Control mActiveControl;
-	SmartAlbumForm mSmartAlbumControl;
-	AlbumTypePanel mAlbumControl;
-	SafePropertyDialog mFolderControl;
-	LiveAlbumEditForm mLiveAlbumControl;
+	ucView_SmartAlbum mSmartAlbumControl;
+	ucView_Album mAlbumControl;
+	ucView_Folder mFolderControl;
+	ucView_LiveAlbum mLiveAlbumControl;
 	Album mAlbum;
 	Folder mFolder;
 	SmartAlbum mSmartAlbum;
@@ -61,10 +63,10 @@ internal sealed partial class AlbumCreateDialog : FormTR, ITranslate
 	{
 		InitializeComponent();
 
-		mAlbumControl = new AlbumTypePanel();
-		mFolderControl = new SafePropertyDialog();
-		mSmartAlbumControl = new SmartAlbumForm();
-		mLiveAlbumControl = new LiveAlbumEditForm();
+		mAlbumControl = new ucView_Album();
+		mFolderControl = new ucView_Folder();
+		mSmartAlbumControl = new ucView_SmartAlbum();
+		mLiveAlbumControl = new ucView_LiveAlbum();
 
 		mAlbumControl.SizeChanged += this.PanelsToCenter;
 		mSmartAlbumControl.SizeChanged += this.PanelsToCenter;
@@ -107,22 +109,22 @@ internal sealed partial class AlbumCreateDialog : FormTR, ITranslate
 		// Only one mode panel is shown per call. None falls through and shows no panel.
 		if( mCurrentDialogType == DialogMode.Album )
 		{
-			mAlbumControl.ShowPanel();
+			mAlbumControl.SetFocus();
 			return;
 		}
 		if( mCurrentDialogType == DialogMode.SmartAlbum )
 		{
-			mSmartAlbumControl.ShowPanel();
+			mSmartAlbumControl.ScrollToEnd();
 			return;
 		}
 		if( mCurrentDialogType == DialogMode.Folder )
 		{
-			mFolderControl.ShowPanel();
+			mFolderControl.SetFocus();
 			return;
 		}
 		if( mCurrentDialogType == DialogMode.LiveAlbum )
 		{
-			mLiveAlbumControl.ShowPanel();
+			mLiveAlbumControl.SetFocus();
 		}
 	}
 

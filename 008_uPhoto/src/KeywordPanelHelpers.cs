@@ -14,5 +14,6 @@ sealed class KeywordPanelHelpers
 		KeywordPanel ??= new Calretec.WinUI.Keywords.KeywordPanelView();
 		KeywordPanel.SetKeywords(uStorage.DB.DBInstance.Executor.GetKeywords());
 		KeywordPanel.Visibility = uCoreServices.Settings.ProjectSettings.MainWindow.KeywordsPanel ? Microsoft.UI.Xaml.Visibility.Visible : Microsoft.UI.Xaml.Visibility.Collapsed;
+		Calretec.Models.ApplicationModel.CurrentModel.MainShell?.SetKeywordsPanel(KeywordPanel);
 	}
 }

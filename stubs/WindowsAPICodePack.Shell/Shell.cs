@@ -253,5 +253,12 @@ namespace Microsoft.WindowsAPICodePack.Shell
         /// <summary>The small icon of the item; not available here.</summary>
         public System.Drawing.Icon SmallIcon =>
             throw new NotSupportedException("Shell icons are not available in this stand-in.");
+
+        /// <summary>The large and medium thumbnails of the item; not available here.</summary>
+        public System.Drawing.Bitmap LargeBitmap =>
+            throw new NotSupportedException("Shell thumbnails are not available in this stand-in.");
+
+        public System.Drawing.Bitmap MediumBitmap =>
+            throw new NotSupportedException("Shell thumbnails are not available in this stand-in.");
     }
 }

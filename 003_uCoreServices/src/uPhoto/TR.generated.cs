@@ -226,7 +226,7 @@ namespace uPhoto
             public static string Not_supported { get { return TR.Translate(f.bg(-767737483), f.bg(-767737494)); } }
         }
 
-        public class MCBrowser
+        public partial class MCBrowser
         {
             public static string Add_event_name { get { return TR.Translate(f.bg(-767737533), f.bg(-767737694)); } }
             public static string All_Photos { get { return TR.Translate(f.bg(-767737702), f.bg(-767737615)); } }

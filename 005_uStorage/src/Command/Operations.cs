@@ -409,7 +409,7 @@ public class PictureFile_RefreshLastWriteTime : BaseCommand
     internal override void Exec()
     {
         var pf = PictureFile(InputParam[0]);
-        pf.SetFileTimeAttributes(Executor.Pic_GetFileFirstPath(pf));
+        pf.SetFileTimeAttributes(Executor.Pic_OriginalFullFilePath(pf));
 
     }
 }

@@ -44,8 +44,13 @@ sealed partial class AlbumSourceRegistry
 	{
 		Load(newState);
 		ApplicationModel model = ApplicationModel.CurrentModel;
-		if (model?.Frame != null && newState.View != null)
-			model.RunOnUiThread(() => model.Frame.Navigate(newState.View));
+		if (model?.Frame != null)
+			model.RunOnUiThread(() =>
+			{
+				// A screen with no view of its own shows its thumbnails in the grid.
+				newState.View ??= new ThumbViewGL(new Calretec.ViewModels.ThumbsViewModel(newState));
+				model.Frame.Navigate(newState.View);
+			});
 		newState.NavigationCompleted?.Invoke();
 		newState.NavigationTcs?.TrySetResult(true);
 	}

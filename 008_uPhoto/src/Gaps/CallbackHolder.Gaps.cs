@@ -67,7 +67,8 @@ internal static class CallbackHolder
 		store.lib_WEB = Section(Tree.WEB, store.lib_FlickrAlbumsSet, store.lib_GoogleAlbumsSet, store.lib_SmugMugAlbumsSet);
 
 		store.lib_ALBUMS = new TreeNodeBase(Tree.ALBUMS, uTreeNodeKind.Section, CollectionType.Album);
-		store.lib_DEVICES = new TreeNodeBase(Tree.DEVICES, uTreeNodeKind.Section, CollectionType.Device);
+		// The devices section lists the memory cards and devices the drive watcher knows (DriveNode).
+		store.lib_DEVICES = new TreeNode_Devices { Name = Tree.DEVICES, NodeKind = uTreeNodeKind.Section, CollectionType = CollectionType.Device, DrivesManager = model.DriveWatcher ??= new DrivesManager() };
 		if (DB.IsLoaded)
 		{
 			using (new DBSessionRead(DBInstance))

@@ -20,10 +20,11 @@ namespace Calvazo
                 DB.DBInstance.ExecCommand(new Safe_CloseSafeByName(safe.Name));
         }
 
-        /// <summary>A node of the library tree was opened: its screen is shown.</summary>
+        /// <summary>A node of the library tree was opened: its screen is shown, the menus set for it.</summary>
         private void OnNodeActivated(object sender, ITreeNode node)
         {
             AlbumSourceRegistry.Navigate(new uState(node));
+            ThumbnailRotation.Action_FolderSelected(node, sender);
         }
     }
 }

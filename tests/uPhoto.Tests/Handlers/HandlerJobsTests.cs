@@ -17,7 +17,7 @@ using static uPhoto.Tests.Storage.TestLibrary;
 namespace uPhoto.Tests.Handlers
 {
 	// The jobs and commands the 008 handlers start (edit date and time, keyword write-back,
-	// move folder), run on a library the test makes.
+	// move folder, rotate, library clear), run on a library the test makes.
 	[Collection("Library")]
 	public class HandlerJobsTests
 	{
@@ -164,6 +164,55 @@ namespace uPhoto.Tests.Handlers
 			var events = Executor.EventSet_Events(Executor.EventsSet).ToList();
 			Assert.Contains(kept, events);
 			Assert.DoesNotContain(empty, events);
+		}
+
+		/// <summary>
+		/// What RotatePhotosJob records after GraphicCmd_RotateFile has rewritten the file. The job and
+		/// the command can't load here (their direction is WPF's Rotation, from PresentationCore).
+		/// </summary>
+		[Fact]
+		public void RotatedPhotosNewWriteTimeAndSizeAreRecorded()
+		{
+			OpenNew();
+			string folder = NewFolder();
+			var photo = AddPhotoAt(folder, "turned.jpg", new DateTime(2020, 1, 1));
+			string path = Path.Combine(folder, "turned.jpg");
+			File.WriteAllBytes(path, new byte[] { 0xFF, 0xD8, 0xFF, 0xE1, 0, 8, 0, 0, 0xFF, 0xD9 });
+			var written = new DateTime(2024, 3, 4, 5, 6, 7);
+			File.SetLastWriteTime(path, written);
+
+			DB.DBInstance.ExecCommand(new PictureFile_RefreshLastWriteTime(photo));
+
+			using var reading = Reading();
+			Assert.Equal(written, photo.LastWriteTime);
+			Assert.Equal(10L, photo.MetaDataArray.Length);
+		}
+
+		/// <summary>
+		/// The core of Library.OnClearLibraryClick in its order (the handler itself shows WinForms
+		/// message boxes): the registration data, stored as the library's Thumbnails, is read before
+		/// DB.ClearLibrary and written back after it.
+		/// </summary>
+		[Fact]
+		public void ClearedLibraryIsEmptyAndKeepsTheRegistrationDataTheHandlerPutsBack()
+		{
+			OpenNew();
+			AddPhotoAt(NewFolder(), "a.jpg", new DateTime(2020, 1, 1));
+			// Opaque bytes in the registration data's place.
+			var registration = new byte[] { 7, 1, 7, 2 };
+			DB.DBInstance.ExecCommand(new Thumbnail_Add(registration));
+			DB.DBInstance.sSaveDB();
+
+			byte[] kept = Executor.GetTumbnailArray(200);
+			DB.ClearLibrary();
+			Assert.Empty(Executor.GetTumbnailArray(200));
+			DB.DBInstance.ExecCommand(new Thumbnail_Add(kept));
+			DB.DBInstance.sSaveDB();
+
+			Reopen();
+			using var reading = Reading();
+			Assert.Empty(Executor.Library.Files);
+			Assert.Equal(registration, Executor.GetTumbnailArray(1));
 		}
 
 		/// <summary>Adds a photo as the importer does (TestLibrary.AddPhoto) in the given folder.</summary>

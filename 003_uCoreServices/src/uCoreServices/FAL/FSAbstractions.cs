@@ -14,6 +14,10 @@ namespace uCoreServices.FAL
         Phone = 4,
         iPod = 5,
         PortableDevice = 6,
+        // The memory-card browser's drive icons (ucMCBrowser.IconOfDrive).
+        BlueRay = 7,
+        SD_Card = 8,
+        USBDrive = 9,
     }
 
     /// <summary>
@@ -25,7 +29,9 @@ namespace uCoreServices.FAL
         NetworkShare = 2,
         AppleDevice = 3,
         iCloudPhotos = 4,
-        Virtual = 5
+        Virtual = 5,
+        /// <summary>A Windows portable device (camera, phone) read through the shell.</summary>
+        WPD = 6
     }
 
     /// <summary>

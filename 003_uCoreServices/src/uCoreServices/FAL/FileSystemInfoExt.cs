@@ -165,6 +165,14 @@ namespace uCoreServices.FAL
 
         public override bool Exists => Directory.Exists(FullName);
 
+        /// <summary>The root folder of a drive or portable device, in the drive's storage.</summary>
+        public DirectoryInfoExt(DriveInfoExt drive)
+            : base(drive.RootPath)
+        {
+            StorageType = drive.StorageType;
+            DiskName = drive.DiskName;
+        }
+
         /// <summary>A folder found through the shell on the given disk.</summary>
         public static DirectoryInfoExt FromShellObject(Microsoft.WindowsAPICodePack.Shell.ShellObject item, string diskName)
         {
@@ -216,6 +224,7 @@ namespace uCoreServices.FAL
             DiskName = disk.ParsingName;
             VolumeLabel = model;
             Serial = serial;
+            StorageType = FALStorage.WPD;
         }
 
         /// <summary>The ready drives of the computer, keyed by their root path.</summary>

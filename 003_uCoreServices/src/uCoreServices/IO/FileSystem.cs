@@ -5,7 +5,7 @@ namespace uCoreServices.IO
     /// <summary>
     /// File system helpers over plain paths.
     /// </summary>
-    public static class FileSystem
+    public static partial class FileSystem
     {
         public static bool IsFileExists(string path)
         {
@@ -67,7 +67,9 @@ namespace uCoreServices.IO
         public static System.Collections.Generic.List<FAL.FileInfoExt> EnumerateFilesFlat(FAL.DirectoryInfoExt directory, bool recursive)
         {
             var result = new System.Collections.Generic.List<FAL.FileInfoExt>();
-            foreach (string file in Directory.EnumerateFiles(directory.FullName, "*", recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly))
+            // A drive's root holds folders that can't be read (System Volume Information): they are passed over.
+            var options = new EnumerationOptions { RecurseSubdirectories = recursive, IgnoreInaccessible = true, AttributesToSkip = 0 };
+            foreach (string file in Directory.EnumerateFiles(directory.FullName, "*", options))
                 result.Add(new FAL.FileInfoExt(file));
             return result;
         }

@@ -120,10 +120,10 @@ public partial class frmTroubleshooting : FormTR
 		// frame buffer line second.
 		list.Insert(0, $"FrameBufferMemorySize = {videoController.FrameBufferMemorySize} MB");
 		list.Insert(0, "Windows Version: " + Environment.OSVersion.VersionString);
-		list.Add("DPI: " + ApplicationModel.CurrentModel.CurrentDpi + " scale=" + ApplicationModel.CurrentModel.CurrentScale);
+		list.Add("DPI: " + ApplicationModel.CurrentModel.ScaleX + " scale=" + ApplicationModel.CurrentModel.ScaleY);
 		tbInfo.Lines = list.ToArray();
 		List<string> arg = list;
-		arg.ForEach(LogInfoLine);
+		arg.ForEach(Logger.Append);
 	}
 
 	private void label2_MouseClick(object sender, global::System.Windows.Forms.MouseEventArgs e)
@@ -228,19 +228,19 @@ public partial class frmTroubleshooting : FormTR
 				{
 					continue;
 				}
-				// Only faces with status "valid" that are assigned to a person (PersonId > 0) are
+				// Only faces that are not hidden and are assigned to a person (named) are
 				// written back to the file.
-				global::System.Collections.Generic.List<MetaData_Face> faces = global::System.Linq.Enumerable.ToList(global::System.Linq.Enumerable.Where(pictureFile.MetaDataArray.Faces, (MetaData_Face v) => v.Status == "valid" && v.PersonId > 0));
+				global::System.Collections.Generic.List<MetaData_Face> faces = global::System.Linq.Enumerable.ToList(global::System.Linq.Enumerable.Where(pictureFile.MetaDataArray.Faces, (MetaData_Face v) => v.State != FaceState.Hidden && !string.IsNullOrEmpty(v.Name)));
 				if (global::uCoreServices.Settings.ProjectSettings.ImageProcessing.AddPersonNameToKeywords)
 				{
-					ApplicationModel.CheckKeywordsAgainstFaces(pictureFile);
+					DBInstance.ExecCommand(new AddKeywordsToPictureFile(pictureFile, string.Empty, faces.ConvertAll(v => v.Name)));
 				}
-				GraphicCmd_WriteFaces gcmd = new GraphicCmd_WriteFaces
+				GraphicCmd_WriteMetadata gcmd = new GraphicCmd_WriteMetadata
 				{
 					FilePath = pictureFile.FullFilePath,
 					Faces = faces,
 					Metadata = pictureFile.MetaDataArray,
-					Size = new global::System.Drawing.Size(pictureFile.MetaDataArray.Width, pictureFile.MetaDataArray.Height),
+					Fields = MetadataFields.Faces | MetadataFields.Keywords,
 					Tag = pictureFile
 				};
 				// The write is queued on the graphics command manager, so it may finish after this

@@ -12,6 +12,21 @@ namespace Calretec.ViewModels
     /// </summary>
     public sealed class ThumbsViewModel
     {
+        public ThumbsViewModel()
+        {
+        }
+
+        /// <summary>
+        /// A grid over a browsing state: it shows the state's thumbnails and groups, and its
+        /// selection is the state's (DataContext.Selection, what the handlers act on).
+        /// </summary>
+        public ThumbsViewModel(uCoreServices.uState state)
+        {
+            Thumbs = state.Thumbs;
+            Groups = state.Groups;
+            Selection = state.Selection;
+        }
+
         /// <summary>The view that shows this model (set by the view).</summary>
         public object View { get; set; }
 

@@ -5,9 +5,18 @@ namespace Calretec.UI.Jobs
     /// </summary>
     public static class Job_Diagnostic
     {
+        /// <summary>
+        /// The troubleshooting window's "Write to diagnostic log" switch; while it is off, Log
+        /// writes nothing.
+        /// </summary>
+        public static bool DiagnosticOn;
+
         public static void Log(string message)
         {
-            uCoreServices.Logger.Logger.Append(message);
+            if (DiagnosticOn)
+            {
+                uCoreServices.Logger.Logger.Append(message);
+            }
         }
     }
 }

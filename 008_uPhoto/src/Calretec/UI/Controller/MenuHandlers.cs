@@ -159,6 +159,7 @@ namespace Calretec.UI.Controller
         {
             { "RotateLeft", () => ThumbnailRotation.Toolbar_Rotate(Rotation.Rotate270) },
             { "RotateRight", () => ThumbnailRotation.Toolbar_Rotate(Rotation.Rotate90) },
+            { "MovePhotosTo", () => ActionHandlers.Action_MovePhotosTo(true, true) },
             { "Settings", () => _ = ActionHandlers.Action_Settings(SettingTypeEnum.General, AccountType.None) },
             { "Settings_Accounts", () => _ = ActionHandlers.Action_Settings(SettingTypeEnum.Accounts, AccountType.None) }
         };

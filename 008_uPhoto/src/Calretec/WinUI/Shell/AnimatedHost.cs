@@ -87,8 +87,22 @@ namespace Calretec.WinUI
         /// <summary>Width of the content area in physical pixels.</summary>
         public double PixelsWidth => ActualWidth * (XamlRoot?.RasterizationScale ?? 1.0);
 
-        /// <summary>Shows a screen (the view of the current state).</summary>
-        public void Navigate(object view) => presenter.Content = view;
+        /// <summary>
+        /// Shows a screen (the view of the current state); the screen left and the screen shown
+        /// are told (INavigationCallbacks), so the shown one subscribes to its messages and draws.
+        /// </summary>
+        public void Navigate(object view)
+        {
+            if (presenter.Content == view)
+                return;
+            var from = presenter.Content as Infrastructure.INavigationCallbacks;
+            var to = view as Infrastructure.INavigationCallbacks;
+            from?.NavigatingFrom();
+            to?.NavigatingTo();
+            presenter.Content = view;
+            from?.NavigatedFrom();
+            to?.NavigatedTo();
+        }
 
         public object CurrentView => presenter.Content;
 

@@ -37,8 +37,24 @@ namespace Calretec.WinUI.MemoryCardBrowser
 
         public object Drive { get; private set; }
 
-        /// <summary>Shows the given drive.</summary>
-        public void Update(object drive) => Drive = drive;
+        /// <summary>
+        /// The memory card screen (a WinForms control): it lists the drive's photos, hides those the
+        /// library holds already and asks for their import (ImportRequestRegular).
+        /// </summary>
+        public uPhoto.Controls.MemoryCardBrowser.ucMCBrowser Browser { get; } = new uPhoto.Controls.MemoryCardBrowser.ucMCBrowser();
+
+        /// <summary>Shows the given drive (a drive node or its drive) in the memory card screen.</summary>
+        public void Update(object drive)
+        {
+            Drive = drive;
+            uCoreServices.FAL.DriveInfoExt info = (drive as Calretec.UI.DriveNode)?.Drive ?? drive as uCoreServices.FAL.DriveInfoExt;
+            if (info == null)
+                return;
+            System.Collections.Generic.List<uStorage.Data.RemovableFile> imported;
+            using (new uStorage.DBSessionRead(uStorage.DB.DBInstance))
+                imported = System.Linq.Enumerable.ToList(uStorage.DB.DBInstance.Executor.PhotosFromMemoryCards);
+            Browser.Init(info, imported);
+        }
     }
 }
 

@@ -15,6 +15,7 @@ namespace Calretec.WinUI
         private readonly Border toolbarHost = new Border();
         private readonly Border leftHost = new Border();
         private readonly Border centerHost = new Border();
+        private readonly Border keywordsHost = new Border();
 
         public MainShell()
         {
@@ -23,14 +24,15 @@ namespace Calretec.WinUI
             root.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
             root.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(260) });
             root.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
+            root.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
 
             TitleBarArea = new Grid { MinHeight = 32 };
             TitleBarArea.Children.Add(topbarHost);
-            Grid.SetColumnSpan(TitleBarArea, 2);
+            Grid.SetColumnSpan(TitleBarArea, 3);
             root.Children.Add(TitleBarArea);
 
             Grid.SetRow(toolbarHost, 1);
-            Grid.SetColumnSpan(toolbarHost, 2);
+            Grid.SetColumnSpan(toolbarHost, 3);
             root.Children.Add(toolbarHost);
 
             Grid.SetRow(leftHost, 2);
@@ -39,6 +41,10 @@ namespace Calretec.WinUI
             Grid.SetRow(centerHost, 2);
             Grid.SetColumn(centerHost, 1);
             root.Children.Add(centerHost);
+
+            Grid.SetRow(keywordsHost, 2);
+            Grid.SetColumn(keywordsHost, 2);
+            root.Children.Add(keywordsHost);
 
             Content = root;
         }
@@ -53,6 +59,14 @@ namespace Calretec.WinUI
         public void SetCenterContent(UIElement content) => centerHost.Child = content;
 
         public void SetLeftPanel(UIElement panel) => leftHost.Child = panel;
+
+        /// <summary>The keywords panel, right of the content (shown or hidden by the toolbar's switch).</summary>
+        public void SetKeywordsPanel(FrameworkElement panel)
+        {
+            // Its width is the panel's own, so a hidden panel takes no room.
+            panel.Width = 220;
+            keywordsHost.Child = panel;
+        }
 
         /// <summary>Shows or hides the left navigation panel (the toolbar's tree view switch).</summary>
         public void ShowLeftPanel(bool visible)

@@ -53,7 +53,7 @@ namespace Calretec.WinUI
         private static string TextOf(XmlElement e) =>
             TR.Get(string.Format("Lang.{0}", e.Name), e.Attributes[Attribute.EnText]?.Value ?? e.Name);
 
-        private static MenuFlyoutItemBase CreateItem(XmlElement e, Dictionary<string, ContextMenuDesc> map)
+        internal static MenuFlyoutItemBase CreateItem(XmlElement e, Dictionary<string, ContextMenuDesc> map)
         {
             if (e.Name == "Separator" || e.Attributes[Attribute.Rank] != null)
                 return new MenuFlyoutSeparator();
@@ -113,6 +113,9 @@ namespace Calretec.WinUI
             grid.Children.Add(SearchBox);
             // Disabled until a library is loaded (CalvazoViewModel.LoadLibrary enables it).
             SearchBox.IsEnabled = false;
+            // What is typed and what is submitted go out as the search messages (Interaction.cs).
+            SearchBox.TextChanged += (s, e) => { if (e.Reason == AutoSuggestionBoxTextChangeReason.UserInput) Calretec.BusinessLogic.Messages.Instance.Publish(new Calretec.BusinessLogic.SearchTextUpdated(s.Text)); };
+            SearchBox.QuerySubmitted += (_, e) => Calretec.BusinessLogic.Messages.Instance.Publish(new Calretec.BusinessLogic.SearchTextSubmitted(e.QueryText));
             Content = grid;
         }
 

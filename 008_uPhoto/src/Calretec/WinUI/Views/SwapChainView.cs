@@ -41,7 +41,7 @@ namespace Calretec.WinUI
         public CompositeDisposable Subscriptions { get; } = new CompositeDisposable();
 
         /// <summary>The context menu the view's right click opens (ThumbnailsShowContextMenu).</summary>
-        public Calretec.BusinessLogic.IContextMenu SharedMenu { get; set; }
+        public Calretec.BusinessLogic.IContextMenu SharedMenu { get; set; } = TemplateContextMenu.Shared;
 
         /// <summary>Height of the whole drawn content in physical pixels.</summary>
         public int WorldHeight

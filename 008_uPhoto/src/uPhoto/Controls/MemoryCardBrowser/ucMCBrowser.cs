@@ -33,7 +33,7 @@ namespace uPhoto.Controls.MemoryCardBrowser {
 		private DriveInfoExt drive;
 		private List<RemovableFile> photos_from_memorycards = null;
 
-		public ImportProgress ImportArguments;
+		public Calretec.BusinessLogic.Import.ImportRequest ImportArguments;
 
 		// Import
 
@@ -317,8 +317,8 @@ namespace uPhoto.Controls.MemoryCardBrowser {
 			// show without reload
 			if (all_files)
 				foreach (var item in ucMCFileViewer.Items) {
-					if (files_imported.Contains(item.fileinfo)) {
-						item.Already_imported = true; // !!!! shows "Already_imported" info
+					if (files_imported.Contains(item.File)) {
+						item.Marked = true; // !!!! shows "Already_imported" info
 					}
 				}
 			btnImportSelected.Refresh();
@@ -332,11 +332,11 @@ namespace uPhoto.Controls.MemoryCardBrowser {
 
 		private List<FileInfoExt> SplitByImported() {
 			List<FileInfoExt> ret = new List<FileInfoExt>();
-			string volume_serial = drive.VolumeSerial;
+			string volume_serial = drive.Serial;
 			foreach (FileInfoExt item in files) {
 				// Only the first database record with the same file name is checked; other records
 				// with that name are ignored even if their serial would match.
-				RemovableFile rfile = this.photos_from_memorycards.FirstOrDefault(x => x.FileName == item.Name);
+				RemovableFile rfile = this.photos_from_memorycards.FirstOrDefault(x => x.Name == item.Name);
 				if (rfile != null) {
 					// compare volume_serials for portable devices, because filenames in camera always IMG000001.jpg
 					if (string.IsNullOrEmpty(rfile.VolumeSerialString) || rfile.VolumeSerialString == "0000-0000" || rfile.VolumeSerialString.Equals(volume_serial, StringComparison.OrdinalIgnoreCase)) {
@@ -349,7 +349,7 @@ namespace uPhoto.Controls.MemoryCardBrowser {
 
 		private void ClickBtnImport(object sender, EventArgs e) { // btnImport or btnImportSelected may be clicked
 			if (Mode == ControlMode.None) { // start import
-				ImportArguments = new ImportProgress {
+				ImportArguments = new Calretec.BusinessLogic.Import.ImportRequest {
 					StoreEventInDB = true,
 					EventName = EventName != null || drive.StorageType != FALStorage.WPD ? EventName : drive.DiskName,
 					RemovableDrive = drive,
@@ -358,9 +358,9 @@ namespace uPhoto.Controls.MemoryCardBrowser {
 				// btnImport takes every shown item, the other button only the selection; both
 				// buttons share this handler.
 				if (sender == btnImport)
-					ImportArguments.ElementsInDirectory = ucMCFileViewer.Items.Select(x => x.fileinfo as FileSystemInfoExt).ToList();
+					ImportArguments.ElementsInDirectory = ucMCFileViewer.Items.Select(x => x.File as FileSystemInfoExt).ToList();
 				else
-					ImportArguments.ElementsInDirectory = ucMCFileViewer.Selection.Select(x => x.fileinfo as FileSystemInfoExt).ToList(); // take only selected
+					ImportArguments.ElementsInDirectory = ucMCFileViewer.Selection.Select(x => x.File as FileSystemInfoExt).ToList(); // take only selected
 
 				Logger.Append($"ElementsInDirectory.Count={ImportArguments.ElementsInDirectory.Count}");
 

@@ -108,6 +108,23 @@ namespace uPhoto.Controls.MemoryCardBrowser
         private System.Threading.Thread _loaderThread;
         private LoaderState _loaderState;
 
+        public ucMCFileViewer()
+        {
+            InitializeComponent();
+            this.DoubleBuffered = true;
+            _items = new List<ImageItem>();
+            _selection = new List<ImageItem>();
+            _previewSelection = new List<ImageItem>();
+            _groups = new Dictionary<DateTime, List<ImageItem>>();
+            _loadQueue = new List<FileInfoExt>();
+            _thumbnails = new Dictionary<string, Bitmap>();
+            _loadedPaths = new List<string>();
+            // Stands in while a thumbnail loads: an empty picture of a landscape thumbnail's size.
+            _placeholder = new Bitmap(120, 90);
+            _refreshView = new RefreshInvoker(this.Refresh);
+            vScrollBar.ValueChanged += this.ScrollBar_ValueChanged;
+        }
+
         private void ScrollBar_ValueChanged(object sender, System.EventArgs args)
         {
             _scrollOffset = vScrollBar.Value;
@@ -221,7 +238,7 @@ namespace uPhoto.Controls.MemoryCardBrowser
                     File = file
                 };
                 uCoreServices.Enumerations.BinaryFormat detect = uCoreServices.IO.FileSystem.FastDetectFileFormat(file);
-                item.IsVideo = detect == uCoreServices.Enumerations.BinaryFormat.Video_MOV;
+                item.IsVideo = detect == uCoreServices.Enumerations.BinaryFormat.Video;
                 _items.Add(item);
                 // The group key is the first day of the creation month, so every file from one
                 // month shares a key.
@@ -357,7 +374,7 @@ namespace uPhoto.Controls.MemoryCardBrowser
                             catch (Exception) { }
                             // While a Ctrl drag is in progress, the committed selection is hidden.
                             // The preview already holds the toggled result.
-                            bool selected = _previewSelection.Contains(item) || ((_selection.Contains(item)) && _selectMode != ThumbViewMode.VTM_Delete);
+                            bool selected = _previewSelection.Contains(item) || ((_selection.Contains(item)) && _selectMode != ThumbViewMode.InvertingSelection);
                             if (item.Marked)
                                 e.Graphics.DrawRectangle(ucMCFileViewer.SelectionPens.MarkedPen, frame);
                             if (selected)
@@ -543,16 +560,16 @@ namespace uPhoto.Controls.MemoryCardBrowser
         {
             _selectionRect = GetSelectionRectangle();
             List<ImageItem> hits = GetItemsInSelectionRectangle();
-            if (_selectMode == ThumbViewMode.VTM_Normal)
+            if (_selectMode == ThumbViewMode.ReplacingSelection)
             {
                 _previewSelection = new List<ImageItem>(hits);
             }
             else
-            if (_selectMode == ThumbViewMode.VTM_Append)
+            if (_selectMode == ThumbViewMode.AddingSelection)
             {
                 _previewSelection = new List<ImageItem>(_selection.Union(hits));
             }
-            else if (_selectMode == ThumbViewMode.VTM_Delete)
+            else if (_selectMode == ThumbViewMode.InvertingSelection)
             {
                 // Ctrl drag uses the symmetric difference: hit items toggle and the rest keep
                 // their state.
@@ -576,16 +593,16 @@ namespace uPhoto.Controls.MemoryCardBrowser
                 switch (ModifierKeys)
                 {
                     case Keys.Shift:
-                        _selectMode = ThumbViewMode.VTM_Append;
+                        _selectMode = ThumbViewMode.AddingSelection;
                         break;
 
                     case Keys.Control:
-                        _selectMode = ThumbViewMode.VTM_Delete;
+                        _selectMode = ThumbViewMode.InvertingSelection;
                         break;
 
                     default:
                         _selection.Clear();
-                        _selectMode = ThumbViewMode.VTM_Normal;
+                        _selectMode = ThumbViewMode.ReplacingSelection;
                         break;
                 }
                 UpdatePreviewSelection();
@@ -661,12 +678,12 @@ namespace uPhoto.Controls.MemoryCardBrowser
                 {
                     _selectionRect = GetSelectionRectangle();
                     List<ImageItem> hits = GetItemsInSelectionRectangle();
-                    if (_selectMode == ThumbViewMode.VTM_Normal)
+                    if (_selectMode == ThumbViewMode.ReplacingSelection)
                     {
                         _selection = new List<ImageItem>(hits);
                         RaiseSelectionChanged();
                     }
-                    else if (_selectMode == ThumbViewMode.VTM_Append)
+                    else if (_selectMode == ThumbViewMode.AddingSelection)
                     {
                         // A Shift drag that hits nothing clears the selection instead of leaving
                         // it unchanged.
@@ -676,7 +693,7 @@ namespace uPhoto.Controls.MemoryCardBrowser
                             _selection.Clear();
                         RaiseSelectionChanged();
                     }
-                    else if (_selectMode == ThumbViewMode.VTM_Delete)
+                    else if (_selectMode == ThumbViewMode.InvertingSelection)
                     {
                         _selection = new List<ImageItem>(_selection.Except(hits).Union(hits.Except(_selection)));
                         RaiseSelectionChanged();
@@ -687,7 +704,7 @@ namespace uPhoto.Controls.MemoryCardBrowser
             }
             // The drag state is always reset, including for non-left buttons, so the next paint
             // shows no rectangle or preview.
-            _selectMode = ThumbViewMode.VTM_None;
+            _selectMode = ThumbViewMode.None;
             _selectionRect = new Rectangle(0, 0, 0, 0);
             _previewSelection.Clear();
             _mouseDown = false;
@@ -722,13 +739,13 @@ namespace uPhoto.Controls.MemoryCardBrowser
                                 ThumbnailSize = 120
                             }
                         };
-                        if (file.StorageType != FALStorage.Portable)
+                        if (file.StorageType != FALStorage.WPD)
                         {
                             CommandBase.RunCommand(cmd);
                         }
                         else
                         {
-                            cmd.Result = ResultCode.SUCCESS;
+                            cmd.Result = ResultCode.Succesfull;
                             cmd.Output = new GraphicCmd_PyramidDecode.OutputObject();
                             file.ShellItem.Thumbnail.FormatOption = Microsoft.WindowsAPICodePack.Shell.ShellThumbnailFormatOption.Default;
                             file.ShellItem.Thumbnail.RetrievalOption = Microsoft.WindowsAPICodePack.Shell.ShellThumbnailRetrievalOption.Default;
@@ -763,7 +780,7 @@ namespace uPhoto.Controls.MemoryCardBrowser
                             // If the resize fails, the medium shell thumbnail is used without
                             // resizing. If that also fails, the temporary raster is released and
                             // the item is skipped.
-                            if (resized.Item1 != ResultCode.SUCCESS)
+                            if (resized.Item1 != ResultCode.Succesfull)
                             {
                                 try
                                 {
@@ -784,7 +801,7 @@ namespace uPhoto.Controls.MemoryCardBrowser
                         }
                         // For portable items the result is forced to SUCCESS above, so this branch
                         // runs whenever the shell path did not hit a continue.
-                        if (cmd.Result == ResultCode.SUCCESS)
+                        if (cmd.Result == ResultCode.Succesfull)
                         {
                             // The path is recorded as loaded before the bitmap is stored.
                             // TrimCache counts this list against its 400 limit.
