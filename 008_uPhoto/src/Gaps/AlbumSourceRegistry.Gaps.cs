@@ -47,7 +47,10 @@ sealed partial class AlbumSourceRegistry
 		if (model?.Frame != null)
 			model.RunOnUiThread(() =>
 			{
-				// A screen with no view of its own shows its thumbnails in the grid.
+				// A drive opens in the memory card browser; another screen with no view of its own
+				// shows its thumbnails in the grid.
+				if (newState.View == null && newState.SelectedObject is Calretec.UI.DriveNode drive)
+					newState.View = NavigationSubscriber.OpenDrive(drive);
 				newState.View ??= new ThumbViewGL(new Calretec.ViewModels.ThumbsViewModel(newState));
 				model.Frame.Navigate(newState.View);
 			});
@@ -86,6 +89,11 @@ sealed partial class AlbumSourceRegistry
 					return keywords.Content ?? new List<IThumbObject>();
 				case Node_DuplicatesResult duplicates:
 					return duplicates.Photos ?? new List<IThumbObject>();
+				case Node_Duplicates:
+					// Every set of copies (InstanceExecutor.GetDuplicate), its files side by side.
+					return DBInstance.Executor.GetDuplicate().SelectMany(d => d.PictureFiles).Cast<IThumbObject>().ToList();
+				case HolidayAlbum holiday:
+					return holiday.Items.OfType<IThumbObject>().ToList();
 				case Node_SearchResult search:
 					return search.Files?.Cast<IThumbObject>().ToList() ?? new List<IThumbObject>();
 				case IEnumerable<IThumbObject> list:

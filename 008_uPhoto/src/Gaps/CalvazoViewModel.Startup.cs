@@ -173,6 +173,18 @@ internal sealed partial class NavigationSubscriber
 			driveNode = null;
 		ApplicationModel.CurrentModel.RunOnUiThread(() => ApplicationModel.CurrentModel.LibraryNavigationModel?.Refresh());
 	}
+
+	/// <summary>
+	/// A drive of the tree was opened: a memory card browser is shown for it (the subscription
+	/// above gives the new view the drive).
+	/// </summary>
+	internal static Calretec.WinUI.MemoryCardBrowser.McBrowserView OpenDrive(DriveNode node)
+	{
+		driveNode = node;
+		var view = new Calretec.WinUI.MemoryCardBrowser.McBrowserView();
+		Messages.Instance.Publish(new NavigationToState((uState)null) { Page = "MemoryCardBrowser", FleetViewModel = view, Drive = node });
+		return view;
+	}
 }
 
 /// <summary>
