@@ -51,6 +51,9 @@ sealed partial class AlbumSourceRegistry
 				// shows its thumbnails in the grid.
 				if (newState.View == null && newState.SelectedObject is Calretec.UI.DriveNode drive)
 					newState.View = NavigationSubscriber.OpenDrive(drive);
+				// The import node opens the import screen (one for the session).
+				if (newState.View == null && newState.SelectedObject is Calretec.Models.Node_ImportBrowser)
+					newState.View = ImportActions.importBrowser ??= new Calretec.WinUI.Dialogs.ImportBrowserView();
 				newState.View ??= new ThumbViewGL(new Calretec.ViewModels.ThumbsViewModel(newState));
 				model.Frame.Navigate(newState.View);
 			});
@@ -92,6 +95,11 @@ sealed partial class AlbumSourceRegistry
 				case Node_Duplicates:
 					// Every set of copies (InstanceExecutor.GetDuplicate), its files side by side.
 					return DBInstance.Executor.GetDuplicate().SelectMany(d => d.PictureFiles).Cast<IThumbObject>().ToList();
+				case Node_Faces:
+					// The People screen: the named persons; a person opens the faces given to it.
+					return DBInstance.Executor.Faces_GetPersons().Cast<IThumbObject>().ToList();
+				case Person person:
+					return DBInstance.Executor.Faces_PersonGetAllFaces(person).Cast<IThumbObject>().ToList();
 				case HolidayAlbum holiday:
 					return holiday.Items.OfType<IThumbObject>().ToList();
 				case Node_SearchResult search:

@@ -227,6 +227,15 @@ namespace uCoreServices.FAL
             StorageType = FALStorage.WPD;
         }
 
+        /// <summary>
+        /// The drive a folder lies on. A path with no drive root (a network share, a device) has
+        /// none: ArgumentException.
+        /// </summary>
+        public static DriveInfoExt FromPath(string path)
+        {
+            return new DriveInfoExt(new DriveInfo(Path.GetPathRoot(path)));
+        }
+
         /// <summary>The ready drives of the computer, keyed by their root path.</summary>
         public static System.Collections.Generic.Dictionary<string, DriveInfoExt> GetDrivesInfo()
         {

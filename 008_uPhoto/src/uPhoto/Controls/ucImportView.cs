@@ -85,9 +85,9 @@ namespace uPhoto.Controls
 
         #endregion
 
-        public ImportProgress BuildImportProgress()
+        public ImportRequest BuildImportProgress()
         {
-            var ip = new ImportProgress();
+            var ip = new ImportRequest();
             List<ShellItem> listToEvaluate = null;
 
             // The source of items is chosen in order: an explicit selection wins; with none, an
@@ -342,7 +342,7 @@ namespace uPhoto.Controls
 
         private void btnUp_Click(object sender, EventArgs e)
         {
-            ucFileBrowser.GoUpInPath();
+            ucFileBrowser.GoUp();
         }
 
         private void btnImport_Click(object sender, EventArgs e)
@@ -403,9 +403,9 @@ namespace uPhoto.Controls
 
         private bool IsImportStarted()
         {
-            // An import counts as running exactly while the shared DataContext holds an
-            // ImportProgress, whichever view started it.
-            return uCoreServices.DataContext.Instance.ImportProgress != null;
+            // An import counts as running exactly while the shared DataContext holds a
+            // visible import job (ImportJob), whichever view started it.
+            return uCoreServices.DataContext.Instance.ImportJob != null;
         }
 
         public void Update_UI()
@@ -441,7 +441,7 @@ namespace uPhoto.Controls
 
         private void btnMyComputer_Click(object sender, EventArgs e)
         {
-            ucFileBrowser.Go_MyPC();
+            ucFileBrowser.GoMyComputer();
         }
 
         private void btnDesktop_Click(object sender, EventArgs e)
@@ -477,9 +477,9 @@ namespace uPhoto.Controls
 
         public void Display_Warning(WarningBase warning)
         {
-            // Warnings can arrive from import work, so they are applied through LayoutSafe rather
+            // Warnings can arrive from import work, so they are applied through RunOnUiThread rather
             // than by touching the controls directly.
-            ApplicationModel.CurrentModel.LayoutSafe(delegate ()
+            ApplicationModel.CurrentModel.RunOnUiThread(delegate ()
             {
                 ShowProgress_Warning(warning);
             });
@@ -581,7 +581,7 @@ namespace uPhoto.Controls
         {
             ApplicationModel CurrentModel = ApplicationModel.CurrentModel;
 
-            CurrentModel.LayoutSafe(delegate ()
+            CurrentModel.RunOnUiThread(delegate ()
             {
                 StartImportFiles_Safe();
             });

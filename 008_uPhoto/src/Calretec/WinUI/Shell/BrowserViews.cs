@@ -13,10 +13,33 @@ namespace Calretec.WinUI.Dialogs
         public ImportBrowserView()
         {
             Content = new Grid();
+            Loaded += (sender, e) => DispatcherQueue.TryEnqueue(ShowBrowser);
         }
 
         /// <summary>The folder or drive being browsed for photos to import.</summary>
         public string SourcePath { get; set; }
+
+        /// <summary>
+        /// The import screen (a WinForms control, shown in a dialog of its own): a folder browser
+        /// whose Import asks for the import of the folders and files picked (ImportRequestRegular).
+        /// </summary>
+        public uPhoto.Controls.ucImportView Browser { get; } = new uPhoto.Controls.ucImportView();
+
+        /// <summary>Shows the import screen on SourcePath (else the folder last imported from).</summary>
+        public void ShowBrowser()
+        {
+            Browser.FirstPath = SourcePath ?? uCoreServices.Settings.ProjectSettings?.DB.LastImportPath;
+            Browser.OnIsAllowedToStartImport = (drive, e) => true;
+            using (var form = new System.Windows.Forms.Form { Text = uPhoto.TR.Tree.Import_to_Library, ClientSize = Browser.Size })
+            {
+                Browser.Dock = System.Windows.Forms.DockStyle.Fill;
+                form.Controls.Add(Browser);
+                Browser.Init_2();
+                if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    Calretec.BusinessLogic.Messages.Instance.Publish(new Calretec.BusinessLogic.ImportRequestRegular(Browser.BuildImportProgress()));
+                form.Controls.Remove(Browser);
+            }
+        }
     }
 }
 

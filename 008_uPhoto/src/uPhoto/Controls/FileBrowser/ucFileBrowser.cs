@@ -246,7 +246,7 @@ namespace uPhoto.Controls.FileBrowser
                         // Pending drag results show at once. In Except mode the committed
                         // selection is hidden, because pendingSelection already holds the toggled
                         // result of both sets.
-                        bool isSelected = pendingSelection.Contains(items[index]) || (selection.Contains(items[index]) && selectionMode != ThumbViewMode.Except);
+                        bool isSelected = pendingSelection.Contains(items[index]) || (selection.Contains(items[index]) && selectionMode != ThumbViewMode.InvertingSelection);
                         int textWidth = cellSize - 8;
                         if (hasThumbnail)
                         {
@@ -509,7 +509,7 @@ namespace uPhoto.Controls.FileBrowser
                 foreach (ShellItem subFile in item.SubFiles)
                 {
                     // Leaves out entries already listed as folders and folder-like items, so no
-                    // item appears twice. Files whose format is Unknown are dropped as well, so
+                    // item appears twice. Files whose format is Other (unknown) are dropped as well, so
                     // only recognised images reach the grid.
                     if (!string.IsNullOrEmpty(subFile.Path) && !folders.Contains(subFile)
                         && !subFile.IsFolder && !subFile.IsSystemFolder)
@@ -524,7 +524,7 @@ namespace uPhoto.Controls.FileBrowser
                         }
 
                         if (fileInfoExt != null && FileSystem.FastDetectFileFormat(fileInfoExt) !=
-                            uCoreServices.Enumerations.BinaryFormat.Unknown)
+                            uCoreServices.Enumerations.BinaryFormat.Other)
                         {
                             subFile.Tag = fileInfoExt;
                             files.Add(subFile);
@@ -652,7 +652,7 @@ namespace uPhoto.Controls.FileBrowser
             foreach (FileInfoExt file in allFiles)
             {
                 if (FileSystem.FastDetectFileFormat(file) !=
-                    uCoreServices.Enumerations.BinaryFormat.Unknown)
+                    uCoreServices.Enumerations.BinaryFormat.Other)
                 {
                     ShellItem shellItem = new ShellItem(file.Name, file.FullName, shellBrowser, item);
                     shellItem.Tag = file;
@@ -817,15 +817,15 @@ namespace uPhoto.Controls.FileBrowser
         {
             selectionRectangle = GetSelectionRectangle();
             List<ShellItem> list = GetItemsInSelection(false);
-            if (selectionMode == ThumbViewMode.Replace)
+            if (selectionMode == ThumbViewMode.ReplacingSelection)
             {
                 pendingSelection = new List<ShellItem>(list);
             }
-            else if (selectionMode == ThumbViewMode.Add)
+            else if (selectionMode == ThumbViewMode.AddingSelection)
             {
                 pendingSelection = new List<ShellItem>(selection.Union(list));
             }
-            else if (selectionMode == ThumbViewMode.Except)
+            else if (selectionMode == ThumbViewMode.InvertingSelection)
             {
                 // Symmetric difference: items inside the box toggle against the current selection.
                 pendingSelection = new List<ShellItem>(selection.Except(list).Union(list.Except(selection)));
@@ -850,16 +850,16 @@ namespace uPhoto.Controls.FileBrowser
                 // Modifiers must match exactly, so Ctrl+Shift counts as a plain press.
                 if (ModifierKeys == Keys.Shift)
                 {
-                    selectionMode = ThumbViewMode.Add;
+                    selectionMode = ThumbViewMode.AddingSelection;
                 }
                 else if (ModifierKeys == Keys.Control)
                 {
-                    selectionMode = ThumbViewMode.Except;
+                    selectionMode = ThumbViewMode.InvertingSelection;
                 }
                 else
                 {
                     selection.Clear();
-                    selectionMode = ThumbViewMode.Replace;
+                    selectionMode = ThumbViewMode.ReplacingSelection;
                 }
 
                 UpdatePendingSelection();
@@ -923,12 +923,12 @@ namespace uPhoto.Controls.FileBrowser
                 {
                     selectionRectangle = GetSelectionRectangle();
                     List<ShellItem> collection = GetItemsInSelection(false);
-                    if (selectionMode == ThumbViewMode.Replace)
+                    if (selectionMode == ThumbViewMode.ReplacingSelection)
                     {
                         selection = new List<ShellItem>(collection);
                         RaiseSelectionChanged();
                     }
-                    else if (selectionMode == ThumbViewMode.Add)
+                    else if (selectionMode == ThumbViewMode.AddingSelection)
                     {
                         if (collection.Count > 0)
                         {
@@ -943,7 +943,7 @@ namespace uPhoto.Controls.FileBrowser
 
                         RaiseSelectionChanged();
                     }
-                    else if (selectionMode == ThumbViewMode.Except)
+                    else if (selectionMode == ThumbViewMode.InvertingSelection)
                     {
                         selection = new List<ShellItem>(selection.Except(collection).Union(collection.Except(selection)));
                         RaiseSelectionChanged();
@@ -1069,12 +1069,12 @@ namespace uPhoto.Controls.FileBrowser
                     continue;
                 }
 
-                GraphicCmd_ReadMetadata graphicCmd_ReadMetadata = new GraphicCmd_ReadMetadata();
-                graphicCmd_ReadMetadata.FilePath = file;
+                OperationState graphicCmd_ReadMetadata = new OperationState();
+                graphicCmd_ReadMetadata.FileInfo = file;
                 using (System.IO.FileStream fileStream = System.IO.File.OpenRead(file.FullName))
                 {
-                    graphicCmd_ReadMetadata.FileStream = fileStream;
-                    graphicCmd_ReadMetadata.Execute();
+                    graphicCmd_ReadMetadata.ContentStream = fileStream;
+                    MetadataReader.ProcessMetaData(graphicCmd_ReadMetadata);
 
                     GraphicCmd_PyramidDecode graphicCmd_PyramidDecode = new GraphicCmd_PyramidDecode();
                     graphicCmd_PyramidDecode.Input = new GraphicCmd_PyramidDecode.InputParams
@@ -1082,23 +1082,22 @@ namespace uPhoto.Controls.FileBrowser
                         FilePath = file,
                         ThumbnailSize = thumbnailSize,
                         TargetFormat = System.Windows.Media.PixelFormats.Bgr24,
-                        Squared = true,
-                        Metadata = graphicCmd_ReadMetadata.Metadata
+                        Squared = true
                     };
                     // The pyramid decode runs only when the metadata read succeeded. Otherwise its
-                    // Result is forced to Error, so the success branch below never reads Output
+                    // Result is forced to FailedToRead, so the success branch below never reads Output
                     // from a decode that never ran.
                     switch (graphicCmd_ReadMetadata.Result)
                     {
-                        case ResultCode.Success:
+                        case ResultCode.Succesfull:
                             CommandBase.RunCommand(graphicCmd_PyramidDecode);
                             break;
                         default:
-                            graphicCmd_PyramidDecode.Result = ResultCode.Error;
+                            graphicCmd_PyramidDecode.Result = ResultCode.FailedToRead;
                             break;
                     }
 
-                    if (graphicCmd_PyramidDecode.Result == ResultCode.Success)
+                    if (graphicCmd_PyramidDecode.Result == ResultCode.Succesfull)
                     {
                         Image image = null;
                         if (graphicCmd_PyramidDecode.Output.Bitmap != null)
