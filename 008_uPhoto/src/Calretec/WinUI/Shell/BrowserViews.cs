@@ -29,7 +29,8 @@ namespace Calretec.WinUI.Dialogs
         public void ShowBrowser()
         {
             Browser.FirstPath = SourcePath ?? uCoreServices.Settings.ProjectSettings?.DB.LastImportPath;
-            Browser.OnIsAllowedToStartImport = (drive, e) => true;
+            Browser.OnIsAllowedToStartImport = (drive, e) => ImportHost.MayStart();
+            Browser.OnCallStopImport = (sender, e) => ImportHost.Stop(false);
             using (var form = new System.Windows.Forms.Form { Text = uPhoto.TR.Tree.Import_to_Library, ClientSize = Browser.Size })
             {
                 Browser.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -39,6 +40,26 @@ namespace Calretec.WinUI.Dialogs
                     Calretec.BusinessLogic.Messages.Instance.Publish(new Calretec.BusinessLogic.ImportRequestRegular(Browser.BuildImportProgress()));
                 form.Controls.Remove(Browser);
             }
+        }
+    }
+}
+
+namespace Calretec.WinUI.Dialogs
+{
+    /// <summary>What the import screens ask their host: an import starts while no other runs, and the running one stops or is cancelled.</summary>
+    internal static class ImportHost
+    {
+        internal static bool MayStart() => uCoreServices.DataContext.Instance.ImportJob == null;
+
+        internal static void Stop(bool cancel)
+        {
+            var job = uCoreServices.DataContext.Instance.ImportJob;
+            if (job == null)
+                return;
+            if (cancel)
+                uCoreServices.Jobs.JobManager.Instance.Cancel(job);
+            else
+                uCoreServices.Jobs.JobManager.Instance.Stop(job);
         }
     }
 }
@@ -54,6 +75,25 @@ namespace Calretec.WinUI.MemoryCardBrowser
         public McBrowserView()
         {
             Content = new Grid();
+            Browser.OnImport_Start += (sender, e) => Calretec.WinUI.Dialogs.ImportHost.MayStart();
+            Browser.OnImport_Stop += (sender, e) => Calretec.WinUI.Dialogs.ImportHost.Stop(false);
+            Browser.OnImport_Cancel += (sender, e) => Calretec.WinUI.Dialogs.ImportHost.Stop(true);
+            Loaded += (sender, e) => DispatcherQueue.TryEnqueue(ShowBrowser);
+        }
+
+        /// <summary>
+        /// Shows the memory card screen in a window of its own (a WinForms control can't stand in
+        /// the WinUI frame); its Import asks for the import itself.
+        /// </summary>
+        public void ShowBrowser()
+        {
+            if (Browser.Parent != null)
+                return;
+            var form = new System.Windows.Forms.Form { Text = uPhoto.TR.Tree.Import_to_Library, ClientSize = Browser.Size };
+            Browser.Dock = System.Windows.Forms.DockStyle.Fill;
+            form.Controls.Add(Browser);
+            form.FormClosed += (sender, e) => form.Controls.Remove(Browser);
+            form.Show();
         }
 
         public Calretec.UI.DriveNode McBrowser { get; set; }
