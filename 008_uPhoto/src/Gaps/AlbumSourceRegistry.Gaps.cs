@@ -111,20 +111,27 @@ sealed partial class AlbumSourceRegistry
 		return new List<IThumbObject>();
 	}
 
+	/// <summary>
+	/// The state shows the items in the order and groups its filter chooses (ThumbnailOrder), each
+	/// item a new thumbnail.
+	/// </summary>
 	private static void Fill(uState state, List<IThumbObject> items)
 	{
 		void Apply()
 		{
-			state.Thumbs.Clear();
-			foreach (IThumbObject item in items)
-				state.Thumbs.AddNotNull(ThumbInfo.CreateThumbInfoEmpty(item, true));
+			Show(state, ThumbnailOrder.Arrange(items, state.GetFilter(), Grouping(state)), item => ThumbInfo.CreateThumbInfoEmpty(item, true));
 			state.Selection.Clear();
 			Messages.Instance.Publish(new ThumbnailsViewRefreshWithThumbnails());
 		}
+		OnUiThread(Apply);
+	}
+
+	private static void OnUiThread(Action apply)
+	{
 		ApplicationModel model = ApplicationModel.CurrentModel;
 		if (model != null && ApplicationModel.DispatcherQueue != null)
-			model.RunOnUiThread(Apply);
+			model.RunOnUiThread(apply);
 		else
-			Apply();
+			apply();
 	}
 }
