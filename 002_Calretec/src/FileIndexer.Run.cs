@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Calretec.BusinessLogic;
+using Calretec.BusinessLogic.Commands;
+using GraphicProcessor;
 using uCoreServices.FAL;
 using uStorage;
 using uStorage.Command;
@@ -89,6 +91,20 @@ internal sealed partial class FileIndexer
 			return;
 		}
 
+		if (file.StorageType == FALStorage.WPD)
+		{
+			IndexDeviceFile(file);
+			return;
+		}
+		IndexReadableFile(file, file);
+	}
+
+	/// <summary>
+	/// Indexes file, read by its path; original is the file the import was given (the device
+	/// file that file was copied from, else file itself): skipped lists and events name it.
+	/// </summary>
+	private void IndexReadableFile(FileInfoExt file, FileInfoExt original)
+	{
 		PictureFile existing;
 		using (new DBSessionRead(DBInstance))
 		{
@@ -110,7 +126,7 @@ internal sealed partial class FileIndexer
 		if (pic == null)
 		{
 			Interlocked.Increment(ref jobState.failedCount);
-			jobState.Result.SkippedFiles.Add(file);
+			jobState.Result.SkippedFiles.Add(original);
 			return;
 		}
 
@@ -118,7 +134,7 @@ internal sealed partial class FileIndexer
 		if (!jobState.Interaction.ShouldImportFile(pic, false))
 		{
 			Interlocked.Increment(ref jobState.skippedCount);
-			jobState.Result.SkippedFiles.Add(file);
+			jobState.Result.SkippedFiles.Add(original);
 			if (!existed)
 			{
 				using (new DBSessionWrite(DBInstance))
@@ -143,20 +159,64 @@ internal sealed partial class FileIndexer
 			jobState.importedFiles.Add(pic);
 			Interlocked.Increment(ref jobState.newCount);
 			// A photo on a memory card, a disc or (unless the settings say no) a network share is
-			// copied into the local photo store, and the library keeps the copy.
-			if (!existed && uCoreServices.FileImporter.CheckIfNeedCopyExportedFileLocaly(file, localStorePath, copyFromNetwork, true) && !KeepLocalCopy(pic, file))
+			// copied into the local photo store, and the library keeps the copy; so is a device file's copy.
+			if (!existed && (file != original || uCoreServices.FileImporter.CheckIfNeedCopyExportedFileLocaly(file, localStorePath, copyFromNetwork, true)) && !KeepLocalCopy(pic, file))
 			{
 				Interlocked.Increment(ref jobState.failedCount);
 				return;
 			}
 			if (jobState.Request.StoreEventInDB)
 			{
-				jobState.AddToEvent(pic, !existed, file);
+				jobState.AddToEvent(pic, !existed, original);
 			}
 		}
 
 		int done = Interlocked.Increment(ref jobState.importedCount);
 		jobState.Job.ReportPictureProgress(done, pic);
+	}
+
+	/// <summary>
+	/// A file on a portable device (a camera or phone read through the shell) has no path to read:
+	/// it is copied off the device (CommandCopyShellItem) under its own name into a folder of its
+	/// own in the temporary folder, the copy is indexed (the library keeps its copy in the local
+	/// photo store under that name) and the temporary folder is removed. A failed copy counts as
+	/// failed; error 0x80070141 (the iPhone's) stops the import.
+	/// </summary>
+	private void IndexDeviceFile(FileInfoExt file)
+	{
+		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString());
+		try
+		{
+			System.IO.Directory.CreateDirectory(folder);
+			var cmd = (CommandCopyShellItem)ShellCommandBase.RunCommand(new CommandCopyShellItem
+			{
+				Input = new CommandCopyShellItem.InputParams { Folder = folder, Filename = file.Name, ShellItem = file.ShellItem },
+			});
+			if (cmd.Output.Succedeed)
+			{
+				IndexReadableFile(new FileInfoExt(System.IO.Path.Combine(folder, file.Name)), file);
+				return;
+			}
+			uCoreServices.Logger.Logger.Append(file.FullName + " " + cmd.Output.Message);
+			Interlocked.Increment(ref jobState.failedCount);
+			jobState.Result.SkippedFiles.Add(file);
+			if (cmd.Output.Error_0x80070141)
+			{
+				uCoreServices.FileImporter.ShowIPhoneError?.Invoke(this, EventArgs.Empty);
+				jobState.Job.RequestStop();
+			}
+		}
+		finally
+		{
+			try
+			{
+				System.IO.Directory.Delete(folder, true);
+			}
+			catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException)
+			{
+				uCoreServices.Logger.Logger.Append(ex.ToString());
+			}
+		}
 	}
 
 	/// <summary>
