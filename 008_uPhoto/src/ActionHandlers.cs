@@ -1041,6 +1041,8 @@ internal static partial class ActionHandlers
   {
     TroubleshootingForm troubleshootingForm = new TroubleshootingForm();
     troubleshootingForm.SetCloseAction(new EventHandler(ActionHandlers.OnTroubleshootingClosed));
+    troubleshootingForm.WriteLogRequested = new EventHandler(ActionHandlers.OnTroubleshootingWriteLog);
+    troubleshootingForm.RemoveFacesRequested = new EventHandler(ActionHandlers.OnTroubleshootingRemoveFaces);
     troubleshootingForm.Show();
   }
 

@@ -25,6 +25,9 @@ partial class TroubleshootingForm
 		Controls.Add(chkWriteLog);
 		btnRemoveFaces.Location = new global::System.Drawing.Point(12, 162);
 		Controls.Add(btnRemoveFaces);
+		// The form only collects the choices; the host does the work (WriteLogRequested, RemoveFacesRequested).
+		chkWriteLog.CheckedChanged += (sender, e) => WriteLogRequested?.Invoke(chkWriteLog, e);
+		btnRemoveFaces.Click += (sender, e) => RemoveFacesRequested?.Invoke(this, e);
 		btnClose.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
 		CancelButton = btnClose;
 		ClientSize = new global::System.Drawing.Size(400, 204);

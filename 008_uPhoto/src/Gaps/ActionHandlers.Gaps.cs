@@ -188,6 +188,33 @@ internal static partial class ActionHandlers
     Messages.Instance.Publish(new ThumbnailsViewRefresh());
   }
 
+  /// <summary>
+  /// The troubleshooting window's "write to diagnostic log" switch (the sender is its check box);
+  /// the log is switched on before the "on" line and off after the "off" line, as frmTroubleshooting does.
+  /// </summary>
+  internal static void OnTroubleshootingWriteLog(object sender, EventArgs e)
+  {
+    if ((sender as CheckBox)?.Checked == true)
+    {
+      Calretec.UI.Jobs.Job_Diagnostic.DiagnosticOn = true;
+      Calretec.UI.Jobs.Job_Diagnostic.Log("Diagnostic log is on");
+    }
+    else
+    {
+      Calretec.UI.Jobs.Job_Diagnostic.Log("Diagnostic log is off");
+      Calretec.UI.Jobs.Job_Diagnostic.DiagnosticOn = false;
+    }
+  }
+
+  /// <summary>The troubleshooting window's "remove faces": after a confirmation every face leaves the library, as frmTroubleshooting does.</summary>
+  internal static void OnTroubleshootingRemoveFaces(object sender, EventArgs e)
+  {
+    if (MessageBox.Show(uPhoto.TR.frmTroubleshooting.You_are_about_to_remove, string.Empty, MessageBoxButtons.YesNo) != DialogResult.Yes)
+      return;
+    DBInstance.ExecCommand(new Face_RemoveAllFaces());
+    MessageBox.Show(uPhoto.TR.frmTroubleshooting.Faces_are_removed);
+  }
+
   /// <summary>Opens a smart album in the album dialog; after OK the library and the album's view are shown again.</summary>
   internal static void EditSmartAlbum(SmartAlbum smartAlbum)
   {
