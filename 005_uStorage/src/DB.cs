@@ -185,7 +185,13 @@ namespace uStorage
         /// <summary>
         /// Deletes the library, so the next start will open an empty one.
         /// </summary>
-        public static void ClearLibrary()
+        public static void ClearLibrary() => RestoreLibrary(DbStorage.DeleteLibrary);
+
+        /// <summary>
+        /// Puts other library files (a library backup's) in place of the current ones and opens
+        /// the library from them; <see cref="ClearLibrary"/> puts an empty folder in their place.
+        /// </summary>
+        public static void RestoreLibrary(Action putFiles)
         {
             if (!IsLoaded)
             {
@@ -204,7 +210,7 @@ namespace uStorage
                     db._writesStopped = true;
                     try
                     {
-                        DbStorage.DeleteLibrary();
+                        putFiles();
                     }
                     catch
                     {

@@ -31,6 +31,7 @@ partial class LibraryBackupDialog
 		changeButton.Location = new global::System.Drawing.Point(12, 162);
 		Controls.Add(changeButton);
 		backupPathTextBox.Location = new global::System.Drawing.Point(12, 192);
+		backupPathTextBox.ReadOnly = true;
 		Controls.Add(backupPathTextBox);
 		thisBackupPathLabel.Location = new global::System.Drawing.Point(12, 222);
 		Controls.Add(thisBackupPathLabel);
