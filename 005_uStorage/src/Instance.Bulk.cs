@@ -451,7 +451,7 @@ namespace uStorage
 
             if (Settings.ProjectSettings.TreePanel.AlbumsSort == Tree_SortAlbums.Newest)
             {
-                // DateCreation puts the newest album first; equal dates are ordered by name.
+                // Newest puts the newest album first; equal dates are ordered by name.
                 sortedAlbums = albums.OrderByDescending(x => x.CreatedOn).ThenBy(x => x.Name).Cast<DbBase>().ToList();
             }
             else if (Settings.ProjectSettings.TreePanel.AlbumsSort == Tree_SortAlbums.Oldest)
@@ -624,11 +624,11 @@ namespace uStorage
             switch (Settings.ProjectSettings.TreePanel.FoldersSort)
             {
                 case Tree_SortAlbums.RecentChanged:
-                    // DateAsc compares b to a on DateChanged, so the most recently changed folder
+                    // RecentChanged compares b to a on DateChanged, so the most recently changed folder
                     // comes first.
                     return (a, b) => ((VirtualFolderNode)b).DateChanged.CompareTo(((VirtualFolderNode)a).DateChanged);
                 case Tree_SortAlbums.Oldest:
-                    // DateDesc compares a to b on DateCreated, so the oldest folder comes first;
+                    // Oldest compares a to b on DateCreated, so the oldest folder comes first;
                     // the same pairing of name and direction is used for albums in
                     // Folder_GetContentSorted.
                     return (a, b) => ((VirtualFolderNode)a).DateCreated.CompareTo(((VirtualFolderNode)b).DateCreated);

@@ -6,10 +6,6 @@ partial class AlbumCreateDialog
 	private void InitializeComponent()
 	{
 		components = new global::System.ComponentModel.Container();
-		mActiveControl = new global::System.Windows.Forms.Control();
-		mSmartAlbumControl = new global::uPhoto.UI.ucView_SmartAlbum();
-		mFolderControl = new global::uPhoto.UI.ucView_Folder();
-		mLiveAlbumControl = new global::uPhoto.UI.ucView_LiveAlbum();
 		panel2 = new global::System.Windows.Forms.Panel();
 		panel1 = new global::System.Windows.Forms.Panel();
 		panel3 = new global::System.Windows.Forms.Panel();
@@ -21,8 +17,6 @@ partial class AlbumCreateDialog
 		panel4 = new global::System.Windows.Forms.Panel();
 		panelLiveAlbum = new global::uPhoto.Controls.WButton();
 		SuspendLayout();
-		mActiveControl.Location = new global::System.Drawing.Point(12, 12);
-		Controls.Add(mActiveControl);
 		panel2.Location = new global::System.Drawing.Point(12, 42);
 		Controls.Add(panel2);
 		panel1.Location = new global::System.Drawing.Point(12, 72);

@@ -139,12 +139,11 @@ internal sealed class BatchRenameDialog : FormTR
                 continue;
             try
             {
-                if (File.Exists(target))
-                    throw new IOException("target exists");
                 File.Move(source, target);
                 using (new DBSessionWrite(DBInstance))
                 {
                     picture.SetSecondPath(new FileInfoExt(target));
+                    DBInstance.Executor.ChangeConstraint(source, picture);
                     DBInstance.ExecCommand(new DbPhysical_SetName(picture, newName));
                 }
             }

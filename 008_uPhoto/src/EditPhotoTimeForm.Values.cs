@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using uStorage.Data;
 
@@ -13,11 +12,11 @@ partial class EditPhotoTimeForm
 	public void SetSource(List<PictureFile> files)
 	{
 		pictures = files;
-		earliestDate = files.Min(p => p.CreationTime);
-		latestDate = files.Max(p => p.CreationTime);
-		labelCurrentRange.Text = $"{earliestDate:g} - {latestDate:g}";
-		pickerEarliest.Value = earliestDate;
-		pickerNewDate.Value = earliestDate;
+		PictureFile.Calculate_Dates(files, out earliestDate, out latestDate);
+		labelCurrentRange.Text = string.Format(jx.byw(-1980256850), earliestDate.ToString(jx.byw(-1980282342)), latestDate.ToString(jx.byw(-1980282342)));
+		// A photo with no usable date lies below the pickers' MinDate, which a picker refuses.
+		pickerEarliest.Value = earliestDate < pickerEarliest.MinDate ? pickerEarliest.MinDate : earliestDate;
+		pickerNewDate.Value = pickerEarliest.Value;
 		radioShift.Checked = true;
 		buttonDone.DialogResult = DialogResult.OK;
 	}

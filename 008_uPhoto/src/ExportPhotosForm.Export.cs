@@ -87,7 +87,6 @@ internal sealed partial class ExportPhotosForm
     {
         isFormComplete = true;
         btnCancel.Enabled = false;
-        resultMsg1 = string.Format(TR.frmExportPhotos.Export_0_with_total_size_1, _totalExported, string.Empty).Trim();
         lblStatus.Text = destination;
     }
 }

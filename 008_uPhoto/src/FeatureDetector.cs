@@ -1,4 +1,6 @@
 using System;
+using uStorage.Data.Keywords;
+using uPhoto.RegistryLib;
 
 static class FeatureDetector
 {

@@ -9,6 +9,7 @@ using uCoreServices.Interfaces;
 using uCoreServices.Logger;
 using uCoreServices.Server;
 using uCoreServices.TreeView;
+using uCoreServices.WIN32;
 using uPhoto;
 using uPhoto.Controls;
 using uStorage;

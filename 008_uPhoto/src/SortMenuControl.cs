@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using uCoreServices;
 using uPhoto;
 
-internal sealed partial class SortMenuControl : Calretec.UI.FormTR
+internal sealed partial class SortMenuControl : FormBase
 {
 	public EventHandler<SortFilter> SortChanged;
 

@@ -4,15 +4,17 @@ using uCoreServices;
 using uCoreServices.FAL;
 using uPhoto;
 using uPhoto.Controls;
+using uPhoto.Tasks;
+using uStorage.BusinessLogic;
 using uStorage.Data;
 
 /// <summary>
 /// Import pipeline: each ThumbInfo expands into new files, metadata is read for each file, and each
 /// result is reported as an import state.
 /// </summary>
-internal sealed partial class ThumbnailPipeline
+internal sealed class ThumbnailPipeline
 {
-    internal static Calretec.Jobs.LiveAlbum_Updater ThumbContext;
+    internal static AlbumImportScheduler ThumbContext;
     internal static ScheduledScanJob ThumbStore;
     internal static readonly BufferBlock<ThumbInfo> ThumbInputBlock;
 

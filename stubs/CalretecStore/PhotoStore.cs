@@ -1,5 +1,5 @@
 // Stand-in for the store plug-in (ImageLab2.PhotoStore in calretec_store.dll), which ucStoreView
-// loads by reflection. It talks to no server and sells nothing: every product answers unpaid.
+// loads by reflection. It talks to no server and sells nothing: its main view is an empty panel.
 using System;
 using System.Windows.Forms;
 
@@ -31,14 +31,6 @@ namespace ImageLab2
 
         public void Open()
         {
-        }
-
-        /// <summary>
-        /// Nothing is ever bought through the stand-in.
-        /// </summary>
-        public bool IsPaid(string productId)
-        {
-            return false;
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Emgu.CV (the OpenCV wrapper; not served here): the face recogniser is an engine,
-// so this is a plain stand-in that holds its settings and runs no model.
+// so this is a plain stand-in that runs no model.
 using System;
 
 namespace Emgu.CV
@@ -18,24 +18,12 @@ namespace Emgu.CV.Dnn
 {
     public enum Backend
     {
-        Default = 0,
-        Halide = 1,
-        InferenceEngine = 2,
         OpenCV = 3,
-        Vkcom = 4,
-        Cuda = 5,
     }
 
     public enum Target
     {
         Cpu = 0,
-        OpenCL = 1,
-        OpenCLFp16 = 2,
-        Myriad = 3,
-        Vulkan = 4,
-        Fpga = 5,
-        Cuda = 6,
-        CudaFp16 = 7,
     }
 }
 
@@ -43,21 +31,12 @@ namespace Emgu.CV
 {
     using Emgu.CV.Dnn;
 
-    /// <summary>The SFace face recogniser: keeps the model path it was given.</summary>
+    /// <summary>The SFace face recogniser: loads no model.</summary>
     public class FaceRecognizerSF : IDisposable
     {
         public FaceRecognizerSF(string model, string config, Backend backendId, Target targetId)
         {
-            Model = model;
-            Config = config;
-            BackendId = backendId;
-            TargetId = targetId;
         }
-
-        public string Model { get; }
-        public string Config { get; }
-        public Backend BackendId { get; }
-        public Target TargetId { get; }
 
         public void Dispose()
         {

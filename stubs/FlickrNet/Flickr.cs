@@ -26,12 +26,9 @@ namespace FlickrNet
         public FlickrApiException(int code, string message) : base(message)
         {
             Code = code;
-            OriginalMessage = message;
         }
 
         public int Code { get; }
-
-        public string OriginalMessage { get; }
     }
 
     public class Photo
@@ -78,12 +75,8 @@ namespace FlickrNet
     {
         public Flickr(string apiKey, string sharedSecret)
         {
-            ApiKey = apiKey;
-            ApiSecret = sharedSecret;
         }
 
-        public string ApiKey { get; set; }
-        public string ApiSecret { get; set; }
         public string OAuthAccessToken { get; set; }
         public string OAuthAccessTokenSecret { get; set; }
 

@@ -54,7 +54,6 @@ namespace Smugger
 
     public class Node
     {
-        public string NodeID { get; set; }
         public string Name { get; set; }
         public Uri WebUri { get; set; }
         public NodeUris Uris { get; set; }
@@ -63,7 +62,6 @@ namespace Smugger
     public class ImageUpload
     {
         public string ImageUri { get; set; }
-        public string AlbumImageUri { get; set; }
     }
 
     public class SmugMugClient

@@ -213,7 +213,6 @@ namespace Microsoft.Graphics.Canvas
 
         public CanvasTextAntialiasing TextAntialiasing { get; set; }
 
-        public CanvasAntialiasing Antialiasing { get; set; }
 
         public void Clear(Color color)
         {
@@ -325,14 +324,6 @@ namespace Microsoft.Graphics.Canvas
         {
         }
 
-        public void FillCircle(Vector2 centerPoint, float radius, Color color)
-        {
-        }
-
-        public void DrawEllipse(Vector2 centerPoint, float radiusX, float radiusY, Color color)
-        {
-        }
-
         public void FillEllipse(Vector2 centerPoint, float radiusX, float radiusY, Color color)
         {
         }
@@ -361,14 +352,6 @@ namespace Microsoft.Graphics.Canvas
         {
         }
 
-        public void DrawSvg(Microsoft.Graphics.Canvas.Svg.CanvasSvgDocument svgDocument, Size viewportSize)
-        {
-        }
-
-        public void DrawSvg(Microsoft.Graphics.Canvas.Svg.CanvasSvgDocument svgDocument, Size viewportSize, Vector2 destinationOffset)
-        {
-        }
-
         public void Flush()
         {
         }
@@ -378,11 +361,6 @@ namespace Microsoft.Graphics.Canvas
         }
     }
 
-    public enum CanvasAntialiasing
-    {
-        Antialiased = 0,
-        Aliased = 1,
-    }
 
     public interface ICanvasBrush : IDisposable
     {
@@ -413,10 +391,6 @@ namespace Microsoft.Graphics.Canvas.Brushes
         }
 
         public CanvasGradientStop[] Stops { get; }
-
-        public Vector2 StartPoint { get; set; }
-
-        public Vector2 EndPoint { get; set; }
 
         public float Opacity { get; set; } = 1f;
 
@@ -460,13 +434,6 @@ namespace Microsoft.Graphics.Canvas.Text
         Aliased = 3,
     }
 
-    public enum CanvasTextTrimmingGranularity
-    {
-        None = 0,
-        Character = 1,
-        Word = 2,
-    }
-
     public sealed class CanvasTextFormat : IDisposable
     {
         public string FontFamily { get; set; } = "Segoe UI";
@@ -482,8 +449,6 @@ namespace Microsoft.Graphics.Canvas.Text
         public CanvasVerticalAlignment VerticalAlignment { get; set; }
 
         public CanvasWordWrapping WordWrapping { get; set; }
-
-        public CanvasTextTrimmingGranularity TrimmingGranularity { get; set; }
 
         public void Dispose()
         {
@@ -501,7 +466,6 @@ namespace Microsoft.Graphics.Canvas.Text
         {
             Text = textString ?? string.Empty;
             Format = textFormat ?? new CanvasTextFormat();
-            RequestedSize = new Size(requestedWidth, requestedHeight);
             double charWidth = Format.FontSize * 0.55;
             double lineHeight = Format.FontSize * 1.33;
             double width = Text.Length * charWidth;
@@ -525,8 +489,6 @@ namespace Microsoft.Graphics.Canvas.Text
         public string Text { get; }
 
         public CanvasTextFormat Format { get; }
-
-        public Size RequestedSize { get; set; }
 
         public Rect LayoutBounds { get; }
 
@@ -557,11 +519,6 @@ namespace Microsoft.Graphics.Canvas.Svg
             this.document = document;
         }
 
-        public static CanvasSvgDocument LoadFromXml(ICanvasResourceCreator resourceCreator, string xmlString)
-        {
-            return new CanvasSvgDocument(System.Xml.Linq.XDocument.Parse(xmlString));
-        }
-
         public static global::Windows.Foundation.IAsyncOperation<CanvasSvgDocument> LoadAsync(ICanvasResourceCreator resourceCreator, IRandomAccessStream stream)
         {
             return Task.Run(() =>
@@ -570,8 +527,6 @@ namespace Microsoft.Graphics.Canvas.Svg
                 return new CanvasSvgDocument(System.Xml.Linq.XDocument.Load(s));
             }).AsAsyncOperation();
         }
-
-        public string GetXml() => document.ToString();
 
         public CanvasSvgNamedElement FindElementById(string id)
         {
@@ -606,46 +561,23 @@ namespace Microsoft.Graphics.Canvas.Svg
         {
             element.SetAttributeValue(attributeName, attributeValue);
         }
-
-        public string GetStringAttribute(string attributeName) => (string)element.Attribute(attributeName);
     }
 }
 
 namespace Microsoft.Graphics.Canvas.UI.Xaml
 {
-    /// <summary>Arguments of a canvas Draw event.</summary>
+    /// <summary>Arguments of a canvas Draw event. Nothing calls its members: the program only
+    /// names this namespace in a using directive.</summary>
     public sealed class CanvasDrawEventArgs : EventArgs
     {
-        public CanvasDrawEventArgs(CanvasDrawingSession drawingSession)
-        {
-            DrawingSession = drawingSession;
-        }
-
-        public CanvasDrawingSession DrawingSession { get; }
     }
 }
 
 namespace Microsoft.Graphics.Canvas.Geometry
 {
-    public enum CanvasCapStyle
+    /// <summary>How lines are stroked. Nothing calls its members: the program only names this
+    /// namespace in a using directive.</summary>
+    public sealed class CanvasStrokeStyle
     {
-        Flat = 0,
-        Square = 1,
-        Round = 2,
-        Triangle = 3,
-    }
-
-    /// <summary>How lines are stroked: their caps and dashes.</summary>
-    public sealed class CanvasStrokeStyle : IDisposable
-    {
-        public CanvasCapStyle StartCap { get; set; }
-
-        public CanvasCapStyle EndCap { get; set; }
-
-        public float[] CustomDashStyle { get; set; }
-
-        public void Dispose()
-        {
-        }
     }
 }

@@ -1,9 +1,6 @@
 // Stand-in for Win2D (Microsoft.Graphics.Canvas.Effects): effect graphs keep their properties and
 // sources; nothing is rendered.
 using System;
-using System.Collections.Generic;
-using System.Numerics;
-using Windows.Foundation;
 
 namespace Microsoft.Graphics.Canvas.Effects
 {
@@ -30,8 +27,6 @@ namespace Microsoft.Graphics.Canvas.Effects
 
     public abstract class EffectBase : ICanvasImage
     {
-        public bool CacheOutput { get; set; }
-
         public CanvasBufferPrecision? BufferPrecision { get; set; }
 
         public void Dispose()
@@ -52,8 +47,6 @@ namespace Microsoft.Graphics.Canvas.Effects
     {
         public ICanvasImage Source { get; set; }
 
-        public Matrix3x2 TransformMatrix { get; set; } = Matrix3x2.Identity;
-
         public CanvasImageInterpolation InterpolationMode { get; set; }
 
         public EffectBorderMode BorderMode { get; set; }
@@ -65,37 +58,11 @@ namespace Microsoft.Graphics.Canvas.Effects
     {
         public ICanvasImage Source { get; set; }
 
-        public Rect SourceRectangle { get; set; }
-
         public EffectBorderMode BorderMode { get; set; }
     }
 
-    public sealed class ColorManagementProfile : IDisposable
+    public sealed class ColorManagementProfile
     {
-        public ColorManagementProfile(CanvasColorSpace colorSpace)
-        {
-            ColorSpace = colorSpace;
-        }
-
-        public static ColorManagementProfile CreateCustom(byte[] iccProfile)
-        {
-            return new ColorManagementProfile(CanvasColorSpace.Custom) { IccProfile = iccProfile };
-        }
-
-        public CanvasColorSpace ColorSpace { get; }
-
-        public byte[] IccProfile { get; private set; }
-
-        public void Dispose()
-        {
-        }
-    }
-
-    public enum CanvasColorSpace
-    {
-        Custom = 0,
-        Srgb = 1,
-        ScRgb = 2,
     }
 
     public sealed class ColorManagementEffect : EffectBase
@@ -118,21 +85,10 @@ namespace Microsoft.Graphics.Canvas.Effects
     {
         public PixelShaderEffect(byte[] shaderCode)
         {
-            ShaderCode = shaderCode;
         }
-
-        public byte[] ShaderCode { get; }
-
-        public IDictionary<string, object> Properties { get; } = new Dictionary<string, object>();
 
         public ICanvasImage Source1 { get; set; }
 
-        public ICanvasImage Source2 { get; set; }
-
         public EffectBorderMode Source1BorderMode { get; set; }
-
-        public EffectBorderMode Source2BorderMode { get; set; }
-
-        public CanvasImageInterpolation Source1Interpolation { get; set; }
     }
 }

@@ -17,7 +17,7 @@ using System.Threading.Tasks;
 using System.Text;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using static uCoreServices.Settings;
+using uCoreServices.Settings;
 using Calretec.UI;
 using Calretec.Platform;
 using uCoreServices.Text;

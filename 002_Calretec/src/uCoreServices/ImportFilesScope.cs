@@ -16,10 +16,10 @@ using uCoreServices.IO;
 using uCoreServices.Text;
 using uPhoto;
 using uStorage;
-using static uStorage.AppSettings;
+using uStorage.AppSettings;
 using uStorage.Command;
 using uStorage.Data;
-using static uStorage.DB;
+using uStorage.DB;
 
 namespace uCoreServices;
 

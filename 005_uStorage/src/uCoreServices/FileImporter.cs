@@ -4,9 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using uPhoto;
+using uStorage.Code;
 using uStorage.Command;
 using uStorage.Data;
-using static uStorage.Logic;
+using uStorage.Logic;
+using uStorage.Settings;
 using uStorage;
 
 namespace uCoreServices

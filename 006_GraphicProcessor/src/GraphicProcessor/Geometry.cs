@@ -26,9 +26,4 @@ public static class Geometry
                 return rect;
         }
     }
-
-    public static PointF Center(this RectangleF rect)
-    {
-        return new PointF(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
-    }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using Calretec.BusinessLogic;
@@ -79,14 +78,7 @@ internal static partial class ActionHandlers
       action();
       return;
     }
-    try
-    {
-      Process.Start(new ProcessStartInfo(key) { UseShellExecute = true });
-    }
-    catch (Exception ex)
-    {
-      uCoreServices.Logger.Logger.Append(ex.ToString());
-    }
+    Calretec.Platform.Process.StartShell(key);
   }
 
   /// <summary>

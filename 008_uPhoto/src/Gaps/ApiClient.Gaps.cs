@@ -1,13 +1,3 @@
-using System;
-using System.Threading.Tasks;
-using System.Windows.Forms;
-using Calretec.BusinessLogic.Windows.State;
-using Calretec.Models;
-using Calretec.UI.Controller;
-using uCoreServices.Logger;
-using uPhoto;
-using static uCoreServices.Settings;
-
 internal sealed partial class ApiClient
 {
     /// <summary>The machine's identifier, sent with the web requests (set at start).</summary>

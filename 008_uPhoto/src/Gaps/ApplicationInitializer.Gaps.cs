@@ -1,12 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using System.Windows.Forms;
-using Calretec.BusinessLogic.Windows.State;
-using Calretec.Models;
-using Calretec.UI.Controller;
 using uCoreServices.Logger;
-using uPhoto;
-using static uCoreServices.Settings;
 
 namespace Calretec.UI.ApplicationInitializer
 {

@@ -5,14 +5,15 @@ using System.Linq;
 using System.Windows.Forms;
 using GraphicProcessor.JpegProcessor;
 using uCoreServices;
+using uCoreServices.Enumerations;
 using uStorage.Data;
+using uStorage.ViewModel;
+using uCoreServices.Interfaces;
 
 // The export to disc (ExportActions.Action_ExportToDisc): the selected photos are copied, or
 // resized and converted to JPEG, into a folder chosen in ExportPhotosForm.
 sealed partial class ExportActions
 {
-	private static readonly string[] RawAndHeic = { ".heic", ".heif", ".cr2", ".cr3", ".nef", ".arw", ".dng", ".orf", ".rw2", ".raf", ".pef", ".srw" };
-
 	/// <summary>Exports the selection; onlyPhotos leaves out the files of selected albums and events.</summary>
 	internal static void ExportFiles(bool onlyPhotos)
 	{
@@ -39,8 +40,7 @@ sealed partial class ExportActions
 			string source = picture.FullFilePath;
 			if (!File.Exists(source))
 				continue;
-			bool isVideo = picture is uCoreServices.Interfaces.IVideoFile;
-			bool toJpeg = !isVideo && (!options.Original || (convert && RawAndHeic.Contains(Path.GetExtension(source).ToLowerInvariant())));
+			bool toJpeg = ToJpeg(picture, options, convert);
 			string name = toJpeg ? Path.GetFileNameWithoutExtension(source) + ".jpg" : Path.GetFileName(source);
 			string target = Path.Combine(destination, name);
 			if (File.Exists(target))
@@ -82,6 +82,63 @@ sealed partial class ExportActions
 			}
 			form.ReportProgress(name);
 		}
+	}
+
+	/// <summary>
+	/// The people menu's export (frmExportPhotos' start): the photos the chosen people (or faces)
+	/// appear in are copied into the folder, resized as asked; with the form's CutFaces set, each
+	/// face's stored clip is written instead.
+	/// </summary>
+	internal static void ExportPeople(List<uPhoto.Controls.ThumbInfo> chosen, string destination, Calretec.UI.frmExportPhotos form, JpegResizeOptions options, bool convert)
+	{
+		List<FaceViewModel> faces = new List<FaceViewModel>();
+		using (new uStorage.DBSessionRead(uStorage.DB.DBInstance))
+		{
+			foreach (IThumbObject obj in chosen.Select(x => x.DBObject))
+			{
+				if (obj is FaceViewModel face)
+					faces.Add(face);
+				else if (obj is Person person)
+					faces.AddRange(uStorage.DB.DBInstance.Executor.Faces_PersonGetAllFaces(person, false));
+			}
+		}
+		List<PictureFile> pictures = faces.Select(x => x.File).Where(x => x != null).Distinct().ToList();
+		form.Init_Progress(form.CutFaces ? faces.Count : pictures.Count);
+		int done = 0;
+		if (form.CutFaces)
+		{
+			foreach (FaceViewModel face in faces)
+			{
+				using Stream clip = uStorage.DB.DBInstance.Executor.Thumbnails_FaceGet(face.ObjID);
+				if (clip != null)
+				{
+					using FileStream target = File.Create(FreeName(Path.Combine(destination, (face.Person?.GetName() ?? "face") + ".jpg")));
+					clip.CopyTo(target);
+				}
+				form.ReportProgress(++done);
+			}
+			return;
+		}
+		foreach (PictureFile picture in pictures)
+		{
+			string source = picture.FullFilePath;
+			bool toJpeg = ToJpeg(picture, options, convert);
+			string resized = toJpeg ? JpegResize.ResizeAndSavePhoto(picture, options, false) : null;
+			if (File.Exists(resized ?? source))
+			{
+				string target = FreeName(Path.Combine(destination, toJpeg ? Path.GetFileNameWithoutExtension(source) + ".jpg" : Path.GetFileName(source)));
+				File.Copy(resized ?? source, target);
+				if (resized != null)
+					File.Delete(resized);
+			}
+			form.ReportProgress(++done);
+		}
+	}
+
+	/// <summary>A photo is written as JPEG when resized, or when it is a RAW/HEIC file and convert is set; a video never.</summary>
+	private static bool ToJpeg(PictureFile picture, JpegResizeOptions options, bool convert)
+	{
+		return !(picture is IVideoFile) && (!options.Original || (convert && picture.PictureFormat is BinaryFormat.Raw or BinaryFormat.Heic or BinaryFormat.HeifGroup));
 	}
 
 	/// <summary>"name (2).ext", "name (3).ext", ... the first that does not exist.</summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using Calretec.Models;
 using Calretec.Platform.Win;
@@ -83,19 +82,13 @@ internal static partial class ThumbnailRotation
             }
             else
             {
-                int space = command.IndexOf(' ');
+                // A bare program path (GetApplicationDescriptor) may hold spaces itself.
+                int space = System.IO.File.Exists(command) ? -1 : command.IndexOf(' ');
                 executable = space < 0 ? command : command.Substring(0, space);
                 arguments = space < 0 ? string.Empty : command.Substring(space + 1).Trim();
             }
             arguments = arguments.Contains("%1") ? arguments.Replace("%1", file) : (arguments + " \"" + file + "\"").Trim();
-            try
-            {
-                Process.Start(new ProcessStartInfo(executable, arguments) { UseShellExecute = true });
-            }
-            catch (Exception ex)
-            {
-                uCoreServices.Logger.Logger.Append(ex.ToString());
-            }
+            Calretec.Platform.Process.StartShell(executable, arguments);
         }
     }
 }

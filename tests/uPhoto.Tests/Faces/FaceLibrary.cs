@@ -67,11 +67,6 @@ namespace uPhoto.Tests.Faces
 			{
 			}
 
-			public uCoreServices.BusinessLogic.IRecreateThumbnailAndMetadataResult RecreateThumbnailAndMetadata(FileInfoExt fullPath) => throw new NotSupportedException();
-			public MemoryStream GDI_GetAlbumThumb(byte[] array) => throw new NotSupportedException();
-			public void SquareThumbSized(string FilePath, int ThumbnailSize, out bool Result, out MemoryStream Stream) => throw new NotSupportedException();
-			public void WriteKeywords(string fullPath, List<string> keywords) => throw new NotSupportedException();
-			public void WriteRatings(string fullPath, int rating) => throw new NotSupportedException();
 		}
 	}
 }

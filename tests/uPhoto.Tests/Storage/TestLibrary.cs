@@ -108,10 +108,5 @@ namespace uPhoto.Tests.Storage
 		}
 
 		public void PersonThumb(InstanceExecutor executor, uStorage.ViewModel.FaceViewModel face) => throw new NotSupportedException();
-		public IRecreateThumbnailAndMetadataResult RecreateThumbnailAndMetadata(FileInfoExt fullPath) => throw new NotSupportedException();
-		public MemoryStream GDI_GetAlbumThumb(byte[] array) => throw new NotSupportedException();
-		public void SquareThumbSized(string FilePath, int ThumbnailSize, out bool Result, out MemoryStream Stream) => throw new NotSupportedException();
-		public void WriteKeywords(string fullPath, List<string> keywords) => throw new NotSupportedException();
-		public void WriteRatings(string fullPath, int rating) => throw new NotSupportedException();
 	}
 }

@@ -176,7 +176,7 @@ namespace uCoreServices.FAL
         /// <summary>A folder found through the shell on the given disk.</summary>
         public static DirectoryInfoExt FromShellObject(Microsoft.WindowsAPICodePack.Shell.ShellObject item, string diskName)
         {
-            return new DirectoryInfoExt(item.ParsingName) { ShellItem = item };
+            return new DirectoryInfoExt(item.ParsingName) { ShellItem = item, DiskName = diskName };
         }
     }
 

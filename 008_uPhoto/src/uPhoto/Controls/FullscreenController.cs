@@ -6,12 +6,10 @@ using Microsoft.UI.Windowing;
 /// </summary>
 internal static class FullscreenController
 {
-    /// <summary>The main window; set by the window when it opens.</summary>
-    internal static Microsoft.UI.Xaml.Window ShellWindow;
-
     internal static void ResizeOrRestoreShellView()
     {
-        AppWindow window = ShellWindow?.AppWindow;
+        // The main window, as MainWindow hands it to its CalvazoViewModel.
+        AppWindow window = (Calretec.Models.ApplicationModel.CurrentModel?.MainViewModel?.Window as Microsoft.UI.Xaml.Window)?.AppWindow;
         if (window == null)
         {
             return;

@@ -1,38 +1,19 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace Calretec.Platform.Win
 {
 	/// <summary>
-	/// Screen metrics read through GDI.
+	/// Screen metrics, read through the monitor calls EnvironmentHelper declares.
 	/// </summary>
 	public static class GDI
 	{
-		private const int LOGPIXELSX = 88;
-
-		[DllImport("user32.dll")]
-		private static extern IntPtr GetDC(IntPtr hWnd);
-
-		[DllImport("user32.dll")]
-		private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
-
-		[DllImport("gdi32.dll")]
-		private static extern int GetDeviceCaps(IntPtr hdc, int nIndex);
-
 		/// <summary>
-		/// The horizontal DPI of the screen (96 at 100 %).
+		/// The horizontal DPI of the primary screen (96 at 100 %); 0 when it can't be read.
 		/// </summary>
 		public static float GetDPI()
 		{
-			IntPtr hdc = GetDC(IntPtr.Zero);
-			try
-			{
-				return GetDeviceCaps(hdc, LOGPIXELSX);
-			}
-			finally
-			{
-				ReleaseDC(IntPtr.Zero, hdc);
-			}
+			IntPtr monitor = EnvironmentHelper.MonitorFromWindow(IntPtr.Zero, EnvironmentHelper.MONITOR_DEFAULTTOPRIMARY);
+			return EnvironmentHelper.GetDpiForMonitor(monitor, EnvironmentHelper.Monitor_DPI_Type.MDT_Effective_DPI, out uint dpiX, out _) == 0 ? dpiX : 0;
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace uPhoto.Controls
     /// </summary>
     public partial class ThumbViewGL
     {
-        /// <summary>The thumbnails a search marked; Clear returns the (now empty) set to apply.</summary>
+        /// <summary>The thumbnails a search marked (nothing in the tree marks any); Clear returns the empty set to apply.</summary>
         private readonly HighlightSet SearchHighlights = new HighlightSet();
 
         /// <summary>The scroll tracker of the composition world; none is made, so it stays null.</summary>
@@ -28,13 +28,7 @@ namespace uPhoto.Controls
 
         private sealed class HighlightSet
         {
-            private readonly List<ThumbInfo> items = new List<ThumbInfo>();
-
-            public List<ThumbInfo> Clear()
-            {
-                items.Clear();
-                return new List<ThumbInfo>(items);
-            }
+            public List<ThumbInfo> Clear() => new List<ThumbInfo>();
         }
 
         /// <summary>Shows the given thumbnails as highlighted.</summary>
@@ -304,6 +298,7 @@ namespace uPhoto.Controls
             }
 
             Calretec.UI.frmExportPhotos form = new Calretec.UI.frmExportPhotos { CutFaces = cutFaces };
+            form.OnStartExportDelegate += (path, ui, resize, rawToJpeg) => ExportActions.ExportPeople(list, path, ui, resize, rawToJpeg);
             form.Init(0, list.Count);
             form.ShowDialog();
         }

@@ -9,7 +9,7 @@ using System.Linq;
 using System.Windows.Forms;
 using uCoreServices;
 using uCoreServices.Interfaces;
-using static uCoreServices.Settings;
+using uCoreServices.Settings;
 using uCoreServices.TreeView;
 using uStorage;
 using uStorage.Data;
@@ -34,10 +34,10 @@ namespace uPhoto.Controls
         #endregion
 
         #region PUBLIC STYLE SETTINGS
-        public Font FontSection = FontManager.GetFont(FontFamilies.LucidaSans, (float)Palette.FontSizesLarge[uCoreServices.Settings.ProjectSettings.TreePanel.FontMagnification],
+        public Font FontSection = FontManager.GetFont(FontFamilies.LucidaSans, (float)Palette.FontSizesLarge[ProjectSettings.TreePanel.FontMagnification],
                                                                                                         FontStyle.Regular,
                                                                                                         FontScale.NoScale);
-        public Font FontElement = FontManager.GetFont(FontManager.DPIScaleFactor > 1 ? FontFamilies.LucidaSans : FontFamilies.LucidaSans, (float)Palette.FontSizes[uCoreServices.Settings.ProjectSettings.TreePanel.FontMagnification],
+        public Font FontElement = FontManager.GetFont(FontManager.DPIScaleFactor > 1 ? FontFamilies.LucidaSans : FontFamilies.LucidaSans, (float)Palette.FontSizes[ProjectSettings.TreePanel.FontMagnification],
                                                                                                         FontStyle.Regular,
                                                                                                         FontScale.NoScale);
         public Font FontBadge = FontManager.GetFont(FontFamilies.LucidaSans, 7f,
@@ -762,7 +762,7 @@ namespace uPhoto.Controls
 
             // Because && binds before ||, month and year folders always ask for a cover. The cover
             // setting only applies to the title type.
-            if (uTreeNodeDB.CollectionType == CollectionType.FolderTimelineMonth || uTreeNodeDB.CollectionType == CollectionType.FolderTimelineYear || uTreeNodeDB.CollectionType == CollectionType.PROGRAM_TIMELINE_TITLE && uCoreServices.Settings.ProjectSettings.TreePanel.FoldersCover != Tree_FoldersCover.Nothing)
+            if (uTreeNodeDB.CollectionType == CollectionType.FolderTimelineMonth || uTreeNodeDB.CollectionType == CollectionType.FolderTimelineYear || uTreeNodeDB.CollectionType == CollectionType.PROGRAM_TIMELINE_TITLE && ProjectSettings.TreePanel.FoldersCover != Tree_FoldersCover.Nothing)
             {
                 icon = OnAlbumMiniCoverRequested(k);
 
@@ -837,7 +837,7 @@ namespace uPhoto.Controls
             int scrollBarWidth = (scrollBar is not null ? scrollBar.Visible ? scrollBar.Width : 0 : 0);
 
             float badgeLeft = this.Width - scrollBarWidth - badgeWidth - margin;
-            GraphicsPath badgePath = ButtonIOS.GetPath(new RectangleF(badgeLeft, top + (itemHeight - badgeHeight) / 2, badgeWidth, badgeHeight), badgeHeight / 2, badgeHeight / 2, true, true, true, true);
+            GraphicsPath badgePath = global::mo.cuz(new RectangleF(badgeLeft, top + (itemHeight - badgeHeight) / 2, badgeWidth, badgeHeight), badgeHeight / 2, badgeHeight / 2, true, true, true, true);
 
             // The translucent black fill lets the badge read on both selected and plain rows.
             g.FillPath(new SolidBrush(Color.FromArgb(80, Color.Black)), badgePath);
@@ -1260,22 +1260,22 @@ namespace uPhoto.Controls
         {
             if (sender == menuLayoutList)
             {
-                uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested = false;
+                ProjectSettings.TreePanel.LayoutNested = false;
                 OnFoldersLayoutChange?.Invoke(null, null);
             }
             else if (sender == menuLayoutTree)
             {
-                uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested = true;
+                ProjectSettings.TreePanel.LayoutNested = true;
                 OnFoldersLayoutChange?.Invoke(null, null);
             }
             else if (sender == menuCoverNothing)
-                uCoreServices.Settings.ProjectSettings.TreePanel.FoldersCover = Tree_FoldersCover.Nothing;
+                ProjectSettings.TreePanel.FoldersCover = Tree_FoldersCover.Nothing;
 
             else if (sender == menuCoverProgram)
-                uCoreServices.Settings.ProjectSettings.TreePanel.FoldersCover = Tree_FoldersCover.FirstProgram;
+                ProjectSettings.TreePanel.FoldersCover = Tree_FoldersCover.FirstProgram;
 
             else if (sender == menuCoverFirstImage)
-                uCoreServices.Settings.ProjectSettings.TreePanel.FoldersCover = Tree_FoldersCover.FirstImage;
+                ProjectSettings.TreePanel.FoldersCover = Tree_FoldersCover.FirstImage;
 
             Refresh();
         }
@@ -1302,19 +1302,19 @@ namespace uPhoto.Controls
 
         private void SortAlbumsByName_Click(object sender, EventArgs e)
         {
-            uCoreServices.Settings.ProjectSettings.TreePanel.AlbumsSort = Tree_SortAlbums.ByName;
+            ProjectSettings.TreePanel.AlbumsSort = Tree_SortAlbums.ByName;
             Refresh();
         }
 
         private void SortAlbumsOldest_Click(object sender, EventArgs e)
         {
-            uCoreServices.Settings.ProjectSettings.TreePanel.AlbumsSort = Tree_SortAlbums.Oldest;
+            ProjectSettings.TreePanel.AlbumsSort = Tree_SortAlbums.ByOldest;
             Refresh();
         }
 
         private void SortAlbumsNewest_Click(object sender, EventArgs e)
         {
-            uCoreServices.Settings.ProjectSettings.TreePanel.AlbumsSort = Tree_SortAlbums.Newest;
+            ProjectSettings.TreePanel.AlbumsSort = Tree_SortAlbums.ByNewest;
             Refresh();
         }
 
@@ -1324,29 +1324,29 @@ namespace uPhoto.Controls
         /// </summary>
         private void SortFoldersByName_Click(object sender, EventArgs e)
         {
-            uCoreServices.Settings.ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.ByName;
-            DB.DBInstance.ExecCommand(new uStorage.Command.RebuildFoldersTree(true, uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested));
+            ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.ByName;
+            DB.DBInstance.ExecCommand(new uStorage.Command.RebuildFoldersTree(true, ProjectSettings.TreePanel.LayoutNested));
             Refresh();
         }
 
         private void SortFoldersNewest_Click(object sender, EventArgs e)
         {
-            uCoreServices.Settings.ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.Newest;
-            DB.DBInstance.ExecCommand(new uStorage.Command.RebuildFoldersTree(true, uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested));
+            ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.ByNewest;
+            DB.DBInstance.ExecCommand(new uStorage.Command.RebuildFoldersTree(true, ProjectSettings.TreePanel.LayoutNested));
             Refresh();
         }
 
         private void SortFoldersOldest_Click(object sender, EventArgs e)
         {
-            uCoreServices.Settings.ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.Oldest;
-            DB.DBInstance.ExecCommand(new uStorage.Command.RebuildFoldersTree(true, uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested));
+            ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.ByOldest;
+            DB.DBInstance.ExecCommand(new uStorage.Command.RebuildFoldersTree(true, ProjectSettings.TreePanel.LayoutNested));
             Refresh();
         }
 
         private void SortFoldersRecent_Click(object sender, EventArgs e)
         {
-            uCoreServices.Settings.ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.ByMostRecentlyUsed;
-            DB.DBInstance.ExecCommand(new uStorage.Command.RebuildFoldersTree(true, uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested));
+            ProjectSettings.TreePanel.FoldersSort = Tree_SortAlbums.ByMostRecentlyUsed;
+            DB.DBInstance.ExecCommand(new uStorage.Command.RebuildFoldersTree(true, ProjectSettings.TreePanel.LayoutNested));
             Refresh();
         }
 
@@ -1962,11 +1962,11 @@ namespace uPhoto.Controls
             var menuLocation = e.Location;
             menuLocation.Offset(0, Convert.ToInt32(16));
 
-            menuLayoutList.Checked = uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested == false;
-            menuLayoutTree.Checked = uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested == true;
-            menuCoverNothing.Checked = uCoreServices.Settings.ProjectSettings.TreePanel.FoldersCover == Tree_FoldersCover.Nothing;
-            menuCoverProgram.Checked = uCoreServices.Settings.ProjectSettings.TreePanel.FoldersCover == Tree_FoldersCover.FirstProgram;
-            menuCoverFirstImage.Checked = uCoreServices.Settings.ProjectSettings.TreePanel.FoldersCover == Tree_FoldersCover.FirstImage;
+            menuLayoutList.Checked = ProjectSettings.TreePanel.LayoutNested == false;
+            menuLayoutTree.Checked = ProjectSettings.TreePanel.LayoutNested == true;
+            menuCoverNothing.Checked = ProjectSettings.TreePanel.FoldersCover == Tree_FoldersCover.Nothing;
+            menuCoverProgram.Checked = ProjectSettings.TreePanel.FoldersCover == Tree_FoldersCover.FirstProgram;
+            menuCoverFirstImage.Checked = ProjectSettings.TreePanel.FoldersCover == Tree_FoldersCover.FirstImage;
 
             menuSortFolders.Text = uPhoto.TR.Tree.Sort;
             menuSortFoldersByName.Text = uPhoto.TR.Tree.ByName;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Collections;
 
+using uCoreServices.Logging;
 using uStorage;
 using uStorage.Data;
 using uPhoto;

@@ -1,5 +1,3 @@
-using System;
-
 namespace Calretec.BusinessLogic.FlickrAPI
 {
     public partial class FlickRemotePhotoProxy
@@ -7,6 +5,6 @@ namespace Calretec.BusinessLogic.FlickrAPI
         /// <summary>
         /// The photo info carries no file size.
         /// </summary>
-        public long Size => throw new NotImplementedException();
+        public long Size => 0;
     }
 }

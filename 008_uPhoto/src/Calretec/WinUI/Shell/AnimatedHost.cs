@@ -104,8 +104,6 @@ namespace Calretec.WinUI
             to?.NavigatedTo();
         }
 
-        public object CurrentView => presenter.Content;
-
         public void SetLibraryLoaded()
         {
             libraryLoaded = true;

@@ -16,19 +16,16 @@ namespace Calretec.WinUI.Dialogs
             Loaded += (sender, e) => DispatcherQueue.TryEnqueue(ShowBrowser);
         }
 
-        /// <summary>The folder or drive being browsed for photos to import.</summary>
-        public string SourcePath { get; set; }
-
         /// <summary>
         /// The import screen (a WinForms control, shown in a dialog of its own): a folder browser
         /// whose Import asks for the import of the folders and files picked (ImportRequestRegular).
         /// </summary>
         public uPhoto.Controls.ucImportView Browser { get; } = new uPhoto.Controls.ucImportView();
 
-        /// <summary>Shows the import screen on SourcePath (else the folder last imported from).</summary>
+        /// <summary>Shows the import screen on the folder last imported from.</summary>
         public void ShowBrowser()
         {
-            Browser.FirstPath = SourcePath ?? uCoreServices.Settings.ProjectSettings?.DB.LastImportPath;
+            Browser.FirstPath = uCoreServices.Settings.ProjectSettings?.DB.LastImportPath;
             Browser.OnIsAllowedToStartImport = (drive, e) => ImportHost.MayStart();
             Browser.OnCallStopImport = (sender, e) => ImportHost.Stop(false);
             using (var form = new System.Windows.Forms.Form { Text = uPhoto.TR.Tree.Import_to_Library, ClientSize = Browser.Size })
@@ -67,8 +64,7 @@ namespace Calretec.WinUI.Dialogs
 namespace Calretec.WinUI.MemoryCardBrowser
 {
     /// <summary>
-    /// The memory card / device screen: the drive node it shows (McBrowser) and the drive it was
-    /// last opened on.
+    /// The memory card / device screen: the drive node it shows (McBrowser).
     /// </summary>
     public sealed class McBrowserView : UserControl
     {
@@ -98,8 +94,6 @@ namespace Calretec.WinUI.MemoryCardBrowser
 
         public Calretec.UI.DriveNode McBrowser { get; set; }
 
-        public object Drive { get; private set; }
-
         /// <summary>
         /// The memory card screen (a WinForms control): it lists the drive's photos, hides those the
         /// library holds already and asks for their import (ImportRequestRegular).
@@ -109,7 +103,6 @@ namespace Calretec.WinUI.MemoryCardBrowser
         /// <summary>Shows the given drive (a drive node or its drive) in the memory card screen.</summary>
         public void Update(object drive)
         {
-            Drive = drive;
             uCoreServices.FAL.DriveInfoExt info = (drive as Calretec.UI.DriveNode)?.Drive ?? drive as uCoreServices.FAL.DriveInfoExt;
             if (info == null)
                 return;

@@ -11,8 +11,7 @@ namespace Calretec.WinUI.LibraryNavigation
 {
     /// <summary>
     /// The navigation tree's state (ILibraryNavigation): its root (DataSource), which nodes are
-    /// expanded, the selection, the node being renamed or newly added. The view shows it; the
-    /// handlers and the controller drive it.
+    /// expanded and the selection. The view shows it; the handlers and the controller drive it.
     /// </summary>
     public class LibraryNavigationViewModel : ILibraryNavigation
     {
@@ -30,12 +29,6 @@ namespace Calretec.WinUI.LibraryNavigation
         }
 
         public ITreeNode SelectedNode { get; private set; }
-
-        /// <summary>The node just created (shown selected and in rename mode).</summary>
-        public ITreeNode NewElement { get; private set; }
-
-        /// <summary>The node whose name is being edited, or null.</summary>
-        public ITreeNode RenamingNode { get; private set; }
 
         public bool Show_Numbers { get; set; } = true;
 
@@ -128,7 +121,6 @@ namespace Calretec.WinUI.LibraryNavigation
 
         public void Set_NewElement(ITreeNode node)
         {
-            NewElement = node;
             if (node != null)
             {
                 Selection_SetByNode(node);
@@ -142,25 +134,10 @@ namespace Calretec.WinUI.LibraryNavigation
         {
             if (node != null && OnRenameNodeIsAvailable != null && !OnRenameNodeIsAvailable(node))
                 return;
-            RenamingNode = node;
             Changed?.Invoke();
         }
 
-        /// <summary>Ends a rename; the new name goes to OnRenameNodeRequested first.</summary>
-        public bool CommitRename(string newName)
-        {
-            ITreeNode node = RenamingNode;
-            bool taken = node != null && OnRenameNodeRequested != null && OnRenameNodeRequested(node, newName);
-            CompleteRename();
-            return taken;
-        }
-
-        public void CompleteRename()
-        {
-            RenamingNode = null;
-            NewElement = null;
-            Changed?.Invoke();
-        }
+        public void CompleteRename() => Changed?.Invoke();
 
         public void SetRotation(object node, bool rotate)
         {
@@ -186,18 +163,6 @@ namespace Calretec.WinUI.LibraryNavigation
             SelectedNode = node;
             OnNodeMouseClick?.Invoke(node);
         }
-
-        public void RequestContextMenu(ITreeNode node) => OnContextMenuRequested?.Invoke(node);
-
-        public void RequestDelete(ITreeNode node) => OnDeleteNodeRequested?.Invoke(node);
-
-        public void RequestAdd(int kind)
-        {
-            OnAddButtonClick?.Invoke(this, EventArgs.Empty);
-            OnAddItemButtonClick?.Invoke(this, kind);
-        }
-
-        public void ChangeFoldersLayout() => OnFoldersLayoutChange?.Invoke(this, EventArgs.Empty);
 
         internal static object TagOf(ITreeNode node) => node is ITreeNodeDescriptor d ? d.GetObject() : node;
 
