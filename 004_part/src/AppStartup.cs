@@ -45,6 +45,7 @@ public static partial class AppStartup
             Logger.Append(ex.ToString());
         }
         // The holiday calendar the date views read (Data/holidays.xlsx beside the program).
+        System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
         Calretec.BusinessLogic.Holidays.HolidayEngine.Init();
 
         AnalyticsService.Instance = new AnalyticsService();

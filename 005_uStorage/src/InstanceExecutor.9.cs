@@ -299,10 +299,9 @@ namespace uStorage
                 });
             }
 
-            // Start and End are both the group's single date. The cover is the first item, so
-            // every group's Items must be non-empty and start with a PictureFile, or the ObjID
-            // access throws.
-            HolidaysCache = dres.Select(x => new HolidayAlbum
+            // Start and End are both the group's single date. Only holidays with photos are
+            // kept; the cover is the first item.
+            HolidaysCache = dres.Where(x => x.Value.Items.Count > 0).Select(x => new HolidayAlbum
             {
                 Start = x.Value.Date,
                 End = x.Value.Date,

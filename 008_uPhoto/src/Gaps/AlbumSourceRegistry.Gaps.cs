@@ -6,6 +6,7 @@ using Calretec.Models;
 using Calretec.UI.Controller;
 using uCoreServices;
 using uCoreServices.Interfaces;
+using uCoreServices.TreeView;
 using uPhoto.Controls;
 using uStorage;
 using uStorage.Data;
@@ -28,6 +29,17 @@ sealed partial class AlbumSourceRegistry
 			return;
 		}
 		DataContext.Instance.NavigateTo(state);
+	}
+
+	/// <summary>
+	/// A node of the library tree was opened: the object it holds (a tree wrapper's Tag) becomes
+	/// the screen. Returns that object.
+	/// </summary>
+	internal static object OpenNode(ITreeNode node)
+	{
+		object selected = node is TreeNodeBase tree ? tree.Tag : node;
+		Navigate(new uState(selected, node));
+		return selected;
 	}
 
 	/// <summary>Shows a computed list (search results) as the content of the current screen.</summary>
@@ -88,6 +100,23 @@ sealed partial class AlbumSourceRegistry
 					return DBInstance.Executor.EventSet_EventsWithOutProtected(events).Cast<IThumbObject>().ToList();
 				case Node_Events:
 					return DBInstance.Executor.EventSet_EventsWithOutProtected(DBInstance.Executor.EventsSet).Cast<IThumbObject>().ToList();
+				case Node_Years:
+					return DBInstance.Executor.Calendar_GetYears().Cast<IThumbObject>().ToList();
+				case Node_Months:
+					return DBInstance.Executor.Calendar_GetMonths().Cast<IThumbObject>().ToList();
+				case Node_Photos:
+					return DBInstance.Executor.GetPictureFiles_NotDeleted().Cast<IThumbObject>().ToList();
+				case Node_LastImport:
+					// The photos of the events the imports added to the last import set.
+					return DBInstance.Executor.Get_FilesOfParents(DBInstance.Executor.EventSet_EventsWithOutProtected(DBInstance.Executor.LastImport)).Cast<IThumbObject>().ToList();
+				case Node_Trash:
+					return DBInstance.Executor.GetDeletedItem().ToList();
+				case SmartAlbum smart:
+					return DBInstance.Executor.SmartAlbum_GetPictures(smart).Cast<IThumbObject>().ToList();
+				case Node_Protected:
+					return DBInstance.Executor.Safes.Where(safe => safe.IsVisible()).Cast<IThumbObject>().ToList();
+				case Safe safe:
+					return safe.IsOpened() ? DBInstance.Executor.Safe_GetSafedObjects(safe).OfType<IThumbObject>().ToList() : new List<IThumbObject>();
 				case Node_KeywordsResult keywords:
 					return keywords.Content ?? new List<IThumbObject>();
 				case Node_DuplicatesResult duplicates:

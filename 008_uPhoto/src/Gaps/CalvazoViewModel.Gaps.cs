@@ -23,8 +23,7 @@ namespace Calvazo
         /// <summary>A node of the library tree was opened: its screen is shown, the menus set for it.</summary>
         private void OnNodeActivated(object sender, ITreeNode node)
         {
-            AlbumSourceRegistry.Navigate(new uState(node));
-            ThumbnailRotation.Action_FolderSelected(node, sender);
+            ThumbnailRotation.Action_FolderSelected(AlbumSourceRegistry.OpenNode(node), sender);
         }
     }
 }

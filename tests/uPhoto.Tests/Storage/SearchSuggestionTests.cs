@@ -35,7 +35,7 @@ namespace uPhoto.Tests.Storage
 		}
 
 		// A submitted text also finds the holidays (InstanceExecutor.Get_Holidays), as far as the
-		// library's holiday filter lets their kind through.
+		// library's holiday filter lets their kind through; a holiday without photos is not found.
 		[Fact]
 		public void SearchFindsAHolidayOfAKindTheFilterKeeps()
 		{
@@ -46,6 +46,8 @@ namespace uPhoto.Tests.Storage
 				OpenNew();
 				var year = new HolidayYear();
 				year.Holidays.Add(new Holiday { Name = "Christmas Day", Date = new DateTime(2024, 12, 25), DateEnd = new DateTime(2024, 12, 26), Type = HolidayType.Christian });
+				// A holiday without photos has no album (and no cover to take).
+				year.Holidays.Add(new Holiday { Name = "Easter", Date = new DateTime(2024, 3, 31), Type = HolidayType.Christian });
 				years.SetValue(null, new Dictionary<int, HolidayYear> { { 2024, year } });
 				AddPhoto("tree.jpg", new DateTime(2024, 12, 25, 18, 0, 0));
 				using var reading = Reading();
@@ -53,6 +55,7 @@ namespace uPhoto.Tests.Storage
 
 				Assert.Equal("Christmas Day", Assert.IsType<HolidayAlbum>(Assert.Single(Executor.Search("christmas"))).Name);
 				Assert.Empty(Executor.Search("ch"));
+				Assert.Empty(Executor.Search("easter"));
 				uCoreServices.Settings.ProjectSettings.Family.HolidayFilter.Christian = false;
 				Assert.Empty(Executor.Search("christmas"));
 			}
