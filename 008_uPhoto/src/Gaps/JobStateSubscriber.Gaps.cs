@@ -35,6 +35,14 @@ internal sealed partial class JobStateSubscriber
   private static void HandleJobStateChanged(OnJobStateIsChanged message)
   {
     Job job = message.ChangedJob;
+    // An import waiting for its confirmation asks its interaction whether the files are taken.
+    if (job is Calretec.BusinessLogic.Import.Job_Import import && import.Phase == Calretec.BusinessLogic.Import.ImportPhase.AwaitingConfirmation)
+    {
+      if (import.Interaction.ConfirmStart(import, import.State as List<FileInfoExt>, Settings.ProjectSettings.DB.LocalPhotoStorePath))
+        import.Confirm();
+      else
+        import.Discard();
+    }
     if (job == null || ApplicationModel.CurrentModel == null)
       return;
     ApplicationModel.CurrentModel.StatusText = job.JobSize > 0 ? $"{job.Name} {job.JobProgress}/{job.JobSize}" : job.Name;

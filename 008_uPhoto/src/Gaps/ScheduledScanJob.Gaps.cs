@@ -57,7 +57,7 @@ internal sealed partial class ScheduledScanJob
 
   private void ScanOnce()
   {
-    if (!DB.IsLoaded || uCoreServices.Settings.ProjectSettings?.TrackingFolders == null)
+    if (!DB.IsLoaded || uCoreServices.Settings.ProjectSettings?.TrackingFolders == null || !uCoreServices.Settings.ProjectSettings.TrackingFolders.DoTracking)
       return;
     var newFiles = new List<string>();
     foreach (Settings_Tracking_Folder folder in uCoreServices.Settings.ProjectSettings.TrackingFolders.TrackedFolders.ToList())

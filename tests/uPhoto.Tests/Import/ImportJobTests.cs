@@ -23,7 +23,14 @@ namespace uPhoto.Tests.Import
 
 		public AcceptAll(Func<PictureFile, bool> accept = null) => Accept = accept ?? (_ => true);
 
-		public bool ConfirmStart(Job_Import job, List<FileInfoExt> files, string localPhotoStorePath) => true;
+		public bool Confirms = true;
+		public List<FileInfoExt> Asked;
+
+		public bool ConfirmStart(Job_Import job, List<FileInfoExt> files, string localPhotoStorePath)
+		{
+			Asked = files;
+			return Confirms;
+		}
 		public bool ShouldImportFile(PictureFile file, bool doCopy) => Accept(file);
 		public void Finished(Job_Import job) => FinishedCount++;
 	}
@@ -221,26 +228,29 @@ namespace uPhoto.Tests.Import
 			Assert.Equal("Kept", Executor.EventSet_Events(Executor.EventsSet).Single().Name);
 		}
 
-		// A discarded import (the confirmation refused) searches but never touches the library.
-		[Fact]
-		public void DiscardedImportAddsNothing()
+		// JOBS.md 2: an import that asks first (the import screen's, the catalogue imports) is
+		// asked through its interaction when it waits for the confirmation (JobStateSubscriber),
+		// goes on when the answer is yes and ends with nothing imported when it is no. With
+		// nothing selected, the request's root folder is searched.
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void ConfirmedImportGoesOnOnlyWhenTheInteractionSaysYes(bool yes)
 		{
 			OpenNew();
-			string folder = Folder("Discard");
+			Calretec.BusinessLogic.UIScheduler.Initialize(new System.Threading.SynchronizationContext());
+			JobStateSubscriber.Init();
+			string folder = Folder("Ask");
 			TestJpeg.Write(folder, "x.jpg", new DateTime(2020, 3, 3));
-			var job = new Job_Import(ImportRequest.FromPaths(new[] { folder }), new AcceptAll(), requireConfirmation: true);
-			var manager = new JobManager();
-			manager.Start(job);
-			var deadline = DateTime.UtcNow + Wait;
-			while (job.Phase != ImportPhase.AwaitingConfirmation && DateTime.UtcNow < deadline)
-				System.Threading.Thread.Sleep(10);
-			Assert.Equal(1, job.Result.CollectedFiles);
+			var interaction = new AcceptAll { Confirms = yes };
 
-			job.Discard();
+			var job = Run(new Job_Import(new ImportRequest { RootImportFolderPath = folder }, interaction, requireConfirmation: true));
 
-			Assert.True(manager.WaitForJob(job, Wait));
+			Assert.Equal("x.jpg", Assert.Single(interaction.Asked).Name);
+			Assert.Equal(ImportPhase.Done, job.Phase);
+			Assert.Equal(!yes, job.IsDiscarded);
 			using var reading = Reading();
-			Assert.Empty(Executor.Library.Files);
+			Assert.Equal(yes ? 1 : 0, Executor.Library.Files.Count());
 		}
 	}
 }

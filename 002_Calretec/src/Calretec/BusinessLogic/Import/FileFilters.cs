@@ -22,7 +22,11 @@ namespace Calretec.BusinessLogic.Import
 		{
 			var files = new List<FileInfoExt>();
 			var seen  = new HashSet<string>( System.StringComparer.OrdinalIgnoreCase );
-			foreach( var element in ctx.Request.ElementsInDirectory )
+			// With nothing selected, the whole root folder of the request is searched.
+			var elements = ctx.Request.ElementsInDirectory;
+			if( elements.Count == 0 && !string.IsNullOrEmpty( ctx.Request.RootImportFolderPath ) )
+				elements = new List<FileSystemInfoExt> { new DirectoryInfoExt( ctx.Request.RootImportFolderPath ) };
+			foreach( var element in elements )
 			{
 				cancellationToken.ThrowIfCancellationRequested();
 				IEnumerable<FileInfoExt> found = element switch

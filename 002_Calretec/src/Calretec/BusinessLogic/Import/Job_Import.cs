@@ -75,6 +75,8 @@ namespace Calretec.BusinessLogic.Import
 		public bool RequireConfirmation => _requireConfirmation;
 		public ImportPhase Phase => _phase;
 		public bool IsDiscarded => _discarded;
+		/// <summary>Asked, on entering AwaitingConfirmation, whether the collected files (State) are imported.</summary>
+		public IImportInteraction Interaction => _interaction;
 
 		internal bool HasStopRequested() => ShouldStop();
 
@@ -148,6 +150,7 @@ namespace Calretec.BusinessLogic.Import
 
 				if( RequireConfirmation )
 				{
+					State = filesList;
 					SetPhase( ImportPhase.AwaitingConfirmation, null );
 					try
 					{
