@@ -1,11 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using uStorage.Data;
 
 namespace uStorage.Command
 {
     /// <summary>
     /// Removes a safe from the library (SafeCommands.Action_DeleteSafe, bibaDebug), through the
-    /// executor's Safe_Remove.
+    /// executor's Safe_Remove, once its items are taken out of it.
     /// </summary>
     public class Safe_Delete : BaseCommand
     {
@@ -16,7 +17,10 @@ namespace uStorage.Command
 
         internal override void Exec()
         {
-            Executor.Safe_Remove(Safe(InputParam[0]));
+            var safe = Safe(InputParam[0]);
+            // Its photos are taken out of it first, so that nothing stays protected by a safe that is gone.
+            Executor.Logic.Safe_RemoveFromSafe(safe, Executor.Safe_GetSafedObjects(safe).OfType<DbPhysical>().ToList());
+            Executor.Safe_Remove(safe);
             // The cache refresh runs after the safe is removed, so the safe count no longer holds it.
             Executor.Cache_RefreshLightTypes();
             Executor.ResetCache(null);

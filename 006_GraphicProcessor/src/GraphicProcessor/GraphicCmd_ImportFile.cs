@@ -242,6 +242,8 @@ public class GraphicCmd_ImportFile : CommandBase
             if (sub.TryGetInt32(ExifDirectoryBase.TagIsoEquivalent, out int iso)) item.EXIF.ISO = iso;
             if (sub.TryGetInt32(ExifDirectoryBase.TagFlash, out int flash)) item.EXIF.Flash = flash;
             if (sub.TryGetInt32(ExifDirectoryBase.TagCustomRendered, out int rendered)) item.EXIF.CustomRendered = rendered;
+            // CustomRendered 6 is a panorama (TagsDescriptions).
+            item.Panorama = item.EXIF.CustomRendered == 6;
             if (sub.TryGetRational(ExifDirectoryBase.TagFNumber, out Rational rAperture) && rAperture.Denominator != 0) item.EXIF.Aperture = rAperture.ToDecimal();
             if (sub.TryGetRational(ExifDirectoryBase.TagFocalLength, out Rational rFocalLength) && rFocalLength.Denominator != 0) item.EXIF.FocalLength = rFocalLength.ToDecimal();
             if (sub.TryGetRational(ExifDirectoryBase.TagExposureTime, out Rational rShutterSpeed) && rShutterSpeed.Denominator != 0) item.EXIF.ShutterSpeed = rShutterSpeed.ToDecimal();

@@ -359,11 +359,11 @@ internal sealed partial class ShellActions
   /// <summary>Puts the photos (trash entries or the photos themselves) back where they were before they went to the trash.</summary>
   internal void RestoreFromTrash(List<IThumbObject> items)
   {
-    List<PictureFile> pictures = items.OfType<PictureFile>().ToList();
+    List<TrashObject> entries = items.OfType<TrashObject>().ToList();
+    HashSet<int> pictures = items.OfType<PictureFile>().Select(p => p.ObjID).ToHashSet();
     using (new DBSessionRead(DBInstance))
-      pictures.AddRange(items.OfType<TrashObject>().Select(t => DBInstance.Executor.Obj<PictureFile>(t.DeletedObjectID)).Where(p => p != null));
-    foreach (PictureFile picture in pictures)
-      DBInstance.ExecCommand(new Trash_UndeleteFile(picture));
+      entries.AddRange(DBInstance.Executor.Trash_GetAllTrashObjects().Where(t => pictures.Contains(t.DeletedObjectID)));
+    DBInstance.ExecCommand(new Trash_Restore(entries));
     Messages.Instance.Publish(new RemoveThumbnails(items.ToList()));
     AppModel.LibraryNavigationModel.Refresh();
   }

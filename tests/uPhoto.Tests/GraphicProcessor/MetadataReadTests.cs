@@ -76,6 +76,19 @@ namespace uPhoto.Tests.GraphicProcessor
 			Assert.Equal(2.294444, gps.Longitude, 5);
 		}
 
+		// JOBS.md 15: import marks a photo whose CustomRendered is 6 (TagsDescriptions' panorama)
+		// as a panorama, which the Panoramas collection lists.
+		[Fact]
+		public void ImportMarksACustomRenderedPanorama()
+		{
+			var jpeg = new ExifJpeg().Exif(0xA401, 3, 1, ExifJpeg.Short(6)).ToBytes();
+			var cmd = new GraphicCmd_ImportFile { Input = new GraphicCmd_ImportFile.InputParams { FilePath = new uCoreServices.FAL.FileInfoExt(Write("wide.jpg", jpeg)) } };
+
+			GraficCmdManager.PutCMD(cmd);
+
+			Assert.True(cmd.Output.MetaData.Panorama);
+		}
+
 		[Fact]
 		public void ReadMetadaFullFailsOnMissingOrUnreadableFile()
 		{

@@ -110,8 +110,8 @@ namespace uPhoto.Tests.Storage
 				trashed = Executor.Library.elements.OfType<TrashObject>().Single();
 			}
 
-			// Restoring (ImportModel.RestoreFromTrash) runs under the write lock.
-			DBSessionWrite.Run(DB.DBInstance, () => Executor.Restore_SingleObject(trashed));
+			// Restore from trash (ShellActions.RestoreFromTrash) runs Trash_Restore.
+			DB.DBInstance.ExecCommand(new Trash_Restore(new List<TrashObject> { trashed }));
 			using var reading = Reading();
 			Assert.Equal(new[] { "sunset" }, Names(Executor.PictureFileParent_Files(ev)));
 			Assert.Single(Executor.Search("sunset"));
@@ -138,6 +138,23 @@ namespace uPhoto.Tests.Storage
 			DB.DBInstance.ExecCommand(new Safe_OpenSafeByName("Box"));
 			using var reading = Reading();
 			Assert.Equal(new[] { "a", "b" }, Names(Executor.FilesWithOutProtected()));
+		}
+
+		// Delete safe (SafeCommands.Action_DeleteSafe) lets go of the safe's photos, so Protect
+		// offers them again.
+		[Fact]
+		public void DeletedSafeLeavesNothingProtected()
+		{
+			OpenNew();
+			var a = AddPhoto("a.jpg", new DateTime(2020, 1, 1));
+			var safe = DB.DBInstance.ExecCommand(new Safe_Add("Box", "secret12"));
+			DB.DBInstance.ExecCommand(new Safe_AddItems(safe, new List<DbPhysical> { a }));
+
+			DB.DBInstance.ExecCommand(new Safe_Delete(safe));
+
+			using var reading = Reading();
+			Assert.Empty(Executor.Safe_GetAllProtected());
+			Assert.Equal(new[] { "a" }, Names(Executor.FilesWithOutProtected()));
 		}
 
 		[Fact]
