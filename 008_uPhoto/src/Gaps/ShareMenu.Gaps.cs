@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using uPhoto;
 
@@ -24,8 +25,8 @@ internal static partial class ThumbnailRotation
 internal static partial class ActionHandlers
 {
     /// <summary>
-    /// A share menu item: e-mail, print and export run their handlers; the social targets go to
-    /// the Windows share.
+    /// A share menu item: e-mail, print and export run their handlers; the others go to the
+    /// Windows share.
     /// </summary>
     internal static void ShareMenuItemClick(object sender, EventArgs e)
     {
@@ -39,6 +40,14 @@ internal static partial class ActionHandlers
         else if (text == TR.SharePhotos.Set_as_wallpaper)
             Action_WallpaperFillIn();
         else
-            ImageActions.Action_ShareImagesWin10();
+        {
+            // The Windows share of the selection's files from the main window.
+            nint window = GetApplicationModel().WindowHandle;
+            shareContract.Share(window, ConvertToPictureFileList(GetDataContext().Selection, false).Select(p => uStorage.DB.DBInstance.Executor.Pic_FullFilePath(p)).ToList());
+            Calretec.Platform.Windows.DataTransferManagerHelper.ShowShareUIForWindow(window);
+        }
     }
+
+    /// <summary>The main window's share: it hands the files over when the share UI asks.</summary>
+    private static readonly Calretec.Platform.Windows.ShareContract shareContract = new Calretec.Platform.Windows.ShareContract();
 }

@@ -79,10 +79,11 @@ public class JpegResizeOptions
         }
         else
         {
-            // A size code such as "160x106" gives X 160 and Y 106.
+            // A size code such as "160x106" gives X 160 and Y 106; what follows a '_' (as in
+            // "600x399_form") is no part of the size.
             string[] arrVI = code.Split('x');
             X = int.Parse(arrVI[0]);
-            Y = int.Parse(arrVI[1]);
+            Y = int.Parse(arrVI[1].Split('_')[0]);
         }
     }
     /// <summary>

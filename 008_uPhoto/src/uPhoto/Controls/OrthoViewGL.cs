@@ -137,6 +137,9 @@ namespace uPhoto.Controls
       Subscriptions.Add(Im.Messages.Instance.Observe<Im.ThumbnailsViewOptionsRefresh>().
           ObserveOnDispatcher().
           Subscribe(OnThumbnailsViewOptionsRefresh));
+      Subscriptions.Add(Im.Messages.Instance.Observe<Im.Zoom>().
+          ObserveOnDispatcher().
+          Subscribe(message => Zoom(message.zoom)));
 
       ViewModel.OnSlideshowBackward=SlideshowBackward;
       ViewModel.OnSlideshowBegin=SlideshowBegin;

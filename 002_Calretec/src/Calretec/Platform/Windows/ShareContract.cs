@@ -11,6 +11,9 @@ public class ShareContract
 
 	public void Share(nint handle, List<string> files)
 	{
+		// The window's share manager asks this contract for the files when its share UI opens.
+		if (this.files == null)
+			DataTransferManagerInterop.GetForWindow(handle).DataRequested += OnDataRequested;
 		this.files = files;
 	}
 
