@@ -22,6 +22,9 @@ partial class MoveDatabaseDialog
 		Controls.Add(switchButton);
 		cancelButton.Location = new global::System.Drawing.Point(12, 132);
 		Controls.Add(cancelButton);
+		// Overwrite answers Yes and Switch No, as frmMoveDatabaseWarning's buttons do (Library.cs reads them).
+		overwriteButton.DialogResult = global::System.Windows.Forms.DialogResult.Yes;
+		switchButton.DialogResult = global::System.Windows.Forms.DialogResult.No;
 		cancelButton.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
 		CancelButton = cancelButton;
 		ClientSize = new global::System.Drawing.Size(400, 174);

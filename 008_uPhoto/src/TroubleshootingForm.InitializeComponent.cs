@@ -29,6 +29,8 @@ partial class TroubleshootingForm
 		chkWriteLog.CheckedChanged += (sender, e) => WriteLogRequested?.Invoke(chkWriteLog, e);
 		btnRemoveFaces.Click += (sender, e) => RemoveFacesRequested?.Invoke(this, e);
 		btnClose.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
+		// The window is shown modeless, where a DialogResult closes nothing: Close (and Esc) close it.
+		btnClose.Click += (sender, e) => Close();
 		CancelButton = btnClose;
 		ClientSize = new global::System.Drawing.Size(400, 204);
 		ResumeLayout(false);

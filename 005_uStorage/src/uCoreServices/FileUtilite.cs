@@ -38,7 +38,8 @@ namespace uCoreServices
         /// <summary>The list of watched (known) folders, over the given window.</summary>
         public static void ShowKnownFolders<TWindow>(TWindow owner)
         {
-            using var form = new KnownFoldersForm();
+            using var form = new Calretec.UI.frmKnownFolders();
+            form.Init();
             form.ShowDialog();
         }
     }

@@ -41,7 +41,8 @@ namespace uPhoto.Tests.Start
 		{
 			string lang = Path.Combine(RepoRoot(), "008_uPhoto", "lang", "en");
 			var missing = new List<string>();
-			foreach (string file in Directory.GetFiles(lang))
+			// The licence agreement's text (RTF) ships beside the menus.
+			foreach (string file in Directory.GetFiles(lang).Where(f => Path.GetFileName(f) != "1614667059"))
 			{
 				foreach (XElement item in XDocument.Load(file).Root.Descendants().Where(e => !e.HasElements))
 				{

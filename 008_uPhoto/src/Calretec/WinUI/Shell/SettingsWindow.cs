@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Calretec.Models;
 using Microsoft.UI.Xaml;
@@ -71,6 +72,10 @@ namespace Calretec.WinUI.SettingsUI
         public Task<bool> ShowAsync(nint owner, ElementTheme theme)
         {
             using var form = new frmSettings();
+            // The Accounts page shows Flickr through its connector (the other accounts have controls of their own).
+            IAccountConnector flickr = context.CreateAccountConnectors?.Invoke(action => form.BeginInvoke(action)).FirstOrDefault(c => c.Kind == AccountKind.Flickr);
+            if (flickr != null)
+                form.AccountsPage.SetFlickr(flickr);
             form.Init(context.Settings, context.Settings, ApplicationModel.CurrentModel, ToPage(context.InitialSection), ToAccount(context.InitialAccount));
             // The Import page's Change and Folders buttons are the host's to handle; the new store path is shown back on the page.
             form.moView_Advanced.OnChangePath += (sender, e) => { context.ChangeStorePath(); form.moView_Advanced.StoragePath = context.Settings.DB.LocalPhotoStorePath; };
