@@ -130,7 +130,9 @@ internal sealed partial class ImportJobState
         isFinished = true;
         result.ImportedCount = rolledBack ? 0 : importedFiles.Count;
         var seconds = (DateTime.Now - started).TotalSeconds;
-        statusMessage = $"Import: {totalCount} found, {importedFiles.Count} imported, {duplicateCount} already in the library, {skippedCount} skipped, {failedCount} failed, {events.Count} events, {seconds:0.0} s{(rolledBack ? ", rolled back" : string.Empty)}";
+        // The status key, then the counts: found, imported, already in the library, skipped,
+        // failed, events, seconds, rolled back.
+        statusMessage = string.Join(" ", uPhoto.TR.Translate("ImportJobState.Status", "ImportJobState.Status"), totalCount, importedFiles.Count, duplicateCount, skippedCount, failedCount, events.Count, seconds.ToString("0.0"), rolledBack);
         messages.Add(statusMessage);
         uCoreServices.Logger.Logger.Append(statusMessage);
 

@@ -26,8 +26,10 @@ internal sealed class CommandRunner
     /// <summary> The command runs under a database write lock; then the log and the save
     /// is handled. The command's own failure never escapes its caller unless
     /// <paramref name="rethrow"/> is set — the test client wants to see the failures.
+    /// With <paramref name="wantReturnValue"/> the caller reads the command's ReturnValue, which its
+    /// Exec fills: Run returns only once the command has completed.
     /// </summary>
-    public void Run(BaseCommand cmd, Instance library, InstanceExecutor executor, bool rethrow = false)
+    public void Run(BaseCommand cmd, Instance library, InstanceExecutor executor, bool rethrow = false, bool wantReturnValue = false)
     {
         cmd.Library = library;
         cmd.Executor = executor;

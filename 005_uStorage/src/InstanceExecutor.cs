@@ -75,8 +75,9 @@ namespace uStorage
         internal void ExecCommand(uStorage.Command.BaseCommand cmd) => Runner.Run(cmd, _library, this, false);
         internal T ExecCommand<T>(uStorage.Command.CommandWithReturnValue<T> cmd)
         {
-            // The command fills ReturnValue itself, which is read right after the run completes.
-            Runner.Run(cmd, _library, this);
+            // wantReturnValue makes the runner fill ReturnValue, which is read right after the run
+            // completes.
+            Runner.Run(cmd, _library, this, wantReturnValue: true);
             return cmd.ReturnValue;
         }
 

@@ -5,12 +5,12 @@ using System.Windows.Forms;
 // photos the card shares with the library.
 partial class ImportConfirmDialog
 {
-	protected override void OnLoad(System.EventArgs e)
-	{
-		Button1.DialogResult = DialogResult.OK;
-		Button2.DialogResult = DialogResult.Yes;
-		base.OnLoad(e);
-	}
+  protected override void OnLoad(System.EventArgs e)
+  {
+    Button1.DialogResult = DialogResult.OK;
+    Button2.DialogResult = DialogResult.Yes;
+    base.OnLoad(e);
+  }
 
-	public bool ShouldSkip() => DialogResult != DialogResult.Yes;
+  public bool ShouldSkip() => DialogResult != DialogResult.Yes;
 }

@@ -3,20 +3,20 @@
 // stacks the controls in the order declared.
 partial class TextInputControl
 {
-	private void InitializeComponent()
-	{
-		components = new global::System.ComponentModel.Container();
-		txtInput = new global::System.Windows.Forms.TextBox();
-		btnLeft = new global::GroupedButton();
-		btnRight = new global::GroupedButton();
-		SuspendLayout();
-		txtInput.Location = new global::System.Drawing.Point(12, 12);
-		Controls.Add(txtInput);
-		btnLeft.Location = new global::System.Drawing.Point(12, 42);
-		Controls.Add(btnLeft);
-		btnRight.Location = new global::System.Drawing.Point(12, 72);
-		Controls.Add(btnRight);
-		ResumeLayout(false);
-		PerformLayout();
-	}
+    private void InitializeComponent()
+    {
+        components = new global::System.ComponentModel.Container();
+        txtInput = new global::System.Windows.Forms.TextBox();
+        btnLeft = new global::GroupedButton();
+        btnRight = new global::GroupedButton();
+        SuspendLayout();
+        txtInput.Location = new global::System.Drawing.Point(12, 12);
+        Controls.Add(txtInput);
+        btnLeft.Location = new global::System.Drawing.Point(12, 42);
+        Controls.Add(btnLeft);
+        btnRight.Location = new global::System.Drawing.Point(12, 72);
+        Controls.Add(btnRight);
+        ResumeLayout(false);
+        PerformLayout();
+    }
 }

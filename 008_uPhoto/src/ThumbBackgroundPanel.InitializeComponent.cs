@@ -3,11 +3,11 @@
 // stacks the controls in the order declared.
 partial class ThumbBackgroundPanel
 {
-	private void InitializeComponent()
-	{
-		components = new global::System.ComponentModel.Container();
-		SuspendLayout();
-		ResumeLayout(false);
-		PerformLayout();
-	}
+    private void InitializeComponent()
+    {
+        components = new global::System.ComponentModel.Container();
+        SuspendLayout();
+        ResumeLayout(false);
+        PerformLayout();
+    }
 }

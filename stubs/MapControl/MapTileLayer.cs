@@ -5,25 +5,12 @@ using System.Windows.Controls;
 
 namespace MapControl
 {
-    /// <summary>A tile URI template such as "https://tile.example/{z}/{x}/{y}.png".</summary>
+    /// <summary>A tile source parsed from a URI template; no tile is loaded, so the template is not kept.</summary>
     public class TileSource
     {
-        public string UriTemplate { get; set; }
-
         public static TileSource Parse(string uriTemplate)
         {
-            return new TileSource { UriTemplate = uriTemplate };
-        }
-
-        /// <summary>The URI of one tile, from the template's {x}, {y} and {z} placeholders.</summary>
-        public virtual Uri GetUri(int x, int y, int zoomLevel)
-        {
-            if (string.IsNullOrEmpty(UriTemplate))
-            {
-                return null;
-            }
-
-            return new Uri(UriTemplate.Replace("{x}", x.ToString()).Replace("{y}", y.ToString()).Replace("{z}", zoomLevel.ToString()));
+            return new TileSource();
         }
     }
 

@@ -22,6 +22,16 @@ namespace uCoreServices
         [ProtoMember(4)]
         public bool Observance = true;
 
+        /// <summary>The holiday menu's name (FilterHolidayViewModel) for the national holidays.</summary>
+        public bool USNational { get => National; set => National = value; }
+
+        /// <summary>The holiday menu's own flags for Halloween and Valentine's Day (FilterHolidayViewModel).</summary>
+        [ProtoMember(5)]
+        public bool Halloween = true;
+
+        [ProtoMember(6)]
+        public bool Valentyne = true;
+
         public bool All => National && Christian && Hebrew && Observance;
 
         /// <summary>

@@ -12,7 +12,7 @@ internal static partial class ActionHandlers
   /// </summary>
   internal static bool PlanSyncTimeWarning(int photos)
   {
-    string text = string.Format(TR.Translate("ResourceForms.PlanSyncTimeWarning", "Preparing the synchronization reads {0} photos from the service and can take a while. Continue?"), photos);
+    string text = string.Format(TR.Translate("ResourceForms.PlanSyncTimeWarning", "ResourceForms.PlanSyncTimeWarning"), photos);
     return MessageBox.Show(text, BasicConstant.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
   }
 }
@@ -24,13 +24,13 @@ namespace uPhoto
     /// <summary>Texts of the album-sync questions (no hidden ids: plain keys with English fallbacks).</summary>
     public static class ResourceForms
     {
-      public static string GoogleAccount_NoActionSyncronize => Translate("ResourceForms.GoogleAccount_NoActionSyncronize", "There is nothing to synchronize in this Google Photos album.");
+      public static string GoogleAccount_NoActionSyncronize => Translate("ResourceForms.GoogleAccount_NoActionSyncronize", "ResourceForms.GoogleAccount_NoActionSyncronize");
 
-      public static string GoogleAccount_SyncronizeQuestion => Translate("ResourceForms.GoogleAccount_SyncronizeQuestion", "Synchronize this album with Google Photos?");
+      public static string GoogleAccount_SyncronizeQuestion => Translate("ResourceForms.GoogleAccount_SyncronizeQuestion", "ResourceForms.GoogleAccount_SyncronizeQuestion");
 
-      public static string FlickrAccount_NoActionSyncronize => Translate("ResourceForms.FlickrAccount_NoActionSyncronize", "There is nothing to synchronize in this Flickr album.");
+      public static string FlickrAccount_NoActionSyncronize => Translate("ResourceForms.FlickrAccount_NoActionSyncronize", "ResourceForms.FlickrAccount_NoActionSyncronize");
 
-      public static string FlickrAccount_SyncronizeQuestion => Translate("ResourceForms.FlickrAccount_SyncronizeQuestion", "Synchronize this album with Flickr?");
+      public static string FlickrAccount_SyncronizeQuestion => Translate("ResourceForms.FlickrAccount_SyncronizeQuestion", "ResourceForms.FlickrAccount_SyncronizeQuestion");
     }
   }
 }

@@ -15,11 +15,11 @@ namespace uPhoto
         public partial class frmMain
         {
             /// <summary>File pattern of the folder covers saved under the thumbnails folder.</summary>
-            public static string _cover_l_ => TR.Translate("frmMain._cover_l_", "*_cover_l_*");
+            public static string _cover_l_ => TR.Translate("frmMain._cover_l_", "frmMain._cover_l_");
 
-            public static string Deleting_Cover => TR.Translate("frmMain.Deleting_Cover", "Deleting covers");
+            public static string Deleting_Cover => TR.Translate("frmMain.Deleting_Cover", "frmMain.Deleting_Cover");
 
-            public static string _done => TR.Translate("frmMain._done", "Done");
+            public static string _done => TR.Translate("frmMain._done", "frmMain._done");
         }
     }
 }

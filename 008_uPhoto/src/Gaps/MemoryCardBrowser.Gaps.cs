@@ -27,13 +27,13 @@ namespace uPhoto
         public partial class MCBrowser
         {
             /// <summary>The day the shown photos were taken ({0}).</summary>
-            public static string Photos_taken => TR.Translate("MCBrowser.Photos_taken", "Photos taken {0:d}");
+            public static string Photos_taken => TR.Translate("MCBrowser.Photos_taken", "MCBrowser.Photos_taken");
 
             /// <summary>The first ({0}) and last ({1}) day the shown photos were taken.</summary>
-            public static string Photos_taken_period => TR.Translate("MCBrowser.Photos_taken_period", "Photos taken {0:d} - {1:d}");
+            public static string Photos_taken_period => TR.Translate("MCBrowser.Photos_taken_period", "MCBrowser.Photos_taken_period");
 
             /// <summary>How many photos ({0}) are in the library already, with is/are_imported_already ({1}).</summary>
-            public static string __already_imported => TR.Translate("MCBrowser.__already_imported", ", {0} {1}");
+            public static string __already_imported => TR.Translate("MCBrowser.__already_imported", "MCBrowser.__already_imported");
         }
     }
 }

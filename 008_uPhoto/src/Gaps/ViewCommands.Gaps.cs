@@ -17,14 +17,14 @@ using Tree = uPhoto.TR.Tree;
 
 internal sealed partial class ViewCommands
 {
-	private static ApplicationModel GetMainWindow() => ApplicationModel.CurrentModel;
+    private static ApplicationModel GetMainWindow() => ApplicationModel.CurrentModel;
 
-	/// <summary>After the accounts changed, the web album nodes are drawn again.</summary>
-	internal static void ResumeCloudUploadsAfterSettingsChange()
-	{
-		ApplicationModel model = ApplicationModel.CurrentModel;
-		if (model?.NodeStore == null)
-			return;
-		model.LibraryNavigationModel?.Refresh();
-	}
+    /// <summary>After the accounts changed, the web album nodes are drawn again.</summary>
+    internal static void ResumeCloudUploadsAfterSettingsChange()
+    {
+        ApplicationModel model = ApplicationModel.CurrentModel;
+        if (model?.NodeStore == null)
+            return;
+        model.LibraryNavigationModel?.Refresh();
+    }
 }

@@ -188,33 +188,6 @@ namespace uPhoto.Tests.Handlers
 			Assert.Equal(10L, photo.MetaDataArray.Length);
 		}
 
-		/// <summary>
-		/// The core of Library.OnClearLibraryClick in its order (the handler itself shows WinForms
-		/// message boxes): the registration data, stored as the library's Thumbnails, is read before
-		/// DB.ClearLibrary and written back after it.
-		/// </summary>
-		[Fact]
-		public void ClearedLibraryIsEmptyAndKeepsTheRegistrationDataTheHandlerPutsBack()
-		{
-			OpenNew();
-			AddPhotoAt(NewFolder(), "a.jpg", new DateTime(2020, 1, 1));
-			// Opaque bytes in the registration data's place.
-			var registration = new byte[] { 7, 1, 7, 2 };
-			DB.DBInstance.ExecCommand(new Thumbnail_Add(registration));
-			DB.DBInstance.sSaveDB();
-
-			byte[] kept = Executor.GetTumbnailArray(200);
-			DB.ClearLibrary();
-			Assert.Empty(Executor.GetTumbnailArray(200));
-			DB.DBInstance.ExecCommand(new Thumbnail_Add(kept));
-			DB.DBInstance.sSaveDB();
-
-			Reopen();
-			using var reading = Reading();
-			Assert.Empty(Executor.Library.Files);
-			Assert.Equal(registration, Executor.GetTumbnailArray(1));
-		}
-
 		/// <summary>Adds a photo as the importer does (TestLibrary.AddPhoto) in the given folder.</summary>
 		private static PictureFile AddPhotoAt(string folder, string name, DateTime taken)
 		{

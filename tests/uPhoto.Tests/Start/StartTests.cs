@@ -46,7 +46,8 @@ namespace uPhoto.Tests.Start
 			{
 				foreach (XElement item in XDocument.Load(file).Root.Descendants().Where(e => !e.HasElements))
 				{
-					if (item.Attribute(Calretec.UI.Controller.Attribute.Rank) == null && item.Name.LocalName != "Separator" && MenuHandlers.Resolve(item.Name.LocalName) == null)
+					// Edit_ExtEditor is a submenu that Menu fills with the album's folders.
+					if (item.Attribute(Calretec.UI.Controller.Attribute.Rank) == null && item.Name.LocalName is not ("Separator" or "Edit_ExtEditor") && MenuHandlers.Resolve(item.Name.LocalName) == null)
 						missing.Add(Path.GetFileName(file) + ": " + item.Name.LocalName);
 				}
 			}

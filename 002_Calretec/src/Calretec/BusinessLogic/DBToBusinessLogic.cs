@@ -61,7 +61,7 @@ namespace Calretec.BusinessLogic
                     }
                 };
                 CommandBase.RunCommand(cmd);
-                result = cmd.Result == ResultCode.Succesfull;
+                result = cmd.Result == ResultCode.Success;
                 stream = (MemoryStream)cmd.Output.ThumbnailStream;
             }
             else
@@ -78,7 +78,7 @@ namespace Calretec.BusinessLogic
                 };
                 CommandBase.RunCommand(cmd);
 
-                if (cmd.Result != ResultCode.Succesfull)
+                if (cmd.Result != ResultCode.Success)
                 {
                     stream = null;
                     result = false;

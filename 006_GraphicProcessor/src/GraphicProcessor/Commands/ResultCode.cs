@@ -11,6 +11,8 @@ namespace GraphicProcessor.Commands
         FileNotFound,
         FileFormatIsNotSupported,
         FailedToWriteInStream,
+        /// <summary>The other name the program's files give Succesfull.</summary>
+        Success = Succesfull,
     }
 
     /// <summary>

@@ -47,14 +47,14 @@ public static class FlickrAlbumSync
         /// <summary>What the plan found of the album's online set.</summary>
         public string AlbumsText => result switch
         {
-            PlanPrepareResult.SetNotExistsOnFlickr => TR.Translate("PlanPrepareResult.SetNotExistsOnFlickr", "The album's set no longer exists online."),
-            PlanPrepareResult.FailedToOpenSet => TR.Translate("PlanPrepareResult.FailedToOpenSet", "The album's set could not be read."),
-            _ => TR.Translate("PlanPrepareResult.PlanIsPrepared", "The album is compared with its online set."),
+            PlanPrepareResult.SetNotExistsOnFlickr => TR.Translate("PlanPrepareResult.SetNotExistsOnFlickr", "PlanPrepareResult.SetNotExistsOnFlickr"),
+            PlanPrepareResult.FailedToOpenSet => TR.Translate("PlanPrepareResult.FailedToOpenSet", "PlanPrepareResult.FailedToOpenSet"),
+            _ => TR.Translate("PlanPrepareResult.PlanIsPrepared", "PlanPrepareResult.PlanIsPrepared"),
         };
 
         /// <summary>What the sync does with the photos.</summary>
         public string PicturesText => result == PlanPrepareResult.PlanIsPrepared
-            ? TR.Translate("PlanPrepareResult.Pictures", "Photos added, changed or deleted on one side are added, replaced or deleted on the other.")
-            : TR.Translate("PlanPrepareResult.NoPictures", "No photos can be synchronized.");
+            ? TR.Translate("PlanPrepareResult.Pictures", "PlanPrepareResult.Pictures")
+            : TR.Translate("PlanPrepareResult.NoPictures", "PlanPrepareResult.NoPictures");
     }
 }

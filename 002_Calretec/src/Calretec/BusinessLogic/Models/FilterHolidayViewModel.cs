@@ -17,11 +17,11 @@ namespace Calretec.BusinessLogic.Models
         /// Each menu flag reads false while no filter is set.
         /// </summary>
         public bool menuAllChecked { get => filter == null ? false : filter.All; }
-        public bool menuUSChecked { get => filter == null ? false : filter.National; }
+        public bool menuUSChecked { get => filter == null ? false : filter.USNational; }
         public bool menuChristianChecked { get => filter == null ? false : filter.Christian; }
         public bool menuHebrewChecked { get => filter == null ? false : filter.Hebrew; }
-        public bool menuHalloweenChecked { get => filter == null ? false : filter.Observance; }
-        public bool menuValentyneChecked { get => filter == null ? false : filter.Observance; }
+        public bool menuHalloweenChecked { get => filter == null ? false : filter.Halloween; }
+        public bool menuValentyneChecked { get => filter == null ? false : filter.Valentyne; }
 
         public void Set(HolidayFilter filter)
         {

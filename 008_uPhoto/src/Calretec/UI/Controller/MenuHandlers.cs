@@ -138,7 +138,6 @@ namespace Calretec.UI.Controller
             { "Edit_ExtEdit", "EditWithDefaultProgram" },
             { "Edit_ExtEdit_Program1", "Edit" },
             { "Edit_ExtEdit_Program2", "MakeKeyPhotoContext" },
-            { "Edit_ExtEditor", "FindRelatedFolder" },
             { "mi_Export", "ExportToDisc" },
             { "mi_AlbumFlyout_CallingObject", "MakeKeyPhotoContext" },
             { "mi_Events_Merge", "MergeEvents" },

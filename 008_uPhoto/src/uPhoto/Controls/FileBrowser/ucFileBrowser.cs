@@ -1089,7 +1089,7 @@ namespace uPhoto.Controls.FileBrowser
                     // from a decode that never ran.
                     switch (graphicCmd_ReadMetadata.Result)
                     {
-                        case ResultCode.Succesfull:
+                        case ResultCode.Success:
                             CommandBase.RunCommand(graphicCmd_PyramidDecode);
                             break;
                         default:
@@ -1097,7 +1097,7 @@ namespace uPhoto.Controls.FileBrowser
                             break;
                     }
 
-                    if (graphicCmd_PyramidDecode.Result == ResultCode.Succesfull)
+                    if (graphicCmd_PyramidDecode.Result == ResultCode.Success)
                     {
                         Image image = null;
                         if (graphicCmd_PyramidDecode.Output.Bitmap != null)

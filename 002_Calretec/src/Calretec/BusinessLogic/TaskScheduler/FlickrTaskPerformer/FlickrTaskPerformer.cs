@@ -259,7 +259,7 @@ namespace Calretec.BusinessLogic.TaskScheduler.FlickrTaskPerformer {
                     cmd.Execute();
                     // If the resize fails the picture is skipped, and the caller treats the null
                     // as a failed upload.
-                    if (cmd.Result != ResultCode.Succesfull) {
+                    if (cmd.Result != ResultCode.Success) {
                         fileStream?.Close();
                         return null;
                     }

@@ -241,7 +241,7 @@ namespace Calretec.BusinessLogic.TaskScheduler.GoogleTaskPerformer
 
                     // A failed resize aborts the upload; the original file is not sent in its
                     // place.
-                    if (cmd.Result != GraphicProcessor.Commands.ResultCode.Succesfull)
+                    if (cmd.Result != GraphicProcessor.Commands.ResultCode.Success)
                     {
                         Logger.Append("При сжатии файла возникла ошибка:" + cmd.Result.ToString());
                         return null;
