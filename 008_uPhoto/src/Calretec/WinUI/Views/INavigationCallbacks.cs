@@ -1,5 +1,3 @@
-using uPhoto.Controls;
-
 namespace Calretec.WinUI.Infrastructure
 {
     /// <summary>
@@ -18,10 +16,9 @@ namespace Calretec.WinUI.Infrastructure
     }
 
     /// <summary>
-    /// A photo view that zooms on command (fit, actual size, in, out).
+    /// A photo view (DataContext keeps the screens' history while one is shown).
     /// </summary>
     public interface IImageView
     {
-        void Zoom(ZoomCommand zoom);
     }
 }
