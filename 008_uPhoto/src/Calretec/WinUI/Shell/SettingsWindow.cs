@@ -73,7 +73,7 @@ namespace Calretec.WinUI.SettingsUI
         {
             using var form = new frmSettings();
             // The Accounts page shows Flickr through its connector (the other accounts have controls of their own).
-            IAccountConnector flickr = context.CreateAccountConnectors?.Invoke(action => form.BeginInvoke(action)).FirstOrDefault(c => c.Kind == AccountKind.Flickr);
+            IAccountConnector flickr = context.CreateAccountConnectors(action => form.BeginInvoke(action)).FirstOrDefault(c => c.Kind == AccountKind.Flickr);
             if (flickr != null)
                 form.AccountsPage.SetFlickr(flickr);
             form.Init(context.Settings, context.Settings, ApplicationModel.CurrentModel, ToPage(context.InitialSection), ToAccount(context.InitialAccount));
