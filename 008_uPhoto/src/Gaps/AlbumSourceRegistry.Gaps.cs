@@ -22,6 +22,9 @@ sealed partial class AlbumSourceRegistry
 	/// <summary>Makes state the current screen (DataContext.NavigateTo; OnStateChanged fills it).</summary>
 	internal static void Navigate(uState state)
 	{
+		// A closed safe is shown only once its password opened it.
+		if (state.SelectedObject is Safe safe && !safe.IsOpened() && !SafeCommands.OpenSafe(safe))
+			return;
 		if (state == DataContext.Instance.CurrentState)
 		{
 			// The same state again means its content is reloaded.
@@ -95,7 +98,7 @@ sealed partial class AlbumSourceRegistry
 				case VirtualFolderNode node:
 					return DBInstance.Executor.VirtualFolder_GetContent(node, false);
 				case Folder folder:
-					return DBInstance.Executor.Folder_AlbumsWithOutProtected(folder).Cast<IThumbObject>().ToList();
+					return DBInstance.Executor.Folder_GetContentSorted(folder).Cast<IThumbObject>().ToList();
 				case EventSet events:
 					return DBInstance.Executor.EventSet_EventsWithOutProtected(events).Cast<IThumbObject>().ToList();
 				case Node_Events:
@@ -104,6 +107,10 @@ sealed partial class AlbumSourceRegistry
 					return DBInstance.Executor.Calendar_GetYears().Cast<IThumbObject>().ToList();
 				case Node_Months:
 					return DBInstance.Executor.Calendar_GetMonths().Cast<IThumbObject>().ToList();
+				case CalendarMonthQueryAlbum month:
+					return DBInstance.Executor.CalendarMonth_FilesWithOutProtected(month).Cast<IThumbObject>().ToList();
+				case CalendarYearQueryAlbum year:
+					return DBInstance.Executor.Calendar_GetMonths().Where(month => month.Year == year.Year).SelectMany(DBInstance.Executor.CalendarMonth_FilesWithOutProtected).Cast<IThumbObject>().ToList();
 				case Node_Photos:
 					return DBInstance.Executor.GetPictureFiles_NotDeleted().Cast<IThumbObject>().ToList();
 				case Node_LastImport:

@@ -88,7 +88,7 @@ namespace Calretec.UI.Controller
             // Main menu.
             { "mi_AlbumFlyout_buildup_from_parent_folder", "EditSmartAlbum" },
             { "mi_modeMenu_ExternalEdit", "EditLiveAlbum" },
-            { "mi_modeMenu_OpenSafe", "EditSafe" },
+            { "mi_modeMenu_OpenSafe", "OpenSafe" },
             { "mi_AlbumFlyout_Publish", "Share" },
             { "mi_AlbumFlyout_Export", "ExportToDisc" },
             { "mi_ExtendedClipboard_MergeToAlbum", "Paste" },

@@ -166,8 +166,9 @@ namespace Calretec.WinUI.LibraryNavigation
 
         internal static object TagOf(ITreeNode node) => node is ITreeNodeDescriptor d ? d.GetObject() : node;
 
+        /// <summary>A library object (folder, album) is read through the executor, as uTreeView2 reads it.</summary>
         internal static IEnumerable<ITreeNode> ChildrenOf(ITreeNode node) =>
-            node is ITreeNodeDescriptor d ? d.GetNodes() ?? new List<ITreeNode>() : Enumerable.Empty<ITreeNode>();
+            (node is ITreeNodeDescriptor d ? d.GetNodes() : node == null ? null : uStorage.DB.DBInstance.Executor.GetTreeNode(node)?.GetNodes()) ?? new List<ITreeNode>();
 
         internal static IEnumerable<ITreeNode> Flatten(ITreeNode root)
         {
@@ -266,7 +267,7 @@ namespace Calretec.WinUI.LibraryNavigation
 
         private TreeViewNode Build(ITreeNode node)
         {
-            string text = node is ITreeNodeDescriptor d ? d.GetName() : node.ToString();
+            string text = node is ITreeNodeDescriptor d ? d.GetName() : uStorage.DB.DBInstance.Executor.GetTreeNode(node)?.GetName() ?? node.ToString();
             var item = new TreeViewNode { Content = new NodeItem { Node = node, Text = text } };
             foreach (ITreeNode child in LibraryNavigationViewModel.ChildrenOf(node))
                 item.Children.Add(Build(child));
