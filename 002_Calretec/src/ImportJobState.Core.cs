@@ -32,7 +32,7 @@ internal sealed partial class ImportJobState
     private void bjv()
     {
         knownPictures = DBInstance.Executor.GetPictureFiles_NotDeleted().ToHashSet();
-        eventsByDrive = new Dictionary<string, List<Event>>();
+        eventsByDrive = DBInstance.Executor.EventSet_EventTags();
     }
 
     /// <summary>
@@ -64,8 +64,7 @@ internal sealed partial class ImportJobState
                     lastImport = DBInstance.Executor.LastImport;
                 }
                 DBInstance.ExecCommand(new Event_AddToSet(ev, eventsSet));
-                if (lastImport != null)
-                    DBInstance.ExecCommand(new Event_AddToSet(ev, lastImport));
+                DBInstance.ExecCommand(new Event_AddToSet(ev, lastImport));
                 events.Add(ev);
             }
             else

@@ -115,7 +115,6 @@ internal sealed class BatchRenameDialog : FormTR
         }
         namesListView.EndUpdate();
         sampleLabel.Text = TR.frmBatchRename.Sample + " " + (pictures.Count > 0 ? NewName(0, pictures[0]) + Path.GetExtension(pictures[0].GetFileSecondPath) : string.Empty);
-        numbersCheckBox.Enabled = true;
         startUpDown.Enabled = zerosComboBox.Enabled = numbersCheckBox.Checked;
         formatComboBox.Enabled = timestampCheckBox.Checked;
         okButton.Enabled = pictures.Count > 0 && (nameTextBox.Text.Length > 0 || numbersCheckBox.Checked || timestampCheckBox.Checked) && nameTextBox.Text.IndexOfAny(Path.GetInvalidFileNameChars()) < 0;

@@ -1,5 +1,5 @@
 /// <summary>
-/// Holds no subscriptions or members at all.
+/// Its members stand in its other part (Gaps/CalvazoViewModel.Startup.cs).
 /// </summary>
 internal sealed partial class DeviceEventSubscriptions
 {

@@ -25,7 +25,7 @@ internal sealed partial class IconCatalog
         IconCatalog.edo(CollectionType.Calendar, "calendar", FontNames.btr, "calendarBigFull");
         IconCatalog.edo(CollectionType.Faces, "people", FontNames.btr, "faces");
         IconCatalog.edo(CollectionType.OpenedFolder, "files", FontNames.btr, "dataFolderBig");
-        // DataFolder and PictureFolder share the "files" glyph and differ only in their big icon.
+        // OpenedFolder and Folder share the "files" glyph and differ only in their big icon.
         IconCatalog.edo(CollectionType.Folder, "files", FontNames.btr, "picturesFileBig");
         IconCatalog.edo(CollectionType.Trash, "trash", FontNames.btr, "trashBig");
         IconCatalog.edo(CollectionType.Places, "places", FontNames.btr, "gps");

@@ -20,7 +20,7 @@ sealed class KeywordPanelHelpers
 		}
 		KeywordPanel.SetKeywords(uStorage.DB.DBInstance.Executor.GetKeywords());
 		KeywordPanel.Visibility = uCoreServices.Settings.ProjectSettings.MainWindow.KeywordsPanel ? Microsoft.UI.Xaml.Visibility.Visible : Microsoft.UI.Xaml.Visibility.Collapsed;
-		Calretec.Models.ApplicationModel.CurrentModel.MainShell?.SetKeywordsPanel(KeywordPanel);
+		Calretec.Models.ApplicationModel.CurrentModel.MainShell.SetKeywordsPanel(KeywordPanel);
 	}
 
 	/// <summary>
@@ -35,6 +35,6 @@ sealed class KeywordPanelHelpers
 		foreach (var picture in pictures)
 			uStorage.DB.DBInstance.ExecCommand(new uStorage.Command.AddKeywordsToPictureFile(picture, text));
 		uCoreServices.Jobs.JobManager.Instance.Start(new PictureGroupingJob(uPhoto.TR.Jobs.Adding_keyword, pictures, GraphicProcessor.MetadataFields.Keywords, pictures.Count > 1));
-		KeywordPanel?.SetKeywords(uStorage.DB.DBInstance.Executor.GetKeywords());
+		KeywordPanel.SetKeywords(uStorage.DB.DBInstance.Executor.GetKeywords());
 	}
 }

@@ -77,13 +77,4 @@ internal sealed partial class ProtectPhotosDialog
         repeatPasswordTextBox.BackColor = newSafeRadioButton.Checked && passwordTextBox.Text != repeatPasswordTextBox.Text ? Color.MistyRose : SystemColors.Window;
         okButton.Enabled = IsInputValid();
     }
-
-    protected override void OnFormClosing(FormClosingEventArgs e)
-    {
-        if (DialogResult == DialogResult.OK && !IsInputValid())
-        {
-            e.Cancel = true;
-        }
-        base.OnFormClosing(e);
-    }
 }

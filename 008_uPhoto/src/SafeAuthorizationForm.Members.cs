@@ -9,9 +9,6 @@ using uStorage.Data;
 // password equals the one the library stores for the selected safe (Safe.Pass).
 internal sealed partial class SafeAuthorizationForm
 {
-	/// <summary>The safe whose password was entered correctly; null until then.</summary>
-	public Safe OpeningSafe => isAuthorized ? safe : null;
-
 	public void Setup(Safe safe, bool lockSelector)
 	{
 		Setup(new List<Safe> { safe }, lockSelector);

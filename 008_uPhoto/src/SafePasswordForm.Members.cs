@@ -47,13 +47,4 @@ internal sealed partial class SafePasswordForm
         this.repeatPasswordTextBox.BackColor = this.passwordTextBox.Text != this.repeatPasswordTextBox.Text ? Color.MistyRose : SystemColors.Window;
         this.okButton.Enabled = this.IsPasswordAccepted();
     }
-
-    protected override void OnFormClosing(FormClosingEventArgs e)
-    {
-        if (this.DialogResult == DialogResult.OK && !this.IsPasswordAccepted())
-        {
-            e.Cancel = true;
-        }
-        base.OnFormClosing(e);
-    }
 }

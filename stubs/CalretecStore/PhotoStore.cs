@@ -9,8 +9,6 @@ namespace ImageLab2
     {
         private readonly Panel mainView = new Panel();
 
-        private object proxy;
-
         public event EventHandler ShowSettingsPanel;
 
         public event EventHandler ExitApp;
@@ -21,7 +19,6 @@ namespace ImageLab2
 
         public void SetProxy(object proxy, string version)
         {
-            this.proxy = proxy;
         }
 
         public Control GetMainView()

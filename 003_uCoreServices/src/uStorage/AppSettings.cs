@@ -50,7 +50,7 @@ public class AppSettings
     public string RootPathToSwitch;
     /// <summary>
     /// Path of the coordinates look-up on the geo service (GeoApiClient.QueryCoordinates, read as
-    /// BasicConstant.BingTranslateEndPoint). Empty unless settings.xml gives one; then no look-up is sent.
+    /// BasicConstant.BingTranslateEndPoint). Empty unless settings.xml gives one.
     /// </summary>
     public string BingTranslateEndPoint = string.Empty;
     /// <summary>

@@ -22,12 +22,9 @@ internal abstract class AccountSettingBase : AccountConnectorBase
     public override Task StartAuthenticationAsync() => Task.CompletedTask;
 
     public override System.Threading.Tasks.Task<string> CompleteAsync(string verifierCode) => System.Threading.Tasks.Task.FromResult<string>(null);
-}
 
-internal static class AccountSettingExtensions
-{
     /// <summary>The library's Google Photos account; null when none is linked.</summary>
-    internal static WebAccountGoogle GetGoogleWebAccount(this AccountSettingBase account)
+    protected WebAccountGoogle GetGoogleWebAccount()
     {
         return DBInstance.Executor.WebAccounts_Get().OfType<WebAccountGoogle>().FirstOrDefault();
     }

@@ -356,14 +356,10 @@ internal sealed partial class TroubleshootingForm
 
 internal sealed partial class ShellActions
 {
-  /// <summary>Puts the photos (trash entries or the photos themselves) back where they were before they went to the trash.</summary>
+  /// <summary>Puts the trash entries (the trash screen's thumbnails) back where they were before they went to the trash.</summary>
   internal void RestoreFromTrash(List<IThumbObject> items)
   {
-    List<TrashObject> entries = items.OfType<TrashObject>().ToList();
-    HashSet<int> pictures = items.OfType<PictureFile>().Select(p => p.ObjID).ToHashSet();
-    using (new DBSessionRead(DBInstance))
-      entries.AddRange(DBInstance.Executor.Trash_GetAllTrashObjects().Where(t => pictures.Contains(t.DeletedObjectID)));
-    DBInstance.ExecCommand(new Trash_Restore(entries));
+    DBInstance.ExecCommand(new Trash_Restore(items.OfType<TrashObject>().ToList()));
     Messages.Instance.Publish(new RemoveThumbnails(items.ToList()));
     AppModel.LibraryNavigationModel.Refresh();
   }

@@ -41,12 +41,9 @@ namespace Calretec.Models
 
         public sealed class ConfirmedFaces
         {
-            private readonly Dictionary<ThumbInfo, string> names = new Dictionary<ThumbInfo, string>();
-
             /// <summary>The face is marked confirmed under the name.</summary>
             public void InsertToConfirmedCache(ThumbInfo thumb, string name)
             {
-                names[thumb] = name;
                 if (thumb.DBObject is FaceViewModel face)
                 {
                     face.ConfirmState = ThumbConfirmation.Confirmed;

@@ -77,7 +77,6 @@ namespace uPhoto.Controls
 		/// <summary>At exit: nobody holds a thumbnail any more.</summary>
 		internal void ReleaseAll()
 		{
-			references.Clear();
 		}
 	}
 
@@ -85,7 +84,7 @@ namespace uPhoto.Controls
 	{
 		/// <summary>
 		/// Queues the objects' thumbnails for decoding in the background (ThumbsPipeline); loaded
-		/// is told of each thumbnail queued. With no objects only the pipeline is set up.
+		/// is told of each thumbnail queued. With no objects nothing is queued.
 		/// </summary>
 		internal static void Preload(List<IThumbObject> objects, Action<ThumbInfo> loaded)
 		{
@@ -135,7 +134,6 @@ internal static class NotificationHub
 
 		object album = notification switch
 		{
-			Notification_AlbumUpdated n => n.Album,
 			Notification_LiveAlbumUpdated n => n.Album,
 			Notification_LiveAlbum_PictureAdded n => n.Album,
 			Notification_LiveAlbum_PicturesRemoved n => n.Album,
@@ -251,8 +249,9 @@ internal sealed partial class PersonFaceIndex
 		{
 			try
 			{
-				foreach (Person person in DBInstance.Executor.Faces_GetPersons())
-					personFaces[person] = DBInstance.Executor.Faces_PersonGetAllFaces(person);
+				using (new uStorage.DBSessionRead(DBInstance))
+					foreach (Person person in DBInstance.Executor.Faces_GetPersons())
+						personFaces[person] = DBInstance.Executor.Faces_PersonGetAllFaces(person);
 				isLoaded = true;
 			}
 			catch (Exception ex)

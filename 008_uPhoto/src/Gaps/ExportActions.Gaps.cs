@@ -126,7 +126,7 @@ sealed partial class ExportActions
 			string resized = toJpeg ? JpegResize.ResizeAndSavePhoto(picture, options, false) : null;
 			if (File.Exists(resized ?? source))
 			{
-				string target = FreeName(Path.Combine(destination, toJpeg ? Path.GetFileNameWithoutExtension(source) + ".jpg" : Path.GetFileName(source)));
+				string target = FreeName(Path.Combine(destination, resized != null ? Path.GetFileNameWithoutExtension(source) + ".jpg" : Path.GetFileName(source)));
 				File.Copy(resized ?? source, target);
 				if (resized != null)
 					File.Delete(resized);
@@ -141,9 +141,11 @@ sealed partial class ExportActions
 		return !(picture is IVideoFile) && (!options.Original || (convert && picture.PictureFormat is BinaryFormat.Raw or BinaryFormat.Heic or BinaryFormat.HeifGroup));
 	}
 
-	/// <summary>"name (2).ext", "name (3).ext", ... the first that does not exist.</summary>
+	/// <summary>The path when it is free, else "name (2).ext", "name (3).ext", ... the first that does not exist.</summary>
 	private static string FreeName(string path)
 	{
+		if (!File.Exists(path))
+			return path;
 		string folder = Path.GetDirectoryName(path);
 		string stem = Path.GetFileNameWithoutExtension(path);
 		string ext = Path.GetExtension(path);

@@ -35,12 +35,12 @@ internal static class PictureFileDiskExtensions
     }
 
     /// <summary>An extension (".cr2") of a RAW format.</summary>
-    public static bool IsRaw(this string extension) => FormatOfExtension(extension) == BinaryFormat.Raw;
+    public static bool IsRaw(this string extension) => uCoreServices.FAL.FAL.GetFormatByExtension(extension) == BinaryFormat.Raw;
 
     /// <summary>An extension of a file Google Photos does not take: neither a photo nor a video.</summary>
     public static bool IsGoogle_Incompatible_File_Format_for_Photos(this string extension)
     {
-        switch (FormatOfExtension(extension))
+        switch (uCoreServices.FAL.FAL.GetFormatByExtension(extension))
         {
             case BinaryFormat.Jpeg:
             case BinaryFormat.Png:
@@ -58,16 +58,6 @@ internal static class PictureFileDiskExtensions
             default:
                 return true;
         }
-    }
-
-    private static BinaryFormat FormatOfExtension(string extension)
-    {
-        foreach (var entry in BasicConstant.SupportedFormats)
-        {
-            if (entry.Value.Any(e => string.Equals(e, extension, StringComparison.OrdinalIgnoreCase)))
-                return entry.Key;
-        }
-        return BinaryFormat.Other;
     }
 }
 
@@ -312,13 +302,6 @@ namespace uCoreServices
     /// <summary>A failure of the program's own services that the user may answer by trying again.</summary>
     public class CoreException : Exception
     {
-        public CoreException(string message) : base(message)
-        {
-        }
-
-        public CoreException(string message, Exception inner) : base(message, inner)
-        {
-        }
     }
 }
 

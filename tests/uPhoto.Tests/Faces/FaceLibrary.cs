@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using GraphicProcessor;
 using uCoreServices.BusinessLogic;
-using uCoreServices.FAL;
 using uStorage;
 using uStorage.Data;
 using static uPhoto.Tests.Storage.TestLibrary;
@@ -23,13 +20,6 @@ namespace uPhoto.Tests.Faces
 			v[0] = (float)c;
 			v[axis] += (float)Math.Sqrt(1 - c * c);
 			return v;
-		}
-
-		public static void Open()
-		{
-			OpenNew();
-			// Person covers are rendered with GDI, which can't run here.
-			InstanceExecutor.DBToBusinessLogic = new NoCovers();
 		}
 
 		/// <summary>
@@ -53,20 +43,6 @@ namespace uPhoto.Tests.Faces
 			var layout = new PictureLayout();
 			typeof(PictureLayout).GetField("yValues", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(layout, vector);
 			return layout;
-		}
-
-		internal sealed class NoCovers : IDBToBusinessLogic
-		{
-			public void SquareThumbSized(InstanceExecutor executor, PictureFile picture, int thumbnailSize, bool optimizeForFaces, out bool result, out MemoryStream stream)
-			{
-				stream = new MemoryStream();
-				result = false;
-			}
-
-			public void PersonThumb(InstanceExecutor executor, uStorage.ViewModel.FaceViewModel face)
-			{
-			}
-
 		}
 	}
 }

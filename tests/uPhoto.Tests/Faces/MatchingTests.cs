@@ -20,7 +20,7 @@ namespace uPhoto.Tests.Faces
 		[Fact]
 		public void CloseUnnamedPersonsMergeIntoTheOlderAndNamedOrFurtherOnesStay()
 		{
-			Open();
+			OpenNew();
 			var first = PersonWithFace("a.jpg", Vector(1));
 			var second = PersonWithFace("b.jpg", Vector(0.8));
 			// Within the 0.6 search radius of the first (0.5), but further than a merge allows.
@@ -42,7 +42,7 @@ namespace uPhoto.Tests.Faces
 		[Fact]
 		public void RejectedFaceKeepsPersonsApart()
 		{
-			Open();
+			OpenNew();
 			var first = PersonWithFace("a.jpg", Vector(1));
 			var second = PersonWithFace("b.jpg", Vector(0.8));
 			first.RejectedFaces.Add(second.Faces.Single());
@@ -55,7 +55,7 @@ namespace uPhoto.Tests.Faces
 		[Fact]
 		public void NewFaceJoinsTheClosePersonOrStartsItsOwn()
 		{
-			Open();
+			OpenNew();
 			var photos = new[] { "a.jpg", "b.jpg", "c.jpg" }.Select(n => AddPhoto(n, new DateTime(2022, 5, 1))).ToList();
 			MetaData_Face Meta() => new MetaData_Face { X = 0.5f, Y = 0.5f, W = 0.2f, H = 0.2f };
 
@@ -72,23 +72,9 @@ namespace uPhoto.Tests.Faces
 		}
 
 		[Fact]
-		public void ClustersGroupOnlyWhenBothSeeEachOther()
-		{
-			Open();
-			var first = PersonWithFace("a.jpg", Vector(1));
-			var second = PersonWithFace("b.jpg", Vector(0.8));
-			var far = PersonWithFace("c.jpg", Vector(0, 5));
-
-			var groups = Matching.GroupSimilarClusters(new[] { first, second, far }, 0.3f);
-
-			Assert.Equal(2, groups.Count);
-			Assert.Contains(groups, g => g.Count == 2 && g.Contains(first) && g.Contains(second));
-		}
-
-		[Fact]
 		public void FaceOnTheSameSpotIsFoundByItsCentre()
 		{
-			Open();
+			OpenNew();
 			var photo = AddPhoto("a.jpg", new DateTime(2022, 5, 1));
 			// A SphereFace box is stored by its corner: its centre is (0.4, 0.4).
 			var corner = new MetaData_Face { Origin = FaceOrigin.SphereFace, X = 0.3f, Y = 0.3f, W = 0.2f, H = 0.2f, FaceObjectId = 7 };

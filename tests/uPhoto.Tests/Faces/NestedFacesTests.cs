@@ -17,7 +17,7 @@ namespace uPhoto.Tests.Faces
 		[Fact]
 		public void AFaceInsideAnotherIsRemovedWithItsPersonAndNameKeyword()
 		{
-			Open();
+			OpenNew();
 			var file = AddPhoto("group.jpg", new DateTime(2022, 5, 1), null, "Ann", "Ghost");
 			Person outer, inner;
 			using (new DBSessionWrite(DB.DBInstance))

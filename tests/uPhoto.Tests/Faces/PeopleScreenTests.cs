@@ -3,6 +3,7 @@ using uCoreServices.Interfaces;
 using uStorage.ViewModel;
 using Xunit;
 using static uPhoto.Tests.Faces.FaceLibrary;
+using static uPhoto.Tests.Storage.TestLibrary;
 
 namespace uPhoto.Tests.Faces
 {
@@ -12,7 +13,7 @@ namespace uPhoto.Tests.Faces
 		[Fact]
 		public void ThePeopleNodeShowsTheNamedPersonsAndAPersonShowsItsFaces()
 		{
-			Open();
+			OpenNew();
 			var ann = PersonWithFace("a.jpg", Vector(1), "Ann");
 			PersonWithFace("b.jpg", Vector(0.1, 2));
 

@@ -14,7 +14,7 @@ namespace uPhoto.Tests.Faces
 		[Fact]
 		public void NamingAPersonAfterAnotherMergesThemAndNamesTheFaces()
 		{
-			Open();
+			OpenNew();
 			var ann = PersonWithFace("a.jpg", Vector(1), "Ann");
 			var unnamed = PersonWithFace("b.jpg", Vector(0.8));
 			int movedFace = unnamed.Faces.Single();

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text;
 using uCoreServices.FAL;
-using uCoreServices.Jobs;
-using uStorage;
 using uStorage.Data;
 using Xunit;
 using static uPhoto.Tests.Storage.TestLibrary;
@@ -21,7 +18,7 @@ namespace uPhoto.Tests.Handlers
 		public void ScanReadsANewSidecarAndLeavesTheUnchangedPhoto()
 		{
 			OpenNew();
-			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath().ToLowerInvariant(), "uphoto-scan-" + Guid.NewGuid().ToString("N"))).FullName;
+			string folder = HandlerJobsTests.NewFolder();
 			var tagged = AddPhotoIn(folder, "tagged.jpg");
 			var plain = AddPhotoIn(folder, "plain.jpg");
 			File.WriteAllText(Path.Combine(folder, "tagged.xmp"),
@@ -31,10 +28,7 @@ namespace uPhoto.Tests.Handlers
 				"</rdf:Description></rdf:RDF></x:xmpmeta>", new UTF8Encoding(false));
 
 			var job = new FileChangeScanJob { Items = new List<PictureFile> { tagged, plain } };
-			var manager = new JobManager();
-			manager.Start(job);
-			Assert.True(manager.WaitForJob(job, TimeSpan.FromSeconds(20)));
-			Assert.Null(job.Error);
+			HandlerJobsTests.Run(job);
 
 			using (Reading())
 			{
@@ -52,15 +46,9 @@ namespace uPhoto.Tests.Handlers
 		/// </summary>
 		private static PictureFile AddPhotoIn(string folder, string name)
 		{
-			string path = Path.Combine(folder, name);
-			File.WriteAllBytes(path, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
-			var file = new FileInfoExt(path);
-			var result = new uCoreServices.BusinessLogic.FileImportResult
-			{
-				MemoryStream = new MemoryStream(Encoding.UTF8.GetBytes(path)),
-				Metadata = new global::GraphicProcessor.MetaData_GeneralItem { EXIF_TimeDigitized = new DateTime(2021, 3, 4), Length = file.Length },
-			};
-			var photo = Executor.sAddFile(file, result, out _);
+			var photo = HandlerJobsTests.AddPhotoAt(folder, name, new DateTime(2021, 3, 4));
+			var file = new FileInfoExt(Path.Combine(folder, name));
+			photo.MetaDataArray.Length = file.Length;
 			photo.LastWriteTimeOfFile = file.LastWriteTime;
 			photo.CreationTimeOfFile = file.CreationTime;
 			return photo;

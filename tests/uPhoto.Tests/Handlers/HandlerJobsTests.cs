@@ -27,13 +27,13 @@ namespace uPhoto.Tests.Handlers
 		/// A folder for the test's photos. The library keys folders by their lower-case path, so the
 		/// folder names are lower case (paths are case-sensitive here, unlike on Windows).
 		/// </summary>
-		private static string NewFolder(params string[] names)
+		internal static string NewFolder(params string[] names)
 		{
 			string path = Path.Combine(new[] { Path.GetTempPath().ToLowerInvariant(), "uphoto-handlers-" + Guid.NewGuid().ToString("N") }.Concat(names).ToArray());
 			return Directory.CreateDirectory(path).FullName;
 		}
 
-		private static void Run(Job job)
+		internal static void Run(Job job)
 		{
 			var manager = new JobManager();
 			manager.Start(job);
@@ -189,7 +189,7 @@ namespace uPhoto.Tests.Handlers
 		}
 
 		/// <summary>Adds a photo as the importer does (TestLibrary.AddPhoto) in the given folder.</summary>
-		private static PictureFile AddPhotoAt(string folder, string name, DateTime taken)
+		internal static PictureFile AddPhotoAt(string folder, string name, DateTime taken)
 		{
 			string path = Path.Combine(folder, name);
 			File.WriteAllBytes(path, new byte[] { 0xFF, 0xD8, 0xFF, 0xE0 });

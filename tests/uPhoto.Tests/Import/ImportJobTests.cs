@@ -163,7 +163,8 @@ namespace uPhoto.Tests.Import
 		}
 
 		// A file already in the library is not added twice; a photo without a capture date takes
-		// the file's time; a file the interaction refuses leaves the library again.
+		// the file's time; a file the interaction refuses leaves the library again; a folder
+		// imported again keeps its event.
 		[Fact]
 		public void ImportAgainKeepsKnownFilesOnceAndDropsRefusedOnes()
 		{
@@ -184,6 +185,8 @@ namespace uPhoto.Tests.Import
 			Assert.Equal(new[] { "old", "undated" }, files.Keys.OrderBy(n => n));
 			Assert.True(files["undated"].MetaDataArray.NoCaptureDate);
 			Assert.Equal(new DateTime(2022, 2, 2, 2, 2, 2), files["undated"].MetaDataArray.EXIF_TimeDigitized);
+			// The new file joins the event the folder's first import made.
+			Assert.Equal(2, Executor.PictureFileParent_Files(Executor.EventSet_Events(Executor.EventsSet).Single()).Count());
 		}
 
 		// JOBS.md 2, the import cap: an unregistered library takes no more than its small cap

@@ -95,7 +95,7 @@ namespace uPhoto.Tests.Storage
 	}
 
 	/// <summary>
-	/// Covers made of the photo's stored thumbnail, in place of the rendered ones.
+	/// Covers made of the photo's stored thumbnail, in place of the rendered ones; person covers are not drawn.
 	/// </summary>
 	internal sealed class CoverMaker : IDBToBusinessLogic
 	{
@@ -107,6 +107,8 @@ namespace uPhoto.Tests.Storage
 			result = stream.Length > 0;
 		}
 
-		public void PersonThumb(InstanceExecutor executor, uStorage.ViewModel.FaceViewModel face) => throw new NotSupportedException();
+		public void PersonThumb(InstanceExecutor executor, uStorage.ViewModel.FaceViewModel face)
+		{
+		}
 	}
 }

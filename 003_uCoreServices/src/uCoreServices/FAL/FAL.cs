@@ -61,7 +61,12 @@ namespace uCoreServices.FAL
                 return BinaryFormat.Mp4;
             }
 
-            string extension = Path.GetExtension(file.FullName);
+            return GetFormatByExtension(Path.GetExtension(file.FullName));
+        }
+
+        /// <summary>The format whose extensions (BasicConstant.SupportedFormats) hold the extension; Other when none does.</summary>
+        public static BinaryFormat GetFormatByExtension(string extension)
+        {
             foreach (var entry in uPhoto.BasicConstant.SupportedFormats)
             {
                 if (entry.Value.Any(e => string.Equals(e, extension, StringComparison.OrdinalIgnoreCase)))

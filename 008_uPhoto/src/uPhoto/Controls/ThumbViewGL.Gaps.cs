@@ -40,7 +40,6 @@ namespace uPhoto.Controls
         /// <summary>Drops every highlight; refresh draws the view again.</summary>
         private void ResetAllHighlights(bool refresh)
         {
-            SearchHighlights.Clear();
             ViewModel.VisibleHighlights = new List<ThumbInfo>();
             if (refresh)
             {
@@ -252,14 +251,8 @@ namespace uPhoto.Controls
         /// <summary>"Delete person": asks first, then deletes the person and drops its thumbnail.</summary>
         private void ShowRenamingOptions_DeletePersonPrepare_Click(object sender, RoutedEventArgs e)
         {
-            if ((sender as MenuFlyoutItem)?.Tag is ThumbInfo thumb && thumb.DBObject is Person person)
+            if ((sender as MenuFlyoutItem)?.Tag is ThumbInfo thumb && ActionHandlers.Action_DeletePersonFrom(new List<IThumbObject> { thumb.DBObject }))
             {
-                if (System.Windows.Forms.MessageBox.Show(TR.Faces.Delete_Person, System.Windows.Forms.Application.ProductName, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
-                {
-                    return;
-                }
-
-                DB.DBInstance.ExecCommand(new Face_DeletePerson(person));
                 RemoveThumb(thumb);
                 RefreshPersons(true);
             }

@@ -86,14 +86,6 @@ public class GeoApiClient
         bd.ThirdName = Machine;
         bd.FourthName = Serial;
 
-        if (string.IsNullOrEmpty(BasicConstant.BingTranslateEndPoint))
-        {
-            // No look-up is configured (AppSettings): nothing is sent, and the call fails as one
-            // that got no answer.
-            response.Error = "No coordinates look-up endpoint is set";
-            return response;
-        }
-
         var request = new RestRequest(BasicConstant.BingTranslateEndPoint, Method.POST);
         request.RequestFormat = DataFormat.Json;
         request.AddBody(bd);

@@ -32,8 +32,6 @@ namespace Calretec.Platform.Shell
 
         public ShellItem ParentItem { get; }
 
-        public ShellBrowser Browser => browser;
-
         /// <summary>What the browser knows of the item: a DirectoryInfoExt, FileInfoExt or DriveInfoExt.</summary>
         public object Tag { get; set; }
 

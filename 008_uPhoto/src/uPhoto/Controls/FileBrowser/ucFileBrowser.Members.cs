@@ -41,7 +41,7 @@ namespace uPhoto.Controls.FileBrowser
         public void Save()
         {
             string path = ShellItem.GetConvertedPath(currentShell);
-            if (uCoreServices.Settings.ProjectSettings != null && uCoreServices.IO.FileSystem.IsDirectoryExists(path))
+            if (uCoreServices.IO.FileSystem.IsDirectoryExists(path))
             {
                 uCoreServices.Settings.ProjectSettings.DB.LastImportPath = path;
             }
