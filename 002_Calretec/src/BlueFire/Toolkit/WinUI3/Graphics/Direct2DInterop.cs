@@ -82,7 +82,7 @@ public static class Direct2DInterop
                 // goes through a raw IUnknown.
                 if (ComWrappersSupport.TryUnwrapObject(canvasDevice, out var objRef))
                 {
-                    return objRef.As(IID_ID3D11Resource);
+                    return ComWrappersSupport.GetObjectReferenceForInterface(objRef.ThisPtr);
                 }
                 nint unknown = 0;
                 try
@@ -273,7 +273,14 @@ public static class Direct2DInterop
                 (void**)&proj
             ).IsSuccess())
             {
-                result = MarshalInspectable<T>.FromAbi(proj);
+                try
+                {
+                    result = MarshalInspectable<T>.FromAbi(proj);
+                }
+                finally
+                {
+                    MarshalInspectable<T>.DisposeAbi(proj);
+                }
             }
             else
             {
