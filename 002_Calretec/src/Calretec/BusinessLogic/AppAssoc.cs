@@ -89,6 +89,8 @@ namespace Calretec.BusinessLogic
         // 尝试获取处理器注册的 exe 路径（Command / Application）
         private static string GetHandlerExecutablePath(Vanara.PInvoke.Shell32.IAssocHandler handler, string ext)
         {
+            handler.GetName(out var handlerName);
+            if (!string.IsNullOrEmpty(handlerName) && File.Exists(handlerName)) return handlerName;
             try
             {
                 uint cchOut = 0;
@@ -427,11 +429,10 @@ namespace Calretec.BusinessLogic
             // With no underscore there is nothing to split, so no id is produced. When only one
             // underscore exists, start and end are equal and the name is kept whole.
             if (start < 0) return null;
-            // Keeps the text up to and including the first underscore and from the last underscore
-            // on, dropping the middle fields. For example, "Name_1.0_x64__8abc" becomes "Name_" +
-            // "_8abc", then "_8" is replaced by "_3" and "!App" is appended, giving
-            // "Name__3abc!App".
-            return (partial[..(start + 1)] + partial[end..]).Replace("_8", "_3") + "!App";
+            // Keeps the text before the first underscore and from the last underscore on,
+            // dropping the middle fields. For example, "Name_1.0_x64__8abc" becomes "Name" +
+            // "_8abc", then "!App" is appended, giving "Name_8abc!App".
+            return (partial[..start] + partial[end..]) + "!App";
         }
 
         // 使用 handler 执行打开（对 UWP 走 IApplicationActivationManager）
