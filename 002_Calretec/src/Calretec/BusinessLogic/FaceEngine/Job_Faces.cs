@@ -226,12 +226,13 @@ public partial class Job_Faces : ItemsJob<PictureFile>
                         // vectors go to the face index and their face types onto the matched faces.
                         var newFacesIds = new HashSet<MetaData_Face>(output.Select(it => it.Metadata));
                         job.Picture.MetaDataArray.Faces.RemoveAll(z => newFacesIds.Contains(z));
+                        job.Picture.MetaDataArray.Faces.AddRange(output.Select(it => it.Metadata));
                         using (var session = new DBSessionWrite(DB.DBInstance))
                         {
                             output.ForEach(it => { using (DB.SearchIndexWrite()) if (!DB.DBInstance.SearchIndex.Contains((ulong)it.Face.ObjID)) DB.DBInstance.SearchIndex.Add((ulong)it.Face.ObjID, it.Region.ToArray()); });
                             output.ForEach(it => it.Face.FaceType = it.Metadata.FaceType);
                         }
-                        markProcessed = false;
+                        markProcessed = true;
                     }
                 }
 
