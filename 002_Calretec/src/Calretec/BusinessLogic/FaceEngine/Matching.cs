@@ -431,8 +431,8 @@ namespace Calretec.BusinessLogic.FaceEngine
                 // height.
                 float x = candidate.Origin != FaceOrigin.SphereFace ? candidate.X : candidate.X + candidate.W / 2f;
                 float y = candidate.Origin != FaceOrigin.SphereFace ? candidate.Y : candidate.Y + candidate.H / 2f;
-                float dx = x - face.X;
-                float dy = y - face.Y;
+                float dx = x - (face.Origin != FaceOrigin.SphereFace ? face.X : face.X + face.W / 2f);
+                float dy = y - (face.Origin != FaceOrigin.SphereFace ? face.Y : face.Y + face.H / 2f);
                 // A match lies within a third of the candidate's width. Example: W=90 means the
                 // centres must be less than 30 apart.
                 if (Math.Sqrt(dx * dx + dy * dy) < candidate.W / 3f)
