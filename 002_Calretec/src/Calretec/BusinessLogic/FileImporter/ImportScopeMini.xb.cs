@@ -36,7 +36,8 @@ public class ImportScopeMini
 	public ImportScopeMini()
 	{
 		// A parallelism of one keeps imports sequential, so RunningTask names at most one task.
-		ExecutionDataflowBlockOptions opt1 = new ExecutionDataflowBlockOptions { MaxDegreeOfParallelism = 1 };
+		// A capacity of one leaves waiting tasks in InputBuffer, where Stop can drain them.
+		ExecutionDataflowBlockOptions opt1 = new ExecutionDataflowBlockOptions { MaxDegreeOfParallelism = 1, BoundedCapacity = 1 };
 		var transformBlock = new TransformBlock<ImportTaskMini, ImportTaskMini>(x => _runTask(x), opt1);
 		var actionBlock = new ActionBlock<ImportTaskMini>(x => _onTaskCompleted(x));
 
