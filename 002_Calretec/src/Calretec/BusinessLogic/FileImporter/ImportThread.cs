@@ -158,9 +158,9 @@ namespace Calretec.BusinessLogic.FileImporter
 
             // send import started notification
             Guid notificationID = Guid.Empty;
-            // Stays 0 and is written into the notification as its OperationRequestID.
+            // Parsed from the job target and written into the notification as its OperationRequestID.
             int OperationRequestID = 0;
-            int.Parse(BasicConstant.JobTarget);
+            OperationRequestID = int.Parse(BasicConstant.JobTarget);
 
             // The notification is written through AccessDbFromOtherThread, which this import
             // thread uses for all its database work.
