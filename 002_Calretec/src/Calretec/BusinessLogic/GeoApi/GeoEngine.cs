@@ -322,10 +322,10 @@ namespace Calretec.BusinessLogic.GeoApi
             {
                 try
                 {
-                    // The stored text is the serialized HttpJsonResult wrapper, so it is unwrapped
-                    // first and its inner Json is then read as LocalityInfo.
+                    // The stored text is the inner response body, so it is read directly as
+                    // LocalityInfo.
                     deserialized = JsonConvert.DeserializeObject<LocalityInfo>(
-                        JsonConvert.DeserializeObject<HttpJsonResult>(idJson).Json
+                        idJson
                         );
                 }
                 catch (Exception Ex)
