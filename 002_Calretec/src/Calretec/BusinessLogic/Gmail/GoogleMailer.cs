@@ -37,8 +37,8 @@ namespace Calretec.BusinessLogic.Gmail {
 
             Google.Apis.Auth.OAuth2.UserCredential credential = new UserCredential(
                 new Google.Apis.Auth.OAuth2.Flows.AuthorizationCodeFlow(
-                    new Google.Apis.Auth.OAuth2.Flows.AuthorizationCodeFlow.Initializer("https://oauth2.googleapis.com/token",
-                    "https://accounts.google.com/o/oauth2/v2/auth") { ClientSecrets = secrets }
+                    new Google.Apis.Auth.OAuth2.Flows.AuthorizationCodeFlow.Initializer("https://accounts.google.com/o/oauth2/v2/auth",
+                    "https://oauth2.googleapis.com/token") { ClientSecrets = secrets }
                     ),
                 acc.email,
                 token
