@@ -132,9 +132,9 @@ namespace Calretec.BusinessLogic.GooglePhotos {
                 bodyResponce = reader.ReadToEnd();
             }
             xmlResponce.LoadXml(bodyResponce);
-            XmlNode entry = xmlResponce.SelectSingleNode("/*[local-name()='entry']/*[local-name()='id']")
+            XmlNode entry = xmlResponce.SelectSingleNode("/*[local-name()='feed']/*[local-name()='id']")
                         .ParentNode.SelectSingleNode("*[local-name()='link' and @rel='http://schemas.google.com/g/2005#feed']");
-            UpdateURL = entry.InnerText;
+            UpdateURL = entry.Attributes["href"].Value;
         }
 
         #endregion
