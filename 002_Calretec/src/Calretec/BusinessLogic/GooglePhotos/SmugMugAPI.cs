@@ -87,9 +87,8 @@ namespace Calretec.BusinessLogic.GooglePhotos
                 return photo;
             }
 
-            // A failed upload still yields a proxy, but its entry is null, so reading PhotoId from
-            // it throws.
-            return new SmugMugRemotePhotoProxy();
+            // A failed upload yields null, so callers can tell it apart from a successful one.
+            return null;
         }
 
         public bool DownloadPhoto(string path, string photo_id)

@@ -8,7 +8,7 @@ namespace Calretec.BusinessLogic.GooglePhotos
         public ImageUpload entry;
 
         /// <summary>
-        /// Throws when entry is null, as on a proxy built after a failed upload.
+        /// Throws when entry is null.
         /// </summary>
         public string PhotoId => entry.ImageUri;
 
