@@ -137,9 +137,12 @@ namespace Calretec.BusinessLogic.TaskScheduler.FlickrTaskPerformer {
 
             if (string.IsNullOrEmpty(Task.GetAlbum(DBInstance.Executor).FlickrSetId) && !Task.NoSet) {
                 // A new set needs a primary photo. It defaults to the first picture in
-                // AllPictures, which must already be mapped, and is replaced by the album cover
+                // AllPictures that is mapped, and is replaced by the album cover
                 // when the cover was uploaded.
-                upSetId = Task.GetAlbum(DBInstance.Executor).MapPictureIdToFlickrPhotoId[Task.AllPictures[0]].PhotoId;
+                upSetId = Task.AllPictures
+                    .Where(_ => Task.GetAlbum(DBInstance.Executor).MapPictureIdToFlickrPhotoId.ContainsKey(_))
+                    .Select(_ => Task.GetAlbum(DBInstance.Executor).MapPictureIdToFlickrPhotoId[_].PhotoId)
+                    .FirstOrDefault();
 
                 coverId = Task.GetAlbum(DBInstance.Executor).GetCoverFileId();
                 if (Task.GetAlbum(DBInstance.Executor).MapPictureIdToFlickrPhotoId.ContainsKey(coverId))
