@@ -23,7 +23,7 @@ namespace Calretec.UI.Keywords
             // Named formats map to patterns; any other string passes through as a .NET format
             // pattern unchanged.
             if (format == "gmt date")
-                sv = "ddd, dd MMM RRRR HH:mm:ss GMT";
+                sv = "ddd, dd MMM yyyy HH:mm:ss 'GMT'";
 
             if (format == "gmt date 822")
                 sv = "ddd, dd MMM yyyy HH:mm zz";
