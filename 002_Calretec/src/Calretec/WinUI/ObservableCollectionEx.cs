@@ -69,6 +69,7 @@ namespace Calretec.WinUI
             // Throws if a CollectionChanged handler is still running, matching the base class's
             // single-item methods.
             CheckReentrancy();
+            items = items.ToList();
             int count = Count;
             (Items as List<T>).EnsureCapacity(Items.Count + items.Count());
             (Items as List<T>).AddRange(items);
@@ -78,7 +79,7 @@ namespace Calretec.WinUI
 
             // A multi-item Add event starting at the former count; unlike RemoveAll, no Count or
             // Item[] property change is raised.
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, items, count));
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (IList)items, count));
         }
 
         #region Inherited
@@ -117,8 +118,8 @@ namespace Calretec.WinUI
             }
             OnPropertyChanged(new PropertyChangedEventArgs(nameof(Count)));
             OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
-            // The Remove event carries no index; some listeners that need one may reject it.
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, removedItems));
+            // Reset tells listeners to reload the whole list, since the removed items have no single index.
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 
             return removedItems.Count;
         }
