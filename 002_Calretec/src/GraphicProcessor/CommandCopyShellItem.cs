@@ -116,15 +116,18 @@ namespace GraphicProcessor
             {
                 // Runs on both the success path and the catch path: commits the writer, then frees
                 // the unmanaged slots and COM references.
-                writer.Commit(0);
+                writer?.Commit(0);
 
                 Marshal.FreeHGlobal(pcbRead);
                 Marshal.FreeHGlobal(pcbWritten);
 
                 Marshal.ReleaseComObject(stream);
                 Marshal.FinalReleaseComObject(stream);
-                Marshal.ReleaseComObject(writer);
-                Marshal.FinalReleaseComObject(writer);
+                if (writer != null)
+                {
+                    Marshal.ReleaseComObject(writer);
+                    Marshal.FinalReleaseComObject(writer);
+                }
                 writer = null;
                 stream = null;
 
