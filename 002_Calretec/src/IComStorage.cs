@@ -37,7 +37,7 @@ internal interface IComStorage
 
     void RenameElement(string oldName, string newName);
 
-    void SetElementTimes(string name, FILETIME created, FILETIME accessed, FILETIME modified);
+    void SetElementTimes(string name, in FILETIME created, in FILETIME accessed, in FILETIME modified);
 
     void SetStorageClass(Guid classId);
 
