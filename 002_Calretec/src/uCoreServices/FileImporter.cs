@@ -65,8 +65,8 @@ namespace uCoreServices
             {
                 // diski po velikosti
                 List<DriveInfo> usableDrives = new();
-                // Only the first letter of the root is compared, so drive C is never chosen as the
-                // default store, even when it is the only drive.
+                // Only the first letter of the root is compared, so drive C is not chosen as the
+                // default store unless no other drive is usable.
                 var drives = DriveInfo.GetDrives().Where(d => d.RootDirectory.FullName.ToUpper()[0] != 'C');
 
                 foreach (var d in drives.ToList())
@@ -84,8 +84,11 @@ namespace uCoreServices
                 }
 
                 // The list is sorted so that Last picks the drive with the most free space. If no
-                // drive other than C is usable, the list is empty and Last throws
-                // InvalidOperationException.
+                // drive other than C is usable, the ready drives including C are used instead.
+                if (usableDrives.Count == 0)
+                {
+                    usableDrives.AddRange(DriveInfo.GetDrives().Where(d => d.IsReady));
+                }
                 usableDrives.Sort(new DriveFreeSpaceComparer());
                 var bigestFreeSpaceDrive = usableDrives.Last ();
                 Settings.ProjectSettings.DB.LocalPhotoStorePath = Path.Combine (bigestFreeSpaceDrive.RootDirectory.FullName, BasicConstant.Path_LocalStoreDefault);
