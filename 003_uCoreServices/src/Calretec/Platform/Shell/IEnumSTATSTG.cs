@@ -24,7 +24,6 @@ namespace Calretec.Platform.Shell
         [MethodImpl(MethodImplOptions.PreserveSig)]
         void Reset();
 
-        [MethodImpl(MethodImplOptions.PreserveSig)]
         IEnumSTATSTG Clone();
     }
 }
