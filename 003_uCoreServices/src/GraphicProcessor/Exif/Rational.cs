@@ -99,6 +99,6 @@ public sealed class Rational : ExifRational
     /// </summary>
     public ulong ToLong()
     {
-        return ((ulong)_denom << 32 | (ulong)_num);
+        return ((ulong)_denom << 32 | (ulong)(uint)_num);
     }
 }
