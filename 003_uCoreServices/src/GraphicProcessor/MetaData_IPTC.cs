@@ -31,7 +31,7 @@ public sealed class MetaData_IPTC
     /// <summary>
     /// Joins the non-empty parts from most specific to least, e.g. "Old Town, Prague, Czechia".
     /// </summary>
-    public string ToString()
+    public override string ToString()
     {
         var stringBuilder = new StringBuilder();
         if (!string.IsNullOrEmpty(SubLocation)) stringBuilder.Append(SubLocation);
