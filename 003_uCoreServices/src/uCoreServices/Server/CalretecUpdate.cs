@@ -193,6 +193,12 @@ namespace uCoreServices.Server
                     {
                         continue;
                     }
+                    if (entry.IsDirectory)
+                    {
+                        Directory.CreateDirectory(targetPath);
+                        continue;
+                    }
+                    Directory.CreateDirectory(Path.GetDirectoryName(targetPath));
                     using (FileStream stream = File.Create(targetPath))
                     {
                         if (entry.Size > 0)
