@@ -71,7 +71,7 @@ public class TreeNodeBase : ITreeNode, ITreeNodeItemsCount, ITreeNodeDescriptor
 	/// </summary>
 	public Node_Base GetObject()
 	{
-		return Items.FirstOrDefault();
+		return Items?.FirstOrDefault();
 	}
 
 	public Node_Base Tag => GetObject();
