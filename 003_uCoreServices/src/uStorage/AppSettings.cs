@@ -174,16 +174,25 @@ public class AppSettings
             Logger.Append("RootPath: " + settings.RootPath);
         }
 
+        // A missing or unreadable project file yields fresh default project settings.
+        try
+        {
+            Settings.ProjectSettings = File.Exists(GetProjectFileName()) ? ReadProjectSettings(GetProjectFileName()) : new ProjectSettings();
+        }
+        catch (Exception ex)
+        {
+            Logger.Append("Failed. " + ex.ToString());
+            Settings.ProjectSettings = new ProjectSettings();
+        }
+
         if (!string.IsNullOrEmpty(settings.RootPathToSwitch))
         {
             settings.SetRootPath(settings.RootPathToSwitch);
             settings.RootPathToSwitch = null;
-            // Saving here also writes project settings before ProjectSettings is assigned below.
+            // Saving here also writes the project settings loaded above.
             settings.Save();
         }
 
-        // A missing project file yields fresh default project settings.
-        Settings.ProjectSettings = File.Exists(GetProjectFileName()) ? ReadProjectSettings(GetProjectFileName()) : new ProjectSettings();
         return settings;
     }
     
