@@ -13,7 +13,7 @@ namespace uStorage.BackThreads.FileImporter
         private Thread moThread;
         private Queue<ImportTask> moQueue;
         private List<ImportTask> moCompleted;
-        public IEnumerable<ImportTask> Completed { get { return moCompleted; } }
+        public IEnumerable<ImportTask> Completed { get { lock (moCompleted) { return moCompleted.ToList(); } } }
 
         public ImportThread()
         {
@@ -46,34 +46,42 @@ namespace uStorage.BackThreads.FileImporter
         }
         public void RemoveCompleted(ImportTask task)
         {
-            moCompleted.Remove(task);
+            lock (moCompleted)
+            {
+                moCompleted.Remove(task);
+            }
         }
         private void ThreadMethod()
         {
             while (mbAbort == false)
             {
-                ImportTask task;
+                ImportTask task = null;
                 lock (moQueue)
                 {
                     if (moQueue.Count > 0)
                     {
-                        // The lock stays held while the whole task runs, so Enqueue and Stop block
-                        // until the current task finishes.
+                        // The lock is held only while the next task is taken from the queue.
                         task = moQueue.Dequeue();
                         task.State = ImportTaskState.Running;
-                        ExecuteTask(task);
-                        moCompleted.Add(task);
-                        // The handler sees State still set to Running; Completed is set only after
-                        // it returns.
-                        if (task.CompletedHandler != null)
-                        {
-                            task.CompletedHandler(task);
-                        }
-                        task.State = ImportTaskState.Completed;
                     }
-                    // The sleep is taken on every pass, including when the queue is empty.
-                    Thread.Sleep(10);
                 }
+                if (task != null)
+                {
+                    ExecuteTask(task);
+                    lock (moCompleted)
+                    {
+                        moCompleted.Add(task);
+                    }
+                    // The handler sees State still set to Running; Completed is set only after
+                    // it returns.
+                    if (task.CompletedHandler != null)
+                    {
+                        task.CompletedHandler(task);
+                    }
+                    task.State = ImportTaskState.Completed;
+                }
+                // The sleep is taken on every pass, including when the queue is empty.
+                Thread.Sleep(10);
             }
         }
         private void ExecuteTask(ImportTask task)
