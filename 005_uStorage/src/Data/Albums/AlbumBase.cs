@@ -269,14 +269,14 @@ public class CalendarMonthQueryAlbum : QueryAlbum, uCoreServices.TreeView.ITreeN
     }
 
     /// <summary>
-    /// The end is fixed at day 28, 00:00, so later days of the month are not included in this
+    /// This is the last second of the month, so every day of the month is included in this
     /// range.
     /// </summary>
     public DateTime DtEnd
     {
         get
         {
-            return new DateTime(Year, Month, 28);
+            return new DateTime(Year, Month, 1).AddMonths(1).AddSeconds(-1);
         }
     }
 
