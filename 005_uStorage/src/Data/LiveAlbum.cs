@@ -42,10 +42,11 @@ namespace uStorage.Data
             return SpecialEffect.NonUniqueAlbum;
         }
 
-        public IEnumerable<LiveAlbumCondition> Conditions => conditions;
+        public IEnumerable<LiveAlbumCondition> Conditions => conditions ??= new List<LiveAlbumCondition>();
 
         internal void SetConditions(List<LiveAlbumCondition> newConditions)
         {
+            conditions ??= new List<LiveAlbumCondition>();
             lock (conditions)
             {
                 conditions.Clear();
@@ -56,6 +57,7 @@ namespace uStorage.Data
         internal void AddDefaultConditions()
         {
             // Each call appends another empty-path condition.
+            conditions ??= new List<LiveAlbumCondition>();
             conditions.Add(new LiveAlbumCondition { Path = string.Empty });
         }
 
