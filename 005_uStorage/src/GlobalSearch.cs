@@ -67,12 +67,12 @@ namespace uStorage
             {
                 operand = operand[1..];
                 var exeptedResult = GetThumbByWord(operand);
-                // Matching on the operand string keeps unprotected folders and albums in the
-                // universe, because the stripped operand is used as the name filter.
+                // An empty name filter keeps all unprotected folders and albums in the
+                // universe.
                 result = _executor.Library.Files.Select(f => new MidSearchResult(f, operand))
                     .Concat(_executor.EventSet_Events(_executor.EventsSet).Select(e => new MidSearchResult(e, operand)))
-                    .Concat(ChildrenOfFolder([.. _executor.Folder_FoldersWithOutProtected(_executor.RootFolder)], operand))
-                    .Concat(ChildrenOfAlbum([_executor.RootFolder], operand));
+                    .Concat(ChildrenOfFolder([.. _executor.Folder_FoldersWithOutProtected(_executor.RootFolder)], ""))
+                    .Concat(ChildrenOfAlbum([_executor.RootFolder], ""));
                 result = result.Except(exeptedResult, new MidSearchResultComparer());
             }
             else result = GetThumbByWord(operand);
