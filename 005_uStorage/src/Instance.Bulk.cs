@@ -80,6 +80,7 @@ namespace uStorage
             }
 
             _library.listAllObjects.Remove(folder.objID);
+            _library.links.RemoveAll(x => x is Link_FolderA_Inside_FolderB && ((Link)x).A == folder.objID);
         }
 
         /// <summary>
