@@ -81,7 +81,7 @@ namespace uStorage
                          )
                     {
                         // Lower-cased once so the comparisons below ignore case; FilePath values
-                        // are not lowered, so they are compared exactly.
+                        // are lowered as well, like the other attributes.
                         string txt = cond.argument1.Value.ToLower();
                         IEnumerable<KeyValuePair<PictureFile, string>> definedStrings = null;
 
@@ -370,11 +370,12 @@ namespace uStorage
                         var value = cond.argument1 != null ? cond.argument1.Value.ToString().Trim() : "";
                         // A "1/N" value is turned into seconds. Example: "1/250" parses 250 and
                         // gives 0.004. Parsing "1/0" or a bad denominator leaves 0, and the
-                        // division then throws DivideByZeroException.
+                        // value then stays 0.
                         if (value.StartsWith("1/"))
                         {
                             decimal.TryParse(value.Replace("1/", ""), out speed);
-                            speed = decimal.One / speed;
+                            if (speed != 0)
+                                speed = decimal.One / speed;
                         }
                         else
                         {
@@ -536,10 +537,9 @@ namespace uStorage
                         else if (cond.operation == SAOperation.DoesNotContain)
                         {
                             var t = cond.argument1.Value.ToLower();
-                            // Starts from no persons, so the file list stays empty and
-                            // "DoesNotContain" for faces always yields an empty, non-null result;
-                            // the removal below then has nothing to act on.
-                            ff = new List<Person>();
+                            // Selects persons whose name does not contain the text; pictures that
+                            // also show a person whose name contains it are removed below.
+                            ff = fs.Where(x => !x.Name.ToLower().Contains(t));
                         }
                         else if (cond.operation == SAOperation.EndsWith)
                         {
@@ -571,9 +571,7 @@ namespace uStorage
                         else if (cond.operation == SAOperation.DoesNotContain)
                         {
                             var t = cond.argument1.Value.ToLower();
-                            // The search text is lower-case but face names are not lowered here,
-                            // so this test is case-sensitive against mixed-case names.
-                            files.RemoveAll((x) => x.MetaDataArray.Faces.Any((y) => y.Name.Contains(t)));
+                            files.RemoveAll((x) => x.MetaDataArray.Faces.Any((y) => y.Name != null && y.Name.ToLower().Contains(t)));
                         }
 
                         iq = files;
