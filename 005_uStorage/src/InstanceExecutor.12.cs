@@ -263,7 +263,7 @@ public partial class InstanceExecutor
 			foreach (var change in changes) {
 				// A face without a matching chip is logged and skipped; the callback still runs
 				// after the whole list.
-				if (chips.ContainsKey( change.Metadata ))
+				if (chips != null && chips.ContainsKey( change.Metadata ))
 					using (var stream = new MemoryStream( chips[change.Metadata] )) {
 						uCoreServices.ThumbnailsEngine.WriteFaceThumbnail(stream, change.Face.objID);
 						change.Face.ThumbnailLength = stream.Length;
