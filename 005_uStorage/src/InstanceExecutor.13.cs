@@ -402,7 +402,7 @@ public partial class InstanceExecutor
             var result = node.Nodes.Cast<IThumbObject>().ToList();
             // The flat view holds the child nodes followed by this folder's own pictures, together
             // with its helper folders.
-            var c = node.Object.ToString().ToLowerInvariant().Trim('\\');
+            var c = node.Object.ToString().ToLowerInvariant().TrimEnd('\\');
             if (Library.PictureFiles.index_FirstPath.TryGetValue(c, out var objId))
             {
                 var firstPath = Obj(objId) as FirstPath;
@@ -413,7 +413,7 @@ public partial class InstanceExecutor
         }
         else
         {
-            var pathN = node.Object.ToString().ToLowerInvariant().Trim('\\');
+            var pathN = node.Object.ToString().ToLowerInvariant().TrimEnd('\\');
             // The nested view gathers the pictures of every indexed path at this folder or under
             // it.
             return Folders_GetPicturesByFirstPath(Library.PictureFiles.index_FirstPath.Where(x => x.Key == pathN || x.Key.StartsWith(pathN + "\\"))
