@@ -109,8 +109,13 @@ namespace uStorage
         {
             if (_library.tasks != null)
             {
-                var remaining = _library.tasks.ToList().Where(x => x != task);
-                _library.tasks = new Queue<DBTask>(remaining);
+                lock (_library.tasks)
+                {
+                    var remaining = _library.tasks.ToList().Where(x => x != task).ToList();
+                    _library.tasks.Clear();
+                    foreach (var t in remaining)
+                        _library.tasks.Enqueue(t);
+                }
             }
         }
 
