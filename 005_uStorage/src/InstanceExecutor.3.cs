@@ -408,7 +408,7 @@ namespace uStorage
 
             // Files sharing a Hash form one Duplicate group; the stored count is the number of
             // groups, not files.
-            var list = new List<Duplicate>(FilesWithOutProtected().Where(pi => !deleted.Contains(pi))
+            var list = new List<Duplicate>(FilesWithOutProtected().Where(pi => pi.Hash != 0 && !deleted.Contains(pi))
                         .GroupBy(pi => pi.Hash, pi => pi)
                         .Where(a => a.Count() > 1)
                         .Select(a => new Duplicate(a.ToList())));
