@@ -33,8 +33,8 @@ namespace uStorage
 
         /// <summary>
         /// An event is kept when its span touches the range in any of four ways: it lies inside the
-        /// range, it overlaps the start, it overlaps the end, or it encloses the range. Each
-        /// condition is tested separately.
+        /// range, it overlaps the start, it overlaps the end, or it encloses the range. The
+        /// conditions are tested in turn and each event is kept at most once.
         /// </summary>
         public List<Event> EventSet_GetEventsByDates(EventSet obj, DateTime dtBegin, DateTime dtEnd)
 		{
@@ -43,11 +43,11 @@ namespace uStorage
 			{
 				if (annual.DtStart >= dtBegin && annual.DtEnd <= dtEnd)
 					list.Add(annual);
-				if (annual.DtStart <= dtBegin && annual.DtEnd <= dtEnd && annual.DtEnd >= dtBegin)
+				else if (annual.DtStart <= dtBegin && annual.DtEnd <= dtEnd && annual.DtEnd >= dtBegin)
 					list.Add(annual);
-				if (annual.DtStart >= dtBegin && annual.DtEnd >= dtEnd && annual.DtStart <= dtEnd)
+				else if (annual.DtStart >= dtBegin && annual.DtEnd >= dtEnd && annual.DtStart <= dtEnd)
 					list.Add(annual);
-				if (annual.DtStart <= dtBegin && annual.DtEnd >= dtEnd)
+				else if (annual.DtStart <= dtBegin && annual.DtEnd >= dtEnd)
 					list.Add(annual);
 			}
 			return list;
