@@ -55,11 +55,11 @@ namespace uStorage
         public List<IThumbObject> GetFavouritedAlbums()
         {
             var trashed = new HashSet<int>(_library.elements.OfType<TrashObject>().Select(x => x.DeletedObjectID));
-            var closed = new HashSet<int>(Safe_GetClosedObjectByType<AlbumBase>().Select(x => x.ObjID));
+            var closed = new HashSet<int>(Safe_GetAllClosedAlbums().Select(x => x.ObjID));
 
             // ObjectNullable may return null; the type checks reject null before ObjID is read.
-            // Only albums placed directly in a closed safe are excluded here, not albums inside a
-            // closed safe's folders.
+            // Albums placed directly in a closed safe and albums inside a closed safe's folders
+            // are both excluded here.
             return _library.PictureFiles.
                 index_FavouritedPictureFiles.Select(x => ObjectNullable(x)).
                       Where(x => (x is Event || x is Album || x is SmartAlbum) && !trashed.Contains(x.ObjID) &&
