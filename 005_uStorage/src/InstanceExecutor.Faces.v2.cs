@@ -368,7 +368,7 @@ namespace uStorage
             else
             {
                 var mdf = file.MetaDataArray.Faces.First (x => x.FaceObjectId == face.objID);
-                _ = file.MetaDataArray.Faces.RemoveAll (x => x != mdf);
+                _ = file.MetaDataArray.Faces.RemoveAll (x => x.FaceObjectId == face.objID && x != mdf);
                 mdf.Name = destPerson.Name;
             }
         }
@@ -387,7 +387,7 @@ namespace uStorage
             {
                 if (o != person)
                 {
-                    foreach (var fid in o.Faces)
+                    foreach (var fid in o.Faces.ToList ())
                     {
                         Face_MoveFaceToPerson (person, (Face) Obj (fid), (PictureFile) Obj (((Face) Obj (fid)).FileId));
                     }
@@ -404,7 +404,7 @@ namespace uStorage
             {
                 if (o != target)
                 {
-                    foreach (var fid in o.Person.Faces)
+                    foreach (var fid in o.Person.Faces.ToList ())
                     {
                         Face_MoveFaceToPerson (target.Person, (Face) Obj (fid), (PictureFile) Obj (((Face) Obj (fid)).FileId));
                     }
@@ -473,7 +473,7 @@ namespace uStorage
             // Order matters: metadata is cleared, then face and person objects and the search
             // index are dropped, then every file is marked not processed so recognition runs again
             // from scratch.
-            _library.Files.ForEach (x => x.MetaDataArray.Faces.Clear ());
+            _library.Files.ForEach (x => x.MetaDataArray.Faces?.Clear ());
             var faces = _library.listAllObjects.Values.OfType <Face> ().ToList ();
             var persons = _library.listAllObjects.Values.OfType <Person> ().ToList ();
             faces.ForEach (x => _library.listAllObjects.Remove (x.objID));
