@@ -354,7 +354,7 @@ namespace uStorage
               .ToList();
 
         public List<BaseValue> SmartAlbum_GetLens()
-           => _library.PictureFiles.files.Values.AsParallel().Select(x => x.MetaDataArray.EXIF.LensModel)
+           => _library.PictureFiles.files.Values.AsParallel().Where(x => x.MetaDataArray != null).Select(x => x.MetaDataArray.EXIF.LensModel)
                .Distinct()
                .Select(x => new LensValue() { Value = x }).OrderBy(x => x.Value).Cast<BaseValue>().ToList();
 
@@ -435,12 +435,12 @@ namespace uStorage
                     Del_Ndx_CreateDateToPictureFile(file, file.CreationTime);
                     Del_Ndx_KeyWordsToPictureFile(file);
                     Del_Ndx_CameraModelToPictureFile(file);
-                    file.MetaDataArray = newMetadata;
-                    Add_Ndx_CreateDateToPictureFile(file, file.CreationTime);
-                    Add_Ndx_KeyWordsToPictureFile(file);
-                    Add_Ndx_CameraModelToPictureFile(file);
-                    PictureFile_SetDescription(file, file.MetaDataArray.Description);
                 }
+                file.MetaDataArray = newMetadata;
+                Add_Ndx_CreateDateToPictureFile(file, file.CreationTime);
+                Add_Ndx_KeyWordsToPictureFile(file);
+                Add_Ndx_CameraModelToPictureFile(file);
+                PictureFile_SetDescription(file, file.MetaDataArray.Description);
                 // Video metadata is replaced even when MetaDataArray is null, because it is not
                 // part of the indexed keys.
                 if (file is VideoFile video)
