@@ -41,6 +41,8 @@ public sealed partial class LegacyInstanceReader
     /// </summary>
     public Instance Read(Stream stream)
     {
+        _built.Clear();
+        _warnings.Clear();
         _document = NrbfReader.Read(stream);
 
         // Any other root record means the file is not a library's main file, so reading stops here
@@ -266,7 +268,7 @@ public sealed partial class LegacyInstanceReader
 
         if (element is null)
             // not declared as an array
-            return items.ToArray();
+            return items.Select(item => ConvertValue(item, null)).ToArray();
 
         Array result = Array.CreateInstance(element, items.Count);
         for (int i = 0; i < items.Count; i++)
