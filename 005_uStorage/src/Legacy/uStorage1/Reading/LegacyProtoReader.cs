@@ -148,7 +148,7 @@ public sealed class LegacyProtoReader
         {
             // Callers only reach this with a repeated type, so element is set.
             IsRepeated(type, out var element);
-            collected.Items.AddRange(ReadElements(element!, field, reference));
+            collected.Items.AddRange(ReadElements(element!, field, reference || IsMarkedType(element!)));
         }
     }
 
