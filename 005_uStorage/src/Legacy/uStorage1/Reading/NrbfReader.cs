@@ -342,6 +342,19 @@ static class NrbfReader
             return items;
         }
 
+        private static DateTime FromRawBinary(long raw)
+        {
+            // The ticks are in the low 62 bits and the kind in the top 2 bits, with no offset applied.
+            long ticks = raw & 0x3FFFFFFFFFFFFFFF;
+            DateTimeKind kind = ((ulong)raw >> 62) switch
+            {
+                0 => DateTimeKind.Unspecified,
+                1 => DateTimeKind.Utc,
+                _ => DateTimeKind.Local,
+            };
+            return new DateTime(ticks, kind);
+        }
+
         private object? ReadPrimitive(byte code)
         {
             return code switch
@@ -357,7 +370,7 @@ static class NrbfReader
                 10 => _reader.ReadSByte(),
                 11 => _reader.ReadSingle(),
                 12 => new TimeSpan(_reader.ReadInt64()),
-                13 => DateTime.FromBinary(_reader.ReadInt64()),
+                13 => FromRawBinary(_reader.ReadInt64()),
                 14 => _reader.ReadUInt16(),
                 15 => _reader.ReadUInt32(),
                 16 => _reader.ReadUInt64(),
