@@ -520,7 +520,7 @@ namespace uCoreServices
 							// this cluster's start.
 							currentEvent.Name = eventName + " - " + eventHour.ToString() + " - " + tick.ToString("G");
 
-							foreach (DateTime eventHourTimeDigitized in eventsHoursTimeDigitized.Keys)
+							foreach (DateTime eventHourTimeDigitized in eventsHoursTimeDigitized.Keys.OrderBy(x => x).ToList())
 							{ //если разница с началом текущего события больше заданного числа часов
 								if ((eventHourTimeDigitized - tick).TotalSeconds > (hoursBetweenEvents * 60 * 60))
 								{
@@ -583,11 +583,11 @@ namespace uCoreServices
                     }
 
 					// Events built while StoreEventInDB is set are already added one by one when
-					// created, so this adds them to the set a second time.
+					// created, so only those not yet in the set are added here.
 					if (importProperty.StoreEventInDB && newEvents.Count > 0)
 					{
 						Gigant.Instance.AccessDbFromOtherThread(() => 
-							{ db.EventsSet.AddRange(newEvents); });
+							{ db.EventsSet.AddRange(newEvents.Where(x => !db.EventsSet.Contains(x)).ToList()); });
 					}
                     
 
