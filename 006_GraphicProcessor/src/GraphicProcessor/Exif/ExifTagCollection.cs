@@ -427,8 +427,8 @@ namespace GraphicProcessor.Exif
                         {
                             case 37377:
                                 // The rational is an exponent of 2. For example, 3 gives 2³ = 8,
-                                // shown as "f/8".
-                                value = "f/" + (System.Math.Round(System.Math.Pow(2, rat.ToDouble()), 2)).ToString();
+                                // shown as "1/8" seconds.
+                                value = "1/" + (System.Math.Round(System.Math.Pow(2, rat.ToDouble()), 2)).ToString() + " " + uPhoto.TR.Exif.sec;
                                 break;
                             case 37379:
                                 value = (System.Math.Round(rat.ToDouble(), 4)).ToString();
