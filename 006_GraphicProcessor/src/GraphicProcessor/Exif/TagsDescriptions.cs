@@ -185,7 +185,7 @@ namespace GraphicProcessor.Exif
 			dict = new Dictionary<int, string>();
 			tagValueDict.Add(0x0213, dict);
 			dict.Add(0x1, uPhoto.TR.Exif.centered);
-			dict.Add(0x6, uPhoto.TR.Exif.co_sited);
+			dict.Add(0x2, uPhoto.TR.Exif.co_sited);
 			dict.Add(-1, uPhoto.TR.Exif.Reserved);
 
 			dict = new Dictionary<int, string>();
