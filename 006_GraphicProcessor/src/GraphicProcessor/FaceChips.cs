@@ -232,9 +232,9 @@ public class FaceChips
         if (ori == 8 || ori == 6 || ori == 3)
         {
             var rotDegree = ori == 8 ? 270 : (ori == 6 ? 90 : 180);
-            // The mapping is reversed from ExtractFromFrame: orientation 6 gives Rotate270 and 8
-            // gives Rotate90.
-            rot = rotDegree == 180 ? Rotation.Rotate180 : (rotDegree == 90 ? Rotation.Rotate270 : Rotation.Rotate90);
+            // The mapping matches ExtractFromFrame: orientation 6 gives Rotate90 and 8
+            // gives Rotate270.
+            rot = rotDegree == 180 ? Rotation.Rotate180 : (rotDegree == 90 ? Rotation.Rotate90 : Rotation.Rotate270);
         }
 
         // Halves use float division here, while ExtractFromFrame divides face.W and face.H by the
