@@ -71,12 +71,17 @@ namespace GraphicProcessor
                                             96, 96, raster.PixelFormat, null);
             wbmp.Lock();
 
-            // The destination size uses the bitmap's stride and the copied size uses the raster's;
-            // the copy throws if the raster's stride is larger.
-            Buffer.MemoryCopy (raster.Pointer.ToPointer(), 
-                                wbmp.BackBuffer.ToPointer(), 
-                                wbmp.BackBufferStride * raster.Height, 
-                                raster.Stride * raster.Height);
+            // Rows are copied one at a time, because the bitmap's stride and the raster's may differ.
+            byte* srcRow = (byte*)raster.Pointer.ToPointer();
+            byte* dstRow = (byte*)wbmp.BackBuffer.ToPointer();
+            int rowBytes = Math.Min(raster.Stride, wbmp.BackBufferStride);
+            for (int y = 0; y < raster.Height; y++)
+            {
+                Buffer.MemoryCopy (srcRow + (long)y * raster.Stride, 
+                                    dstRow + (long)y * wbmp.BackBufferStride, 
+                                    wbmp.BackBufferStride, 
+                                    rowBytes);
+            }
 
             wbmp.AddDirtyRect (new Int32Rect(0, 0, raster.Width, raster.Height));
 
