@@ -139,7 +139,10 @@ namespace Calretec.Jobs
 
 				// An album with a queued or running task, from the job or from a manual refresh,
 				// is skipped so that it never has two imports at once.
-				if (!TasksInWork.Values.Contains(album))
+				bool inWork;
+				lock (TasksInWork)
+					inWork = TasksInWork.Values.Contains(album);
+				if (!inWork)
 				{
 					UpdateStates states = null;
 					try
@@ -196,7 +199,8 @@ namespace Calretec.Jobs
 						// The task must be in TasksInWork before it is queued, because
 						// FileImporter_Completed looks the album up by task and would throw if it
 						// were missing.
-						TasksInWork.Add(task, album);
+						lock (TasksInWork)
+							TasksInWork.Add(task, album);
 
 						ImportScope.Enqueue(task);
 					}
@@ -229,9 +233,12 @@ namespace Calretec.Jobs
 		/// </summary>
 		private void FileImporter_Progress(FileImporter.ImportTaskMiniProgress progress)
 		{
+			LiveAlbum album;
+			lock (TasksInWork)
+				album = TasksInWork[progress.Task];
 			Messages.Instance.Publish(new Notification_LiveAlbum_PictureAdded()
 			{
-				Album = TasksInWork[progress.Task],
+				Album = album,
 				Progress = progress
 			});
 		}
@@ -243,9 +250,12 @@ namespace Calretec.Jobs
 		{
 			// The indexer throws if the task is not registered, so a task must never complete
 			// before being added to TasksInWork.
-			LiveAlbum LiveAlbum = TasksInWork[task];
+			LiveAlbum LiveAlbum;
+			lock (TasksInWork)
+				LiveAlbum = TasksInWork[task];
 			Job_Diagnostic.Log("LiveAlbum_Updater.FileImporter_Completed: Завершено обновление альбома: " + LiveAlbum.Name + "," + LiveAlbum.ObjID.ToString());
-			TasksInWork.Remove(task);
+			lock (TasksInWork)
+				TasksInWork.Remove(task);
 
 			ImportScope.RemoveCompleted(task);
 
@@ -396,6 +406,7 @@ namespace Calretec.Jobs
 		{
 			// The album is already importing: only missing handlers are attached, so the user gets
 			// progress and completion without starting a second import.
+			lock (TasksInWork)
 			if (TasksInWork.Values.Contains(album))
 			{
 				// Нужно взять в работу только progress и completed к уже запущенной.
@@ -461,11 +472,12 @@ namespace Calretec.Jobs
 					Scope = new FileImporter.ImportScopeMini()
 				};
 
-				task.Scope.Enqueue(task);
-
-				// Added after Enqueue, unlike the job path; completion looks the task up in
+				// Added before Enqueue, like the job path; completion looks the task up in
 				// TasksInWork.
-				TasksInWork.Add(task, album);
+				lock (TasksInWork)
+					TasksInWork.Add(task, album);
+
+				task.Scope.Enqueue(task);
 
 				Job_Diagnostic.Log($"...LiveAlbum_Updater.UpdateLiveAlbum: Заявка на добавление новых / изменившихся файлов добавлена в обработку для альбома {album.Name},{album.ObjID}");
 			}
@@ -475,8 +487,12 @@ namespace Calretec.Jobs
 
 		private void FileImporter_LongimportingComplemented(FileImporter.ImportTaskMini task)
 		{
-			LiveAlbum LiveAlbum = TasksInWork[task];
-			TasksInWork.Remove(task);
+			LiveAlbum LiveAlbum;
+			lock (TasksInWork)
+			{
+				LiveAlbum = TasksInWork[task];
+				TasksInWork.Remove(task);
+			}
 
 			task.Scope.Stop();
 
