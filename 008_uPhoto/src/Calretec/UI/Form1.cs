@@ -48,15 +48,15 @@ namespace Calretec.UI
 			{
 				return;
 			}
-			var stream = new System.IO.FileStream(fileName, FileMode.Open);
+			var stream = new System.IO.FileStream(fileName, FileMode.Open, FileAccess.Read);
 			// With BitmapCacheOption.None the decoder can still read from the stream after this
 			// call, so the stream stays open until CopyPixels has run.
 			var frame = BitmapDecoder.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.None).Frames[0];
 			// Freezing makes the frame read-only, so it can be read from other threads.
 			frame.Freeze();
-			// Bytes per row is width times whole bytes per pixel. For example, 1000 px at 32 bpp
-			// gives 1000 * 4 = 4000.
-			var stride = frame.PixelWidth * (frame.Format.BitsPerPixel / 8);
+			// Bytes per row is width times bits per pixel, rounded up to whole bytes. For example,
+			// 1000 px at 32 bpp gives 1000 * 4 = 4000.
+			var stride = (frame.PixelWidth * frame.Format.BitsPerPixel + 7) / 8;
 			// One buffer holds the whole image as rows of stride bytes. For example, 4000 * 750
 			// rows = 3,000,000 bytes.
 			var pixels = new byte[stride * frame.PixelHeight];
@@ -91,9 +91,9 @@ namespace Calretec.UI
 			{
 				var typeElement = xml.CreateElement(nestedType.Name);
 				xml.DocumentElement.AppendChild(typeElement);
-				// Only methods returning string are exported. Invoke with null target and no
+				// Only static methods returning string are exported. Invoke with null target and no
 				// arguments requires them to be static and parameterless.
-				foreach (var method in nestedType.GetMethods().Where(m => m.ReturnType == typeof(string)))
+				foreach (var method in nestedType.GetMethods().Where(m => m.IsStatic && m.ReturnType == typeof(string)))
 				{
 					var result = method.Invoke(null, null);
 					// The first four characters of the method name are dropped, so "get_Title"
