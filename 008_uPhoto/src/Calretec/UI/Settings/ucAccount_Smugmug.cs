@@ -147,11 +147,18 @@ public class ucAccount_Smugmug : UserControlTR, IAccountControl
 
 	private async void btnAuthenticate_Click(object sender, EventArgs e)
 	{
-		// An exception here is not caught; the async void handler lets it escape to the UI thread.
-		requestToken = await oauth.GetRequestTokenAsync();
-		Process.StartShell(oauth.GetAuthorizationUrl(requestToken.RequestToken) + global::jx.byw(-1980291606), null);
-		txtVerifier.Enabled = true;
-		btnComplete.Enabled = true;
+		// An exception here is shown to the user rather than escaping the async void handler.
+		try
+		{
+			requestToken = await oauth.GetRequestTokenAsync();
+			Process.StartShell(oauth.GetAuthorizationUrl(requestToken.RequestToken) + global::jx.byw(-1980291606), null);
+			txtVerifier.Enabled = true;
+			btnComplete.Enabled = true;
+		}
+		catch (Exception ex)
+		{
+			MessageBox.Show(this, ex.Message, uPhoto.TR.Settings.SmugMug_account, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		}
 	}
 
 	private void btnRemove_Click(object sender, EventArgs e)
