@@ -70,9 +70,15 @@ namespace Calretec.UI.UI
             // Converts the WPF key to a Win32 virtual-key code so the WinUI-side receivers get the
             // key type they expect.
             VirtualKey key = (VirtualKey)KeyInterop.VirtualKeyFromKey(e.Key);
-            // Key-down always goes to the image editor, with no active check or null guard; key-up
-            // below goes only to the active receivers.
-            ApplicationModel.CurrentModel.m_ViewPort.m_KeyEventReceiver_ImageEditor.PreviewKeyDown(this, key);
+            // Key-down and key-up go only to the active receivers.
+            if (ApplicationModel.CurrentModel.m_ViewPort.m_IsActive_ImageEditor)
+            {
+                ApplicationModel.CurrentModel.m_ViewPort.m_KeyEventReceiver_ImageEditor?.PreviewKeyDown(this, key);
+            }
+            if (ApplicationModel.CurrentModel.m_ViewPort.m_IsActive_Karta)
+            {
+                ApplicationModel.CurrentModel.m_ViewPort.m_KeyEventReceiver_Karta?.PreviewKeyDown(this, key);
+            }
         }
 
         private void m_Window_PreviewKeyUp(object sender, KeyEventArgs e)
