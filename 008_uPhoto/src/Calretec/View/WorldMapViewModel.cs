@@ -338,9 +338,10 @@ internal sealed class WorldMapViewModel
 		MapControl.MapProjection mapProjection = map.MapProjection;
 		System.Windows.Point point = mapProjection.LocationToMap(location);
 		System.Windows.Point point2 = mapProjection.LocationToMap(center);
-		// Metres per pixel as in the bounding box; offsets from the centre in projected map units
-		// are turned into pixels with this value.
-		double num = (156543.03392804097 * System.Math.Cos(center.Latitude * System.Math.PI / 180.0)) / System.Math.Pow(2.0, zoomLevel);
+		// Projected map units per pixel at this zoom, with no latitude factor since Mercator units
+		// already stretch with latitude; offsets from the centre in projected map units are turned
+		// into pixels with this value.
+		double num = 156543.03392804097 / System.Math.Pow(2.0, zoomLevel);
 		double num2 = point.X - point2.X;
 		double num3 = point.Y - point2.Y;
 		double num4 = num2 / num;
