@@ -50,8 +50,9 @@ public class WinUI3Host2 : HwndHost
 
 	protected override void DestroyWindowCore(HandleRef hwnd)
 	{
-		// The reference to the XAML source is dropped before the child window it was bound to is
-		// destroyed.
+		// The XAML source is disposed and its reference dropped before the child window it was bound
+		// to is destroyed.
+		_xamlSource?.Dispose();
 		_xamlSource = null;
 		if (m_hwnd != IntPtr.Zero)
 		{
