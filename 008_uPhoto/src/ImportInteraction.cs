@@ -32,7 +32,7 @@ internal sealed class ImportInteraction : IImportInteraction
         if (uFile.MetaDataArray == null) Logger.Append(StringLookup.Get(1614618537) + uStorage.DB.DBInstance.Executor.Pic_FullFilePath(uFile));
         // An image under the threshold on either side counts as small; 4000 by 10, say, is small
         // when the threshold is larger than 10.
-        if (uFile.MetaDataArray!.Width < BasicConstant.Import_SmallImageTreshold || uFile.MetaDataArray!.Height < BasicConstant.Import_SmallImageTreshold)
+        if (uFile.MetaDataArray != null && (uFile.MetaDataArray.Width < BasicConstant.Import_SmallImageTreshold || uFile.MetaDataArray.Height < BasicConstant.Import_SmallImageTreshold))
             switch (Settings.ProjectSettings.DB.Import_SkipSmallImages)
             {
                 // NotSet is swapped for Import here, so the first small image is imported and
@@ -49,7 +49,7 @@ internal sealed class ImportInteraction : IImportInteraction
         if (Settings.ProjectSettings.DB.Import_SkipDuplicatesFromMemoryCard == Import_SkipDuplicatesFromMemoryCard.Import) return true;
         try
         {
-            if (!FileImporter.Evaluate_IsFileHasBeenCopied(uFile, uFile.Name)) return true;
+            if (uFile.MetaDataArray == null || !FileImporter.Evaluate_IsFileHasBeenCopied(uFile, uFile.Name)) return true;
         }
         catch (Exception ex)
         {
