@@ -27,8 +27,8 @@ internal sealed partial class RegistryAssociationReader : IDisposable
             registryPath = StringLookup.Get(1614618814);
         }
 
-        // Opened read-only; OpenSubKey returns null when the key is absent, and Dispose calls
-        // through subKey.
+        // Opened read-only; OpenSubKey returns null when the key is absent, and Dispose skips
+        // subKey then.
         subKey = Registry.ClassesRoot.OpenSubKey(registryPath, false);
 
         // Fills the name arrays that ToString reads, so it must run before ToString.
@@ -75,7 +75,7 @@ internal sealed partial class RegistryAssociationReader : IDisposable
 
     public void Dispose()
     {
-        subKey.Dispose();
+        subKey?.Dispose();
     }
 
     public struct RegistryEntry
