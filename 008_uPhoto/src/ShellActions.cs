@@ -293,9 +293,9 @@ internal sealed partial class ShellActions
                     }
                 }
 
-                // Albums and events are not moved one by one here; only objects that are not
-                // PictureFileParent go through this loop.
-                foreach (var o in selection.Where(x => !(x is PictureFileParent)).ToList())
+                // Every selected object, albums and events included, is moved to the trash one by
+                // one here.
+                foreach (var o in selection.ToList())
                 {
                     DB.DBInstance.ExecCommand(new DbPhysical_MoveToTrash(o as DbPhysical));
                 }
