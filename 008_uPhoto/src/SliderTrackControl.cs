@@ -65,7 +65,7 @@ internal sealed class SliderTrackControl : FrameAnimatedButton
 		{
 			if (e.X < num || e.X > num + sliderSize)
 			{
-				int num2 = Convert.ToInt32((this.mouseLocation.X - sliderSize / 2) / ((double)width - (double)sliderSize) * (this.frameCount - this.currentFrame));
+				int num2 = Convert.ToInt32(this.currentFrame + (this.mouseLocation.X - sliderSize / 2) / ((double)width - (double)sliderSize) * (this.frameCount - this.currentFrame));
 				this.SetValue(num2);
 				this.RefreshView();
 			}
