@@ -43,9 +43,9 @@ internal sealed class ThumbnailPipeline
 
         var importerTransformBlock = new TransformBlock<PictureFile, PictureFile>(dbpafy =>
         {
-            // The extension match is case-sensitive, so ".mp4" or ".MOV" falls through to the
-            // image metadata reader in the default branch.
-            switch (Path.GetExtension(dbpafy.FileName))
+            // The extension is upper-cased before matching, so ".mp4" and ".MOV" reach the
+            // video metadata readers.
+            switch (Path.GetExtension(dbpafy.FileName)?.ToUpperInvariant())
             {
                 case".MP4":
                     var apFF = ProcessMedia_mp4.NewInstance(dbpafy.FileName);
@@ -53,7 +53,7 @@ internal sealed class ThumbnailPipeline
 
                     return bb;
 
-                case ".mov":
+                case ".MOV":
                     var apFF2 = ProcessMedia_ffmpeg.NewInstance(dbpafy.FileName);
                     var bb2 = apFF2.loadMD(dbpafy);
 
