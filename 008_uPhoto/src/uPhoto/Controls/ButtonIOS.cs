@@ -65,7 +65,7 @@ namespace uPhoto.Controls
         /// <summary>
         /// Buttons sharing a GroupIndex act as one toggle group. The list is keyed by index and
         /// shared across all instances, so a button stays referenced here until it moves to another
-        /// group.
+        /// group or is disposed.
         /// </summary>
         private static Dictionary<int, List<ButtonIOS>> _groups = new Dictionary<int, List<ButtonIOS>>();
 
@@ -322,7 +322,7 @@ namespace uPhoto.Controls
                 {
                     // With the image on the left, text is laid out to the right of the image width
                     // plus one left padding; the Padding*2 inset above is discarded.
-                    int imageOffset = (Padding.Left*1) + (Image.Width);
+                    int imageOffset = (Padding.Left*1) + (Image.Width * ((FontManager.DPIScaleFactor >= 2f && !DontScaleUpImage) ? 2 : 1));
                     bounds = ClientRectangle;
                     bounds.Width -= imageOffset;
                     bounds.X = imageOffset;
@@ -634,6 +634,15 @@ namespace uPhoto.Controls
         private void RefreshCallback(object state)
         {
             Refresh();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _groups.ContainsKey(_groupIndex))
+            {
+                _groups[_groupIndex].Remove(this);
+            }
+            base.Dispose(disposing);
         }
     }
 }
