@@ -542,11 +542,14 @@ namespace uPhoto.Controls.FileBrowser
             fileItems.Clear();
             fileItems.AddRange(files);
             // Icons from the previous listing are disposed before the map is rebuilt. The shared
-            // defaultIcon can be among the values disposed here, since it is stored for every
-            // index that had no shell icon.
+            // defaultIcon is skipped here, since it is stored for every index that had no shell
+            // icon and is reused by later listings.
             icons.ForEach(delegate(KeyValuePair<int, Icon> v)
             {
-                v.Value.Dispose();
+                if (v.Value != defaultIcon)
+                {
+                    v.Value.Dispose();
+                }
             });
             icons.Clear();
             foreach (ShellItem shellItem in items)
@@ -666,7 +669,10 @@ namespace uPhoto.Controls.FileBrowser
             fileItems.AddRange(deviceItems);
             icons.ForEach(delegate(KeyValuePair<int, Icon> v)
             {
-                v.Value.Dispose();
+                if (v.Value != defaultIcon)
+                {
+                    v.Value.Dispose();
+                }
             });
             icons.Clear();
             foreach (ShellItem shellItem in items)
@@ -892,6 +898,7 @@ namespace uPhoto.Controls.FileBrowser
                         // A Shift-click extends from the whole current selection span to the
                         // clicked item. The range is contiguous in items order, so gaps inside it
                         // are filled.
+                        selection.RemoveAll(v => !items.Contains(v));
                         int minIndex = ((selection.Count > 0) ? selection.Min(v => items.IndexOf(v)) : clickedIndex);
                         int maxIndex = ((selection.Count > 0) ? selection.Max(v => items.IndexOf(v)) : clickedIndex);
                         int first = Math.Min(Math.Min(minIndex, maxIndex), clickedIndex);
@@ -1071,7 +1078,21 @@ namespace uPhoto.Controls.FileBrowser
 
                 OperationState graphicCmd_ReadMetadata = new OperationState();
                 graphicCmd_ReadMetadata.FileInfo = file;
-                using (System.IO.FileStream fileStream = System.IO.File.OpenRead(file.FullName))
+                System.IO.FileStream openedStream;
+                try
+                {
+                    openedStream = System.IO.File.OpenRead(file.FullName);
+                }
+                catch (System.IO.IOException)
+                {
+                    continue;
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    continue;
+                }
+
+                using (System.IO.FileStream fileStream = openedStream)
                 {
                     graphicCmd_ReadMetadata.ContentStream = fileStream;
                     MetadataReader.ProcessMetaData(graphicCmd_ReadMetadata);
@@ -1109,7 +1130,10 @@ namespace uPhoto.Controls.FileBrowser
                         }
                         else
                         {
-                            image = Image.FromStream(graphicCmd_PyramidDecode.Output.ThumbnailStream);
+                            using (Image streamImage = Image.FromStream(graphicCmd_PyramidDecode.Output.ThumbnailStream))
+                            {
+                                image = new Bitmap(streamImage);
+                            }
                         }
 
                         lock (thumbnails)
