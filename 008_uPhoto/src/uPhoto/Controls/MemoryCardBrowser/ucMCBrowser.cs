@@ -145,9 +145,9 @@ namespace uPhoto.Controls.MemoryCardBrowser {
 				bw.RunWorkerAsync(BGWorkerSimple);
 			}
 			this.Cursor = Cursors.Default;
-			// Set even when Mode is not None, so the checkbox handler works on whatever lists are
-			// already loaded.
-			all_files_found = true;
+			// Set here only when Mode is not None, so the checkbox handler works on whatever lists
+			// are already loaded; a started search sets it when it completes.
+			if (Mode != ControlMode.None) all_files_found = true;
 			this.Refresh();
 		}
 
@@ -155,7 +155,15 @@ namespace uPhoto.Controls.MemoryCardBrowser {
 
 			// The worker result is the BGWSimple passed in; Finit clears its Active flag, so a
 			// search finishing after the control was hidden or reset changes nothing here.
-			if (!all_files_found || !(e.Result as BGWSimple).Active) return;
+			if (e.Error != null) {
+				Logger.Append("bw_RunWorkerCompleted error: " + e.Error.Message);
+				picLoading.Visible = false;
+				lblSearching.Text = string.Empty;
+				lblSearching.Visible = false;
+				return;
+			}
+			if (!(e.Result as BGWSimple).Active) return;
+			all_files_found = true;
 
 			btnImport.Enabled = true;
 			picLoading.Visible = false;
