@@ -191,10 +191,10 @@ namespace uPhoto.Controls.MemoryCardBrowser
             lock (_thumbnails)
             {
                 _thumbnails.Values.ForEach(new Action<Bitmap>(DisposeThumbnail));
+                // The clears run under the same lock, after the bitmaps were disposed.
+                _thumbnails.Clear();
+                _loadedPaths.Clear();
             }
-            // This clear runs outside the lock, after the bitmaps were disposed under it.
-            _thumbnails.Clear();
-            _loadedPaths.Clear();
             _loaderThread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(LoadThumbnails));
             _loaderThread.IsBackground = true;
             _loaderThread.Priority = System.Threading.ThreadPriority.BelowNormal;
@@ -210,6 +210,7 @@ namespace uPhoto.Controls.MemoryCardBrowser
         /// </summary>
         public void RemoveFromCache(List<FileInfoExt> files)
         {
+            lock (_thumbnails)
             foreach (FileInfoExt file in files)
             {
                 if (!_loadedPaths.Contains(file.FullName)) continue;
@@ -250,6 +251,7 @@ namespace uPhoto.Controls.MemoryCardBrowser
                 groups[month].Add(item);
                 // Existing cache entries are kept, so a repopulate reuses thumbnails already
                 // decoded.
+                lock (_thumbnails)
                 if (!_thumbnails.ContainsKey(file.FullName))
                     _thumbnails.Add(file.FullName, _placeholder);
             }
@@ -410,6 +412,7 @@ namespace uPhoto.Controls.MemoryCardBrowser
         {
             Dictionary<ImageItem, Bitmap> result = new Dictionary<ImageItem, Bitmap>();
             List<ImageItem> missing = new List<ImageItem>();
+            lock (_thumbnails)
             foreach (ImageItem item in items)
             {
                 if (_thumbnails.ContainsKey(item.FullPath))
@@ -446,6 +449,7 @@ namespace uPhoto.Controls.MemoryCardBrowser
         /// </summary>
         private void TrimCache()
         {
+            lock (_thumbnails)
             if (_loadedPaths.Count > 400)
             {
                 List<string> offScreen = _items.Where(i => !i.OnScreen).Select(i => i.FullPath).ToList();
@@ -459,7 +463,7 @@ namespace uPhoto.Controls.MemoryCardBrowser
                         {
                             if (_loadedPaths.Contains(path))
                             {
-                                _thumbnails[path].Dispose();
+                                DisposeThumbnail(_thumbnails[path]);
                                 _thumbnails.Remove(path);
                                 _thumbnails.Add(path, _placeholder);
                                 _loadedPaths.Remove(path);
@@ -803,15 +807,19 @@ namespace uPhoto.Controls.MemoryCardBrowser
                         // runs whenever the shell path did not hit a continue.
                         if (cmd.Result == ResultCode.Succesfull)
                         {
-                            // The path is recorded as loaded before the bitmap is stored.
+                            // The path is recorded as loaded together with storing the bitmap.
                             // TrimCache counts this list against its 400 limit.
-                            _loadedPaths.Add(file.FullName);
                             Bitmap bitmap = null;
                             if (cmd.Output.Bitmap != null)
                                 bitmap = GDITools.BitmapFromWPF(cmd.Output.Bitmap);
                             else
-                                bitmap = (Bitmap)Image.FromStream(cmd.Output.ThumbnailStream);
-                            _thumbnails[file.FullName] = bitmap;
+                                using (Image image = Image.FromStream(cmd.Output.ThumbnailStream))
+                                    bitmap = new Bitmap(image);
+                            lock (_thumbnails)
+                            {
+                                _loadedPaths.Add(file.FullName);
+                                _thumbnails[file.FullName] = bitmap;
+                            }
                             if (cmd.Output.ThumbnailStream != null)
                             {
                                 cmd.Output.ThumbnailStream.Close();
