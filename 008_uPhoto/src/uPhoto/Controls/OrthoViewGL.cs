@@ -1578,7 +1578,7 @@ namespace uPhoto.Controls
 
     /// <summary>
     /// With Shift held, the wheel zooms around the cursor. Without it, the wheel moves to another
-    /// picture on a worker task, and the picture is decoded only if the selection changed.
+    /// picture on the UI thread, and the picture is decoded only if the selection changed.
     /// </summary>
     private void OnMouseWheel(object sender,PointerRoutedEventArgs e)
     {
@@ -1597,7 +1597,7 @@ namespace uPhoto.Controls
         return;
       }
       var eMode = (point.Properties.MouseWheelDelta>0? MoveToPosition.Backward:MoveToPosition.Forward);
-      Task.Run(() =>
+      ApplicationModel.CurrentModel.RunOnUiThread(() =>
       {
         var c=uCoreServices.DataContext.Instance.CurrentState.Selection.Last();
         Move(eMode);
