@@ -56,7 +56,7 @@ namespace uPhoto.Controls
                 {
                     if (x == thumb) ThumbnailsProvider.GetInstance().Thumbnails_DecreaseReferencesCounter(x);
 
-                    if (x.Raster != null)
+                    if (x == thumb && x.Raster != null)
                         Raster.Release(x.Raster);
                 });
             });
