@@ -203,7 +203,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                                                                 range.Add(thumb);
                                                             }
                                                         });
-                ViewModel.Selection.SetContent(range);
+                ViewModel.Selection.SetContent(range.OrderBy(m => m.Index).ToList());
                 // After extending, the scroll target is the first selected item when moving back
                 // and the last one when moving forward, so the edge that moved is the one brought
                 // into view.
