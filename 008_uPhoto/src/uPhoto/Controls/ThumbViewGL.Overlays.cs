@@ -67,7 +67,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                     // With textLeft = 108 this is 108 + 27 = 135 plus the name's width.
                     float subTitleLeft = textLeft + textLeft / 4;
                     context.DrawText(subTitle, cm.ajz, new System.Drawing.RectangleF(subTitleLeft + nameBounds.Width, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), subTitleBounds.Width, subTitleBounds.Height), CanvasHorizontalAlignment.Center, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
-                    ViewModel.Groups[index].SubTitleRectangle = new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + 18 + 4), subTitleBounds.Width, subTitleBounds.Height);
+                    ViewModel.Groups[index].SubTitleRectangle = new System.Drawing.RectangleF(subTitleLeft + nameBounds.Width, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), subTitleBounds.Width, subTitleBounds.Height);
                     float imageTop = ViewModel.Groups[index].DrawRect.Y + topOffset;
                     context.drawingSession.DrawImage((Microsoft.Graphics.Canvas.ICanvasImage) ViewModel.Groups[index].glImage.Bitmap, 60f, imageTop + nameBounds.Height / 2f - ViewModel.Groups[index].glImage.Height / 2);
                 }
