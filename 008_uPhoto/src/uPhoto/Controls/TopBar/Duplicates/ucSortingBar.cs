@@ -233,8 +233,8 @@ public class ucSortingBar : UserControlTR
 	}
 
 	/// <summary>
-	/// The control is opaque and user painted, but only the graphics quality is set here and
-	/// nothing is drawn; the buttons and background image provide the visuals.
+	/// The control is opaque and user painted, so the graphics quality is set and the background
+	/// and its image are painted here; the buttons provide the rest of the visuals.
 	/// </summary>
 	protected override void OnPaint(PaintEventArgs e)
 	{
@@ -248,6 +248,7 @@ public class ucSortingBar : UserControlTR
 		e.Graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
 		e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 		e.Graphics.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
+		OnPaintBackground(e);
 	}
 
 	/// <summary>
