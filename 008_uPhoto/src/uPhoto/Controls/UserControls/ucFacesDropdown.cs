@@ -36,10 +36,10 @@ public class ucFacesDropdown : UserControl
 
     public void FilterFaces(string query)
     {
-        // Names are lowercased but the query is not, so a query containing capitals matches
-        // nothing. An empty query matches everyone.
+        // Names and the query are both lowercased, so matching ignores case.
+        // An empty query matches everyone.
         var list = (from f in Persons
-                    where f.Person.Name.ToLower().StartsWith(query)
+                    where f.Person.Name.ToLower().StartsWith(query.ToLower())
                     orderby f.Person.Name
                     select f).ToList();
         ShowFaceItems(list);
@@ -50,7 +50,7 @@ public class ucFacesDropdown : UserControl
     public void HighlightFace(string query)
     {
         var face = (from f in Persons
-                    where f.Person.Name.ToLower().StartsWith(query)
+                    where f.Person.Name.ToLower().StartsWith(query.ToLower())
                     orderby f.Person.Name
                     select f).FirstOrDefault();
         // A null face clears every highlight, because no item model equals null.
