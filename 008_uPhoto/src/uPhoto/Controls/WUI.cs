@@ -43,9 +43,9 @@ namespace uPhoto.Controls
 
     private EventHandler stateChanged;
 
-    private ContentAlignment imageAlign;
+    private ContentAlignment imageAlign = ContentAlignment.MiddleCenter;
 
-    private ContentAlignment textAlign;
+    private ContentAlignment textAlign = ContentAlignment.MiddleCenter;
 
     private SolidBrush textBrush;
 
@@ -290,7 +290,7 @@ namespace uPhoto.Controls
     /// <summary>
     /// Moves the button out of its old group list and into the new one, creating the list when
     /// needed, so each button is only ever in the list for its current index. The group table is
-    /// static, so buttons stay referenced there after they are gone from the form.
+    /// static, so a button is taken out of it when disposed.
     /// </summary>
     private void SetGroupIndex(int e)
     {
@@ -304,6 +304,15 @@ namespace uPhoto.Controls
       }
       groups[e].Add(this);
       groupIndex = e;
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && groups.ContainsKey(groupIndex))
+      {
+        groups[groupIndex].Remove(this);
+      }
+      base.Dispose(disposing);
     }
 
     /// <summary>
@@ -437,12 +446,12 @@ namespace uPhoto.Controls
       {
         Rectangle clipRectangle = e.ClipRectangle;
         using LinearGradientBrush brush5 = new LinearGradientBrush(clipRectangle, Color.FromArgb(252, 252, 252), Color.FromArgb(179, 179, 179), 90f);
-        e.Graphics.FillRectangle(brush5, clipRectangle);
+        graphics.FillRectangle(brush5, clipRectangle);
         // Width and height shrink by one so the outline's right and bottom edges stay inside the
         // clip area.
         clipRectangle.Width--;
         clipRectangle.Height--;
-        e.Graphics.DrawRectangle(new Pen(Color.FromArgb(55, 55, 55)), clipRectangle);
+        graphics.DrawRectangle(new Pen(Color.FromArgb(55, 55, 55)), clipRectangle);
       }
       if (Image != null)
       {
@@ -495,7 +504,7 @@ namespace uPhoto.Controls
       {
         buffer.Dispose();
       }
-      buffer = new Bitmap(base.Width, base.Height);
+      buffer = (base.Width > 0 && base.Height > 0) ? new Bitmap(base.Width, base.Height) : null;
       base.OnResize(e);
       Refresh();
     }
