@@ -165,6 +165,7 @@ namespace uPhoto.Controls
 			}
 			else
 			{
+				moBarClick = ScrollBarClick.None;
 				moState = WButtonState.Pressed;
 				moMouse_DownPoint = mevent.Location;
 				miValue_DownPoint = miValue;
@@ -188,7 +189,7 @@ namespace uPhoto.Controls
 				int delta = point.Y - this.moMouse_DownPoint.Y;
 				// The pointer offset since the press is scaled from free pixels to value units.
 				// Example: 36 px over 360 free px with a 900 range adds 90 to the starting value.
-				int num3 = Convert.ToInt32((double)this.miValue_DownPoint + (((double)delta) / ((double)effectiveHeight - (double)knobLength)) * (double)(this.miTotalSize - this.miViewSize));
+				int num3 = (effectiveHeight == knobLength) ? this.miValue_DownPoint : Convert.ToInt32((double)this.miValue_DownPoint + (((double)delta) / ((double)effectiveHeight - (double)knobLength)) * (double)(this.miTotalSize - this.miViewSize));
 				this.SetValue(num3);
 				this.RaiseValueChangedEvent();
 			}
