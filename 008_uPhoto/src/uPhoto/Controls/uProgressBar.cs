@@ -189,6 +189,11 @@ namespace uPhoto.Controls
 			{
 				components.Dispose();
 			}
+			if (disposing && (_Timer != null))
+			{
+				_Timer.Stop();
+				_Timer.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 
