@@ -970,10 +970,10 @@ namespace uPhoto.Controls
 
         private void CancelRename()
         {
+            currentAction = xe.NoAction;
             renameTextBox.Parent = null;
             renameTextBox = null;
 
-            currentAction = xe.NoAction;
             renamingNode = null;
 
             this.Focus();
@@ -1218,10 +1218,10 @@ namespace uPhoto.Controls
         /// </summary>
         public void SetFontMagnification(int val)
         {
-            FontElement = FontManager.GetFont(FontManager.DPIScaleFactor > 1 ? FontFamilies.LucidaSans : FontFamilies.LucidaSans, (float)Palette.FontSizesLarge[val],
+            FontElement = FontManager.GetFont(FontManager.DPIScaleFactor > 1 ? FontFamilies.LucidaSans : FontFamilies.LucidaSans, (float)Palette.FontSizes[val],
                                                                                                         FontStyle.Regular,
                                                                                                         FontScale.NoScale);
-            FontSection = FontManager.GetFont(FontManager.DPIScaleFactor > 1 ? FontFamilies.LucidaSans : FontFamilies.LucidaSans, (float)Palette.FontSizes[val],
+            FontSection = FontManager.GetFont(FontManager.DPIScaleFactor > 1 ? FontFamilies.LucidaSans : FontFamilies.LucidaSans, (float)Palette.FontSizesLarge[val],
                                                                                                         FontStyle.Regular,
                                                                                                         FontScale.NoScale);
 
@@ -1503,6 +1503,7 @@ namespace uPhoto.Controls
             menuNewLibrary.Name = "menuNewLibrary";
             menuNewLibrary.Size = new Size(190, 22);
             menuNewLibrary.Text = "New Dynamic Library";
+            menuNewLibrary.Click += NewLibrary_Click;
             // 
             // addSeparator
             // 
