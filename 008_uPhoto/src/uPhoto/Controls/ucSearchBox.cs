@@ -103,7 +103,7 @@ namespace uPhoto.Controls
             SetStyle(ControlStyles.AllPaintingInWmPaint, value: true);
             SetStyle(ControlStyles.ResizeRedraw, value: true);
             // Opaque means the background is never erased first; OnPaint must fill everything
-            // itself, which the rounded box and the design-mode clear do.
+            // itself, which the clear at the start of OnPaint and the design-mode clear do.
             SetStyle(ControlStyles.Opaque, value: true);
             SetStyle(ControlStyles.OptimizedDoubleBuffer, value: true);
             UpdateStyles();
@@ -208,6 +208,7 @@ namespace uPhoto.Controls
             e.Graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
             e.Graphics.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
+            e.Graphics.Clear(BackColor);
             int num = txtSearch.Height + 4;
             int y = (Height - num) / 2;
             Padding padding = Padding;
