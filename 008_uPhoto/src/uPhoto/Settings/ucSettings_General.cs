@@ -79,8 +79,8 @@ namespace uPhoto.Settings
             this.checkBox_ShowMediaTypes.Text = TR.Tree.Show_Media_Types;
             this.labelTakenFormat.Text = TR.InfoPanel.Date_Taken_Format;
             this.checkBoxWritePersonName.Text = TR.Settings.Write_a_person_name;
-            this.labelMoreProposals.Text = TR.Settings.More_Accuracy;
-            this.labelMoreAccuracy.Text = TR.Settings.More_Proposals;
+            this.labelMoreProposals.Text = TR.Settings.More_Proposals;
+            this.labelMoreAccuracy.Text = TR.Settings.More_Accuracy;
             this.label_PROPOSALS.Text = TR.Settings.Face_Recognition_Proposals;
             this.checkBoxTimeline.Text = TR.Tree.Show_Timeline;
         }
@@ -135,8 +135,7 @@ namespace uPhoto.Settings
             this.comboBar_TakenFormat.Items.AddRange(source.ToArray());
             // Any format not listed, including null, falls through to the last branch and shows
             // the first entry. Saving then writes that entry's format back.
-            if (settings.InfoPanel.DateFormat == "dd.MM.yyyy HH:mm" ||
-                settings.InfoPanel.DateFormat == "dd.MM.yyyy")
+            if (settings.InfoPanel.DateFormat == "dd.MM.yyyy HH:mm")
                 this.comboBar_TakenFormat.SelectedItem = source[0];
             else if (settings.InfoPanel.DateFormat == "dd.MM.yyyy")
                 this.comboBar_TakenFormat.SelectedItem = source[1];
