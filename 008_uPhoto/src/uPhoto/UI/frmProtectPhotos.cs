@@ -73,7 +73,7 @@ namespace uPhoto.UI
 
             _ListBox_Safe.Items.AddRange(safes);
 
-            label_MoveHere.Text = itemscount > 1 ? TR.Protected.Move_0_unprotected_items_into : TR.Protected.Move_0_unprotected_item_into;
+            label_MoveHere.Text = string.Format(itemscount > 1 ? TR.Protected.Move_0_unprotected_items_into : TR.Protected.Move_0_unprotected_item_into, itemscount);
             // This applies the designer default (new safe checked): it hides the list and sets the
             // OK state before the dialog is shown.
             RefreshGUI();
