@@ -38,6 +38,7 @@ public class bibaDebug : Form
 
     public bibaDebug()
     {
+        InitializeComponent();
     }
 
     private void _update()
