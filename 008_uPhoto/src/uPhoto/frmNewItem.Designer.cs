@@ -301,7 +301,7 @@ namespace uPhoto
 			}
 			else if (e.KeyChar == '\r')
 			{
-				this.DialogResult = DialogResult.OK;
+				this.button_Ok_Click(this, EventArgs.Empty);
 			}
 			else
 			{
