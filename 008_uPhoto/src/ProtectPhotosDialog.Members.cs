@@ -34,7 +34,7 @@ internal sealed partial class ProtectPhotosDialog
 
         safesListBox.Items.AddRange(safes);
 
-        moveIntoLabel.Text = itemsCount > 1 ? TR.Protected.Move_0_unprotected_items_into : TR.Protected.Move_0_unprotected_item_into;
+        moveIntoLabel.Text = string.Format(itemsCount > 1 ? TR.Protected.Move_0_unprotected_items_into : TR.Protected.Move_0_unprotected_item_into, itemsCount);
 
         passwordTextBox.UseSystemPasswordChar = true;
         repeatPasswordTextBox.UseSystemPasswordChar = true;
