@@ -136,7 +136,8 @@ namespace uStorage
         /// </summary>
         public void Tasks_Clear()
         {
-            _library.tasks.Clear();
+            lock (_library.tasks)
+                _library.tasks.Clear();
         }
 
         /// <summary>
