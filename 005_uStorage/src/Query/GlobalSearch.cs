@@ -272,7 +272,7 @@ namespace uStorage.Query {
             // Files in trash or protected are left out; groups of files with the same MD5 code and
             // more than one member are duplicates.
             var g = from file in dbI.FilesWithOutProtected()
-                    where !(dbI.GetDelObjects().Contains(file))
+                    where file.Hash != 0 && !(dbI.GetDelObjects().Contains(file))
                     group file by file.Hash into a
                     select a;
             var s = from gg in g
