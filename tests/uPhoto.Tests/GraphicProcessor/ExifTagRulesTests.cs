@@ -52,6 +52,8 @@ namespace uPhoto.Tests.GraphicProcessor
 					Item(0x8827, 3, BitConverter.GetBytes((ushort)400)),
 					Item(0x829D, 5, Rational(28, 10)),
 					Item(0x9204, 10, Rational(-1, 3)),
+					Item(0x9201, 10, Rational(3, 1)),
+					Item(0x0213, 3, BitConverter.GetBytes((ushort)2)),
 					Item(0x9000, 7, Encoding.ASCII.GetBytes("0230")),
 					Item(0xA301, 7, new byte[] { 1 }),
 					Item(0xC4A5, 7, new byte[] { 1 }));
@@ -64,11 +66,14 @@ namespace uPhoto.Tests.GraphicProcessor
 				Assert.Equal("ISO 400", tags[0x8827].Value);
 				Assert.Equal("f/2.8", tags[0x829D].Value);
 				Assert.Equal("-0.33 eV", tags[0x9204].Value);
+				// A shutter speed value of 3 is 2^-3 s.
+				Assert.Equal("1/8 " + uPhoto.TR.Exif.sec, tags[0x9201].Value);
+				Assert.Equal(uPhoto.TR.Exif.co_sited, tags[0x0213].Value);
 				Assert.Equal("0230", tags[0x9000].Value);
 				Assert.Equal(uPhoto.TR.Exif.A_directly_photographed_image, tags[0xA301].Value);
 				// Ids the tag table doesn't know are skipped.
 				Assert.Null(tags[0xC4A5]);
-				Assert.Equal(10, new List<ExifTag>(tags).Count);
+				Assert.Equal(12, new List<ExifTag>(tags).Count);
 			}
 			finally
 			{

@@ -43,5 +43,24 @@ namespace uPhoto.Tests.Handlers
 			using var reading = Reading();
 			Assert.Equal(new[] { "kept" }, Executor.PictureFileParent_GetPictures(album).Select(p => p.Name));
 		}
+
+		[Fact]
+		public void LiveAlbumSavedWithoutFoldersTakesFoldersAfterReopening()
+		{
+			OpenNew();
+			var create = new LiveAlbum_CreateNew("Empty");
+			DB.DBInstance.ExecCommand(create);
+			DB.DBInstance.ExecCommand(new LiveAlbum_SetConditions(create.ReturnValue, new List<LiveAlbumCondition>()));
+			DB.DBInstance.sSaveDB();
+			Reopen();
+
+			LiveAlbum album;
+			using (Reading())
+				album = (LiveAlbum)Executor.Obj(create.ReturnValue.ObjID);
+			Assert.Empty(album.Conditions);
+			DB.DBInstance.ExecCommand(new LiveAlbum_SetConditions(album, new List<LiveAlbumCondition> { new LiveAlbumCondition { Path = "d:\\garden" } }));
+
+			Assert.Equal("d:\\garden", Assert.Single(album.Conditions).Path);
+		}
 	}
 }

@@ -128,11 +128,18 @@ namespace uPhoto.Tests.Storage
 			var safe = DB.DBInstance.ExecCommand(new Safe_Add("Box", "secret12"));
 			DB.DBInstance.ExecCommand(new Safe_AddItems(safe, new List<DbPhysical> { album }));
 
+			// A favourite album inside a folder of the safe.
+			var folder = DB.DBInstance.ExecCommand(new Folder_CreateNewInFolder(Executor.RootFolder, "Papers"));
+			var inFolder = DB.DBInstance.ExecCommand(new Album_CreateNewInFolder(folder, "Letters"));
+			DB.DBInstance.ExecCommand(new AlbumBase_SetFavoritedMultiple(new List<int> { inFolder.ObjID }, true));
+			DB.DBInstance.ExecCommand(new Safe_AddItems(safe, new List<DbPhysical> { folder }));
+
 			DB.DBInstance.ExecCommand(new Safe_CloseSafeByName("Box"));
 			using (Reading())
 			{
 				Assert.Equal(new[] { "b" }, Names(Executor.FilesWithOutProtected()));
 				Assert.Empty(Executor.Folder_AlbumsWithOutProtected(Executor.RootFolder));
+				Assert.Empty(Executor.GetFavouritedAlbums());
 			}
 
 			DB.DBInstance.ExecCommand(new Safe_OpenSafeByName("Box"));
@@ -164,6 +171,9 @@ namespace uPhoto.Tests.Storage
 			AddPhoto("a.jpg", new DateTime(2020, 1, 1), "same pixels");
 			AddPhoto("copy of a.jpg", new DateTime(2020, 1, 1), "same pixels");
 			AddPhoto("b.jpg", new DateTime(2020, 1, 1), "other pixels");
+			// No thumbnail yet, so no hash: such files are no duplicates of each other.
+			AddPhoto("c.jpg", new DateTime(2020, 1, 1), "");
+			AddPhoto("d.jpg", new DateTime(2020, 1, 1), "");
 
 			using var reading = Reading();
 			var groups = Executor.GetDuplicate();
@@ -178,8 +188,11 @@ namespace uPhoto.Tests.Storage
 			AddPhoto("harbour.jpg", new DateTime(2019, 8, 1), null, "boats");
 			var market = AddPhoto("market.jpg", new DateTime(2021, 3, 1));
 			DB.DBInstance.ExecCommand(new DbPhysical_SetDescription(market, "Fresh fish"));
+			DB.DBInstance.ExecCommand(new Album_CreateNewInFolder(Executor.RootFolder, "Trip"));
 
 			using var reading = Reading();
+			// A leading ! excludes a word: the albums not named by it stay.
+			Assert.Contains(Executor.Search("!beach"), o => o.GetName() == "Trip");
 			Assert.Equal("harbour", Assert.Single(Executor.Search("harbour")).GetName());
 			Assert.Equal("harbour", Assert.Single(Executor.Search("boats")).GetName());
 			Assert.Equal("market", Assert.Single(Executor.Search("fish")).GetName());
@@ -207,6 +220,30 @@ namespace uPhoto.Tests.Storage
 			DB.DBInstance.ExecCommand(new SmartAlbum_SetMaching(album, false));
 			using var reading = Reading();
 			Assert.Equal(new[] { "a", "b", "c" }, Names(Executor.SmartAlbum_GetPictures(album)));
+		}
+
+		[Fact]
+		public void SmartAlbumRulesOnPeopleAndShutterSpeed()
+		{
+			OpenNew();
+			Faces.FaceLibrary.PersonWithFace("ann.jpg", Faces.FaceLibrary.Vector(1), "Ann");
+			Faces.FaceLibrary.PersonWithFace("bob.jpg", Faces.FaceLibrary.Vector(0.5, 2), "Bob");
+			var album = DB.DBInstance.ExecCommand(new SmartAlbum_CreateDefault("Without Ann"));
+			DB.DBInstance.ExecCommand(new SmartAlbum_SetConditions(album, new List<SmartAlbumCondition>
+			{
+				new SmartAlbumCondition { attribute = SAAttribute.Face, operation = SAOperation.DoesNotContain, argument1 = new BaseValue { Value = "ANN" } },
+			}));
+
+			using (Reading())
+				Assert.Equal(new[] { "bob" }, Names(Executor.SmartAlbum_GetPictures(album)));
+
+			// "1/0" is no exposure time: no photo is slower than it, and the album still opens.
+			DB.DBInstance.ExecCommand(new SmartAlbum_SetConditions(album, new List<SmartAlbumCondition>
+			{
+				new SmartAlbumCondition { attribute = SAAttribute.ShutterSpeed, operation = SAOperation.GreaterThan, argument1 = new BaseValue { Value = "1/0" } },
+			}));
+			using var reading = Reading();
+			Assert.Empty(Executor.SmartAlbum_GetPictures(album));
 		}
 	}
 }
