@@ -1,5 +1,5 @@
 /// <summary>
-/// Its members stand in its other part (Gaps/CalvazoViewModel.Startup.cs).
+/// Its members are in its other part (StartupServices.cs).
 /// </summary>
 internal sealed partial class DeviceEventSubscriptions
 {
