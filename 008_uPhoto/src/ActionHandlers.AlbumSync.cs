@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using uPhoto;
 
 // The pieces the album-sync handlers (ImageActions.Action_GoogleSynchronizeSet,
-// Action_FlickrSynchronizeSet) call that the first commit does not hold.
+// Action_FlickrSynchronizeSet) call.
 
 internal static partial class ActionHandlers
 {

@@ -16,8 +16,7 @@ using uStorage.Data.Albums;
 using static uStorage.DB;
 using static uPhoto.TR;
 
-// The helpers ActionHandlers' handlers call that the first commit does not hold, written from
-// their callers.
+// The helpers ActionHandlers' handlers call.
 internal static partial class ActionHandlers
 {
   internal static ApplicationModel GetApplicationModel() => ApplicationModel.CurrentModel;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using uPhoto;
 
-// The share menu's parts (ActionHandlers.Action_Share builds it) that the first commit does not hold.
+// Parts of the share menu that ActionHandlers.Action_Share builds.
 
 internal static partial class ThumbnailRotation
 {

@@ -14,8 +14,7 @@ using uStorage.Data.Albums;
 using static uStorage.DB;
 
 // Navigation between the library's screens: a state (uState) names what is shown; the registry
-// fills its thumbnails and the content frame shows its view. These are the members the handlers
-// call that the first commit does not hold.
+// fills its thumbnails and the content frame shows its view.
 
 sealed partial class AlbumSourceRegistry
 {

@@ -1,8 +1,7 @@
 using Calretec.BusinessLogic.FaceEngine;
 using Calretec.Models;
 
-// A part the first commit does not hold, written from its caller (CalvazoViewModel.LoadLibrary
-// starts it on a worker thread) and from what nothing else starts: the faces engine that
+// Started by CalvazoViewModel.LoadLibrary on a worker thread: the faces engine that
 // ApplicationModel.FaceDetector holds (made by the start; paused and stopped on closing, restarted
 // after a library move) and the scheduler that hands it the photos not processed yet.
 

@@ -1,5 +1,4 @@
-// The values CaptionEditDialog hands to Action_EditCaption (ActionHandlers), which the first commit
-// does not hold: a field is written only when its box is checked; the caption box is the title.
+// The values CaptionEditDialog hands to Action_EditCaption (ActionHandlers): a field is written only when its box is checked; the caption box is the title.
 partial class CaptionEditDialog
 {
     public bool IsTitleChecked() => changeCaptionCheckBox.Checked;

@@ -1,4 +1,4 @@
-// Types that the settings records of DataTypes.cs name and no file declares. Nothing in the
+// Types that the settings records of DataTypes.cs name. Nothing in the
 // program reads or sets these fields, so no values of them are known; each is declared with none.
 
 /// <summary>The format of an export (ExportSettings.Format).</summary>

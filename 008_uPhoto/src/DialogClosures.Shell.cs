@@ -12,9 +12,8 @@ using uStorage.Data;
 using uStorage.Data.Albums;
 using static uStorage.DB;
 
-// Navigation between the library's screens: a state (uState) names what is shown; the registry
-// fills its thumbnails and the content frame shows its view. These are the members the handlers
-// call that the first commit does not hold.
+// The shell's hooks: the tree selection after a computed node, the thumbnail row spacing, the
+// context-menu and load-failed subscriptions.
 
 internal sealed partial class DialogClosures
 {

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using uStorage.Data;
 
-// The half of EditPhotoTimeForm that Action_EditTime (ActionHandlers) calls and the first commit
-// does not hold: the photos come in, the shift or the new date goes out. The form has no time-zone
+// The half of EditPhotoTimeForm that Action_EditTime (ActionHandlers) calls: the photos come in, the shift or the new date goes out. The form has no time-zone
 // control, so it sets no zone.
 partial class EditPhotoTimeForm
 {

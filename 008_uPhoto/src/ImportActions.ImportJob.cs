@@ -7,8 +7,7 @@ using uCoreServices.Jobs;
 using uCoreServices.Logger;
 using uCoreServices.TreeView;
 
-// The members ImportActions' handlers call that the first commit does not hold, written from
-// their callers.
+// Members ImportActions' handlers call.
 internal sealed partial class ImportActions
 {
   /// <summary>The main window's parts the import handlers use: the tree, its nodes, the import screen.</summary>

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-// ImportConfirmDialog's answer, which ImportInteraction reads and the first commit does not hold:
+// ImportConfirmDialog's answer, which ImportInteraction reads:
 // Button2 ("copy anyway") goes on with the import; Button1 (OK) or closing the window skips the
 // photos the card shares with the library.
 partial class ImportConfirmDialog

@@ -17,8 +17,6 @@ using uStorage.Command;
 using uStorage.Data;
 using static uStorage.DB;
 
-// A part the first commit does not hold, written from its callers and the fields it keeps.
-
 internal sealed partial class JobStateSubscriber
 {
   /// <summary>Subscribes (the static constructor) once; later calls do nothing.</summary>

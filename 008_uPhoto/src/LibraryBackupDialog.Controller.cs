@@ -5,8 +5,7 @@ using Sentry;
 using uStorage;
 using uCoreServices;
 
-// The helpers Calretec.UI.Controller.Library calls that the first commit does not hold, written
-// from their call sites and the dialogs' own controls.
+// The helpers Calretec.UI.Controller.Library calls.
 
 namespace uPhoto
 {

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using uStorage.Data;
 
-// The members LocationCommands, NavigationSubscriber and ActionHandlers' place actions use that the
-// first commit does not hold, written from their call sites.
+// Members LocationCommands, NavigationSubscriber and ActionHandlers' place actions use.
 
 namespace Calretec.BusinessLogic.Enums
 {

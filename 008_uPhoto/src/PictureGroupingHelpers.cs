@@ -17,8 +17,6 @@ using uStorage.Data.Albums;
 using static uStorage.DB;
 using static uPhoto.TR;
 
-// A helper the handlers call that the first commit does not hold, written from its callers.
-
 /// <summary>Runs the library's read delegates inside a read session.</summary>
 internal static class PictureGroupingHelpers
 {

@@ -1,8 +1,7 @@
 using System.Windows.Forms;
 using uStorage.Data;
 
-// The half of SmugMugUploadForm that Action_SmugmugImages (ShellActions) calls and the first commit
-// does not hold: the upload task comes in; Publish writes the album title and the photo size back
+// The half of SmugMugUploadForm that Action_SmugmugImages (ShellActions) calls: the upload task comes in; Publish writes the album title and the photo size back
 // into it; "Change accounts" closes the dialog asking for the account settings.
 partial class SmugMugUploadForm
 {

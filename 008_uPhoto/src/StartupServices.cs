@@ -20,8 +20,7 @@ using uPhoto.Controls;
 using uStorage.Data;
 using static uStorage.DB;
 
-// The members CalvazoViewModel calls at start and exit that the first commit does not hold,
-// written from their call sites, their classes' fields and the neighbour files.
+// The members CalvazoViewModel calls at start and exit.
 
 internal sealed partial class ShellActions
 {

@@ -12,9 +12,8 @@ using uStorage.Data;
 using uStorage.Data.Albums;
 using static uStorage.DB;
 
-// Navigation between the library's screens: a state (uState) names what is shown; the registry
-// fills its thumbnails and the content frame shows its view. These are the members the handlers
-// call that the first commit does not hold.
+// The screen layout and redraws after a tree node opens or a file changes; wallpaper; the slideshow
+// check.
 
 internal static partial class ThumbnailRotation
 {

@@ -3,7 +3,7 @@ using Microsoft.Graphics.Canvas;
 using uPhoto.Controls;
 using WS = Windows.UI;
 
-// The members UiResources reads and CalvazoViewModel calls that the first commit does not hold.
+// Members UiResources reads and CalvazoViewModel calls.
 
 internal sealed partial class UiResources
 {

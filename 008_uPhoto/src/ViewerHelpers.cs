@@ -6,8 +6,7 @@ using Calretec.ViewModels;
 using uCoreServices.Interfaces;
 using uPhoto.Controls;
 
-// The helpers the single-image viewer (uPhoto.Controls.OrthoViewGL) calls that the first commit
-// does not hold, written from their call sites.
+// Helpers the single-image viewer (uPhoto.Controls.OrthoViewGL) calls.
 
 /// <summary>The viewer's file commands.</summary>
 internal static class FileOperations

@@ -1,6 +1,6 @@
 using System.Drawing;
 
-// A part the first commit does not hold, written from its caller (frmMoveTo's list of targets).
+// Used by frmMoveTo's list of targets.
 
 /// <summary>The move dialog's target thumbnails.</summary>
 internal static class mo

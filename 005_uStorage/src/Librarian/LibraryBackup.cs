@@ -6,8 +6,7 @@ using static uStorage.AppSettings;
 namespace uStorage.Librarian;
 
 /// <summary>
-/// The work behind the library backup dialog (the first commit holds the dialog and its settings,
-/// not this). A backup is the library's own copy, as "Copy library" makes it: the library is saved,
+/// The work behind the library backup dialog. A backup is the library's own copy, as "Copy library" makes it: the library is saved,
 /// then its folders (UserData3, Geocache, Thumbs) are copied under the chosen folder. A restore
 /// puts that copy's database files (AppSettings.FilesOfDB) and thumbnails back and opens the
 /// library from them.

@@ -6,8 +6,7 @@ using uStorage.Data;
 
 namespace Calvazo
 {
-    // The members CalvazoViewModel passes as delegates that the first commit does not hold,
-    // written from their call sites.
+    // The members CalvazoViewModel passes as delegates.
     public partial class CalvazoViewModel
     {
         /// <summary>The key an open folder is saved under (TreePanel.ExpandedFolders): its path.</summary>

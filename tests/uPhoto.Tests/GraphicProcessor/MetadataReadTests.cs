@@ -76,7 +76,7 @@ namespace uPhoto.Tests.GraphicProcessor
 			Assert.Equal(2.294444, gps.Longitude, 5);
 		}
 
-		// JOBS.md 15: import marks a photo whose CustomRendered is 6 (TagsDescriptions' panorama)
+		// Scene collections: import marks a photo whose CustomRendered is 6 (TagsDescriptions' panorama)
 		// as a panorama, which the Panoramas collection lists.
 		[Fact]
 		public void ImportMarksACustomRenderedPanorama()

@@ -130,7 +130,7 @@ namespace uPhoto.Tests.Import
 			return Directory.CreateDirectory(Path.Combine(Photos, name)).FullName;
 		}
 
-		// JOBS.md 2: a folder is imported into the library: its photos with their capture dates
+		// Import from a folder: a folder is imported into the library: its photos with their capture dates
 		// and thumbnails, in an event named after the folder that the last import lists too.
 		[Fact]
 		public void FolderOfJpegsIsImportedIntoAnEventOfTheFolder()
@@ -189,7 +189,7 @@ namespace uPhoto.Tests.Import
 			Assert.Equal(2, Executor.PictureFileParent_Files(Executor.EventSet_Events(Executor.EventsSet).Single()).Count());
 		}
 
-		// JOBS.md 2, the import cap: an unregistered library takes no more than its small cap
+		// The import cap: an unregistered library takes no more than its small cap
 		// (less 89); the files past it are skipped, not imported.
 		[Fact]
 		public void UnregisteredLibraryStopsImportingAtItsCap()
@@ -231,7 +231,7 @@ namespace uPhoto.Tests.Import
 			Assert.Equal("Kept", Executor.EventSet_Events(Executor.EventsSet).Single().Name);
 		}
 
-		// JOBS.md 2: an import that asks first (the import screen's, the catalogue imports) is
+		// Import from a folder: an import that asks first (the import screen's, the catalogue imports) is
 		// asked through its interaction when it waits for the confirmation (JobStateSubscriber),
 		// goes on when the answer is yes and ends with nothing imported when it is no. With
 		// nothing selected, the request's root folder is searched.

@@ -22,7 +22,7 @@ namespace uPhoto.Tests.Import
 			return task;
 		}
 
-		// JOBS.md 6: the background importer of watched folders and live albums adds each file of
+		// Watched folders and live albums: the background importer of watched folders and live albums adds each file of
 		// its task to the library (002's FileImporter.ImportOneFile_SilentNoChecks); a file that
 		// can't be read is named among the failed ones.
 		[Fact]

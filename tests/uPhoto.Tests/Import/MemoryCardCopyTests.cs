@@ -10,7 +10,7 @@ namespace uPhoto.Tests.Import
 	[Collection("Library")]
 	public class MemoryCardCopyTests
 	{
-		// JOBS.md 3: a photo from a memory card is copied into the local photo store, in the folder
+		// Import from a memory card: a photo from a memory card is copied into the local photo store, in the folder
 		// of the day it was taken (FileImporter.CopyFileToLocalStore, what the import keeps of a
 		// card). The same photo copied again is kept once; another photo under the same name (a
 		// camera counts from IMG_0001 again) is kept beside it with a suffix.

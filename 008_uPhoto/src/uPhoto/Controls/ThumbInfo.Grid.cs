@@ -6,7 +6,7 @@ using Windows.Graphics.Imaging;
 
 namespace uPhoto.Controls
 {
-    // Members of the thumbnail the thumbnail grid (ThumbViewGL) reads that the first commit does not hold.
+    // Members of the thumbnail that the thumbnail grid (ThumbViewGL) reads.
     public partial class ThumbInfo
     {
         /// <summary>Width of the thumbnail's texture.</summary>

@@ -3,7 +3,7 @@ using uStorage.Data;
 
 namespace uPhoto.Controls
 {
-    // Members of the thumbnail the 008 handlers read that the first commit does not hold.
+    // Members of the thumbnail the 008 handlers read.
     public partial class ThumbInfo
     {
         /// <summary>The photo the thumbnail shows, or null for anything else.</summary>

@@ -14,9 +14,8 @@ using uStorage.ViewModel;
 namespace uPhoto.Controls
 {
     /// <summary>
-    /// Members the other pieces of ThumbViewGL call and no piece declares: highlights, the group
-    /// layout after a geometry change, the scroll world, thumbnail loading and the face menus'
-    /// remaining handlers. Each does the plain work its callers and names describe.
+    /// Highlights, the group layout after a geometry change, the scroll world, thumbnail loading
+    /// and the face menus' remaining handlers.
     /// </summary>
     public partial class ThumbViewGL
     {

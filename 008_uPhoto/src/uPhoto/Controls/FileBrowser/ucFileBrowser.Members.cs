@@ -5,8 +5,8 @@ using Calretec.Platform.Shell;
 using Microsoft.WindowsAPICodePack.Shell;
 using PortableDeviceLib;
 
-// The pieces of the import screen's file browser that the first commit does not hold, written from
-// its other half (ucFileBrowser.cs) and its caller ucImportView.
+// Pieces of the import screen's file browser that its other half (ucFileBrowser.cs) and its caller
+// ucImportView use.
 
 namespace uPhoto.Controls.FileBrowser
 {

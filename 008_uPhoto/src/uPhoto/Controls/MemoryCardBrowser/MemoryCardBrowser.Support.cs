@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-// The pieces the memory-card browser (ucMCBrowser, ucMCFileViewer) uses that the first commit does
-// not hold, written from their call sites.
+// Pieces the memory-card browser (ucMCBrowser, ucMCFileViewer) uses.
 
 namespace uCoreServices.FAL
 {
