@@ -1,5 +1,5 @@
 // Stand-in for the Windows.Win32 declarations that Microsoft.Windows.CsWin32 generates (source-generator
-// output, not in the tree): the user32/gdi32/kernel32 calls and types that 004_part/src/_g.2.cs
+// output, not in the tree): the user32/gdi32/kernel32 calls and types that 004_part/src/Win32HostControl.cs
 // (Win32HostControl) uses, declared by hand in the generator's shapes.
 using System;
 using System.Runtime.InteropServices;

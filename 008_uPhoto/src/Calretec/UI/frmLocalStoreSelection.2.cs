@@ -1,3 +1,0 @@
-namespace Calretec.UI
-{
-}
