@@ -19,7 +19,7 @@ internal sealed class FaceRecognizerHost : IDisposable
 
     private readonly OnnxDetector detector;
 
-    private static readonly Dictionary<int, string> labels = dc.ty(Path.Combine(AppContext.BaseDirectory, StringDecoder.abk(-1501281028)));
+    private static readonly Dictionary<int, string> labels = LabelFile.Read(Path.Combine(AppContext.BaseDirectory, StringDecoder.abk(-1501281028)));
 
     internal FaceRecognizerHost()
     {
@@ -91,9 +91,9 @@ internal sealed class FaceRecognizerHost : IDisposable
 /// Reads the recognizer's label file: one label a line, keyed by line number from 0. A missing
 /// file gives no labels.
 /// </summary>
-internal static class dc
+internal static class LabelFile
 {
-    internal static Dictionary<int, string> ty(string path)
+    internal static Dictionary<int, string> Read(string path)
     {
         var labels = new Dictionary<int, string>();
         if (!File.Exists(path))

@@ -8,8 +8,8 @@ internal sealed partial class FileDescriptor
 
     public FileDescriptor(byte[] array, string diskSerial, string Id)
     {
-        adh(array);
-        adh(diskSerial);
-        adi(Id);
+        SetData(array);
+        SetDiskSerial(diskSerial);
+        SetId(Id);
     }
 }

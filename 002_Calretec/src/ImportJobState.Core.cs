@@ -29,7 +29,7 @@ internal sealed partial class ImportJobState
     /// Runs in a read session from the constructor: the files the library holds (not in the
     /// trash) before the import, and its events by their folder tag.
     /// </summary>
-    private void bjv()
+    private void ReadLibraryState()
     {
         knownPictures = DBInstance.Executor.GetPictureFiles_NotDeleted().ToHashSet();
         eventsByDrive = DBInstance.Executor.EventSet_EventTags();

@@ -78,7 +78,8 @@ internal sealed partial class ImportJobState
         request = importRequest;
         result = importResult;
         interaction = interactionProvider!;
-        // Runs bjv inside a read session on the database while the constructor is still running.
-        global::uStorage.DBSessionRead.Run(global::uStorage.DB.DBInstance, bjv);
+        // Runs ReadLibraryState inside a read session on the database while the constructor is still
+        // running.
+        global::uStorage.DBSessionRead.Run(global::uStorage.DB.DBInstance, ReadLibraryState);
     }
 }

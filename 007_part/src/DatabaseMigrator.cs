@@ -133,7 +133,7 @@ internal static partial class DatabaseMigrator
 							sqliteCommand.CommandText = StringLookup.bu(1014889452) + QuoteIdentifier(sqliteTable) + StringLookup.bu(1014889464) + string.Join(StringLookup.bu(1014889457), list) + StringLookup.bu(1014889354);
 							sqliteCommand.ExecuteNonQuery();
 							sqliteCommand2.Transaction = sqliteTransaction;
-							sqliteCommand2.CommandText = StringLookup.bu(1014889346) + QuoteIdentifier(sqliteTable) + StringLookup.bu(1014889389) + string.Join(StringLookup.bu(1014889405), Enumerable.Select(Enumerable.Range(0, fieldCount), DelegateCache.IndexSelector ?? (DelegateCache.IndexSelector = new Func<int, string>(DelegateCache.Instance.cc)))) + StringLookup.bu(1014889354);
+							sqliteCommand2.CommandText = StringLookup.bu(1014889346) + QuoteIdentifier(sqliteTable) + StringLookup.bu(1014889389) + string.Join(StringLookup.bu(1014889405), Enumerable.Select(Enumerable.Range(0, fieldCount), DelegateCache.IndexSelector ?? (DelegateCache.IndexSelector = new Func<int, string>(DelegateCache.Instance.ParameterName)))) + StringLookup.bu(1014889354);
 							// Parameters are created once and only their values change per row.
 							SqliteParameter[] array = new SqliteParameter[fieldCount];
 							for (int i = 0; i < fieldCount; i++)

@@ -11,7 +11,7 @@ internal static class BackgroundWorker2
     private static FacesScheduler facesScheduler;
 
     /// <summary>Face recognition of the library's photos: the engine is started and fed by its scheduler.</summary>
-    internal static void cou()
+    internal static void StartFaceRecognition()
     {
         ApplicationModel model = ApplicationModel.CurrentModel;
         model.FaceDetector.Start();

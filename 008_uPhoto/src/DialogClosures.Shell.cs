@@ -38,7 +38,7 @@ internal sealed partial class DialogClosures
 	/// Set up once the shell is built: a right click on the thumbnails or the image opens the context
 	/// menu (Menu.ShowContextMenu), and a library that fails to open is shown on the content frame.
 	/// </summary>
-	internal static void azu()
+	internal static void InitShellSubscriptions()
 	{
 		Messages.Instance.Observe<ThumbnailsShowContextMenu>().Subscribe(m => Calretec.UI.Controller.Menu.ShowContextMenu(m.selectedThumbs, m.clickedThumb, m.sender, m.args, m.xamlContextMenu));
 		Messages.Instance.Observe<DatabaseLoadFailed>().Subscribe(m => ApplicationModel.CurrentModel.RunOnUiThread(() => ApplicationModel.CurrentModel.Frame?.SetLibraryLoadFailed(m.message)));

@@ -11,7 +11,7 @@ sealed class KeywordPanelHelpers
 	/// Builds the keywords panel once, filled with the library's keywords and shown as the
 	/// settings say.
 	/// </summary>
-	internal static void hvv()
+	internal static void InitKeywordPanel()
 	{
 		if (KeywordPanel == null)
 		{

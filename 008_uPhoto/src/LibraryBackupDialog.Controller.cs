@@ -57,7 +57,7 @@ internal sealed partial class SourcePair
     /// Shows the library backup dialog for the given settings; Backup library and Restore library
     /// run uStorage.Librarian.LibraryBackup with the entry's path.
     /// </summary>
-    internal void dkm(LibraryBackupDialog backupDialog, BackupEntry backupEntry)
+    internal void Run(LibraryBackupDialog backupDialog, BackupEntry backupEntry)
     {
         dialog = backupDialog;
         entry = backupEntry;
@@ -157,7 +157,7 @@ internal sealed partial class LibraryBackupDialog
 internal sealed partial class MoveDatabaseDialog
 {
     /// <summary>Names the folder that already holds a library.</summary>
-    internal void acn(string path)
+    internal void SetExistingLibraryPath(string path)
     {
         warningLabel.Text = uPhoto.TR.frmMoveDatabaseWarning.Warning;
         questionLabel.Text = path;
@@ -170,7 +170,7 @@ internal sealed partial class ProductInfoForm
     /// Sets the library-save problem: OK retries the save; Cancel skips it, or, when the program
     /// is closing, leaves the unsaved changes.
     /// </summary>
-    internal void foc(string folder, bool exiting)
+    internal void SetSaveProblem(string folder, bool exiting)
     {
         titleLabel.Text = uPhoto.TR.frmMoveDatabaseWarning.WarningSave;
         infoLabel.Text = folder;
@@ -182,7 +182,7 @@ internal sealed partial class ProductInfoForm
 internal static partial class CollectionFontCache
 {
     /// <summary>Drops the folder covers read so far; the rebuilt tree reads them again.</summary>
-    internal static void fro()
+    internal static void ResetFolderCovers()
     {
         _covers.ResetFolders();
     }
@@ -191,9 +191,9 @@ internal static partial class CollectionFontCache
     /// Set up once the library is loaded: whenever the navigation tree is built again from the
     /// library, the folder covers read so far are dropped, to be read again for the new tree.
     /// </summary>
-    internal static void frk(Calretec.WinUI.LibraryNavigation.LibraryNavigationView view)
+    internal static void WatchNavigationTree(Calretec.WinUI.LibraryNavigation.LibraryNavigationView view)
     {
-        view.ViewModel.Changed += fro;
+        view.ViewModel.Changed += ResetFolderCovers;
     }
 }
 

@@ -2,7 +2,7 @@
 // map uses (MapTiles.GetUrl: the geo service's map for the current theme, null until it answers).
 internal static partial class LocationCommands
 {
-	internal static string hpa()
+	internal static string GetTileUrl()
 	{
 		return Calretec.UI.GeoMap.MapTiles.GetUrl();
 	}

@@ -60,7 +60,7 @@ internal sealed partial class LocationEditForm : FormTR
 		map = new Map();
 		map.MapLayer = new MapTileLayer
 		{
-			TileSource = TileSource.Parse(LocationCommands.hpa())
+			TileSource = TileSource.Parse(LocationCommands.GetTileUrl())
 		};
 		mapHost.Child = map;
 		mapItems = new MapItemsControl();

@@ -21,7 +21,7 @@ internal sealed partial class ScreenHolders
     /// (a photo in the image view, an album, event or folder as the next screen), and going back
     /// returns to the screen before.
     /// </summary>
-    internal static void hxc()
+    internal static void InitOpenAndBack()
     {
         Messages.Instance.Observe<ThumbsViewEnterHitImage>().Subscribe(m => OpenThumb(m.thumb));
         Messages.Instance.Observe<NavigationGoBack>().Subscribe(_ => GoBack());

@@ -21,7 +21,7 @@ internal static partial class ThumbnailRotation
 	/// Set up once the library is loaded: a photo whose file changed (rotated, its date adjusted)
 	/// or whose faces were found is drawn again with its new data.
 	/// </summary>
-	internal static void cin()
+	internal static void SubscribeFileUpdates()
 	{
 		Messages.Instance.Observe<DataFlowFileUpdated>().Subscribe(_ => ApplicationModel.CurrentModel.RunOnUiThread(HandleThumbnailsShow));
 		Messages.Instance.Observe<FacesRecognitionFileProcessed>().Subscribe(_ => ApplicationModel.CurrentModel.RunOnUiThread(HandleThumbnailsShow));

@@ -24,12 +24,12 @@ internal sealed partial class UiResources
 	}
 }
 
-// Text fonts of UiResources' headings (btp) and small body text (bte).
+// Text fonts of UiResources' headings and small body text.
 internal static partial class FontNames
 {
-	internal static string btp => FontFamilies.SegoeUI;
+	internal static string Heading => FontFamilies.SegoeUI;
 
-	internal static string bte => FontFamilies.SegoeUI;
+	internal static string SmallBody => FontFamilies.SegoeUI;
 }
 
 namespace Calretec.WinUI

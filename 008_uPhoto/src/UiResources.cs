@@ -65,9 +65,9 @@ internal sealed partial class UiResources
 
 	internal static WinUiFont CaptionFont = FontManager.GetFont(Typography.Caption);
 
-	internal static WinUiFont LargeHeadingFont = FontManager.GetFont(new WinUiFont(FontNames.btp, 18f, Microsoft.UI.Text.FontWeights.Bold, Windows.UI.Text.FontStyle.Normal));
+	internal static WinUiFont LargeHeadingFont = FontManager.GetFont(new WinUiFont(FontNames.Heading, 18f, Microsoft.UI.Text.FontWeights.Bold, Windows.UI.Text.FontStyle.Normal));
 
-	internal static WinUiFont HeadingFont = FontManager.GetFont(new WinUiFont(FontNames.btp, 16f, Microsoft.UI.Text.FontWeights.Bold, Windows.UI.Text.FontStyle.Normal));
+	internal static WinUiFont HeadingFont = FontManager.GetFont(new WinUiFont(FontNames.Heading, 16f, Microsoft.UI.Text.FontWeights.Bold, Windows.UI.Text.FontStyle.Normal));
 
 	internal static WinUiFont StrongFont = FontManager.GetFont(Typography.BodyStrong);
 
@@ -89,7 +89,7 @@ internal sealed partial class UiResources
 
 	internal static WinUiFont BodyFontA = FontManager.GetFont(Typography.Body);
 
-	internal static WinUiFont SmallBodyFont = FontManager.GetFont(new WinUiFont(FontNames.bte, 12f, Microsoft.UI.Text.FontWeights.Normal, Windows.UI.Text.FontStyle.Normal));
+	internal static WinUiFont SmallBodyFont = FontManager.GetFont(new WinUiFont(FontNames.SmallBody, 12f, Microsoft.UI.Text.FontWeights.Normal, Windows.UI.Text.FontStyle.Normal));
 
 	internal static WinUiFont TitleFont = FontManager.GetFont(Typography.Title);
 

@@ -49,7 +49,7 @@ namespace GraphicProcessor
         /// Copies Input.ShellItem into Input.Folder/Input.Filename through COM streams. Output is
         /// replaced first, so every early return leaves Succedeed false.
         /// </summary>
-        internal override void __n57cd1d23fb9692829a79de43()
+        internal override void Execute()
         {
             IntPtr pstr = default;
 

@@ -23,7 +23,7 @@ namespace GraphicProcessor
         /// Output always gets a non-null list, even when enumeration fails. It is left empty or
         /// partial.
         /// </summary>
-        internal override void __n57cd1d23fb9692829a79de43() 
+        internal override void Execute() 
         {
             Output = new CommandGetShellDrives.OutputParams();
             Output.Objects = new List<ShellObject>();

@@ -37,7 +37,7 @@ namespace GraphicProcessor
         /// If the shell item is not a ShellContainer, the foreach throws inside the try and an
         /// empty list results.
         /// </summary>
-        internal override void __n57cd1d23fb9692829a79de43()
+        internal override void Execute()
         {
             ShellContainer? container = default;
 

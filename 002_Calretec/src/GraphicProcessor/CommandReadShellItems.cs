@@ -37,7 +37,7 @@ namespace GraphicProcessor
             set => output = value;
         }
 
-        internal override void __n57cd1d23fb9692829a79de43()
+        internal override void Execute()
         {
             Output = new CommandReadShellItems.OutputParams();
 

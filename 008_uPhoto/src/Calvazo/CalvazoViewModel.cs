@@ -144,8 +144,8 @@ namespace Calvazo
             BuildShell();
             InstanceExecutor.DefaultBuildFolderCover = ShellActions.BuildFolderCover;
             InstanceExecutor.DefaultBuildVirtualFolderCover = ShellActions.BuildVirtualFolderCover;
-            DialogClosures.azu();
-            KeywordPanelHelpers.hvv();
+            DialogClosures.InitShellSubscriptions();
+            KeywordPanelHelpers.InitKeywordPanel();
             uPhoto.Controls.ThumbnailLoader.Preload(new List<IThumbObject>(), null);
 
             // A stored width of zero or less counts as unset; it is replaced by 200, which is also
@@ -165,7 +165,7 @@ namespace Calvazo
             NotificationHub.Start();
             JobStateSubscriber.Init();
             UiResources.Load(CanvasDevice.GetSharedDevice());
-            ScreenHolders.hxc();
+            ScreenHolders.InitOpenAndBack();
 
             // If the database is not loaded yet, LoadLibrary is left for a later caller.
             if (DB.IsLoaded)
@@ -184,13 +184,13 @@ namespace Calvazo
                 return;
             _isLibraryLoaded = true;
 
-            ThumbnailRotation.cin();
+            ThumbnailRotation.SubscribeFileUpdates();
             NavigationSubscriber.Init();
             Stopwatch stopwatch = Stopwatch.StartNew();
             CallbackHolder.RefreshTreeView();
             Logger.Append($"{StringLookup.ect(1614658788)}{stopwatch.ElapsedMilliseconds}{StringLookup.ect(1614658701)}");
             CallbackHolder.RestoreExpandedNodes();
-            CollectionFontCache.frk(ApplicationModel.CurrentModel.LibraryNavigationView);
+            CollectionFontCache.WatchNavigationTree(ApplicationModel.CurrentModel.LibraryNavigationView);
             // The toolbar and search box were disabled in BuildShell and are enabled only here,
             // once a library is available.
             ApplicationModel.CurrentModel.Toolbar.ViewModel.ShowHideTreeview(true);
@@ -204,7 +204,7 @@ namespace Calvazo
             PersonFaceIndex.Load();
             Calretec.BusinessLogic.TaskScheduler.TaskScheduler.Instance.Start();
             // Started without awaiting; exceptions from it are not seen here.
-            Task.Run(BackgroundWorker2.cou);
+            Task.Run(BackgroundWorker2.StartFaceRecognition);
         }
 
         /// <summary>

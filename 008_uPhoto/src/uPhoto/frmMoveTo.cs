@@ -126,7 +126,7 @@ namespace uPhoto {
                 // same event or album builds a second bitmap. The cache is static and shared by
                 // every instance of this dialog until Finit clears it.
                 if (!_thumbnails.ContainsKey(target)) {
-                    Bitmap source = global::dg.ano(target, uPhoto.Controls.FontManager.ScaleInteger(48));
+                    Bitmap source = global::dg.GetTargetImage(target, uPhoto.Controls.FontManager.ScaleInteger(48));
                     Bitmap thumbnail = new Bitmap(source.Width, source.Height, PixelFormat.Format32bppArgb);
                     // The source is drawn onto a fresh 32bpp ARGB bitmap cleared to transparent,
                     // and the cache keeps that copy rather than the returned bitmap.

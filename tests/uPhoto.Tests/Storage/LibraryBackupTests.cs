@@ -14,7 +14,7 @@ namespace uPhoto.Tests.Storage
 	{
 		/// <summary>
 		/// The work of LibraryBackupDialog's two buttons (Library.Action_Library_Backup ->
-		/// SourcePair.dkm; the dialog is WinForms): a backup made before the library is cleared
+		/// SourcePair.Run; the dialog is WinForms): a backup made before the library is cleared
 		/// brings its photo back, and the backup is recorded in the backup settings.
 		/// </summary>
 		[Fact]

@@ -27,7 +27,7 @@ namespace Calretec.UI
         /// <summary>
         /// Keyed by root directory for removable disks and by DiskName for portable devices.
         /// </summary>
-        readonly Dictionary<string, DriveNode> dri;
+        readonly Dictionary<string, DriveNode> drives;
 
         /// <summary>
         /// Возвращает словарь диск: узел дерева.
@@ -36,7 +36,7 @@ namespace Calretec.UI
         {
             get
             {
-                return dri;
+                return drives;
             }
         }
         /// <summary>
@@ -56,7 +56,7 @@ namespace Calretec.UI
 
         public DrivesManager()
         {
-            dri = new Dictionary<string, DriveNode>();
+            drives = new Dictionary<string, DriveNode>();
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Calretec.UI
         {
             get
             {
-                return dri.Count;
+                return drives.Count;
             }
         }
 
@@ -96,13 +96,13 @@ namespace Calretec.UI
                         {
                             apr.Add(d.RootDirectory.FullName);
 
-                            if (!dri.ContainsKey(d.RootDirectory.FullName))
+                            if (!drives.ContainsKey(d.RootDirectory.FullName))
                             {
                                 try
                                 {
                                     // If building the node throws, the key is neither added nor
                                     // reported as attached; the failure is only logged.
-                                    dri.Add(d.RootDirectory.FullName, new DriveNode(new DriveInfoExt(d)));
+                                    drives.Add(d.RootDirectory.FullName, new DriveNode(new DriveInfoExt(d)));
                                     acb.Add(d.RootDirectory.FullName);
                                 }
                                 catch (Exception er)
@@ -161,11 +161,11 @@ namespace Calretec.UI
 
                         apr.Add(dt.DiskName);
 
-                        if (!dri.ContainsKey(dt.DiskName))
+                        if (!drives.ContainsKey(dt.DiskName))
                         {
                             try
                             {
-                                dri.Add(dt.DiskName, new DriveNode(dt));
+                                drives.Add(dt.DiskName, new DriveNode(dt));
                                 acb.Add(dt.DiskName);
                             }
                             catch (Exception ex)
@@ -182,14 +182,14 @@ namespace Calretec.UI
                 {
                     // Iterates over a copy of the keys because entries are removed inside the
                     // loop.
-                    foreach (var dr in dri.Keys.ToList())
+                    foreach (var dr in drives.Keys.ToList())
                     {
                         try
                         {
                             if (!apr.Contains(dr))
                             {
-                                var dh = dri[dr];
-                                dri.Remove(dr);
+                                var dh = drives[dr];
+                                drives.Remove(dr);
 
                                 OnDeviceRemoved?.Invoke(dh);
                             }
@@ -198,7 +198,7 @@ namespace Calretec.UI
                             // it is never removed before being announced.
                             if (acb.Contains(dr))
                             {
-                                OnDeviceAttached?.Invoke(dri[dr]);
+                                OnDeviceAttached?.Invoke(drives[dr]);
                             }
                         }
                         catch(Exception ex)
@@ -210,7 +210,7 @@ namespace Calretec.UI
                 catch(Exception err)
                 {
                     Logger.Append(err.ToString());
-                    Logger.Append("Drives count:" + dri.Count);
+                    Logger.Append("Drives count:" + drives.Count);
                 }
             }
             finally
@@ -231,11 +231,11 @@ namespace Calretec.UI
                 var str = e.DeviceSerial;
                 // Matched by serial; if nothing matches, the default pair has a null key and
                 // nothing happens.
-                var fi = dri.FirstOrDefault((d)=> { return d.Value.Drive.Serial == str; });
+                var fi = drives.FirstOrDefault((d)=> { return d.Value.Drive.Serial == str; });
 
                 if (!string.IsNullOrEmpty(fi.Key))
                 {
-                    dri.Remove(fi.Key);
+                    drives.Remove(fi.Key);
                     OnDeviceRemoved?.Invoke(fi.Value);
                 }
             }
@@ -245,7 +245,7 @@ namespace Calretec.UI
         {
             // Snapshot of the current nodes; later dictionary changes do not affect the returned
             // list.
-            return dri.Values.Cast<ITreeNode>().ToList();
+            return drives.Values.Cast<ITreeNode>().ToList();
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Calretec.Models
         public KnownFaces KnownThumbExam0 = new KnownFaces();
 
         /// <summary>Whether an object of the grid may be renamed or inspected.</summary>
-        public RenameGate evu = new RenameGate();
+        public RenameGate EditGate = new RenameGate();
 
         public sealed class ThumbRenamer
         {
@@ -66,7 +66,7 @@ namespace Calretec.Models
         public sealed class RenameGate
         {
             /// <summary>False in a read-only view and for an object no longer in the library.</summary>
-            public bool crx(ThumbViewGL view, IThumbObject obj)
+            public bool CanEdit(ThumbViewGL view, IThumbObject obj)
             {
                 return obj != null && view.ViewModel.ControlMode != ThumbViewMode.ReadOnly && (obj is not DbBase || DB.DBInstance.Executor.ObjectNullable(obj.ObjID) != null);
             }

@@ -15,14 +15,13 @@ using uStorage.Command;
 using uStorage.Data;
 using uStorage.ViewModel;
 
-// The classes below carry the names ThumbViewGL's pieces call them by (no readable twin exists
-// in the other files); each holds only the members called there.
+// Commands, images and painters that ThumbViewGL's pieces call.
 
 /// <summary>The thumbnail menus' open commands (file, folder, location) and their select requests.</summary>
-internal static class nl
+internal static class ThumbMenuCommands
 {
     /// <summary>"Open folder": the folder of each thumbnail's file, once per folder.</summary>
-    internal static void cyb(ThumbViewGL view, List<ThumbInfo> thumbs)
+    internal static void OpenFolders(ThumbViewGL view, List<ThumbInfo> thumbs)
     {
         if (thumbs == null)
         {
@@ -36,13 +35,13 @@ internal static class nl
     }
 
     /// <summary>"Open folders" of the selection.</summary>
-    internal static void cyb(ThumbViewGL view, Tuple<List<ThumbInfo>> selection)
+    internal static void OpenFolders(ThumbViewGL view, Tuple<List<ThumbInfo>> selection)
     {
-        cyb(view, selection.Item1);
+        OpenFolders(view, selection.Item1);
     }
 
     /// <summary>"Open": the thumbnail is opened as Enter opens it.</summary>
-    internal static void cyb(ThumbViewGL view, ThumbInfo thumb)
+    internal static void OpenThumb(ThumbViewGL view, ThumbInfo thumb)
     {
         if (thumb != null)
         {
@@ -54,7 +53,7 @@ internal static class nl
     /// A select request: SelectThumbnail selects the thumbnail, SelectAllFaces / SelectAllPeople
     /// every face / person in the view, SelectAllMAD every thumbnail, Ignore takes it out of the selection.
     /// </summary>
-    internal static void cyb(ThumbViewGL view, Tuple<ThumbInfo, bool, ThumbConfirmation> request)
+    internal static void ApplySelectRequest(ThumbViewGL view, Tuple<ThumbInfo, bool, ThumbConfirmation> request)
     {
         ThumbInfo thumb = request.Item1;
         switch (request.Item3)
@@ -80,7 +79,7 @@ internal static class nl
     }
 
     /// <summary>"Open file": the file in its program.</summary>
-    internal static void cyc(ThumbViewGL view, ThumbInfo thumb)
+    internal static void OpenFile(ThumbViewGL view, ThumbInfo thumb)
     {
         if (thumb?.DBObject is IPictureFile file)
         {
@@ -89,7 +88,7 @@ internal static class nl
     }
 
     /// <summary>"Open location": the file shown in its folder.</summary>
-    internal static void cyd(ThumbViewGL view, ThumbInfo thumb)
+    internal static void OpenLocation(ThumbViewGL view, ThumbInfo thumb)
     {
         if (thumb?.DBObject is IPictureFile file)
         {
@@ -99,26 +98,26 @@ internal static class nl
 }
 
 /// <summary>Keyboard commands of the grid: full screen, back (Escape), open (Enter).</summary>
-internal static class nu
+internal static class ThumbKeyCommands
 {
     /// <summary>F11 / F: full screen on or off.</summary>
-    internal static void iqy()
+    internal static void ToggleFullScreen()
     {
         FullscreenController.ResizeOrRestoreShellView();
     }
 
     /// <summary>Escape with nothing selected: back to the previous screen.</summary>
-    internal static void dak(ThumbViewGL view, object args)
+    internal static void GoBack(ThumbViewGL view, object args)
     {
         Messages.Instance.Publish(new NavigationGoBack());
     }
 
     /// <summary>Enter on an item that is not opened as an image: opened as a double click opens it.</summary>
-    internal static void dal(ThumbViewGL view, object args)
+    internal static void OpenSelection(ThumbViewGL view, object args)
     {
         if (view.ViewModel.Selection.Count > 0)
         {
-            da.ams?.Invoke(view, view.ViewModel.Selection[0]);
+            ThumbItemActions.Open?.Invoke(view, view.ViewModel.Selection[0]);
         }
     }
 }
@@ -127,29 +126,29 @@ internal static class nu
 internal static class dg
 {
     /// <summary>Space: the thumbnail under the pointer is shown.</summary>
-    internal static void ano(ThumbInfo thumb, ThumbInfo replacer, ThumbViewGL view)
+    internal static void ShowPreview(ThumbInfo thumb, ThumbInfo replacer, ThumbViewGL view)
     {
         Messages.Instance.Publish(new ThumbsViewEnterHitImage(thumb));
     }
 
     /// <summary>Alt+wheel changed the spacing: the thumbnail views lay out again with the new options.</summary>
-    internal static void ano(ThumbViewGL view)
+    internal static void SpacingChanged(ThumbViewGL view)
     {
         Messages.Instance.Publish(new ThumbnailsViewOptionsRefresh());
     }
 
     /// <summary>A move target's thumbnail (an event's or album's cover) at the given size.</summary>
-    internal static Bitmap ano(IThumbObject target, int size)
+    internal static Bitmap GetTargetImage(IThumbObject target, int size)
     {
         return (Bitmap)uPhoto.Controls.GroupIcons.GetGroupImage(target, size);
     }
 }
 
 /// <summary>The grid's item actions: delete, preview, open.</summary>
-internal static class da
+internal static class ThumbItemActions
 {
     /// <summary>Delete: the library objects go to the trash.</summary>
-    internal static Action<List<IThumbObject>, System.Windows.Forms.Keys> amu = (items, keys) =>
+    internal static Action<List<IThumbObject>, System.Windows.Forms.Keys> Delete = (items, keys) =>
     {
         foreach (DbPhysical item in items.OfType<DbPhysical>())
         {
@@ -164,17 +163,17 @@ internal static class da
     };
 
     /// <summary>Double click: the thumbnail is opened.</summary>
-    internal static Action<ThumbViewGL, ThumbInfo> ams = (view, thumb) =>
+    internal static Action<ThumbViewGL, ThumbInfo> Open = (view, thumb) =>
     {
         Messages.Instance.Publish(new ThumbsViewEnterHitImage(thumb));
     };
 }
 
 /// <summary>A click on a group's subtitle (its date and place line).</summary>
-internal static class pr
+internal static class GroupSubtitleCommands
 {
     /// <summary>The group's first thumbnail is brought into view.</summary>
-    internal static void djx(GroupInfo group, object args)
+    internal static void OnSubtitleClick(GroupInfo group, object args)
     {
         if (group?.Thumbnails?.Count > 0)
         {
@@ -184,43 +183,43 @@ internal static class pr
 }
 
 /// <summary>Images of the thumbnail that stands in for an event (the replacement picked by a click).</summary>
-internal sealed class hp
+internal sealed class EventReplacerImages
 {
-    private static readonly hp instance = new hp();
+    private static readonly EventReplacerImages instance = new EventReplacerImages();
 
-    internal static hp ikd() => instance;
+    internal static EventReplacerImages Instance() => instance;
 
     /// <summary>The object's thumbnail at the given size.</summary>
-    internal GLImage boj(ThumbInfo thumb, int size)
+    internal GLImage LoadImage(ThumbInfo thumb, int size)
     {
         using Bitmap bitmap = new ThumbnailLoader().Load(thumb.DBObject, size, false);
         return bitmap != null ? new GLImage(bitmap, true, false) : null;
     }
 
     /// <summary>The object's thumbnail at the thumbnail size.</summary>
-    internal GLImage bol(ThumbInfo thumb)
+    internal GLImage LoadImage(ThumbInfo thumb)
     {
-        return boj(thumb, uPhoto.BasicConstant.ThumbnailSize);
+        return LoadImage(thumb, uPhoto.BasicConstant.ThumbnailSize);
     }
 }
 
 /// <summary>Fonts of the group headers and the thumbnail painter of the grid.</summary>
-internal static class cm
+internal static class ThumbGridPainter
 {
     /// <summary>Group name.</summary>
-    internal static WinUiFont ajw = FontManager.GetFont(Typography.BodyStrong);
+    internal static WinUiFont GroupNameFont = FontManager.GetFont(Typography.BodyStrong);
 
     /// <summary>Group name drawn in symbols.</summary>
-    internal static WinUiFont ajx = FontManager.GetFont(Typography.Symbols);
+    internal static WinUiFont GroupSymbolFont = FontManager.GetFont(Typography.Symbols);
 
     /// <summary>Group date and place.</summary>
-    internal static WinUiFont ajy = FontManager.GetFont(Typography.Body);
+    internal static WinUiFont GroupDateFont = FontManager.GetFont(Typography.Body);
 
     /// <summary>Photo count and subtitle.</summary>
-    internal static WinUiFont ajz = FontManager.GetFont(Typography.Caption);
+    internal static WinUiFont CaptionFont = FontManager.GetFont(Typography.Caption);
 
     /// <summary>Draws the thumbnail's image in its rectangle (made from its decoded raster the first time).</summary>
-    internal static void akq(CanvasTextRenderer context, ThumbInfo thumb, RenderEffect effect)
+    internal static void DrawThumbnail(CanvasTextRenderer context, ThumbInfo thumb, RenderEffect effect)
     {
         if (thumb.glImage == null && thumb.Raster != null && !thumb.Raster.Disposed)
         {
@@ -235,21 +234,21 @@ internal static class cm
     }
 
     /// <summary>Draws the thumbnail's caption (when shown) under it.</summary>
-    internal static void akq(CanvasTextRenderer context, ThumbInfo thumb, RenderEffect effect, int thumbSize)
+    internal static void DrawCaption(CanvasTextRenderer context, ThumbInfo thumb, RenderEffect effect, int thumbSize)
     {
         if (effect != null && effect.ShowCaption && !string.IsNullOrEmpty(effect.Caption))
         {
-            akq(context, thumb, effect, effect.Caption, false);
+            DrawCaption(context, thumb, effect, effect.Caption, false);
         }
     }
 
     /// <summary>Draws a caption (a person's name; favourites in the primary colour) under the thumbnail.</summary>
-    internal static void akq(CanvasTextRenderer context, ThumbInfo thumb, RenderEffect effect, string caption, bool favorite)
+    internal static void DrawCaption(CanvasTextRenderer context, ThumbInfo thumb, RenderEffect effect, string caption, bool favorite)
     {
         RectangleF rect = thumb.TextRectangle.IsEmpty
             ? new RectangleF(thumb.DrawRect.X, thumb.DrawRect.Bottom, thumb.DrawRect.Width, FontManager.ScaleInteger(20))
             : thumb.TextRectangle;
-        context.DrawText(caption, ajz, rect, CanvasHorizontalAlignment.Center,
+        context.DrawText(caption, CaptionFont, rect, CanvasHorizontalAlignment.Center,
             favorite ? Theme.Current.TextFillColorPrimaryBrush : Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
     }
 }

@@ -18,7 +18,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
         // Both F11 and F are handled here, so either key does the same thing.
         if (e.KeyCode == System.Windows.Forms.Keys.F11 || e.KeyCode == System.Windows.Forms.Keys.F)
         {
-            nu.iqy();
+            ThumbKeyCommands.ToggleFullScreen();
             e.Handled = true;
         }
         else if (e.KeyCode == System.Windows.Forms.Keys.Space)
@@ -28,24 +28,24 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
             ThumbInfosss hit = FillContentThumbs(ToViewPoint(mouse_down));
             if (ViewModel.EventReplacer != null && hit.ThumbRect_Object != null)
             {
-                dg.ano(hit.ThumbRect_Object, ViewModel.EventReplacer, this);
+                dg.ShowPreview(hit.ThumbRect_Object, ViewModel.EventReplacer, this);
             }
         }
         else if (e.KeyCode == System.Windows.Forms.Keys.Delete)
         {
             // Delete works on a snapshot of the selection together with the modifier keys held at
             // this moment, so the action can tell a Shift-delete from a plain one.
-            System.Action<System.Collections.Generic.List<uCoreServices.Interfaces.IThumbObject>, System.Windows.Forms.Keys> deleteAction = da.amu;
+            System.Action<System.Collections.Generic.List<uCoreServices.Interfaces.IThumbObject>, System.Windows.Forms.Keys> deleteAction = ThumbItemActions.Delete;
             System.Collections.Generic.IEnumerable<uCoreServices.Interfaces.IThumbObject> items = from uCoreServices.Interfaces.IThumbObject m in ViewModel.Selection select m;
             deleteAction(items.ToList(), GetModifierKeys());
         }
         else if (e.KeyCode == System.Windows.Forms.Keys.Escape && ViewModel.ControlMode == ThumbViewMode.None)
         {
             // Escape clears a non-empty selection first; only a second Escape, with nothing
-            // selected, goes on to nu.dak.
+            // selected, goes on to ThumbKeyCommands.GoBack.
             if (ViewModel.Selection.Count == 0)
             {
-                nu.dak(this, null);
+                ThumbKeyCommands.GoBack(this, null);
             }
             else
             {
@@ -82,12 +82,12 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
                 }
                 else
                 {
-                    nu.dal(this, null);
+                    ThumbKeyCommands.OpenSelection(this, null);
                 }
             }
             else
             {
-                nu.dal(this, null);
+                ThumbKeyCommands.OpenSelection(this, null);
             }
         }
     }
@@ -436,9 +436,9 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
 
             if (hit.GroupTitle_Object != null)
             {
-                // Returning here leaves the selection unchanged when Model.evu.crx refuses the
+                // Returning here leaves the selection unchanged when Model.EditGate.CanEdit refuses the
                 // object.
-                if (!Model.evu.crx(this, hit.GroupTitle_Object.DBObject))
+                if (!Model.EditGate.CanEdit(this, hit.GroupTitle_Object.DBObject))
                 {
                     return;
                 }
@@ -449,7 +449,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, uCoreServices
 
             if (hit.GroupSubTitle_Object != null)
             {
-                pr.djx(hit.GroupSubTitle_Object, null);
+                GroupSubtitleCommands.OnSubtitleClick(hit.GroupSubTitle_Object, null);
                 return;
             }
 

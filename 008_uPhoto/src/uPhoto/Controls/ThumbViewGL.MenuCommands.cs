@@ -32,12 +32,12 @@ namespace uPhoto.Controls
             // The cast with ! throws if the sender is not a MenuFlyoutItem, and the list is null
             // when the Tag holds some other type.
             var thumbList = (e as MenuFlyoutItem)!.Tag as List<ThumbInfo>;
-            nl.cyb(this, thumbList);
+            ThumbMenuCommands.OpenFolders(this, thumbList);
         }
         void OpenFile_MenuClick(object e, RoutedEventArgs k)
         {
             var thumb = (e as MenuFlyoutItem)!.Tag as ThumbInfo;
-            nl.cyc(this, thumb);
+            ThumbMenuCommands.OpenFile(this, thumb);
         }
 
         void OpenFolders_MenuClick(object e, RoutedEventArgs k)
@@ -47,17 +47,17 @@ namespace uPhoto.Controls
             var list = ViewModel.Selection.ToList();
             // The list is wrapped in a one-item Tuple, so this request has a different argument
             // type from the bare list sent by OpenFolder_MenuClick.
-            nl.cyb(this, new Tuple<List<ThumbInfo>>(list));
+            ThumbMenuCommands.OpenFolders(this, new Tuple<List<ThumbInfo>>(list));
         }
         void OpenLocation_MenuClick(object e, RoutedEventArgs k)
         {
             var thumb = (e as MenuFlyoutItem)!.Tag as ThumbInfo;
-            nl.cyd(this, thumb);
+            ThumbMenuCommands.OpenLocation(this, thumb);
         }
         void OpenThumb_MenuClick(object e, RoutedEventArgs k)
         {
             var thumb = (e as MenuFlyoutItem)!.Tag as ThumbInfo;
-            nl.cyb(this, thumb);
+            ThumbMenuCommands.OpenThumb(this, thumb);
         }
         #endregion MenuItems
 
@@ -77,7 +77,7 @@ namespace uPhoto.Controls
         }
         private void Receive(Layout_Square_Toggle e)
         {
-            gpm(!ViewModel.DrawFlags.SquareMode);
+            SetSquareMode(!ViewModel.DrawFlags.SquareMode);
         }
         private void Receive(RemoveThumbnails e)
         {
@@ -135,7 +135,7 @@ namespace uPhoto.Controls
         {
             // Each select request sends the thumbnail, true and a ThumbConfirmation value, and
             // only the ThumbConfirmation value differs between these senders.
-            nl.cyb(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.Ignore));
+            ThumbMenuCommands.ApplySelectRequest(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.Ignore));
         }
         void Remove_MenuClick(object e, RoutedEventArgs k)
         {
@@ -148,32 +148,32 @@ namespace uPhoto.Controls
 
         void SendSelectThumbnail(ThumbInfo e)
         {
-            nl.cyb(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectThumbnail));
+            ThumbMenuCommands.ApplySelectRequest(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectThumbnail));
         }
 
         void SendSelectAllFaces(ThumbInfo e)
         {
-            nl.cyb(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectAllFaces));
+            ThumbMenuCommands.ApplySelectRequest(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectAllFaces));
         }
 
         void SendSelectAllPeople(ThumbInfo e)
         {
-            nl.cyb(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectAllPeople));
+            ThumbMenuCommands.ApplySelectRequest(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectAllPeople));
         }
 
         void SendSelectAllMAD(ThumbInfo e)
         {
-            nl.cyb(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectAllMAD));
+            ThumbMenuCommands.ApplySelectRequest(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectAllMAD));
         }
 
         void SendDateTimeOriginal(ThumbInfo e)
         {
-            nl.cyb(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectAllMAD));
+            ThumbMenuCommands.ApplySelectRequest(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectAllMAD));
         }
 
         void SendLastWriteTime(ThumbInfo e)
         {
-            nl.cyb(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectThumbnail));
+            ThumbMenuCommands.ApplySelectRequest(this, new Tuple<ThumbInfo, bool, ThumbConfirmation>(e, true, ThumbConfirmation.SelectThumbnail));
         }
 
         void SelectFolder_MenuClick(object e, RoutedEventArgs k)

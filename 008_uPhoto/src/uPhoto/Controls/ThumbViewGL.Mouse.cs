@@ -127,7 +127,7 @@ namespace uPhoto.Controls
             {
                 if (wd.Preview_Show)
                 {
-                    global::da.amv.Invoke(wd.ThumbRect_Object.DBObject);
+                    global::ThumbItemActions.amv.Invoke(wd.ThumbRect_Object.DBObject);
                 }
                 if (this.GetModifierKeys() == Keys.Control && wd.ThumbRect_Object != null)
                 {
@@ -290,16 +290,16 @@ namespace uPhoto.Controls
                                 this.DrawGroup(base.ViewModel.EventReplacer, true, true);
                                 if (wd.ThumbRect_Object.EffectType == SpecialEffect.Scan || wd.ThumbRect_Object.EffectType == SpecialEffect.Collage)
                                 {
-                                    base.ViewModel.EventReplacer.glImage = global::hp.ikd().boj(base.ViewModel.EventReplacer, BasicConstant.ThumbnailSize);
+                                    base.ViewModel.EventReplacer.glImage = global::EventReplacerImages.Instance().LoadImage(base.ViewModel.EventReplacer, BasicConstant.ThumbnailSize);
                                 }
                                 else if (wd.ThumbRect_Object.EffectType == SpecialEffect.DynamicCollage)
                                 {
-                                    base.ViewModel.EventReplacer.glImage = global::hp.ikd().bol(base.ViewModel.EventReplacer);
+                                    base.ViewModel.EventReplacer.glImage = global::EventReplacerImages.Instance().LoadImage(base.ViewModel.EventReplacer);
                                     base.ViewModel.EventReplacer.EffectType = SpecialEffect.DynamicCollage;
                                 }
                                 else if (wd.ThumbRect_Object.EffectType == SpecialEffect.Face)
                                 {
-                                    base.ViewModel.EventReplacer.glImage = global::hp.ikd().bol(base.ViewModel.EventReplacer);
+                                    base.ViewModel.EventReplacer.glImage = global::EventReplacerImages.Instance().LoadImage(base.ViewModel.EventReplacer);
                                     base.ViewModel.EventReplacer.EffectType = SpecialEffect.Face;
                                     base.ViewModel.EventReplacer.FaceRect = wd.ThumbRect_Object.FaceRect;
                                 }
@@ -352,7 +352,7 @@ namespace uPhoto.Controls
                 // and the geometry is rebuilt afterwards.
                 ThumbSpacing = (Calretec.UI.Density)((int)ThumbSpacing + num);
                 this.RecalculateGeometry(null);
-                global::dg.ano(this);
+                global::dg.SpacingChanged(this);
                 return true;
             }
             // Returning false leaves unmodified wheel events to the default handling, such as
@@ -371,7 +371,7 @@ namespace uPhoto.Controls
             ThumbInfo gql = this.FillContentThumbs(this.ToViewPoint(e.Location)).ThumbRect_Object;
             if (gql != null)
             {
-                global::da.ams?.Invoke(this, gql);
+                global::ThumbItemActions.Open?.Invoke(this, gql);
             }
         }
 

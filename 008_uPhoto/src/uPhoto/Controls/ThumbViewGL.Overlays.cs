@@ -30,7 +30,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
         int topOffset = FontManager.ScaleInteger(0);
         // The header height is one line of the header font plus 8 scaled pixels. It is used as the
         // layout box for the name and to centre the photo count vertically.
-        int headerHeight = System.Convert.ToInt32((float) context.MeasureText(jx.byw(-1980246023), cm.ajw).Height + (float) FontManager.ScaleInteger(8));
+        int headerHeight = System.Convert.ToInt32((float) context.MeasureText(jx.byw(-1980246023), ThumbGridPainter.GroupNameFont).Height + (float) FontManager.ScaleInteger(8));
         for (int index = 0; index < ViewModel.Groups.Count; ++index)
         {
             // A header is drawn only if the group is visible and at least one of its thumbnails is
@@ -43,8 +43,8 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                     IThumbObject dbObject = ViewModel.Groups[index].DBObject;
                     LabelsDescriptor labels = DBInstance.Executor.GetLabelsSafe((object) (uStorage.Data.DbPhysical) dbObject, uCoreServices.Enumerations.ThumbState.Exact);
                     this.UpdateGroupGLImage(ViewModel.Groups[index]);
-                    System.Drawing.RectangleF nameBounds = context.MeasureText(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw);
-                    context.DrawText(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), (float) headerHeight), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorPrimaryBrush, CanvasVerticalAlignment.Top);
+                    System.Drawing.RectangleF nameBounds = context.MeasureText(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? ThumbGridPainter.GroupSymbolFont : ThumbGridPainter.GroupNameFont);
+                    context.DrawText(dbObject.GetName(), ViewModel.Groups[index].SymbolicFont ? ThumbGridPainter.GroupSymbolFont : ThumbGridPainter.GroupNameFont, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), (float) headerHeight), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorPrimaryBrush, CanvasVerticalAlignment.Top);
                     // The name's rectangle is kept on the group so that later input handling can
                     // find where the text was drawn. Its width is the measured name, not the full
                     // draw width.
@@ -55,18 +55,18 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                         // whenever it is non-empty. Any other text makes int.Parse throw during
                         // drawing.
                         string photoCount = TextFormatter.FormatPhotos(int.Parse(labels.Right));
-                        System.Drawing.RectangleF countBounds = context.MeasureText(photoCount, cm.ajz);
+                        System.Drawing.RectangleF countBounds = context.MeasureText(photoCount, ThumbGridPainter.CaptionFont);
                         // The photo count is right-aligned with a 40-pixel margin. For example,
                         // with DrawRect.Right = 1000 and a text width of 60, the count starts at x
                         // = 900.
-                        context.DrawText(photoCount, cm.ajz, new System.Drawing.RectangleF(ViewModel.Groups[index].DrawRect.Right - 40 - countBounds.Width, ViewModel.Groups[index].DrawRect.Y + (headerHeight - countBounds.Height) / 2f, countBounds.Width, countBounds.Height), CanvasHorizontalAlignment.Center, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
+                        context.DrawText(photoCount, ThumbGridPainter.CaptionFont, new System.Drawing.RectangleF(ViewModel.Groups[index].DrawRect.Right - 40 - countBounds.Width, ViewModel.Groups[index].DrawRect.Y + (headerHeight - countBounds.Height) / 2f, countBounds.Width, countBounds.Height), CanvasHorizontalAlignment.Center, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
                     }
                     string subTitle = labels.Left.Length > 0 ? labels.Left : string.Empty;
-                    System.Drawing.RectangleF subTitleBounds = context.MeasureText(subTitle, cm.ajz);
+                    System.Drawing.RectangleF subTitleBounds = context.MeasureText(subTitle, ThumbGridPainter.CaptionFont);
                     // The subtitle starts a quarter of textLeft further right, after the name.
                     // With textLeft = 108 this is 108 + 27 = 135 plus the name's width.
                     float subTitleLeft = textLeft + textLeft / 4;
-                    context.DrawText(subTitle, cm.ajz, new System.Drawing.RectangleF(subTitleLeft + nameBounds.Width, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), subTitleBounds.Width, subTitleBounds.Height), CanvasHorizontalAlignment.Center, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
+                    context.DrawText(subTitle, ThumbGridPainter.CaptionFont, new System.Drawing.RectangleF(subTitleLeft + nameBounds.Width, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), subTitleBounds.Width, subTitleBounds.Height), CanvasHorizontalAlignment.Center, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
                     ViewModel.Groups[index].SubTitleRectangle = new System.Drawing.RectangleF(subTitleLeft + nameBounds.Width, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), subTitleBounds.Width, subTitleBounds.Height);
                     float imageTop = ViewModel.Groups[index].DrawRect.Y + topOffset;
                     context.drawingSession.DrawImage((Microsoft.Graphics.Canvas.ICanvasImage) ViewModel.Groups[index].glImage.Bitmap, 60f, imageTop + nameBounds.Height / 2f - ViewModel.Groups[index].glImage.Height / 2);
@@ -76,7 +76,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                     // Groups without a database object lay out name, date and location from a
                     // fixed left edge of 16. textLeft then moves right after each part is drawn.
                     textLeft = 16;
-                    WinUiFont font = ViewModel.Groups[index].SymbolicFont ? cm.ajx : cm.ajw;
+                    WinUiFont font = ViewModel.Groups[index].SymbolicFont ? ThumbGridPainter.GroupSymbolFont : ThumbGridPainter.GroupNameFont;
                     System.Drawing.RectangleF nameBounds = context.MeasureText(ViewModel.Groups[index].Name, font);
                     context.DrawText(ViewModel.Groups[index].Name, font, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), nameBounds.Height), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorPrimaryBrush, CanvasVerticalAlignment.Top);
                     ViewModel.Groups[index].TextRectangle = new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), nameBounds.Width, nameBounds.Height);
@@ -85,14 +85,14 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                     textLeft += System.Convert.ToInt32((float) nameBounds.Width + (float) FontManager.ScaleInteger(16));
                     if (!string.IsNullOrEmpty(ViewModel.Groups[index].Date))
                     {
-                        System.Drawing.RectangleF dateBounds = context.MeasureText(ViewModel.Groups[index].Date, cm.ajy);
-                        context.DrawText(ViewModel.Groups[index].Date, cm.ajy, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), nameBounds.Height), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
+                        System.Drawing.RectangleF dateBounds = context.MeasureText(ViewModel.Groups[index].Date, ThumbGridPainter.GroupDateFont);
+                        context.DrawText(ViewModel.Groups[index].Date, ThumbGridPainter.GroupDateFont, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), nameBounds.Height), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
                         textLeft += System.Convert.ToInt32((float) dateBounds.Width + (float) FontManager.ScaleInteger(1));
                     }
                     if (!string.IsNullOrEmpty(ViewModel.Groups[index].Location))
                     {
-                        context.MeasureText(jx.byw(-1980246135) + ViewModel.Groups[index].Location, cm.ajy);
-                        context.DrawText(jx.byw(-1980246135) + ViewModel.Groups[index].Location, cm.ajy, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), nameBounds.Height), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
+                        context.MeasureText(jx.byw(-1980246135) + ViewModel.Groups[index].Location, ThumbGridPainter.GroupDateFont);
+                        context.DrawText(jx.byw(-1980246135) + ViewModel.Groups[index].Location, ThumbGridPainter.GroupDateFont, new System.Drawing.RectangleF((float) textLeft, (float) (ViewModel.Groups[index].DrawRect.Y + topOffset), System.Convert.ToSingle(this.PixelsWidth), nameBounds.Height), CanvasHorizontalAlignment.Left, Theme.Current.TextFillColorSecondaryBrush, CanvasVerticalAlignment.Top);
                     }
                 }
             }
@@ -118,13 +118,13 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
             // While a replacement thumbnail is being shown for this index, it is drawn in place of
             // the real one.
             if (this.ViewModel.EventReplacer != null && this.ViewModel.EventReplacer.Index == visibleThumb.Index)
-                cm.akq(context, this.ViewModel.EventReplacer, this.ViewModel.EventReplacer.Effect);
+                ThumbGridPainter.DrawThumbnail(context, this.ViewModel.EventReplacer, this.ViewModel.EventReplacer.Effect);
             else
-                cm.akq(context, visibleThumb, visibleThumb.Effect);
+                ThumbGridPainter.DrawThumbnail(context, visibleThumb, visibleThumb.Effect);
             // People and faces skip this drawing pass. People get their name caption below
             // instead.
             if (!(visibleThumb.DBObject is FaceViewModel) && !(visibleThumb.DBObject is uStorage.Data.Person))
-                cm.akq(context, visibleThumb, visibleThumb.Effect, this.render1.Settings.ThumbSize);
+                ThumbGridPainter.DrawCaption(context, visibleThumb, visibleThumb.Effect, this.render1.Settings.ThumbSize);
             if (visibleThumb.DBObject is uStorage.Data.Person person)
             {
                 // Splitting on a space always yields at least one element, even for an empty name.
@@ -133,7 +133,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
                 if (nameParts.Length != 0)
                 {
                     string caption = uCoreServices.Settings.ProjectSettings.ViewAndSorting.FullPeopleNames ? person.Name : nameParts[0];
-                    cm.akq(context, visibleThumb, visibleThumb.Effect, caption, person.Favorite);
+                    ThumbGridPainter.DrawCaption(context, visibleThumb, visibleThumb.Effect, caption, person.Favorite);
                 }
             }
         }
@@ -150,7 +150,7 @@ public partial class ThumbViewGL : ThumbsView, System.IDisposable, global::uCore
     {
         // Renaming starts only when the check on this object allows it. Otherwise no editor is
         // created and the view mode is left unchanged.
-        if (!this.Model.evu.crx(this, thumb.DBObject))
+        if (!this.Model.EditGate.CanEdit(this, thumb.DBObject))
             return;
         switch (thumb.DBObject)
         {

@@ -85,11 +85,11 @@ namespace uPhoto.Controls
         /// afterwards, so toggling square mode keeps the same content in view rather than the same
         /// pixel offset.
         /// </summary>
-        internal void gpm(bool m)
+        internal void SetSquareMode(bool squareMode)
         {
             bmClass.Settings.RowsInterval = DialogClosures.GetRowInterval();
             ThumbInfo? first = ViewModel.GetFirstVisibleThumbnail();
-            ViewModel.DrawFlags.SquareMode = m;
+            ViewModel.DrawFlags.SquareMode = squareMode;
             RecalculateGeometry();
             SetFirstVisibleThumbnail(first);
             MasterGrid_PointerMoved(true);

@@ -54,7 +54,7 @@ namespace uPhoto.Controls
         private ITreeNode dataSource;
         private ucFramedTextBox renameTextBox = null;
         private ITreeNode renamingNode = null;
-        private xe currentAction = xe.NoAction;
+        private TreeMouseAction currentAction = TreeMouseAction.NoAction;
         private System.Timers.Timer fadeTimer;
         private int processFrame = 0;
         private System.Timers.Timer animationTimer;
@@ -945,7 +945,7 @@ namespace uPhoto.Controls
 
             renameTextBox = uc;
             renamingNode = node;
-            currentAction = xe.Renaming;
+            currentAction = TreeMouseAction.Renaming;
 
             verticalScrollBar.Enabled = false;
         }
@@ -955,7 +955,7 @@ namespace uPhoto.Controls
         /// </summary>
         private void RenameTextBox_LostFocus(object sender, EventArgs e)
         {
-            if (currentAction == xe.Renaming)
+            if (currentAction == TreeMouseAction.Renaming)
                 ApplyRename();
         }
 
@@ -970,7 +970,7 @@ namespace uPhoto.Controls
 
         private void CancelRename()
         {
-            currentAction = xe.NoAction;
+            currentAction = TreeMouseAction.NoAction;
             renameTextBox.Parent = null;
             renameTextBox = null;
 
@@ -989,7 +989,7 @@ namespace uPhoto.Controls
         {
             string newName = renameTextBox.TextBoxControl.Text.Trim();
 
-            currentAction = xe.NoAction;
+            currentAction = TreeMouseAction.NoAction;
             renameTextBox.Parent = null;
             renameTextBox = null;
 
@@ -1014,7 +1014,7 @@ namespace uPhoto.Controls
 
         public void CompleteRename()
         {
-            if (currentAction == xe.Renaming)
+            if (currentAction == TreeMouseAction.Renaming)
                 ApplyRename();
         }
 
@@ -1633,7 +1633,7 @@ namespace uPhoto.Controls
                 OnDragStart?.Invoke(this, System.EventArgs.Empty);
                 DoDragDrop(node, DragDropEffects.Copy);
                 DragHelper.ImageList_EndDrag();
-                currentAction = xe.NoAction;
+                currentAction = TreeMouseAction.NoAction;
                 mouseIsDown = false;
                 OnDragFinish?.Invoke(this, System.EventArgs.Empty);
             }
@@ -1763,9 +1763,9 @@ namespace uPhoto.Controls
 
             // A click while renaming only commits the edit. It does not select, toggle or start a
             // drag.
-            if (currentAction == xe.Renaming)
+            if (currentAction == TreeMouseAction.Renaming)
             {
-                currentAction = xe.NoAction;
+                currentAction = TreeMouseAction.NoAction;
                 ApplyRename();
                 return;
             }
@@ -1784,7 +1784,7 @@ namespace uPhoto.Controls
 
                     // A drag can start only from a node that was already selected and is not
                     // built-in.
-                    currentAction = selectedNodes.Contains(hit.ym) && !readOnly ? xe.MouseDownY : xe.NoAction;
+                    currentAction = selectedNodes.Contains(hit.ym) && !readOnly ? TreeMouseAction.MouseDownY : TreeMouseAction.NoAction;
                 }
             }
         }
@@ -1795,12 +1795,12 @@ namespace uPhoto.Controls
 
             mouseLocation = e.Location;
 
-            if (currentAction == xe.Renaming)
+            if (currentAction == TreeMouseAction.Renaming)
                 return;
 
             if (mouseIsDown && mouseButton == MouseButtons.Left)
             {
-                if (currentAction == xe.MouseDownY)
+                if (currentAction == TreeMouseAction.MouseDownY)
                     if (Math.Abs(mouseLocation.X - mouseDownLocation.X) > 4 || Math.Abs(mouseLocation.Y - mouseDownLocation.Y) > 4)
                     {
                         StartDrag(HitTest(mouseDownLocation).ym);

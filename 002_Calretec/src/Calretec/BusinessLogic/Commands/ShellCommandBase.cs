@@ -20,7 +20,7 @@ namespace Calretec.BusinessLogic.Commands
 
         protected ShellCommandBase() {}
 
-        internal abstract void __n57cd1d23fb9692829a79de43();
+        internal abstract void Execute();
 
         /// <summary>
         /// Runs on the calling thread. IsCompleted is set before Callback runs. If the command
@@ -28,7 +28,7 @@ namespace Calretec.BusinessLogic.Commands
         /// </summary>
         public static ShellCommandBase RunCommand( ShellCommandBase cmd)
         {
-            cmd.__n57cd1d23fb9692829a79de43();
+            cmd.Execute();
             cmd.IsCompleted.Set();
 
             if(cmd.Callback != null)

@@ -141,7 +141,7 @@ public class Library
             if (count1 > 0)
             {
                 DBInstance.ExecCommand(new RebuildFoldersTree(true, uCoreServices.Settings.ProjectSettings.TreePanel.LayoutNested));
-                CollectionFontCache.fro();
+                CollectionFontCache.ResetFolderCovers();
                 System.Windows.Forms.MessageBox.Show(string.Format(frmLibraryManage.Thumbnails_are_cleaned_up_with_success, count1), BasicConstant.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
             }
             else
@@ -164,7 +164,7 @@ public class Library
         }
 
         LibraryBackupDialog backupDialog = new LibraryBackupDialog();
-        sourcePair.dkm(backupDialog, backupEntry);
+        sourcePair.Run(backupDialog, backupEntry);
     }
 
     internal static void OnRemoveRegistrationClick(object sender, System.EventArgs e)
@@ -342,7 +342,7 @@ public class Library
                         {
                             using (var databaseDialog = new MoveDatabaseDialog())
                             {
-                                databaseDialog.acn(browserDialog.SelectedPath);
+                                databaseDialog.SetExistingLibraryPath(browserDialog.SelectedPath);
                                 var result = databaseDialog.ShowDialog();
                                 if (result == System.Windows.Forms.DialogResult.No)
                                 {
@@ -511,7 +511,7 @@ public class Library
                     ProductInfoForm problemDialog = new ProductInfoForm();
                     // The exiting flag is passed to the problem dialog so it can reflect an
                     // application shutdown.
-                    problemDialog.foc(AppSetting.Folder_Db, exiting);
+                    problemDialog.SetSaveProblem(AppSetting.Folder_Db, exiting);
                     System.Windows.Forms.DialogResult dialogResult = problemDialog.ShowDialog();
                     uCoreServices.Logger.Logger.Append("Library.SaveDB " + dialogResult.ToString());
                     if (dialogResult == System.Windows.Forms.DialogResult.Retry)
