@@ -269,9 +269,9 @@ internal sealed partial class ThumbnailPipeline
 	/// </summary>
 	internal static void StartJobs()
 	{
-		ThumbContext ??= new Calretec.Jobs.LiveAlbum_Updater();
-		ThumbContext.Start();
-		ThumbStore ??= new ScheduledScanJob();
-		ThumbStore.Start();
+		LiveAlbumUpdater ??= new Calretec.Jobs.LiveAlbum_Updater();
+		LiveAlbumUpdater.Start();
+		ScheduledScan ??= new ScheduledScanJob();
+		ScheduledScan.Start();
 	}
 }

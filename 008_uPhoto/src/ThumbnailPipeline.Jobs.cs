@@ -3,6 +3,6 @@
 // them, stays out of the build (its pipeline types are not in the tree).
 internal sealed partial class ThumbnailPipeline
 {
-    internal static Calretec.Jobs.LiveAlbum_Updater ThumbContext;
-    internal static ScheduledScanJob ThumbStore;
+    internal static Calretec.Jobs.LiveAlbum_Updater LiveAlbumUpdater;
+    internal static ScheduledScanJob ScheduledScan;
 }

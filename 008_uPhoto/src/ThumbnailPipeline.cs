@@ -14,8 +14,8 @@ using uStorage.Data;
 /// </summary>
 internal sealed class ThumbnailPipeline
 {
-    internal static AlbumImportScheduler ThumbContext;
-    internal static ScheduledScanJob ThumbStore;
+    internal static AlbumImportScheduler LiveAlbumUpdater;
+    internal static ScheduledScanJob ScheduledScan;
     internal static readonly BufferBlock<ThumbInfo> ThumbInputBlock;
 
     static ThumbnailPipeline()

@@ -81,10 +81,10 @@ namespace Calvazo
             GeoEngine.Stop();
             Task.Delay(100).Wait();
 
-            if (ThumbnailPipeline.ThumbContext != null)
-                ThumbnailPipeline.ThumbContext.Stop();
-            if (ThumbnailPipeline.ThumbStore != null)
-                ThumbnailPipeline.ThumbStore.Stop();
+            if (ThumbnailPipeline.LiveAlbumUpdater != null)
+                ThumbnailPipeline.LiveAlbumUpdater.Stop();
+            if (ThumbnailPipeline.ScheduledScan != null)
+                ThumbnailPipeline.ScheduledScan.Stop();
 
             // Only the normal layout is saved; any other layout saves both flags as false.
             uCoreServices.Settings.ProjectSettings.MainWindow.FullScreen = _model.WindowLayoutState.NormalLayout == WindowLayout.Fullscreen;

@@ -206,8 +206,8 @@ public class Library
         bool wasRunning = !ApplicationModel.CurrentModel.FaceDetector.Paused;
         ApplicationModel.CurrentModel.FaceDetector.Stop(true);
         ApplicationModel.CurrentModel.FaceDetector.ClearQueue();
-        ThumbnailPipeline.ThumbContext?.Stop();
-        ThumbnailPipeline.ThumbStore?.Stop();
+        ThumbnailPipeline.LiveAlbumUpdater?.Stop();
+        ThumbnailPipeline.ScheduledScan?.Stop();
 
         Calretec.BusinessLogic.GeoApi.GeoEngine.Stop();
 
@@ -262,8 +262,8 @@ public class Library
         {
             ApplicationModel.CurrentModel.FaceDetector.Start();
         }
-        ThumbnailPipeline.ThumbContext?.Start();
-        ThumbnailPipeline.ThumbStore?.Start();
+        ThumbnailPipeline.LiveAlbumUpdater?.Start();
+        ThumbnailPipeline.ScheduledScan?.Start();
         Calretec.BusinessLogic.GeoApi.GeoEngine.Start();
         System.Windows.Forms.MessageBox.Show(frmMain.Library_is_cleaned_with_success, BasicConstant.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
     }
