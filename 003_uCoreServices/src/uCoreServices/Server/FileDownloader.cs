@@ -33,7 +33,7 @@ namespace uCoreServices.Server
         {
             if (this.completedelegate != null)
             {
-                this.completedelegate(this, e.Error != null ? (EventArgs)e : EventArgs.Empty);
+                this.completedelegate(this, e);
             }
         }
         private void backgroundWorker1_ProgressChanged(Object sender, ProgressChangedEventArgs e)
