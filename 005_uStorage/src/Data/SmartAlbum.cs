@@ -45,7 +45,7 @@ namespace uStorage.Data
 
         public IEnumerable<SmartAlbumCondition> Conditions
         {
-            get { return conditions; }
+            get { return conditions ??= new List<SmartAlbumCondition>(); }
         }
 
         internal void AddConditions(SmartAlbumCondition newCondition)
@@ -55,6 +55,7 @@ namespace uStorage.Data
 
         internal void SetConditions(List<SmartAlbumCondition> newConditions)
         {
+            conditions ??= new List<SmartAlbumCondition>();
             conditions.Clear();
             conditions.AddRange(newConditions.ToArray());
         }

@@ -218,8 +218,20 @@ namespace uPhoto.Tests.Storage
 				Assert.Equal(new[] { "b" }, Names(Executor.SmartAlbum_GetPictures(album)));
 
 			DB.DBInstance.ExecCommand(new SmartAlbum_SetMaching(album, false));
+			using (Reading())
+				Assert.Equal(new[] { "a", "b", "c" }, Names(Executor.SmartAlbum_GetPictures(album)));
+
+			// An album saved with no conditions (an import whose rules could not be mapped) opens again.
+			DB.DBInstance.ExecCommand(new SmartAlbum_SetConditions(album, new List<SmartAlbumCondition>()));
+			DB.DBInstance.sSaveDB();
+			Reopen();
+			SmartAlbum reopened;
+			using (Reading())
+				reopened = (SmartAlbum)Executor.Obj(album.ObjID);
+			Assert.Empty(reopened.Conditions);
+			DB.DBInstance.ExecCommand(new SmartAlbum_SetConditions(reopened, conditions));
 			using var reading = Reading();
-			Assert.Equal(new[] { "a", "b", "c" }, Names(Executor.SmartAlbum_GetPictures(album)));
+			Assert.Equal(new[] { "a", "b", "c" }, Names(Executor.SmartAlbum_GetPictures(reopened)));
 		}
 
 		[Fact]
