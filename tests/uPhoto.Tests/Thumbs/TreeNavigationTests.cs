@@ -38,7 +38,7 @@ namespace uPhoto.Tests.Thumbs
 			// reads a folder's subfolders and albums, and a folder's screen lists them.
 			var trips = DB.DBInstance.ExecCommand(new Folder_CreateNewInFolder(Executor.RootFolder, "Trips"));
 			var rome = DB.DBInstance.ExecCommand(new Album_CreateNewInFolder(trips, "Rome"));
-			DB.DBInstance.ExecCommand(new PictureFileParent_AddPictureFiles(rome, new List<PictureFile> { Executor.GetPictureFiles_NotDeleted()[0] }));
+			DB.DBInstance.ExecCommand(new PictureFileParent_AddPictureFiles(rome, new List<PictureFile> { Executor.GetPictureFiles_NotDeleted().Single(f => f.GetName() == "a") }));
 			var albums = new TreeNodeBase("ALBUMS", uTreeNodeKind.Section, CollectionType.Album);
 			albums.Nodes.Add(Executor.RootFolder);
 			var root = new TreeNodeBase("Root", uTreeNodeKind.Root, CollectionType.None);
