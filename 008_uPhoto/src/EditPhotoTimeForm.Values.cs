@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using uStorage.Data;
 
-// The half of EditPhotoTimeForm that Action_EditTime (ActionHandlers) calls: the photos come in, the shift or the new date goes out. The form has no time-zone
-// control, so it sets no zone.
+// The half of EditPhotoTimeForm that Action_EditTime (ActionHandlers) calls: the photos come in,
+// the shift or the new date goes out. The form has no time-zone control, so it sets no zone.
 partial class EditPhotoTimeForm
 {
 	/// <summary>The photos whose date is edited; both pickers start at the earliest of them.</summary>

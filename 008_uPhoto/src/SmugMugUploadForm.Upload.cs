@@ -1,8 +1,9 @@
 using System.Windows.Forms;
 using uStorage.Data;
 
-// The half of SmugMugUploadForm that Action_SmugmugImages (ShellActions) calls: the upload task comes in; Publish writes the album title and the photo size back
-// into it; "Change accounts" closes the dialog asking for the account settings.
+// The half of SmugMugUploadForm that Action_SmugmugImages (ShellActions) calls: the upload task
+// comes in; Publish writes the album title and the photo size back into it; "Change accounts"
+// closes the dialog asking for the account settings.
 partial class SmugMugUploadForm
 {
 	private bool settingsRequested;

@@ -9,7 +9,7 @@ internal static class mo
     /// The thumbnail, already sized in screen pixels (FontManager.ScaleInteger), gets the screen's
     /// resolution, so that Graphics.DrawImage(image, x, y) draws it at its pixel size.
     /// </summary>
-    internal static void ipw(Bitmap thumbnail)
+    internal static void SetScreenResolution(Bitmap thumbnail)
     {
         float dpi = 96f * uPhoto.Controls.FontManager.DPIScaleFactor;
         thumbnail.SetResolution(dpi, dpi);

@@ -133,7 +133,7 @@ namespace uPhoto {
                     using (Graphics graphics = Graphics.FromImage(thumbnail)) {
                         graphics.Clear(Color.Transparent);
                         graphics.DrawImage(source, 0, 0);
-                        global::mo.ipw(thumbnail);
+                        global::mo.SetScreenResolution(thumbnail);
                         _thumbnails.Add(target, thumbnail);
                     }
                 }

@@ -157,7 +157,7 @@ internal static class ThumbItemActions
     };
 
     /// <summary>The preview mark on a thumbnail: the object is shown.</summary>
-    internal static Action<IThumbObject> amv = obj =>
+    internal static Action<IThumbObject> Preview = obj =>
     {
         Messages.Instance.Publish(new ThumbnailsSetFirstVisibleThumbnail(obj));
     };

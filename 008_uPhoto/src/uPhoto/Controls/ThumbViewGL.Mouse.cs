@@ -127,7 +127,7 @@ namespace uPhoto.Controls
             {
                 if (wd.Preview_Show)
                 {
-                    global::ThumbItemActions.amv.Invoke(wd.ThumbRect_Object.DBObject);
+                    global::ThumbItemActions.Preview.Invoke(wd.ThumbRect_Object.DBObject);
                 }
                 if (this.GetModifierKeys() == Keys.Control && wd.ThumbRect_Object != null)
                 {
