@@ -133,6 +133,21 @@ namespace uPhoto.Tests.Jobs
 		}
 
 		[Fact]
+		public void AbandonedJobIsAskedToStopAndEndsCanceled()
+		{
+			var manager = new JobManager();
+			var log = new ConcurrentQueue<string>();
+			var job = new GateJob("abandoned", log);
+			job.Release.Reset();
+
+			manager.Start(job);
+			Assert.True(job.Started.Wait(Wait));
+			Assert.Equal(new Job[] { job }, manager.AbandonOthers(null));
+
+			WaitUntil(() => log.Contains("abandoned end") && job.Status == JobStatus.Canceled);
+		}
+
+		[Fact]
 		public void PausableBackgroundJobParksWhileAnExclusiveJobRunsAndResumesAfter()
 		{
 			var manager = new JobManager();

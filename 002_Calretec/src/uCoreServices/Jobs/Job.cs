@@ -461,6 +461,7 @@ public abstract class Job : IJobStatus
     {
         StoreError(new TimeoutException(ClassName() + " exceeded max allowed execution time."));
         mStatus = (int)JobStatus.Failed;
+        RequestStop(StopMode.Stop);
         this.IsAlive = false;
     }
 

@@ -331,13 +331,13 @@ namespace uCoreServices.Jobs
       foreach(var level in levels)
       {
         // At most one job per level is chosen, and it is the allowed job with the lowest
-        // NumberInTheQueue.
+        // Rank.
         var next = fJobs.Where(j => j.Level == level && j.IsStartAllowed()).OrderBy(j => j.Rank).FirstOrDefault();
         if(next != null)
           return new List<Job> { next };
       }
 
-      // With no exclusive or shared job allowed to start, every job except Normal ones may run.
+      // With no exclusive or shared job allowed to start, every job except Exclusive ones may run.
       // This can include System jobs and jobs whose start is not allowed.
       return fJobs.Where(j => j.Level != JobLevel.Exclusive).ToList();
     }

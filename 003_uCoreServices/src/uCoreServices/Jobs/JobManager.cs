@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -14,12 +15,12 @@ namespace uCoreServices.Jobs
 		public event JobDelegate OnJobIsCompleted;
 		public event JobDelegate OnJobIsStarted;
 
-		Dictionary<Job, Thread> jobDictionary;
+		ConcurrentDictionary<Job, Thread> jobDictionary;
 		Thread maintainerThread;
 
 		public JobManager()
 		{
-			jobDictionary = new Dictionary<Job, Thread>();
+			jobDictionary = new ConcurrentDictionary<Job, Thread>();
 			maintainerThread = new Thread( new ThreadStart( MaintainJobs ) );
 			maintainerThread.IsBackground = true;
 			maintainerThread.Start();
@@ -56,7 +57,7 @@ namespace uCoreServices.Jobs
 
 				foreach ( Job job in jobsToRemove )
 				{
-					jobDictionary.Remove( job );
+					jobDictionary.TryRemove( job, out _ );
 					if ( OnJobIsCompleted != null )
 						OnJobIsCompleted( job );
 				}
@@ -74,7 +75,7 @@ namespace uCoreServices.Jobs
 				job.IsAlive = true;
 				job.manager = this;
 				job.time = DateTime.Now.Ticks;
-				jobDictionary.Add( job, newThread );
+				jobDictionary.TryAdd( job, newThread );
 				newThread.Start();
 
 				if ( OnJobIsStarted != null )
