@@ -50,13 +50,17 @@ namespace uPhoto.Tests.Places
 				Assert.Equal(("Harbour", "May 1, 2022", "Odessa, Odesa Oblast"), (same.Name, same.Date, same.Location));
 
 				GroupInfo city = BODescription.GetLocationCaption(new List<PictureFile> { city1, city2 }, day, new GroupInfo());
-				Assert.Equal(("May 1, 2022", "", "Odessa, Odesa Oblast"), (city.Name, city.Date, city.Location));
+				Assert.Equal(("May 1, 2022", null, "Odessa, Odesa Oblast"), (city.Name, city.Date, city.Location));
 
 				GroupInfo cities = BODescription.GetLocationCaption(new List<PictureFile> { city1, other }, day, new GroupInfo());
 				Assert.Equal(("May 1, 2022", "Odessa and Izmail"), (cities.Name, cities.Location));
 
 				GroupInfo none = BODescription.GetLocationCaption(new List<PictureFile> { plain }, day, new GroupInfo());
-				Assert.Equal(("May 1, 2022", "", ""), (none.Name, none.Date, none.Location));
+				Assert.Equal(("May 1, 2022", null, ""), (none.Name, none.Date, none.Location));
+
+				// A group over several days keeps its date range.
+				GroupInfo days = BODescription.GroupFromFilesList(new List<PictureFile> { plain, AddPhoto("l.jpg", day.AddDays(2)) });
+				Assert.Equal(("May 1, 2022", "May 1, 2022 — May 3, 2022"), (days.Name, days.Date));
 			}
 			finally
 			{

@@ -64,8 +64,8 @@ namespace Calretec.BusinessLogic
         }
 
         /// <summary>
-        /// Fills Name, Date and Location from the place fields the files share; Date is cleared
-        /// first, so a caller's date range is overwritten.
+        /// Fills Name, Date and Location from the place fields the files share; a caller's date
+        /// range in Date stays unless a branch below sets Date.
         /// </summary>
         public static GroupInfo GetLocationCaption(List<PictureFile> files, DateTime date, GroupInfo group)
         {
@@ -94,9 +94,9 @@ namespace Calretec.BusinessLogic
             // Despite its name this set collects city names.
             HashSet<string> provincesList = new HashSet<string>();
 
-            // Every field starts empty, so any field that no branch sets stays empty rather than
-            // keeping an old value.
-            group.Name = group.Location = group.Date = string.Empty;
+            // Name and Location start empty, so a field that no branch sets stays empty rather
+            // than keeping an old value; Date keeps the caller's range.
+            group.Name = group.Location = string.Empty;
             //Анализируем идентичные адреса в этих файлах
             for (int i = 0; i < coords.Count; i++)
             {
