@@ -27,7 +27,7 @@ namespace uPhoto.Tests.Sharing
 			return body;
 		}
 
-		private static HttpListener Listen(out string url)
+		internal static HttpListener Listen(out string url)
 		{
 			var probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();

@@ -59,6 +59,7 @@ namespace uCoreServices.Server
             this.progressdelegate = progressdelegate;
             this.completedelegate = completedelegate;
             backgroundWorker1_DoWork(this, null);
+            backgroundWorker1_RunWorkerCompleted(this, new RunWorkerCompletedEventArgs(null, null, false));
         }
         private void backgroundWorker1_DoWork(Object sender, DoWorkEventArgs e)
         {
