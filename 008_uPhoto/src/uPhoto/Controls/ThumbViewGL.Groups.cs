@@ -452,8 +452,8 @@ namespace uPhoto.Controls
                         }
                         else
                         {
-                            var pfile = (PictureFile)th.DBObject;
-                            theLock = ThumbsViewExtensions.GetLock(pfile.ObjID, false);
+                            var pfile = th.DBObject;
+                            theLock = ThumbsViewExtensions.GetLock(pfile?.ObjID ?? 0, false);
                             lock (theLock)
                             {
                                 ThumbnailsProvider.GetInstance().Thumbnails_IncreaseReferencesCounter(th.DBObject,

@@ -327,7 +327,7 @@ namespace uPhoto.Controls
             ViewModel.HoveredOnDragEvent = null;
         }
 
-        private void StartThumbDrag(ThumbInfo e, PointerRoutedEventArgs k)
+        private async void StartThumbDrag(ThumbInfo e, PointerRoutedEventArgs k)
         {
             if (e == null)
             {
@@ -337,8 +337,8 @@ namespace uPhoto.Controls
             ZGlobalResources.DraggedItem = e;
 
             var x = k.GetCurrentPoint(SwapChainPanel);
-            // Blocks until the drag operation completes.
-            SwapChainHost.StartDragAsync(x).GetAwaiter().GetResult();
+            // Awaited, not waited on: the drag's own events need the UI thread.
+            await SwapChainHost.StartDragAsync(x);
         }
         #endregion
 

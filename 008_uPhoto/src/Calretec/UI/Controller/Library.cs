@@ -238,9 +238,16 @@ public class Library
 
         progressWindow.Close();
 
-        // Recursive delete of the thumbnail folder; unlike the cover loop, a failure here throws
-        // out of the method with the background services still stopped.
-        System.IO.Directory.Delete(AppSetting.Folder_Thumbs, true);
+        // Recursive delete of the thumbnail folder; like the cover loop, a locked file is logged
+        // and the clear goes on.
+        try
+        {
+            System.IO.Directory.Delete(AppSetting.Folder_Thumbs, true);
+        }
+        catch (Exception ex)
+        {
+            uCoreServices.Logger.Logger.Append("Cannot delete the thumbnail folder: " + ex.Message);
+        }
         // Captured before the library is cleared and written back afterwards so this thumbnail
         // entry survives the clear.
         byte[] thumbnails = DBInstance.Executor.GetTumbnailArray(200);
@@ -431,19 +438,25 @@ public class Library
             progressWindow.Init(browserDialog1.SelectedPath, 100, null);
             progressWindow.Show();
 
-            // The copy runs off the UI thread; any failure is swallowed and the progress window is
-            // closed either way.
+            // The copy runs off the UI thread; the progress window is closed either way, and a
+            // failed copy's message is shown.
             Task.Run(() =>
             {
+                MoveDBResult copyResult = new MoveDBResult();
                 try
                 {
-                    Librarian.MoveDatabase(AppSetting.RootPath, browserDialog1.SelectedPath, DBInstance.ExecCommand<ulong>(new DBSizeCommand()), Library.ReportCopyProgress, true);
+                    copyResult = Librarian.MoveDatabase(AppSetting.RootPath, browserDialog1.SelectedPath, DBInstance.ExecCommand<ulong>(new DBSizeCommand()), Library.ReportCopyProgress, true);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    copyResult.Message = ex.Message;
                 }
 
                 CloseProgressWindow(progressWindow);
+                if (!copyResult.Success)
+                {
+                    ApplicationModel.CurrentModel.RunOnUiThread(() => System.Windows.Forms.MessageBox.Show(copyResult.Message, BasicConstant.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error));
+                }
             });
         }
     }

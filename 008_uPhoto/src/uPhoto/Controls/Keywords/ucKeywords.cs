@@ -244,7 +244,7 @@ namespace uPhoto.Controls.Keywords
 			m_keywords_down.Sort();
 			// A new set of suggestions resets the filter, so every suggestion is visible again.
 			m_keywords_down_visible = m_keywords_down.ToList();
-			UpdateList();
+			OnLayoutChanged();
 			_kb.txtKeyword.Text = string.Empty;
 			panelHint.Visible = false;
 		}
