@@ -1,11 +1,11 @@
 internal sealed class PathHolder
 {
-    public string Path;
+    public string title;
 }
 
 internal sealed class PathContainer
 {
-    public PathHolder Info;
+    public PathHolder album;
 }
 
 internal interface IRefreshable

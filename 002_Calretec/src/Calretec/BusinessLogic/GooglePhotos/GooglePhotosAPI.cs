@@ -29,6 +29,7 @@ namespace Calretec.BusinessLogic.GooglePhotos {
         private string urlGoogleServiceGetToken = "https://www.googleapis.com/oauth2/v4/token";
         private string urlUploadBytes = "https://photoslibrary.googleapis.com/v1/uploads";
         private string urlCreateMediaItem = "https://photoslibrary.googleapis.com/v1/mediaItems:batchCreate";
+        private string urlCreateAlbum = "https://photoslibrary.googleapis.com/v1/albums";
 
         public GooglePhotosAPI(WebAccountGoogle account) {
             Account = account;
@@ -147,15 +148,15 @@ namespace Calretec.BusinessLogic.GooglePhotos {
         /// other than 200.
         /// </summary>
         internal AlbumEntry CreateAlbum(string Request, string PhotoAlbumID, bool needPatience) {
-            RestClient client = new RestClient(urlGoogleServiceGetToken);
+            RestClient client = new RestClient(urlCreateAlbum);
             RestRequest request = new RestRequest(Method.POST);
             request.RequestFormat = DataFormat.Json;
             request.Parameters.Clear();
             request.AddHeader("Content-type", "application/json");
             request.AddHeader("Authorization", "Bearer " + Account.Token.access_token);
             PathContainer responce = new PathContainer();
-            responce.Info = new PathHolder() {
-                Path = Request };
+            responce.album = new PathHolder() {
+                title = Request };
             request.AddJsonBody(responce);
             // The body parameter is taken before sending so it can be quoted in the error message.
             var param = request.Parameters.FirstOrDefault(p => p.Type == ParameterType.RequestBody);

@@ -100,10 +100,10 @@ namespace Calretec.BusinessLogic.TaskScheduler
                     {
 
                         var albums = await smClient.GetAlbumsAsync(authedServiceUser, int.MaxValue);
-                        // Matching is done by checking whether an album's web URI contains the
-                        // normalized name, so a longer album name that contains it also matches.
+                        // Matching is done by comparing the last segment of an album's web URI with
+                        // the normalized name, so a longer album name does not match.
                         string name = SmugMugTaskPerformer.NormalizeURL(Task.FlickAlbumName.Trim());
-                        var fAlbum = albums.FirstOrDefault(item => item.WebUri.ToString().Contains(name));
+                        var fAlbum = albums.FirstOrDefault(item => item.WebUri.Segments.Last().TrimEnd('/') == name);
                         if (fAlbum == null)
                         {
                             // The folder is created with an album gallery, and the gallery's album
