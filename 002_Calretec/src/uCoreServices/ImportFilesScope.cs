@@ -153,8 +153,8 @@ public class ImportFilesScope
             ExecutionDataflowBlockOptions opt = new ExecutionDataflowBlockOptions()
                 { MaxDegreeOfParallelism = Environment.ProcessorCount, BoundedCapacity = Environment.ProcessorCount * 3 };
             // Workers run up to ProcessorCount at once and the block holds at most three times
-            // that many items. bufferBlock keeps the rest, so the wait loop below can see its
-            // Count shrink and drain it on stop or cancel.
+            // that many items. bufferBlock keeps the rest, so the wait loop below can drain it on
+            // stop or cancel.
             ActionBlock<ImportFile> blockCreateExifData = new ActionBlock<ImportFile>(file =>
             {
                 var newFile = ImportSingleFile(file, out var isNewFile);
@@ -179,10 +179,9 @@ public class ImportFilesScope
             }
 
             bufferBlock.Complete();
-            // The loop only watches items not yet taken by the worker block. Once bufferBlock is
-            // empty the loop ends, and files already inside the workers still finish before
-            // Completion is awaited.
-            while (bufferBlock.Count > 0)
+            // The loop runs until the worker block has finished every file, so a stop or cancel
+            // is seen even after bufferBlock has drained into the workers.
+            while (!blockCreateExifData.Completion.IsCompleted)
             {
                 IList<ImportFile> chek;
                 if (this.Progress.ImportStatus == ImportStatus.Stoped)
@@ -200,6 +199,11 @@ public class ImportFilesScope
                     // local copies deleted from disk. Copy failures are ignored so that one locked
                     // file does not abort the rollback.
                     bufferBlock.TryReceiveAll(out chek);
+                    // The files still in the workers and their events finish first, so the
+                    // rollback sees every new file and event.
+                    await blockCreateExifData.Completion;
+                    eventAs.Complete();
+                    await eventAs.Completion;
 
                     foreach (Event e in NewEvents)
                     {
@@ -232,9 +236,11 @@ public class ImportFilesScope
                 Thread.Sleep(200);
             }
 
-            // Only the worker block is awaited. The event block is never completed, so items
-            // posted to it may still be pending when the summary below runs.
+            // The worker block is awaited, then the event block is completed and awaited, so
+            // every event is made before the summary below runs.
             await blockCreateExifData.Completion;
+            eventAs.Complete();
+            await eventAs.Completion;
 
             // Restores the log counter that was raised to 3000 for the import.
             DBInstance.DbLog.Counter = 600;
@@ -434,6 +440,7 @@ public class ImportFilesScope
             else
             {
                 file2 = existing;
+                correct = true;
             }
         }
         catch (IOException)

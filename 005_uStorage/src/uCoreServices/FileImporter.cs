@@ -144,8 +144,8 @@ namespace uCoreServices
 						next);
 					targetFileName = string.Format(@"{0}\Originals\{1}", Settings.ProjectSettings.DB.LocalPhotoStorePath, path);
 				}
-				// A null return tells the caller to skip the file, so a failed copy leaves the
-				// source unimported instead of stopping the run.
+				// A null return tells the caller to skip and report the file, so a failed copy
+				// leaves the source unimported instead of stopping the run.
 				FileInfo fileInfoTargetFile = new FileInfo(targetFileName);
 				
 				//find or create a dir structure for the copied file
@@ -158,6 +158,7 @@ namespace uCoreServices
 				}
 				catch (Exception e)
 				{
+					Logger.Logger.Append("Cannot copy " + pic.FullFilePath + " to " + targetFileName + ": " + e.Message);
 					return null; // in case directory does not exist
 				}
 				return new FileInfo(targetFileName);
@@ -348,7 +349,11 @@ namespace uCoreServices
 						if (needCopyExportedFileLocaly)
 						{
 							FileInfo fi2 = CopyFile(pf, fi);//получили файл на диске
-							if (fi2 == null) continue;
+							if (fi2 == null)
+							{
+								importProperty.OUT_SkippedFiles.Add(fi);
+								continue;
+							}
 							// The record keeps the original name, size, time and volume serial of
 							// the card file, so the same card file can be recognised later.
 							RemovableFile removableFile = new RemovableFile()
