@@ -26,7 +26,6 @@ namespace Calretec.BusinessLogic.GooglePhotos {
         private DateTime TokenLastUpdated;
         private string UpdateURL;
 
-        private string urlGoogleServiceGetToken = "https://www.googleapis.com/oauth2/v4/token";
         private string urlUploadBytes = "https://photoslibrary.googleapis.com/v1/uploads";
         private string urlCreateMediaItem = "https://photoslibrary.googleapis.com/v1/mediaItems:batchCreate";
         private string urlCreateAlbum = "https://photoslibrary.googleapis.com/v1/albums";
